@@ -1,0 +1,514 @@
+using System;
+using System.ComponentModel;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Aspose.Email.Clients.Exchange.WebService;
+
+
+namespace QuadeRio
+{
+    public partial class Wizard : System.Windows.Forms.Form
+    {
+
+        /// <summary>
+        /// EWS connection for the current run. Init_Threads disposes and clears it for the
+        /// server-based types.
+        /// </summary>
+        public Aspose.Email.Clients.Exchange.WebService.IEWSClient Client { get; set; }
+
+       
+    	/// <summary>
+    	/// Puts the wizard back into its idle state between runs and shows the fields the selected
+    	/// source type needs. It may be called from any thread.
+    	/// </summary>
+    	private void Init_Threads()
+		{
+			try
+			{
+				if(this.progressBarInit.InvokeRequired == false)
+				{
+
+					this.pbar_init_threads = 0;
+					this.list_threads.Clear();
+
+					this.bgworker_init_threads = false;
+					this.btnStopApplication.Visible = false;
+
+					this.worker_running = false;
+					this.grpLoader.Visible = false;
+
+                    this.btnWizRun.Text = StringStore.Get(15698);
+					this.btn_init_wiz.Enabled = true;
+
+					this.progressBarInit.Visible = false;
+                    this.lblInitStatusValue.Visible = false;
+                    this.lblsep.Visible = false;
+					this.async_error = false;
+
+					this.bgworker_error_count = 0;
+
+					this.bgworker_error = false;
+
+					this.combboxType.Enabled = true;
+					this.chkArchiveType.Enabled = true;
+					this.chkOutputSaveAsTypePST.Enabled = true;
+
+                    if (this.chbArchiveTypeSeparator.Checked && this.chbArchiveTypeSeparator.Visible) 
+                        this.tabMainControl.TabPages.Remove(this.tabPsettings);
+
+					if(this.selectedTypeIndex == 4 || 
+						this.selectedTypeIndex == 12 ||
+						this.selectedTypeIndex == 14 ||
+						this.selectedTypeIndex == 16 ||
+						this.selectedTypeIndex == 17 ||
+						this.selectedTypeIndex == 22 ||
+						this.selectedTypeIndex == 23 ||
+						this.selectedTypeIndex == 24 ||
+						this.selectedTypeIndex == 25 ||
+						this.selectedTypeIndex == 26 )
+					{
+						this.cbo_mtype.Visible = false;
+						this.lbl_mtype.Visible = false;
+						this.cbo_mtype.Enabled = false;
+						this.lbl_mtype.Enabled = false;
+
+						// The detect-mailbox checkbox only appears for types 14 and 16 once a
+						// previous connection has set autoDetectExchange.
+						if(this.selectedTypeIndex == 14 ||
+							this.selectedTypeIndex == 16)
+						{
+							if(this.autoDetectExchange == true)
+							{
+                                this.chbdetectmailbox.Visible = true;
+
+								if(this.selectedTypeIndex == 16)
+                                    this.chbdetectmailbox.Text = StringStore.Get(69686);
+                                else
+                                    this.chbdetectmailbox.Text = StringStore.Get(69729);
+							}
+						}
+						else
+						{
+							if(this.selectedTypeIndex == 24)
+                                this.btnWizRun.Text = StringStore.Get(69772);
+						}
+					}
+					else if(this.selectedTypeIndex == 0 ||
+						this.selectedTypeIndex == 13)
+					{
+						this.cbo_mtype.Visible = false;
+						this.lbl_mtype.Visible = false;
+						this.cbo_mtype.Enabled = false;
+						this.lbl_mtype.Enabled = false;
+					}
+					else 
+					{
+						this.cbo_mtype.Visible = true;
+						this.lbl_mtype.Visible = true;
+						this.cbo_mtype.Enabled = true;
+						this.lbl_mtype.Enabled = true;
+					}
+
+					this.chkDetectMailboxes.Enabled = true;
+
+					if(this.selectedTypeIndex == 18 ||
+						this.selectedTypeIndex == 19 ||
+                        this.selectedTypeIndex == 20 ||
+						this.selectedTypeIndex == 21 ||
+						this.selectedTypeIndex == 27 ||
+						this.selectedTypeIndex == 28 ||
+						this.selectedTypeIndex == 29 ||
+						this.selectedTypeIndex == 31 ||
+						this.selectedTypeIndex == 32 ||
+						this.selectedTypeIndex == 33 ||
+						this.selectedTypeIndex == 34 ||
+						this.selectedTypeIndex == 30 ||
+						this.selectedTypeIndex == 36)
+					{
+                        // Drops any earlier EWS connection so the next run connects afresh. Client
+                        // is nulled even if Dispose throws.
+                        try
+                        {
+                            if (this.Client != null)
+                                (this.Client as IEWSClient).Dispose();
+                        }
+						catch 
+						{
+						}
+
+						this.Client = null;
+
+                        this.homePagesubteeye = StringStore.Get(69785);
+
+                        this.cbo_mtype.Visible = false;
+						this.lbl_mtype.Visible = false;
+						this.cbo_mtype.Enabled = false;
+						this.lbl_mtype.Enabled = false;
+
+						this.txtResumeVersionTOW.Visible = false;
+						this.btnResumeVersionTOW.Visible = false;
+						this.lblUsernameTOW.Visible = true;
+						this.txtUsernameTOW.Visible = true;
+
+                        // This only shows the password fields; it never hides them. Types 27 and
+                        // 36, or the current-user option, leave them as they were.
+                        if (this.selectedTypeIndex != 27 && this.selectedTypeIndex != 36 && !this.chkCurrentUserTOW.Checked)
+						{
+							this.lblPasswordTOW.Visible = true;
+							this.txtPasswordTOW.Visible = true;
+						}
+
+						this.txtUsernameTOW.Enabled = true;
+						this.txtPasswordTOW.Enabled = true;
+						this.txtExchangeServerTOW.Enabled = true;
+						this.txtTenantIdTOW.Enabled = true;
+						this.txtDomainTOW.Enabled = true;
+						this.txtCheckpointServerTOW.Enabled = true;
+
+						if(this.selectedTypeIndex == 28 || this.selectedTypeIndex == 29)
+						{
+							this.lblExchangeServerTOW.Visible = true;
+							this.txtExchangeServerTOW.Visible = true;
+							this.lblTenantIdTOW.Visible = false;
+							this.txtTenantIdTOW.Visible = false;
+						}
+						else if(this.selectedTypeIndex == 30)
+						{
+							this.lblExchangeServerTOW.Visible = true;
+							this.lblTenantIdTOW.Visible = true;
+							this.txtExchangeServerTOW.Visible = true;
+							this.txtTenantIdTOW.Visible = true;
+							this.lblTenantInfoTOW.Visible = true;
+						}
+						else
+						{
+							this.lblExchangeServerTOW.Visible = false;
+							this.lblTenantIdTOW.Visible = false;
+							this.txtExchangeServerTOW.Visible = false;
+							this.txtTenantIdTOW.Visible = false;
+							this.lblTenantInfoTOW.Visible = false;
+						}
+					}
+
+					// Runs after the type-specific block so it overrides the visibility set there.
+					// With the separator option on, credentials and (for type 30) tenant fields
+					// stay hidden.
+					if(this.chbArchiveTypeSeparator.Checked && this.chbArchiveTypeSeparator.Visible)
+					{
+						this.txtUsernameTOW.Visible = false;
+						this.txtPasswordTOW.Visible = false;
+						this.lblUsernameTOW.Visible = false;
+						this.lblPasswordTOW.Visible = false;
+
+						if(this.selectedTypeIndex == 30)
+						{
+							this.txtExchangeServerTOW.Visible = false;
+							this.txtTenantIdTOW.Visible = false;
+							this.lblExchangeServerTOW.Visible = false;
+							this.lblTenantIdTOW.Visible = false;
+							this.lblTenantInfoTOW.Visible = false;
+						}
+					}
+
+					this.txtResumeVersionTOW.Enabled = true;
+					this.btnResumeVersionTOW.Enabled = true;
+					this.txtResumeVersionTOW.Text = string.Empty;
+
+					this.chkArchiveType.Enabled = true;
+					this.chkOutputSaveAsTypePST.Enabled = true;
+
+					// Single-PST and custom size only apply when PST output is chosen.
+					if(this.chkOutputSaveAsTypePST.Checked)
+					{
+						this.chkSinglePst.Enabled = true;
+						this.chkCustomPstFileSize.Enabled = true;
+					}
+					else
+					{
+						this.chkSinglePst.Enabled = false;
+						this.chkCustomPstFileSize.Enabled = false;
+					}
+
+					this.cbxFilterKeywords.Enabled = true;
+					this.cbxFilterSubject.Enabled = true;
+					this.chkSaveInbox.Enabled = true;
+					this.chkSaveSentItems.Enabled = true;
+					this.chkSaveDrafts.Enabled = true;
+					this.chkSaveDeleted.Enabled = true;
+
+					this.dtFrom.Enabled = true;
+					this.dtTo.Enabled = true;
+					this.txtMessageSubject.Enabled = true;
+					this.txtAttachmentFilter.Enabled = true;
+					this.txtRecepientFilter.Enabled = true;
+					this.txtMessageKeywords.Enabled = true;
+
+					this.combboxType.Enabled = true;
+					this.chkArchiveType.Enabled = true;
+
+                    this.groupBox3.Enabled = true;
+
+                    this.groupBox2.Enabled = true;
+					this.btn_init_wiz.Enabled = true;
+                    this.btnNext.Enabled = true;
+
+				}
+				else
+				{
+                    // Re-enters this method on the UI thread. Invoke blocks the calling worker
+                    // until the reset has finished.
+                    InitThreadsDelegate initThreadsDelegate = new InitThreadsDelegate(Init_Threads);
+                    object[] objArray = new object[0] { };
+                    object result = this.Invoke(initThreadsDelegate, objArray);
+                }
+            }
+			catch
+			{
+			}
+		}
+		private void Toggle_loadingAnimation()
+		{
+			try
+			{
+				if(this.loaderItem.InvokeRequired == false)
+				{
+					this.btn_init_wiz.Enabled = true;
+                    this.loaderItem.Visible = false;
+					this.btnNext.Enabled = false;
+                    this.grpOtherD.Visible = false;
+					this.loading_active = false;
+				}
+				else
+				{
+                    ToggleLoadingAnimationDelegate toggleLoadingAnimationDelegate = new ToggleLoadingAnimationDelegate(Toggle_loadingAnimation);
+                    object[] objArray = new object[0] { };
+                    object result = this.Invoke(toggleLoadingAnimationDelegate, objArray);
+                }
+            }
+			catch
+			{
+			}
+		}
+
+		private void Load_Office365_Connect()
+		{
+			try
+			{
+				if(lblProgressStatus.InvokeRequired == false)
+				{
+					this.btnWizRun.Enabled = true;
+
+					// Inputs are locked before the worker starts so credentials cannot change
+					// mid-connection.
+					this.thread_async = new Thread(new ThreadStart(Office365_Browser_call_back));
+					if(this.thread_async != null)
+					{
+                        this.btnWizRun.Text = StringStore.Get(11609);
+                        this.btnResumeVersionTOW.Enabled = false;
+                        this.txtUsernameTOW.Enabled = false;
+						this.txtPasswordTOW.Enabled = false;
+					}
+
+					thread_async.Start();
+				}
+				else
+				{
+					LoadOffice365ConnectDelegate loadOffice365ConnectDelegate = new LoadOffice365ConnectDelegate(Load_Office365_Connect);
+					object[] objArray = new object[0] { };
+					object result = this.Invoke(loadOffice365ConnectDelegate, objArray);
+				}
+			}
+			catch
+			{
+				// If the thread cannot be created or started, the screen is reset to idle.
+				Init_Threads();
+			}
+		}
+
+        public void ExchangeServerOption()
+        {
+            try
+            {
+                // Whitespace-only input counts as empty, but the untrimmed text is what is later
+                // sent to the server.
+                if (this.txtUsernameTOW.Text.Trim() == string.Empty ||
+                    this.txtPasswordTOW.Text.Trim() == string.Empty ||
+                    this.txtExchangeServerTOW.Text.Trim() == string.Empty)
+                {
+                    string text = StringStore.Get(69817);
+                    System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
+                    System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    this.Init_Threads();
+                    return;
+                }
+
+                try
+                {
+                    if (this.chbdetectmailbox.Checked && this.chbdetectmailbox.Visible)
+                        this.SetMailboxDetectionState(0);
+                    else
+                        this.SetConnectionState(-1);
+
+                    // Switches the whole process to TLS 1.2 unless it already defers to the OS
+                    // default. This affects every later ServicePointManager connection, not just
+                    // this client.
+                    SecurityProtocolType protocol = ServicePointManager.SecurityProtocol;
+                    try
+                    {
+                        if (protocol != SecurityProtocolType.SystemDefault)
+                            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                    }
+                    catch
+                    {
+                    }
+
+                    string server = StringStore.Get(69955) + this.txtExchangeServerTOW.Text + StringStore.Get(69972);
+
+                    // Splits the user name at the first separator only. For "A<sep>B", domain is
+                    // "A" and user is "B"; this assumes a one-character separator because of test
+                    // + 1. Without a separator, domain stays empty.
+                    int test = this.txtUsernameTOW.Text.IndexOf(StringStore.Get(10209));
+                    string usrname = string.Empty;
+                    string domain = string.Empty;
+
+                    if (test != -1)
+                    {
+                        domain = this.txtUsernameTOW.Text.Substring(0, test);
+                        usrname = this.txtUsernameTOW.Text.Substring(test + 1);
+                    }
+                    else
+                        usrname = this.txtUsernameTOW.Text;
+
+                    Client = EWSClient.GetEWSClient(server, usrname, this.txtPasswordTOW.Text, domain);
+                    // Folder paths use "/" between levels.
+                    Client.UseSlashAsFolderSeparator = true;
+                    // First server round trip. Bad credentials or host surface here as an
+                    // exception.
+                    this.mailboxInfo = Client.GetMailboxInfo();
+
+                    if (Client == null)
+                    {
+                        string text = StringStore.Get(70009);
+                        System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
+                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        this.Init_Threads();
+                        return;
+                    }
+
+                    // In detection mode, a successful mailbox listing returns without starting the
+                    // export. If GetMailboxes throws, the error is swallowed and the export starts
+                    // anyway.
+                    if (this.chbdetectmailbox.Checked && this.chbdetectmailbox.Visible)
+                    {
+                        try
+                        {
+                            this.list_sharedmbox = this.Client.GetMailboxes();
+                            this.autoDetectExchange = true;
+
+                            this.SetMailboxDetectionState(1);
+                            return;
+                        }
+                        catch
+                        {
+                        }
+                    }
+                    else
+                    {
+                        // Cleared so the next Init_Threads does not show the detect checkbox for
+                        // types 14 and 16.
+                        this.autoDetectExchange = false;
+                    }
+                }
+                catch (System.Exception)
+                {
+                    // Only reports and resets when no client was ever created. If GetMailboxInfo
+                    // fails after the client exists, control falls through to
+                    // Load_Exchange_Connect.
+                    if (Client == null)
+                    {
+                        string text = StringStore.Get(70009);
+                        System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
+                        System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        this.Init_Threads();
+                        return;
+                    }
+                }
+
+                this.Load_Exchange_Connect();
+            }
+            catch (System.Exception)
+            {
+                string text = StringStore.Get(69355);
+                System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
+                System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                this.Init_Threads();
+            }
+        }
+
+		private void Load_Exchange_Connect()
+		{
+			try
+			{
+				if(lblProgressStatus.InvokeRequired == false)
+				{
+					this.btnWizRun.Enabled = true;
+
+					// Same as the Office 365 path, but the server field is also locked.
+					this.thread_async = new Thread(new ThreadStart(Exchange_Server_call_back));
+					if(this.thread_async != null)
+					{
+                        this.btnWizRun.Text = StringStore.Get(11609);
+                        this.btnResumeVersionTOW.Enabled = false;
+                        this.txtUsernameTOW.Enabled = false;
+						this.txtPasswordTOW.Enabled = false;
+						this.txtExchangeServerTOW.Enabled = false;
+					}
+
+					thread_async.Start();
+				}
+				else
+				{
+					LoadExchangeConnectDelegate loadExchangeConnectDelegate = new LoadExchangeConnectDelegate(Load_Exchange_Connect);
+					object[] objArray = new object[0] { };
+					object result = this.Invoke(loadExchangeConnectDelegate, objArray);
+				}
+			}
+			catch
+			{
+				Init_Threads();
+			}
+		}
+
+		private void bgWorkerOffice365_DoWork(object sender, DoWorkEventArgs e)
+		{
+			try
+			{
+				// Exceptions are swallowed so the worker always completes without an error result.
+				Office365Option();
+			}
+			catch
+			{
+			}
+		}
+
+		private void item_Click(object sender, EventArgs e)
+		{
+			if (!(sender is ToolStripItem))
+				return;
+
+			ToolStripItem item = (ToolStripItem)sender;
+            if (item.Text == StringStore.Get(69802))
+            {
+                // The menu entry matching this string clears the cell. Any other entry writes its
+                // own caption. Tag must hold the int row index before the menu opens, or the cast
+                // throws.
+                dataGridView_mbox_users.Rows[(int)cont_users_mbox.Tag].Cells[1].Value = "";
+            }
+            else
+            {
+                dataGridView_mbox_users.Rows[(int)cont_users_mbox.Tag].Cells[1].Value = item.Text;
+            }
+		}
+	}
+}

@@ -1,0 +1,1214 @@
+using System;
+using System.Windows.Forms;
+
+namespace QuadeRio
+{
+    public partial class Wizard : Form
+    {
+
+        /// <summary>
+        /// Runs whenever the source type changes. It works in three stages, and their order
+        /// matters. First it resets the page to neutral defaults. Then, in special editions, it
+        /// maps the position picked in cmbSourceList to a general source id. Finally it applies the
+        /// setup for that id. Every branch below ends in return, except the one for 91, which is
+        /// last anyway. So a branch only has to set what differs from the defaults written before
+        /// it.
+        /// </summary>
+        void SourceTypeChanged(object sender, EventArgs e)
+        {
+            // An exception anywhere in this reset block is discarded. The steps after the block
+            // still run, so the rest of the page is set up even when part of this reset did not
+            // complete.
+            try
+            {
+                lblExternalUrl.Visible = false;
+                lblClickLink.Visible = false;
+                lblExplore.Visible = false;
+                lblExplore.Text = Lang.Text.Get(22167);
+                tabControl1.TabPages.Remove(tabPage_source);
+                tabControl1.TabPages.Remove(tabPageTO);
+                tabControl1.TabPages.Remove(tabPage_dest);
+                cmbSelectedSourceType.SelectedIndex = 0;
+                lblTitleForm.Visible = false;
+                lblPictures.Visible = false;
+                // In these editions cmbSelectedSourceType is moved to a fixed index instead of the
+                // 0 set just above. Any other edition name keeps 0.
+                if (bSpecialEdition)
+                {
+                    // An edition is recognised only when sEditionName equals the text Lang.Text
+                    // returns for the key. A name held in any other form matches none of these
+                    // checks.
+                    if (sEditionName == Lang.Text.Get(10574))
+                        cmbSelectedSourceType.SelectedIndex = 22;
+                    else if (sEditionName == Lang.Text.Get(10609))
+                        cmbSelectedSourceType.SelectedIndex = 23;
+                    else if (sEditionName == Lang.Text.Get(10648))
+                        cmbSelectedSourceType.SelectedIndex = 24;
+                    else if (sEditionName == Lang.Text.Get(10677))
+                        cmbSelectedSourceType.SelectedIndex = 2;
+                }
+            }
+            catch { }
+            picNext.Visible = true;
+            // Standard builds always show the browse checkbox and the entry caption. Special
+            // editions show them only in advanced mode. Many source branches below hide them
+            // again.
+            if (bSpecialEdition)
+            {
+                if (bAdvancedMode)
+                {
+                    chkBrowse.Visible = true;
+                    lblEnterLine.Visible = true;
+                }
+                else
+                {
+                    chkBrowse.Visible = false;
+                    lblEnterLine.Visible = false;
+                }
+            }
+            else
+            {
+                chkBrowse.Visible = true;
+                lblEnterLine.Visible = true;
+            }
+
+            // Defaults shared by every source. button2.Visible, backCMDICON.Visible and
+            // label4.Text are not among them. Those keep whatever the last branch that set them
+            // left, so a branch that relies on them must set them itself.
+            buttonPrevious.Visible = true;
+            chkBrowse.Checked = false;
+            buttonPrevious.Checked = false;
+            cbDestination.Visible = false;
+
+            cbDestination.Checked = false;
+            cbAppo.Visible = false;
+            HIDDENPOPUP.Enabled = true;
+            btnBrowse_downloadIcon.Visible = false;
+            btnBrowse_downloadIcon.Checked = false;
+
+            cbAppo2.Visible = false;
+            // Every source change clears the password and turns masking back on. Text typed for
+            // the previous source never carries over to the next one.
+            PasswordINSERT.UseSystemPasswordChar = true;
+            label30.Visible = false;
+            label32.Visible = false;
+            label11.Visible = false;
+            PasswordINSERT.Text = "";
+            backCMDICON.Text = Lang.Text.Get(3286);
+            textBox10.Text = string.Empty;
+            nextCMDICON.Text = Lang.Text.Get(3143);
+            labeAppo.Text = Lang.Text.Get(3170);
+            labeAppo1.Visible = false;
+            // A branch that never assigns sSelectedDownloadFormat leaves it empty.
+            sSelectedDownloadFormat = string.Empty;
+            labelDestination.Text = Lang.Text.Get(19251);
+            labeAppo2.Visible = false;
+            labeAppo.Visible = true;
+            PasswordINSERT.Visible = true;
+            MainPicsUSSTRING = null;
+            // A blank or non-numeric entry makes TryParse store 0, so "12" gives 12 and "" or
+            // "abc" gives 0. Sources 11, 83, 84 and 91 overwrite this value further down.
+            int.TryParse(txtSkipMesgCount.Text, out iMaximumMessages);
+            // From here on, iSelectedSource holds the list position, but the edition branches
+            // below overwrite it with a general source id. Code that reads it after this handler
+            // sees the id, not the position. With nothing selected, SelectedIndex is -1, which
+            // matches no branch, so only the reset applies.
+            iSelectedSource = cmbSourceList.SelectedIndex;
+
+            // The edition checks run in this order, and the first one that matches returns. For
+            // that edition, neither the later edition checks nor the general chain below ever run.
+            // A position the edition does not map (for example 3, or -1) returns with only the
+            // reset state applied.
+            if (bSpecialEdition && sEditionName == Lang.Text.Get(10489))
+            {
+                if (iSelectedSource == 0)
+                {
+                    // In this edition, list positions 0, 1 and 2 stand for general sources 76, 79
+                    // and 77. The hint and format set here are the same ones the general branches
+                    // for 76, 79 and 77 set further down. Keep the two in step.
+                    iSelectedSource = 76;
+                    textBox10.Text = string.Empty;
+                    sSourceHint = Lang.Text.Get(70144);
+                    sSelectedDownloadFormat = string.Empty;
+                    return;
+                }
+                else if (iSelectedSource == 1)
+                {
+                    iSelectedSource = 79;
+                    textBox10.Text = string.Empty;
+                    sSourceHint = Lang.Text.Get(70163);
+                    sSelectedDownloadFormat = string.Empty;
+                    return;
+                }
+                else if (iSelectedSource == 2)
+                {
+                    iSelectedSource = 77;
+                    textBox10.Text = string.Empty;
+                    sSourceHint = Lang.Text.Get(70174);
+                    sSelectedDownloadFormat = string.Empty;
+                    return;
+                }
+                return;
+            }
+
+            if (bSpecialEdition && (sEditionName == Lang.Text.Get(10330) || sEditionName == Lang.Text.Get(10363)))
+            {
+                if (iSelectedSource == 0)
+                {
+                    // Position 0 of these editions is general source 7 and gets the same hint as
+                    // that branch.
+                    iSelectedSource = 7;
+                    sSourceHint = Lang.Text.Get(70199);
+                    return;
+                }
+                else if (iSelectedSource == 1)
+                {
+                    // Position 1 of these editions is general source 5. It gets the same hint,
+                    // caption and hidden password field as the general branch for 5.
+                    iSelectedSource = 5;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Visible = false;
+                    if (iSelectedSource == 5 || iSelectedSource == 92)
+                    {
+                        labeAppo.Visible = false;
+                        PasswordINSERT.Visible = false;
+                        cbAppo.Text = Lang.Text.Get(19566);
+                        sSourceHint = Lang.Text.Get(50747);
+                        if (bAdvancedMode)
+                        {
+                            cbDestination.Text = Lang.Text.Get(19761);
+                            cbDestination.Visible = true;
+                            if (cbDestination.Checked)
+                            {
+                                cbAppo.Visible = true;
+                                labeAppo1.Visible = true;
+                            }
+                        }
+                        else
+                            cbDestination.Visible = false;
+                    }
+                    else
+                    {
+                        cbDestination.Visible = false;
+                        sSourceHint = Lang.Text.Get(70214);
+                    }
+                    return;
+                }
+                else if (iSelectedSource == 2)
+                {
+                    // Position 2 is general source 41. The next-button caption and label4 use
+                    // different keys (70381, 70418) from the general branch for 41 (70532, 70565).
+                    iSelectedSource = 41;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Visible = false;
+                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo2.Visible = true;
+                    cbAppo2.Text = string.Empty;
+                    button2.Visible = false;
+                    backCMDICON.Visible = false;
+                    nextCMDICON.Text = Lang.Text.Get(70381);
+                    labeAppo.Text = Lang.Text.Get(3170);
+                    label4.Text = Lang.Text.Get(70418);
+                    sSourceHint = Lang.Text.Get(66480);
+
+                    if (bAdvancedMode)
+                    {
+                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Visible = true;
+                        if (cbDestination.Checked)
+                        {
+                            cbAppo.Visible = true;
+                            labeAppo1.Visible = true;
+                        }
+                    }
+                    else
+                        cbDestination.Visible = false;
+                    return;
+                }
+                return;
+            }
+
+            if (bSpecialEdition && sEditionName == Lang.Text.Get(10452) || sEditionName == Lang.Text.Get(10758))
+            {
+                if (iSelectedSource == 0)
+                {
+                    // Position 0 is general source 9, with the same text, hint and format as that
+                    // branch.
+                    iSelectedSource = 9;
+                    textBox10.Text = Lang.Text.Get(70443);
+                    sSourceHint = Lang.Text.Get(70484);
+                    sSelectedDownloadFormat = Lang.Text.Get(70503);
+                    return;
+                }
+                else if (iSelectedSource == 1)
+                {
+                    iSelectedSource = 5;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Visible = false;
+                    if (iSelectedSource == 5 || iSelectedSource == 92)
+                    {
+                        labeAppo.Visible = false;
+                        PasswordINSERT.Visible = false;
+                        cbAppo.Text = Lang.Text.Get(19566);
+                        sSourceHint = Lang.Text.Get(50747);
+                        if (bAdvancedMode)
+                        {
+                            cbDestination.Text = Lang.Text.Get(19761);
+                            cbDestination.Visible = true;
+                            if (cbDestination.Checked)
+                            {
+                                cbAppo.Visible = true;
+                                labeAppo1.Visible = true;
+                            }
+                        }
+                        else
+                            cbDestination.Visible = false;
+                    }
+                    else
+                    {
+                        cbDestination.Visible = false;
+                        sSourceHint = Lang.Text.Get(70214);
+                    }
+                    return;
+                }
+                else if (iSelectedSource == 2)
+                {
+                    // Same setup as general source 41, except that textBox10 is also filled (key
+                    // 70592).
+                    iSelectedSource = 41;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Visible = false;
+                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo2.Visible = true;
+                    cbAppo2.Text = string.Empty;
+                    button2.Visible = false;
+                    backCMDICON.Visible = false;
+                    nextCMDICON.Text = Lang.Text.Get(70532);
+                    labeAppo.Text = Lang.Text.Get(3170);
+                    label4.Text = Lang.Text.Get(70565);
+                    textBox10.Text = Lang.Text.Get(70592);
+                    sSourceHint = Lang.Text.Get(66480);
+
+                    if (bAdvancedMode)
+                    {
+                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Visible = true;
+                        if (cbDestination.Checked)
+                        {
+                            cbAppo.Visible = true;
+                            labeAppo1.Visible = true;
+                        }
+                    }
+                    else
+                        cbDestination.Visible = false;
+                    return;
+                }
+                return;
+            }
+
+            if (bSpecialEdition && sEditionName == Lang.Text.Get(10727))
+            {
+                if (iSelectedSource == 0)
+                {
+                    // In this edition position 0 is general source 41 and position 1 is general
+                    // source 75. The two differ only in the next-button caption key (70532 against
+                    // 3143).
+                    iSelectedSource = 41;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Visible = false;
+                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo2.Visible = true;
+                    cbAppo2.Text = string.Empty;
+                    button2.Visible = false;
+                    backCMDICON.Visible = false;
+                    nextCMDICON.Text = Lang.Text.Get(70532);
+                    labeAppo.Text = Lang.Text.Get(3170);
+                    label4.Text = Lang.Text.Get(70565);
+                    sSourceHint = Lang.Text.Get(66480);
+
+                    if (bAdvancedMode)
+                    {
+                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Visible = true;
+                        if (cbDestination.Checked)
+                        {
+                            cbAppo.Visible = true;
+                            labeAppo1.Visible = true;
+                        }
+                    }
+                    else
+                        cbDestination.Visible = false;
+                    return;
+                }
+                else if (iSelectedSource == 1)
+                {
+                    iSelectedSource = 75;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Visible = false;
+                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo2.Visible = true;
+                    cbAppo2.Text = string.Empty;
+                    button2.Visible = false;
+                    backCMDICON.Visible = false;
+                    nextCMDICON.Text = Lang.Text.Get(3143);
+                    labeAppo.Text = Lang.Text.Get(3170);
+                    label4.Text = Lang.Text.Get(70565);
+                    sSourceHint = Lang.Text.Get(66480);
+
+                    if (bAdvancedMode)
+                    {
+                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Visible = true;
+                        if (cbDestination.Checked)
+                        {
+                            cbAppo.Visible = true;
+                            labeAppo1.Visible = true;
+                        }
+                    }
+                    else
+                        cbDestination.Visible = false;
+                    return;
+                }
+                return;
+            }
+
+            // General chain, keyed by source id. An id not listed here, such as -1 or one above
+            // 92, falls through with only the defaults applied.
+            if (iSelectedSource == 0 || iSelectedSource == 1)
+            {
+                textBox10.Text = Lang.Text.Get(67518);
+                sSourceHint = Lang.Text.Get(47528);
+                sSelectedDownloadFormat = Lang.Text.Get(10431);
+                // Sources 0 and 1 start with the download option shown and already checked. The
+                // block below then hides the browse, entry, password and back controls.
+                btnBrowse_downloadIcon.Visible = true;
+                btnBrowse_downloadIcon.Checked = true;
+
+                if (btnBrowse_downloadIcon.Checked)
+                {
+                    buttonPrevious.Visible = false;
+                    chkBrowse.Visible = false;
+                    buttonPrevious.Checked = false;
+                    chkBrowse.Visible = false;
+                    lblEnterLine.Visible = false;
+                    picNext.Visible = false;
+                    labeAppo.Visible = false;
+                    PasswordINSERT.Visible = false;
+                    labeAppo2.Visible = false;
+                }
+                else
+                {
+                    labelDestination.Text = Lang.Text.Get(70631);
+                    labeAppo2.Visible = true;
+                    labeAppo2.Text = Lang.Text.Get(70738);
+                    nextCMDICON.Text = Lang.Text.Get(3143);
+                    labeAppo.Text = Lang.Text.Get(70928);
+                }
+
+                // The destination checkbox appears only in advanced mode. Otherwise it stays
+                // hidden, as set during the reset. The same pattern repeats in the branches for 5,
+                // 41 and 75.
+                if (bAdvancedMode)
+                {
+                    cbDestination.Text = Lang.Text.Get(19761);
+                    cbDestination.Visible = true;
+                    if (cbDestination.Checked)
+                    {
+                        cbAppo.Visible = true;
+                        labeAppo1.Visible = true;
+                    }
+                }
+                else
+                    cbDestination.Visible = false;
+                return;
+            }
+            else if (iSelectedSource == 2)
+            {
+                textBox10.Text = Lang.Text.Get(67600);
+                sSourceHint = Lang.Text.Get(70953);
+                sSelectedDownloadFormat = Lang.Text.Get(69449);
+                return;
+            }
+            else if (iSelectedSource == 3 || iSelectedSource == 4)
+            {
+                // Sources 3 and 4 relabel the destination and show the second caption (key 70738).
+                // Source 14 does the same with its own destination caption.
+                textBox10.Text = Lang.Text.Get(67547);
+                sSourceHint = Lang.Text.Get(70974);
+                sSelectedDownloadFormat = Lang.Text.Get(69428);
+
+                labelDestination.Text = Lang.Text.Get(70993);
+                labeAppo2.Visible = true;
+                labeAppo2.Text = Lang.Text.Get(70738);
+                nextCMDICON.Text = Lang.Text.Get(3143);
+                labeAppo.Text = Lang.Text.Get(70928);
+                return;
+            }
+            else if (iSelectedSource == 5 || iSelectedSource == 6 || iSelectedSource == 92)
+            {
+
+                // Sources 5 and 92 hide the password field. Source 6 keeps it visible but hides
+                // the destination checkbox and uses a different hint (70214).
+                if (iSelectedSource == 5 || iSelectedSource == 92)
+                {
+                    labeAppo.Visible = false;
+                    PasswordINSERT.Visible = false;
+                }
+
+                lblEnterLine.Visible = false;
+                picNext.Visible = false;
+                chkBrowse.Visible = false;
+                buttonPrevious.Visible = false;
+                if (iSelectedSource == 5 || iSelectedSource == 92)
+                {
+                    cbAppo.Text = Lang.Text.Get(19566);
+                    sSourceHint = Lang.Text.Get(50747);
+                    if (bAdvancedMode)
+                    {
+                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Visible = true;
+                        if (cbDestination.Checked)
+                        {
+                            cbAppo.Visible = true;
+                            labeAppo1.Visible = true;
+                        }
+                    }
+                    else
+                        cbDestination.Visible = false;
+                }
+
+                else
+                {
+                    cbDestination.Visible = false;
+                    sSourceHint = Lang.Text.Get(70214);
+                }
+                return;
+            }
+            else if (iSelectedSource == 7)
+            {
+                sSourceHint = Lang.Text.Get(70199);
+                return;
+            }
+            else if (iSelectedSource == 8)
+            {
+                sSourceHint = Lang.Text.Get(71100);
+                return;
+            }
+            else if (iSelectedSource == 9)
+            {
+                textBox10.Text = Lang.Text.Get(70443);
+                sSourceHint = Lang.Text.Get(70484);
+                sSelectedDownloadFormat = Lang.Text.Get(70503);
+                return;
+            }
+            else if (iSelectedSource == 10)
+            {
+                textBox10.Text = Lang.Text.Get(71117);
+                sSourceHint = Lang.Text.Get(71142);
+                sSelectedDownloadFormat = Lang.Text.Get(71149);
+                return;
+            }
+            else if (iSelectedSource == 11)
+            {
+                textBox10.Text = Lang.Text.Get(71166);
+                sSourceHint = Lang.Text.Get(71203);
+                sSelectedDownloadFormat = Lang.Text.Get(71222);
+                // Source 11 ignores the number typed in txtSkipMesgCount and always uses 143.
+                // Sources 83 and 84 do the same.
+                iMaximumMessages = 143;
+                return;
+            }
+            else if (iSelectedSource == 12)
+            {
+                textBox10.Text = Lang.Text.Get(71251);
+                sSourceHint = Lang.Text.Get(71284);
+                sSelectedDownloadFormat = Lang.Text.Get(71299);
+                return;
+            }
+
+            else if (iSelectedSource == 13)
+            {
+                textBox10.Text = Lang.Text.Get(71324);
+                sSourceHint = Lang.Text.Get(71363);
+                sSelectedDownloadFormat = Lang.Text.Get(71370);
+                return;
+            }
+
+            else if (iSelectedSource == 14)
+            {
+                textBox10.Text = Lang.Text.Get(71387);
+                sSourceHint = Lang.Text.Get(71418);
+                sSelectedDownloadFormat = Lang.Text.Get(71431);
+                labelDestination.Text = Lang.Text.Get(71454);
+                labeAppo2.Visible = true;
+                labeAppo2.Text = Lang.Text.Get(70738);
+                nextCMDICON.Text = Lang.Text.Get(3143);
+                labeAppo.Text = Lang.Text.Get(70928);
+                return;
+            }
+            else if (iSelectedSource == 15)
+            {
+                // Sources 15, 16, 80 and 81 share this layout: cbAppo2, button2 and backCMDICON
+                // are shown, label4 uses key 3364, and there is no download format. Source 82 also
+                // changes the next-button caption and label4.
+                sSelectedDownloadFormat = string.Empty;
+                cbAppo2.Visible = true;
+                button2.Visible = true;
+                backCMDICON.Visible = true;
+                label4.Text = Lang.Text.Get(3364);
+                cbAppo2.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(71563);
+                return;
+            }
+            else if (iSelectedSource == 16)
+            {
+                sSelectedDownloadFormat = string.Empty;
+                cbAppo2.Visible = true;
+                button2.Visible = true;
+                backCMDICON.Visible = true;
+                label4.Text = Lang.Text.Get(3364);
+                cbAppo2.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(18555);
+                // This edition override must come after the defaults above. It replaces both the
+                // label4 text and the hint they set.
+                if (bSpecialEdition)
+                    if (sEditionName == Lang.Text.Get(30442))
+                    {
+                        label4.Text = Lang.Text.Get(30494);
+                        sSourceHint = Lang.Text.Get(71578);
+                    }
+                return;
+            }
+
+            else if (iSelectedSource == 17
+                    || iSelectedSource == 28
+                    || iSelectedSource == 29
+                    || iSelectedSource == 30
+                    || iSelectedSource == 31
+                    || iSelectedSource == 32
+                    )
+            {
+                // Sources 17 and 28 to 32 share the same text and download format and differ only
+                // in their hint.
+                textBox10.Text = Lang.Text.Get(71607);
+                if (iSelectedSource == 17)
+                    sSourceHint = Lang.Text.Get(71634);
+
+                else if (iSelectedSource == 28)
+                    sSourceHint = Lang.Text.Get(71651);
+
+                else if (iSelectedSource == 29)
+                    sSourceHint = Lang.Text.Get(71666);
+
+                else if (iSelectedSource == 30)
+                    sSourceHint = Lang.Text.Get(71683);
+
+                else if (iSelectedSource == 31)
+                    sSourceHint = Lang.Text.Get(71702);
+
+                else if (iSelectedSource == 32)
+                    sSourceHint = Lang.Text.Get(71719);
+                sSelectedDownloadFormat = Lang.Text.Get(71740);
+                return;
+            }
+
+            else if (iSelectedSource == 18)
+            {
+                textBox10.Text = Lang.Text.Get(71759);
+                sSourceHint = Lang.Text.Get(71784);
+                sSelectedDownloadFormat = Lang.Text.Get(71799);
+                return;
+            }
+
+            else if (iSelectedSource == 19)
+            {
+                textBox10.Text = Lang.Text.Get(71816);
+                sSourceHint = Lang.Text.Get(71849);
+                sSelectedDownloadFormat = Lang.Text.Get(71862);
+                cbDestination.Visible = false;
+                return;
+            }
+            else if (iSelectedSource == 20)
+            {
+                textBox10.Text = Lang.Text.Get(71885);
+                sSourceHint = Lang.Text.Get(71910);
+                sSelectedDownloadFormat = Lang.Text.Get(71919);
+                return;
+            }
+            else if (iSelectedSource == 21)
+            {
+                textBox10.Text = Lang.Text.Get(71936);
+                sSourceHint = Lang.Text.Get(71959);
+                sSelectedDownloadFormat = Lang.Text.Get(71972);
+                return;
+            }
+            else if (iSelectedSource == 22)
+            {
+                textBox10.Text = Lang.Text.Get(71987);
+                sSourceHint = Lang.Text.Get(72018);
+                sSelectedDownloadFormat = Lang.Text.Get(72025);
+                return;
+            }
+            else if (iSelectedSource == 23)
+            {
+                textBox10.Text = Lang.Text.Get(72048);
+                sSourceHint = Lang.Text.Get(72077);
+                sSelectedDownloadFormat = Lang.Text.Get(72088);
+                return;
+            }
+            else if (iSelectedSource == 24)
+            {
+                textBox10.Text = Lang.Text.Get(72109);
+                sSourceHint = Lang.Text.Get(72136);
+                sSelectedDownloadFormat = Lang.Text.Get(72145);
+                return;
+            }
+            else if (iSelectedSource == 25)
+            {
+                textBox10.Text = Lang.Text.Get(72164);
+                sSourceHint = Lang.Text.Get(72203);
+                sSelectedDownloadFormat = Lang.Text.Get(72224);
+                return;
+            }
+            else if (iSelectedSource == 26)
+            {
+                textBox10.Text = Lang.Text.Get(72255);
+                sSourceHint = Lang.Text.Get(72280);
+                sSelectedDownloadFormat = Lang.Text.Get(72287);
+                return;
+            }
+            else if (iSelectedSource == 27)
+            {
+                textBox10.Text = Lang.Text.Get(72304);
+                sSourceHint = Lang.Text.Get(72329);
+                sSelectedDownloadFormat = Lang.Text.Get(72336);
+                return;
+            }
+            else if (iSelectedSource == 33
+                || iSelectedSource == 34
+                || iSelectedSource == 35
+                || iSelectedSource == 36
+                || iSelectedSource == 37)
+            {
+                // Sources 33 to 37 clear the text and format. Only 34 fills textBox10 and also
+                // shows cbAppo2.
+                textBox10.Text = string.Empty;
+                if (iSelectedSource == 33)
+                    sSourceHint = Lang.Text.Get(72353);
+                else if (iSelectedSource == 34)
+                {
+                    sSourceHint = Lang.Text.Get(72370);
+                    textBox10.Text = Lang.Text.Get(72389);
+                    cbAppo2.Visible = true;
+                }
+                else if (iSelectedSource == 35)
+                    sSourceHint = Lang.Text.Get(72436);
+                else if (iSelectedSource == 36)
+                    sSourceHint = Lang.Text.Get(72455);
+                else if (iSelectedSource == 37)
+                    sSourceHint = Lang.Text.Get(72476);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 38)
+            {
+                textBox10.Text = Lang.Text.Get(72499);
+                sSourceHint = Lang.Text.Get(72524);
+                sSelectedDownloadFormat = Lang.Text.Get(72533);
+                return;
+            }
+            else if (iSelectedSource == 39)
+            {
+                textBox10.Text = Lang.Text.Get(72546);
+                sSourceHint = Lang.Text.Get(72573);
+                sSelectedDownloadFormat = Lang.Text.Get(72590);
+                return;
+            }
+            else if (iSelectedSource == 40)
+            {
+                sSourceHint = Lang.Text.Get(72609);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 41)
+            {
+                // Source 41 hides the browse and entry controls, button2 and backCMDICON, and
+                // shows cbAppo2 with empty text. Branches 75 and 90, and the edition remaps to 41
+                // and 75, repeat this block with small differences. Changes here should be matched
+                // there.
+                lblEnterLine.Visible = false;
+                picNext.Visible = false;
+                chkBrowse.Visible = false;
+                buttonPrevious.Visible = false;
+                cbAppo.Text = Lang.Text.Get(70237);
+                cbAppo2.Visible = true;
+                cbAppo2.Text = string.Empty;
+                button2.Visible = false;
+                backCMDICON.Visible = false;
+                nextCMDICON.Text = Lang.Text.Get(70532);
+                labeAppo.Text = Lang.Text.Get(3170);
+                label4.Text = Lang.Text.Get(70565);
+                sSourceHint = Lang.Text.Get(66480);
+
+                if (bAdvancedMode)
+                {
+                    cbDestination.Text = Lang.Text.Get(19761);
+                    cbDestination.Visible = true;
+                    if (cbDestination.Checked)
+                    {
+                        cbAppo.Visible = true;
+                        labeAppo1.Visible = true;
+                    }
+                }
+                else
+                    cbDestination.Visible = false;
+                return;
+            }
+
+
+            else if (iSelectedSource == 42)
+            {
+                // Sources 42, 43 and 45 share download format 72641, and 42 and 43 also share
+                // their hint. They differ in the text placed in textBox10.
+                textBox10.Text = Lang.Text.Get(71324);
+                sSourceHint = Lang.Text.Get(72626);
+                sSelectedDownloadFormat = Lang.Text.Get(72641);
+                return;
+            }
+
+            else if (iSelectedSource == 43)
+            {
+                textBox10.Text = Lang.Text.Get(67547);
+                sSourceHint = Lang.Text.Get(72626);
+                sSelectedDownloadFormat = Lang.Text.Get(72641);
+                return;
+            }
+            else if (iSelectedSource == 44)
+            {
+                textBox10.Text = Lang.Text.Get(71324);
+                sSourceHint = Lang.Text.Get(72666);
+                sSelectedDownloadFormat = Lang.Text.Get(72673);
+                return;
+            }
+            else if (iSelectedSource == 45)
+            {
+                textBox10.Text = Lang.Text.Get(72690);
+                sSourceHint = Lang.Text.Get(72725);
+                sSelectedDownloadFormat = Lang.Text.Get(72641);
+                return;
+            }
+            else if (iSelectedSource == 46)
+            {
+                textBox10.Text = Lang.Text.Get(72734);
+                sSourceHint = Lang.Text.Get(72759);
+                sSelectedDownloadFormat = Lang.Text.Get(72768);
+                return;
+            }
+            else if (iSelectedSource == 47)
+            {
+                textBox10.Text = Lang.Text.Get(72785);
+                sSourceHint = Lang.Text.Get(72814);
+                sSelectedDownloadFormat = Lang.Text.Get(72825);
+                return;
+            }
+            else if (iSelectedSource == 48)
+            {
+                textBox10.Text = Lang.Text.Get(72846);
+                sSourceHint = Lang.Text.Get(72871);
+                sSelectedDownloadFormat = Lang.Text.Get(72878);
+                return;
+            }
+            else if (iSelectedSource == 49)
+            {
+                textBox10.Text = Lang.Text.Get(72895);
+                sSourceHint = Lang.Text.Get(72936);
+                sSelectedDownloadFormat = Lang.Text.Get(72959);
+                return;
+            }
+            else if (iSelectedSource == 50)
+            {
+                textBox10.Text = Lang.Text.Get(72992);
+                sSourceHint = Lang.Text.Get(73029);
+                sSelectedDownloadFormat = Lang.Text.Get(73044);
+                return;
+            }
+            else if (iSelectedSource == 51)
+            {
+                textBox10.Text = Lang.Text.Get(67547);
+                sSourceHint = Lang.Text.Get(73069);
+                sSelectedDownloadFormat = Lang.Text.Get(73082);
+                return;
+            }
+            else if (iSelectedSource == 52)
+            {
+                textBox10.Text = Lang.Text.Get(73105);
+                sSourceHint = Lang.Text.Get(73144);
+                sSelectedDownloadFormat = Lang.Text.Get(73165);
+                return;
+            }
+            else if (iSelectedSource == 53)
+            {
+                textBox10.Text = Lang.Text.Get(73196);
+                sSourceHint = Lang.Text.Get(73231);
+                sSelectedDownloadFormat = Lang.Text.Get(73250);
+                return;
+            }
+            else if (iSelectedSource == 54)
+            {
+                textBox10.Text = Lang.Text.Get(73277);
+                sSourceHint = Lang.Text.Get(73306);
+                sSelectedDownloadFormat = Lang.Text.Get(73313);
+                return;
+            }
+            else if (iSelectedSource == 55)
+            {
+                textBox10.Text = Lang.Text.Get(73334);
+                sSourceHint = Lang.Text.Get(73371);
+                sSelectedDownloadFormat = Lang.Text.Get(73386);
+                return;
+            }
+            else if (iSelectedSource == 56)
+            {
+                textBox10.Text = Lang.Text.Get(73415);
+                sSourceHint = Lang.Text.Get(73444);
+                sSelectedDownloadFormat = Lang.Text.Get(73463);
+                return;
+            }
+            else if (iSelectedSource == 57)
+            {
+                textBox10.Text = Lang.Text.Get(73484);
+                sSourceHint = Lang.Text.Get(73515);
+                sSelectedDownloadFormat = Lang.Text.Get(73530);
+                return;
+            }
+            else if (iSelectedSource == 58)
+            {
+                textBox10.Text = Lang.Text.Get(73553);
+                sSourceHint = Lang.Text.Get(73590);
+                sSelectedDownloadFormat = Lang.Text.Get(73611);
+                return;
+            }
+            else if (iSelectedSource == 59)
+            {
+                textBox10.Text = Lang.Text.Get(73632);
+                sSourceHint = Lang.Text.Get(73669);
+                sSelectedDownloadFormat = Lang.Text.Get(73684);
+                return;
+            }
+            else if (iSelectedSource == 60)
+            {
+                textBox10.Text = Lang.Text.Get(73701);
+                sSourceHint = Lang.Text.Get(73734);
+                sSelectedDownloadFormat = Lang.Text.Get(73753);
+                return;
+            }
+            else if (iSelectedSource == 61)
+            {
+                textBox10.Text = Lang.Text.Get(73778);
+                sSourceHint = Lang.Text.Get(73811);
+                sSelectedDownloadFormat = Lang.Text.Get(73842);
+                return;
+            }
+            else if (iSelectedSource == 62)
+            {
+                textBox10.Text = Lang.Text.Get(73865);
+                sSourceHint = Lang.Text.Get(73910);
+                sSelectedDownloadFormat = Lang.Text.Get(73935);
+                return;
+            }
+            else if (iSelectedSource == 63)
+            {
+                textBox10.Text = Lang.Text.Get(73960);
+                sSourceHint = Lang.Text.Get(73991);
+                sSelectedDownloadFormat = Lang.Text.Get(74006);
+                return;
+            }
+            else if (iSelectedSource == 64)
+            {
+                textBox10.Text = Lang.Text.Get(74029);
+                sSourceHint = Lang.Text.Get(74060);
+                sSelectedDownloadFormat = Lang.Text.Get(74075);
+                return;
+            }
+            else if (iSelectedSource == 65)
+            {
+                textBox10.Text = Lang.Text.Get(74098);
+                sSourceHint = Lang.Text.Get(74139);
+                sSelectedDownloadFormat = Lang.Text.Get(74164);
+                return;
+            }
+            else if (iSelectedSource == 66)
+            {
+                textBox10.Text = Lang.Text.Get(74197);
+                sSourceHint = Lang.Text.Get(74228);
+                sSelectedDownloadFormat = Lang.Text.Get(74251);
+                return;
+            }
+            else if (iSelectedSource == 67)
+            {
+                textBox10.Text = Lang.Text.Get(74274);
+                sSourceHint = Lang.Text.Get(74313);
+                sSelectedDownloadFormat = Lang.Text.Get(74326);
+                return;
+            }
+            else if (iSelectedSource == 68)
+            {
+                // Sources 67, 68 and 69 share the same textBox10 text (74274) but have their own
+                // hints and formats.
+                textBox10.Text = Lang.Text.Get(74274);
+                sSourceHint = Lang.Text.Get(74357);
+                sSelectedDownloadFormat = Lang.Text.Get(74378);
+                return;
+            }
+            else if (iSelectedSource == 69)
+            {
+                textBox10.Text = Lang.Text.Get(74274);
+                sSourceHint = Lang.Text.Get(74401);
+                sSelectedDownloadFormat = Lang.Text.Get(74432);
+                return;
+            }
+            else if (iSelectedSource == 70)
+            {
+                textBox10.Text = Lang.Text.Get(74473);
+                sSourceHint = Lang.Text.Get(74508);
+                sSelectedDownloadFormat = Lang.Text.Get(74525);
+                return;
+            }
+            else if (iSelectedSource == 71)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74552);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 72)
+            {
+                textBox10.Text = Lang.Text.Get(74567);
+                sSourceHint = Lang.Text.Get(74590);
+                sSelectedDownloadFormat = Lang.Text.Get(74603);
+                return;
+            }
+            else if (iSelectedSource == 73)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74618);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+
+            else if (iSelectedSource == 74)
+            {
+                cbDestination.Visible = false;
+                sSourceHint = Lang.Text.Get(66679);
+                return;
+            }
+
+            else if (iSelectedSource == 75)
+            {
+                lblEnterLine.Visible = false;
+                picNext.Visible = false;
+                chkBrowse.Visible = false;
+                buttonPrevious.Visible = false;
+                cbAppo.Text = Lang.Text.Get(70237);
+                cbAppo2.Visible = true;
+                cbAppo2.Text = string.Empty;
+                button2.Visible = false;
+                backCMDICON.Visible = false;
+                nextCMDICON.Text = Lang.Text.Get(3143);
+                labeAppo.Text = Lang.Text.Get(3170);
+                label4.Text = Lang.Text.Get(70565);
+                sSourceHint = Lang.Text.Get(66480);
+
+                if (bAdvancedMode)
+                {
+                    cbDestination.Text = Lang.Text.Get(19761);
+                    cbDestination.Visible = true;
+                    if (cbDestination.Checked)
+                    {
+                        cbAppo.Visible = true;
+                        labeAppo1.Visible = true;
+                    }
+                }
+                else
+                    cbDestination.Visible = false;
+
+                return;
+            }
+
+            else if (iSelectedSource == 76)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(70144);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 77)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(70174);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 78)
+            {
+                textBox10.Text = Lang.Text.Get(74631);
+                sSourceHint = Lang.Text.Get(74662);
+                sSelectedDownloadFormat = Lang.Text.Get(74671);
+                return;
+            }
+            else if (iSelectedSource == 79)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(70163);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 80)
+            {
+                sSelectedDownloadFormat = string.Empty;
+                cbAppo2.Visible = true;
+                button2.Visible = true;
+                backCMDICON.Visible = true;
+                label4.Text = Lang.Text.Get(3364);
+                cbAppo2.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74694);
+                return;
+            }
+            else if (iSelectedSource == 81)
+            {
+                sSelectedDownloadFormat = string.Empty;
+                cbAppo2.Visible = true;
+                button2.Visible = true;
+                backCMDICON.Visible = true;
+                label4.Text = Lang.Text.Get(3364);
+                cbAppo2.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74713);
+                return;
+            }
+            else if (iSelectedSource == 82)
+            {
+                sSelectedDownloadFormat = string.Empty;
+                cbAppo2.Visible = true;
+                button2.Visible = true;
+                backCMDICON.Visible = true;
+                // Unlike sources 80 and 81, source 82 also changes the next-button caption, and
+                // label4 gets its own key.
+                nextCMDICON.Text = Lang.Text.Get(74724);
+                label4.Text = Lang.Text.Get(74753);
+                cbAppo2.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74778);
+                return;
+            }
+            else if (iSelectedSource == 83)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74789);
+                sSelectedDownloadFormat = string.Empty;
+                iMaximumMessages = 143;
+                return;
+            }
+            else if (iSelectedSource == 84)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(74802);
+                sSelectedDownloadFormat = string.Empty;
+                iMaximumMessages = 143;
+                return;
+            }
+
+            else if (iSelectedSource == 85)
+            {
+                textBox10.Text = Lang.Text.Get(74825);
+                sSourceHint = Lang.Text.Get(74858);
+                sSelectedDownloadFormat = Lang.Text.Get(74873);
+                return;
+            }
+
+            else if (iSelectedSource == 86)
+            {
+                textBox10.Text = Lang.Text.Get(74898);
+                sSourceHint = Lang.Text.Get(74935);
+                sSelectedDownloadFormat = Lang.Text.Get(74946);
+                return;
+            }
+            else if (iSelectedSource == 87)
+            {
+                textBox10.Text = Lang.Text.Get(74965);
+                sSourceHint = Lang.Text.Get(74992);
+                sSelectedDownloadFormat = Lang.Text.Get(75003);
+                return;
+            }
+            else if (iSelectedSource == 88)
+            {
+                textBox10.Text = Lang.Text.Get(75022);
+                sSourceHint = Lang.Text.Get(75065);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 89)
+            {
+                textBox10.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(75084);
+                sSelectedDownloadFormat = string.Empty;
+                return;
+            }
+            else if (iSelectedSource == 90)
+            {
+                lblEnterLine.Visible = false;
+                picNext.Visible = false;
+                chkBrowse.Visible = false;
+                buttonPrevious.Visible = false;
+                cbAppo.Text = Lang.Text.Get(70237);
+                cbAppo2.Visible = true;
+                cbAppo2.Text = string.Empty;
+                button2.Visible = false;
+                backCMDICON.Visible = false;
+                nextCMDICON.Text = Lang.Text.Get(70532);
+                labeAppo.Text = Lang.Text.Get(3170);
+                label4.Text = Lang.Text.Get(70565);
+                sSourceHint = Lang.Text.Get(75119);
+                // Unlike sources 41 and 75, source 90 always hides cbAppo, labeAppo1 and the
+                // destination checkbox, whatever the advanced mode.
+                cbAppo.Visible = false;
+                labeAppo1.Visible = false;
+                cbDestination.Visible = false;
+                return;
+            }
+
+            else if (iSelectedSource == 91)
+            {
+                // Source 91 shows the second caption and cbAppo2 together with a download format,
+                // and relabels the back control with its own key.
+                textBox10.Text = Lang.Text.Get(75156);
+                sSourceHint = Lang.Text.Get(75175);
+                sSelectedDownloadFormat = Lang.Text.Get(75198);
+                cbAppo2.Visible = true;
+                button2.Visible = true;
+                backCMDICON.Visible = true;
+                // Source 91 ignores the typed number too, but uses 1143 rather than the 143 of
+                // sources 11, 83 and 84.
+                iMaximumMessages = 1143;
+                backCMDICON.Text = Lang.Text.Get(75229);
+                label4.Text = Lang.Text.Get(3364);
+                cbAppo2.Text = string.Empty;
+                sSourceHint = Lang.Text.Get(75238);
+                labelDestination.Text = Lang.Text.Get(75265);
+                labeAppo2.Visible = true;
+                labeAppo2.Text = Lang.Text.Get(70738);
+            }
+        }
+    }
+
+}

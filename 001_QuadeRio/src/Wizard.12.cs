@@ -1,0 +1,653 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.IO;
+using System.Data.SQLite;
+using MailBee;
+using MailBee.Mime;
+using HtmlAgilityPack;
+using NReco.PdfGenerator;
+using System.Security.Cryptography.X509Certificates;
+using Google.Apis.Auth.OAuth2;
+using Google.Apis.Services;
+using Google.Apis.Gmail.v1;
+using Google.Apis.Util.Store;
+using Google.Apis.Admin.Directory.directory_v1;
+using Google.Apis.PeopleService.v1;
+using Google.Apis.PeopleService.v1.Data;
+using QuadeRio.Zoho_API;
+using System.Data.OleDb;
+using System.Threading;
+using System.Diagnostics;
+
+namespace QuadeRio
+{
+    public partial class Wizard : Form
+    {
+         private void StartProcess(object sender, EventArgs e)
+        {
+            try
+            {
+                // The button caption doubles as the run state: once a job has been started the
+                // caption reads "STOP Process", so a click while it does is taken as a stop
+                // request and never reaches the start logic below.
+                if (btnStartSave.Text == "STOP Process")
+                {
+
+                    // The job thread is paused while the question is on screen, so it makes no
+                    // further progress until the user answers.
+                    if (mailboxBackupProcessThread != null)
+                        mailboxBackupProcessThread.Suspend();
+                    String s = "Do you want to stop process?";
+                    MessageBoxButtons devayap = MessageBoxButtons.YesNo;
+
+                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    MessageBoxIcon.Question);
+
+                    if (result == DialogResult.Yes)
+                    {
+                        // Only this flag is set; the thread is not aborted here, so stopping
+                        // depends entirely on IsExit.
+                        IsExit = true;
+                    }
+                    else
+                        IsExit = false;
+
+
+                    // Resumed on both answers, since the thread was paused above whatever the user
+                    // chooses.
+                    if (mailboxBackupProcessThread != null)
+                        mailboxBackupProcessThread.Resume();
+                    return;
+                }
+
+                // These checks apply only when chkEmailAddress is checked. Each field is tested
+                // only while its own option is on, and only for zero length, so text made only of
+                // spaces passes.
+                if (chkEmailAddress.Checked)
+                {
+                    // An empty address is rejected only in delta mode.
+                    if (radioDelta.Checked)
+                        if (txtEmailAddress.Text.Length == 0)
+                        {
+                            String s = "Please enter valid email address for action.";
+                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                            MessageBox.Show(s, FormWindowTitle, devayap,
+                        MessageBoxIcon.Warning);
+                            return;
+                        }
+                    if (ChkIncludePassword.Checked)
+                        if (txtEmailPassword.Text.Length == 0)
+                        {
+                            String s = "Please enter email account password.";
+                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                        MessageBoxIcon.Warning);
+                            return;
+                        }
+                    if (chkSearchLocation.Checked)
+                        if (txtSearchLocation.Text.Length == 0)
+                        {
+                            String s = "Please Set NSF files for searching location.";
+                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                        MessageBoxIcon.Warning);
+                            return;
+                        }
+                    if (chkIncludeMailDirPath.Checked)
+                        if (txtMailDirPath.Text.Length == 0)
+                        {
+                            String s = "Please Set EML selected with path to split for output directory.";
+                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                        MessageBoxIcon.Warning);
+                            return;
+                        }
+                    if (chkSelectExternalEmlPaths.Checked)
+                        if (txtExternalEmlPath.Text.Length == 0)
+                        {
+                            String s = "Please Set EML selected with path to import in Live Exchange for Input directory.";
+                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                        MessageBoxIcon.Warning);
+                            return;
+                        }
+                }
+                // Checked independently of chkEmailAddress above.
+                if(chkEmailAddressExgToGoogle.Checked)
+                    if (txtSourceEmailAddressGW2G.Text.Length == 0)
+                    {
+                        String s = "Please enter valid source email address for action.";
+                        MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                        DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    MessageBoxIcon.Warning);
+                        return;
+                    }
+                List<string> lstSelectedTags = new List<string>();
+                // GetSelectedNodes returns the selected paths and fills lstSelectedTags through
+                // ref; the two lists are stored together as ListSelectedPath and ListSelectedTags.
+                List<string> lst = GetSelectedNodes(treeViewFolders.Nodes, ref lstSelectedTags);
+                if (lst.Count == 0)
+                {
+                    String s = "Please Select at least one Folder.";
+                    // For type 24 the tree lists mailboxes rather than folders, so the prompt
+                    // names mailboxes.
+                    if (RadioBtnMigratorType == 24)
+                        s = "Please select at least one mailbox.";
+                    MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    MessageBoxIcon.Warning);
+                    return;
+                }
+                // Cleared first so the previous run's selection is not carried into this one.
+                srcMboxFiles.Clear();
+                ListSelectedTags = lstSelectedTags;
+                ListSelectedPath = lst;
+                for (int j = 0; j < lst.Count; j++)
+                {
+                    srcMboxFiles.Add(lst[j].ToString());
+                }
+                ReloadFolder = strSourceDirectory;
+                // The folder progress bar counts one step per selected item, for example 5
+                // selected folders give a maximum of 5.
+                progBarFolder.Maximum = srcMboxFiles.Count;
+
+
+                if (srcMboxFiles.Count == 0)
+                {
+                    String s = "Please Select at least one Folder.";
+                    MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    MessageBoxIcon.Warning);
+                    return;
+                }
+
+                if (RadioBtnMigratorType == 24)
+                {
+
+                    // Answering No leaves the form unchanged with nothing started; only the log
+                    // header and the cleanup below depend on going ahead.
+                    if (MessageBox.Show("Backup of Groupwise GWS account may not be 100% as Maibox-Size may creater or larger than 4GB. You may face 'Index of out of bound Error'. We recommednd you to use this tool through PRIRINIA VPN, if you are using LIVE Groupwise GWS server. Are you sure to proceed?", FormWindowTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                        return;
+                }
+                // Runs for every type except 36, before the log header is written; type 36 keeps
+                // whatever delete_PST_File would remove.
+                if (RadioBtnMigratorType != 36)
+                    delete_PST_File(-1);
+
+                // Any failure while writing the header is swallowed, so a log problem never
+                // prevents the job from starting.
+                try
+                {
+                    // When an earlier log exists, two blank lines separate this run's header from
+                    // the previous run.
+                    if (System.IO.File.Exists(strLogFolderPath + "\\Backuplog.csv"))
+                    {
+                        LoadDetailedLog("");
+                        LoadDetailedLog("");
+                    }
+                    DateTime datetime = DateTime.Now;
+                    // DateTimeString keeps this eight-digit, day-first stamp for the rest of the
+                    // run; the type 15 branch below builds its file and folder names from it.
+                    string textt = datetime.ToString("ddMMyyyy");
+
+                    DateTimeString = textt;
+                    string txtTime = "Start " + textt;
+                    LoadDetailedLog("");
+                    LoadDetailedLog(txtTime);
+                    LoadDetailedLog("");
+
+                    if (RadioBtnMigratorType == 0)
+                    {
+                        LoadDetailedLog("Table:        msgStore");
+                    }
+                    else if (RadioBtnMigratorType == 1)
+                    {
+                        LoadDetailedLog("Table:        Zimbra");
+                    }
+                    else if (RadioBtnMigratorType == 2)
+                    {
+                        LoadDetailedLog("Table:        E-MailBackup");
+                    }
+                    else if (RadioBtnMigratorType == 3)
+                    {
+                        LoadDetailedLog("Table:        Office365");
+                    }
+                    else if (RadioBtnMigratorType == 4)
+                    {
+                        LoadDetailedLog("Table:        ICloud");
+                    }
+                    else if (RadioBtnMigratorType == 5)
+                    {
+                        LoadDetailedLog("Table:        Outlook");
+                    }
+                    else if (RadioBtnMigratorType == 6)
+                    {
+                        LoadDetailedLog("Table:        ZohoMail");
+                    }
+                    else if (RadioBtnMigratorType == 7)
+                    {
+                        LoadDetailedLog("Table:        G-Suite");
+                    }
+                    else if (RadioBtnMigratorType == 8)
+                    {
+                        LoadDetailedLog("Table:        Yahoo Mail");
+                    }
+                    else if (RadioBtnMigratorType == 9)
+                    {
+                        LoadDetailedLog("Table:        Amazon WorkMail");
+                    }
+                    else if (RadioBtnMigratorType == 10)
+                    {
+                        LoadDetailedLog("Table:        Rediffmail");
+                    }
+                    else if (RadioBtnMigratorType == 11)
+                    {
+                        LoadDetailedLog("Table:        EML");
+                    }
+                    else if (RadioBtnMigratorType == 12)
+                    {
+                        LoadDetailedLog("Table:        Office365 to Office365 Migrator");
+                    }
+                    else if (RadioBtnMigratorType == 13)
+                    {
+                        LoadDetailedLog("Table:        MSG");
+                    }
+                    else if (RadioBtnMigratorType == 14)
+                    {
+                        LoadDetailedLog("Table:        Local Export Support");
+                    }
+                    else if (RadioBtnMigratorType == 15)
+                    {
+                        LoadDetailedLog("Table:        IceWarp");
+                    }
+                    else if (RadioBtnMigratorType == 16)
+                    {
+                        LoadDetailedLog("Table:        Live Exchange");
+                    }
+                    else if (RadioBtnMigratorType == 17)
+                    {
+                        LoadDetailedLog("Table:        GoDaddy Shared Hosting");
+                    }
+                    else if (RadioBtnMigratorType == 18)
+                    {
+                        LoadDetailedLog("Table:        iMAP Transfer");
+                    }
+                    else if (RadioBtnMigratorType == 19)
+                    {
+                        LoadDetailedLog("Table:        IceWarp to Office365");
+                    }
+                    else if (RadioBtnMigratorType == 20)
+                    {
+                        LoadDetailedLog("Table:        IceWarp to G-Suite");
+                    }
+                    else if (RadioBtnMigratorType == 21)
+                    {
+                        LoadDetailedLog("Table:        Hosted Exchange Server");
+                    }
+                    else if (RadioBtnMigratorType == 22)
+                    {
+                        LoadDetailedLog("Table:        DOMINO (IBM NOTES)");
+                    }
+                    else if (RadioBtnMigratorType == 23)
+                    {
+                        LoadDetailedLog("Table:        GROUP WISE");
+
+                    }
+                    else if (RadioBtnMigratorType == 24)
+                    {
+                        LoadDetailedLog("Table:        Groupwise Server");
+
+                    }
+                    else if (RadioBtnMigratorType == 25)
+                    {
+                        LoadDetailedLog("Table:        LOTUS NOTES");
+
+                    }
+                    else if (RadioBtnMigratorType == 26)
+                    {
+                        LoadDetailedLog("Table:        GOOGLE VAULT");
+
+                    }
+                    else if (RadioBtnMigratorType == 27)
+                    {
+                        LoadDetailedLog("Table:        Lotus Notes EMail Live Mgratr");
+
+                    }
+                    else if (RadioBtnMigratorType == 28)
+                    {
+                        LoadDetailedLog("Table:        DOMINO PROFILE");
+
+                    }
+                    else if (RadioBtnMigratorType == 29)
+                    {
+                        LoadDetailedLog("Table:        DOMINO CONTACTS");
+
+                    }
+                    else if (RadioBtnMigratorType == 30)
+                    {
+                        LoadDetailedLog("Table:        Gmail");
+
+                    }
+                    else if (RadioBtnMigratorType == 31)
+                    {
+                        LoadDetailedLog("Table:        Hosted Exchange Support");
+
+                    }
+                    else if (RadioBtnMigratorType == 32)
+                    {
+                        LoadDetailedLog("Table:        Groupwise Server EMail Live Mgratr");
+
+                    }
+                    else if (RadioBtnMigratorType == 33)
+                    {
+                        LoadDetailedLog("Table:        G-Suite to G-Suite");
+
+                    }
+                    else if (RadioBtnMigratorType == 34)
+                    {
+                        LoadDetailedLog("Table:        G-Suite (CalDav Protocol)");
+
+                    }
+                    else if (RadioBtnMigratorType == 35)
+                    {
+                        LoadDetailedLog("Table:        Lotus Notes Calendar");
+                    }
+                    else if (RadioBtnMigratorType == 36)
+                    {
+                        LoadDetailedLog("Table:        Google Workspace");
+                    }
+
+                }
+                catch
+                {
+
+                }
+                // With splitting on, the filter tab is removed and reinserted so it always sits at
+                // index 2 without appearing twice, and its list starts empty for this run.
+                if (ListSelectedIMAPMigration == 0 || ListSelectedIMAPMigration == 1)
+                {
+                    if (chkSplitMailFolder.Checked)
+                    {
+                        tabBackup.TabPages.Remove(tabMailFilter);
+                        tabBackup.TabPages.Insert(2, tabMailFilter);
+                        LoadMailFilter.ClearObjects();
+                        LoadMailFilter.Objects = null;
+                        // Under automation the tab switch is skipped so the unattended run keeps
+                        // the current page.
+                        if (!ChkAutomation.Checked)
+                            tabBackup.SelectedIndex = 2;
+                    }
+                }
+
+
+                // These types start through the backgroupInsertSQL worker instead of a job thread,
+                // and the text box stops holding a path; it holds the run date instead.
+                if (RadioBtnMigratorType == 18 || RadioBtnMigratorType == 19 || RadioBtnMigratorType == 20 || RadioBtnMigratorType == 21 || RadioBtnMigratorType == 27 || RadioBtnMigratorType == 28 || RadioBtnMigratorType == 29 || RadioBtnMigratorType == 31 || RadioBtnMigratorType == 32 || RadioBtnMigratorType == 33 || RadioBtnMigratorType == 34 || RadioBtnMigratorType == 30 || RadioBtnMigratorType == 36)
+                {
+
+
+                    string txtDate = string.Empty;
+                    // Type 21 gets a dashed date (for example "dd-MM-yyyy" gives ten characters
+                    // such as 01-02-2003); every other type gets the eight-digit "ddMMyyyy" form
+                    // with no separators.
+                    if (RadioBtnMigratorType == 21)
+                    {
+
+                        DateTime mydate = DateTime.Now;
+                        txtDate = mydate.ToString("dd-MM-yyyy");
+                    }
+                    else
+                    {
+                        DateTime mydate = DateTime.Now;
+                        txtDate = mydate.ToString("ddMMyyyy");
+                    }
+                    txtApplicationPath.Text = txtDate;
+                    // Type 36 keeps its caption, so clicking the button again during that run
+                    // starts a new run instead of asking to stop.
+                    if (RadioBtnMigratorType != 36)
+                    {
+                        btnStartSave.Text = "STOP Process";
+                        stopToolStripMenuItem.Enabled = false;
+                        closeMdiToolStripMenuItem.Enabled = false;
+                    }
+                    // Closing is blocked for every type on this route, including 36, whose caption
+                    // is left unchanged.
+                    btnClose.Enabled = false;
+
+                    chkLocal.Enabled = false;
+                    chkGoogle.Enabled = false;
+                    chkEmailAddress.Enabled = false;
+                    chkExpiryDate.Enabled = false;
+                    chkFromDate.Enabled = false;
+                    chckBeforeFromDate.Enabled = false;
+                    chckBeforeToDate.Enabled = false;
+                    chckIsCategoryFilter.Enabled = false;
+                    checkincludeSubFolder.Enabled = false;
+                    chkSelectMailFolder.Enabled = false;
+                    chkSelectMigrateFolder.Enabled = false;
+                    // The progress message is shown before the worker starts so the form reports
+                    // activity while the selected folders are prepared.
+                    ShowProgressStatus(true, "Preparing the selected folders, please wait...");
+                    backgroupInsertSQL.RunWorkerAsync();
+                }
+                else if (!(txtApplicationPath.Text.Trim() == string.Empty) || ((txtApplicationPath.Text.Trim() == string.Empty) && !chkUseDefaultLocation.Checked && (RadioBtnMigratorType == 24)))
+                {
+                    // This branch is reached when a path was entered, or when type 24 has an empty
+                    // path with the default location unchecked. In that case the folder creation
+                    // below is skipped.
+                    if (CheckMigratorType == "Local")
+                    {
+                        // The output folder is created only when it is missing and the type is not
+                        // 15. Split mode (list choice 0 or 1 with split checked) and date sorting
+                        // also skip it. Type 24 creates it only when the default location is
+                        // checked.
+                        if (!Directory.Exists(txtApplicationPath.Text) && RadioBtnMigratorType != 15)
+                            if ((ListSelectedIMAPMigration != 0 && ListSelectedIMAPMigration != 1) || (!chkSplitMailFolder.Checked))
+                                if (!chkSortDate.Checked)
+                                    if (RadioBtnMigratorType == 24)
+                                    {
+                                        if (chkUseDefaultLocation.Checked)
+                                            Directory.CreateDirectory(txtApplicationPath.Text);
+                                    }
+                                    else
+                                        Directory.CreateDirectory(txtApplicationPath.Text);
+
+
+                        // Types 2, 3 and 11 share one job, as do 6 and 7. Any Local type not
+                        // listed keeps whatever thread object the field already holds.
+                        if (RadioBtnMigratorType == 2 || RadioBtnMigratorType == 3)// E-MailBackUp Gmail and Office365
+                            mailboxBackupProcessThread = new Thread(E_MailBackup_Office365_GmailProcess);
+                        else if (RadioBtnMigratorType == 1)// Zimbra
+                            mailboxBackupProcessThread = new Thread(ZimbraProcess);
+                        else if (RadioBtnMigratorType == 4)// Icloud
+                            mailboxBackupProcessThread = new Thread(ICloudProcess);
+                        else if (RadioBtnMigratorType == 5)// Outlook
+                            mailboxBackupProcessThread = new Thread(OutlookProcess);
+                        else if (RadioBtnMigratorType == 6 || RadioBtnMigratorType == 7)// Zoho Mail, G-Suite
+                            mailboxBackupProcessThread = new Thread(ZohoMailProcess);
+                        else if (RadioBtnMigratorType == 8)//  Yahoo Mail
+                            mailboxBackupProcessThread = new Thread(YahooMailProcess);
+                        else if (RadioBtnMigratorType == 9)// Amazon WorkMail
+                            mailboxBackupProcessThread = new Thread(WorkMailProcess);
+                        else if (RadioBtnMigratorType == 10)// Rediff
+                            mailboxBackupProcessThread = new Thread(RediffMailProcess);
+                        else if (RadioBtnMigratorType == 11)
+                            mailboxBackupProcessThread = new Thread(E_MailBackup_Office365_GmailProcess);
+                        else if (RadioBtnMigratorType == 12)//Office365 to Office365..
+                            mailboxBackupProcessThread = new Thread(Office365_To_Office365_Migrator);
+                        else if (RadioBtnMigratorType == 14)
+                        {
+                            DateTime mydate = DateTime.Now;
+                            // Dashes replace the usual time colons because colons are not allowed
+                            // in Windows file names. For example, "dd-MM-yyyy HH-mm-ss" yields
+                            // "01-02-2003 04-05-06_ImportLog.csv".
+                            string strTime = mydate.ToString("dd-MM-yyyy HH-mm-ss");
+                            // strBackupRootPath keeps the folder the user chose before "\Import"
+                            // is appended, so both the root and the import folder stay available.
+                            strBackupRootPath = txtApplicationPath.Text;
+                            strLiveExchangeLogPath = txtApplicationPath.Text;
+                            // In split mode the log path stays the chosen folder itself and no
+                            // Import subfolder is added; otherwise a timestamped CSV log sits in
+                            // the root and output goes to root\Import.
+                            if ((ListSelectedIMAPMigration != 0 && ListSelectedIMAPMigration != 1) || (!chkSplitMailFolder.Checked))
+                            {
+                                strLiveExchangeLogPath = strLiveExchangeLogPath + "\\" + strTime + "_ImportLog.csv";
+                                txtApplicationPath.Text = txtApplicationPath.Text + "\\Import";
+                            }
+                            Directory.CreateDirectory(txtApplicationPath.Text);
+                            mailboxBackupProcessThread = new Thread(Import_LiveExchange_Process);
+                        }
+                        else if (RadioBtnMigratorType == 15)
+                        {
+                            // Browsing and refreshing are locked here, before the thread exists,
+                            // because this branch rewrites txtApplicationPath.Text.
+                            btnBrowse.Enabled = false;
+                            btnRefreshFolders.Enabled = false;
+                            string strDate = DateTimeString;
+                            // A file named "IceWarp_" plus the run date is created under the app
+                            // data folder, then a sibling "_Folder" directory becomes the output
+                            // path. The user's chosen path is replaced for this type.
+                            strIceWarpPath = strAppDataPath + "\\" + "IceWarp_" + strDate;
+                            System.IO.File.Create(strIceWarpPath);
+                            strIceWarpPath = strAppDataPath + "\\" + "IceWarp_" + strDate + "_Folder";
+                            Directory.CreateDirectory(strIceWarpPath);
+                            txtApplicationPath.Text = strIceWarpPath;
+                            mailboxBackupProcessThread = new Thread(IceWarpProcess);
+                        }
+                        else if (RadioBtnMigratorType == 16)
+                        {
+                            DateTime mydate = DateTime.Now;
+                            string strTime = mydate.ToString("dd-MM-yyyy HH-mm-ss");
+                            // Same layout as type 14: the root is kept, then outside split mode a
+                            // timestamped "_ExchangeLog.csv" goes in the root and output goes to
+                            // root\Exchange.
+                            strBackupRootPath = txtApplicationPath.Text;
+                            strExchangeLogPath = txtApplicationPath.Text;
+                            if ((ListSelectedIMAPMigration != 0 && ListSelectedIMAPMigration != 1) || (!chkSplitMailFolder.Checked))
+                            {
+                                strExchangeLogPath = strExchangeLogPath + "\\" + strTime + "_ExchangeLog.csv";
+                                txtApplicationPath.Text = txtApplicationPath.Text + "\\Exchange";
+                            }
+                            Directory.CreateDirectory(txtApplicationPath.Text);
+                            mailboxBackupProcessThread = new Thread(ExchangeProcess);
+                        }
+                        else if (RadioBtnMigratorType == 17)
+                            mailboxBackupProcessThread = new Thread(Godaddy_E_MailBackup_Office365_GmailProcess);
+                        else if (RadioBtnMigratorType == 22)
+                            mailboxBackupProcessThread = new Thread(DominoProcess);
+                        else if (RadioBtnMigratorType == 23)
+                            mailboxBackupProcessThread = new Thread(GroupwiseProcess);
+                        else if (RadioBtnMigratorType == 24)
+                            mailboxBackupProcessThread = new Thread(GroupwiseServerProcess);
+                        else if (RadioBtnMigratorType == 25)
+                            mailboxBackupProcessThread = new Thread(NotesProcess);
+                        else if (RadioBtnMigratorType == 26)
+                            mailboxBackupProcessThread = new Thread(GoogleVaultProcess);
+                        else if (RadioBtnMigratorType == 35)
+                            mailboxBackupProcessThread = new Thread(Notes_Calender_ProcessThread);
+
+                        // Inputs are locked only when a job thread exists, so settings cannot
+                        // change under a running job.
+                        if (mailboxBackupProcessThread != null)
+                        {
+                            btnStartSave.Text = "STOP Process";
+                            btnBack.Enabled = false;
+                            btnBrowse.Enabled = false;
+                            btnRefreshFolders.Enabled = false;
+                            chkGoogle.Enabled = false;
+                            chkEmailAddress.Enabled = false;
+                            chkExpiryDate.Enabled = false;
+                            chkFromDate.Enabled = false;
+                            chckBeforeFromDate.Enabled = false;
+                            chkIncludePublicFolders.Enabled = false;
+                            ChkIncludePassword.Enabled = false;
+                            radioDelta.Enabled = false;
+                            chkSelectExternalEmlPaths.Enabled = false;
+                            btnSelectAll.Enabled = false;
+                            chkSearchLocation.Enabled = false;
+                            chkSelectPublicFolders.Enabled = false;
+                            chckCalSubFolders.Enabled = false;
+                            txtEmailPassword.Enabled = false;
+                            txtEmailAddress.Enabled = false;
+                            txtExternalEmlPath.Enabled = false;
+                            txtSearchLocation.Enabled = false;
+                            chkGoogle.Enabled = false;
+                            chckBeforeToDate.Enabled = false;
+                            chckIsCategoryFilter.Enabled = false;
+                            checkincludeSubFolder.Enabled = false;
+                            chkSelectMailFolder.Enabled = false;
+                            chkSelectMigrateFolder.Enabled = false;
+                        }
+                        mailboxBackupProcessThread.Start();
+
+                    }
+                    else if (CheckMigratorType == "Cloud")
+                    {
+                        // The Cloud route handles only types 0 and 13.
+                        if (RadioBtnMigratorType == 0)
+                            mailboxBackupProcessThread = new Thread(MsgStoreProcess);
+                        else if (RadioBtnMigratorType == 13)//Msg files to any email..
+                            mailboxBackupProcessThread = new Thread(MSGFilesProxessThread);
+                        if (mailboxBackupProcessThread != null)
+                        {
+                            btnStartSave.Text = "STOP Process";
+                            btnBrowse.Enabled = false;
+                            btnRefreshFolders.Enabled = false;
+                            chkGoogle.Enabled = false;
+                            chkEmailAddress.Enabled = false;
+                            chkExpiryDate.Enabled = false;
+                            chkFromDate.Enabled = false;
+                            chckBeforeFromDate.Enabled = false;
+                            chkIncludePublicFolders.Enabled = false;
+                            ChkIncludePassword.Enabled = false;
+                            radioDelta.Enabled = false;
+                            chkSelectExternalEmlPaths.Enabled = false;
+                            btnSelectAll.Enabled = false;
+                            chkSearchLocation.Enabled = false;
+                            chkSelectPublicFolders.Enabled = false;
+                            chckCalSubFolders.Enabled = false;
+                            txtEmailPassword.Enabled = false;
+                            txtEmailAddress.Enabled = false;
+                            txtExternalEmlPath.Enabled = false;
+                            txtSearchLocation.Enabled = false;
+                            chkGoogle.Enabled = false;
+                            chckBeforeToDate.Enabled = false;
+                            chckIsCategoryFilter.Enabled = false;
+                            checkincludeSubFolder.Enabled = false;
+                            chkSelectMailFolder.Enabled = false;
+                            chkSelectMigrateFolder.Enabled = false;
+                        }
+                        mailboxBackupProcessThread.Start();
+                    }
+                }
+                else
+                {
+                    String s = "Please Set default path for backup.";
+                    MessageBoxButtons devayap = MessageBoxButtons.OK;
+
+                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    MessageBoxIcon.Warning);
+                    // Only a warning is shown and the status refreshed; no job starts and the
+                    // inputs stay editable.
+                    toolUpdateStatus();
+                }
+            }
+            catch (Exception ex)
+            {
+                // Any exception during start is shown with its full text and stack; controls
+                // already disabled stay disabled.
+                MessageBox.Show(ex.ToString());
+            }
+        }
+    }
+}

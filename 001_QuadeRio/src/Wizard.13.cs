@@ -1,0 +1,1473 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Clients.Pop3;
+using Google.Apis.Admin.Directory.directory_v1;
+using Microsoft.Identity.Client;
+
+namespace QuadeRio
+{
+    public partial class Wizard : Form
+    {
+        /// <summary>
+        /// Checks the account for the current sourceType and reports progress through
+        /// SetLoginStatus. The status is 0 before each connection attempt, 1 on success and -1 on
+        /// final failure. It is -2 only during the first auto-detect attempt for the two providers
+        /// compared against detectedProvider. Branches are tested in order and each returns once it
+        /// has run. sourceType 0 and 1 reach different branches depending on adminModeCheckBox and
+        /// useGmailApiCheckBox, and otherwise fall through to the later checks. Apart from the
+        /// awaited MSAL token request, the work runs synchronously, so network waits block the
+        /// caller.
+        /// </summary>
+        public async Task VerifyLoginAsync()
+        {
+            // loginCheckState is set to 1 here. Only the IMAP and POP branches set it back to 0,
+            // and only after their input validation passes. The EWS, directory, Gmail API and
+            // Chilkat branches, and any branch whose validation fails, leave it at 1.
+            loginCheckState = 1;
+            if (sourceType == 41 || sourceType == 75 || sourceType == 90)
+            {
+                // A SecurityProtocol of 0 is SystemDefault, which lets the OS choose the TLS
+                // version; only an explicit setting is replaced with TLS 1.2. The setting is
+                // process-wide, so it stays in force for every later connection made through
+                // ServicePointManager. A failure to set it is ignored and the login goes ahead.
+                int protocol = (int)ServicePointManager.SecurityProtocol;
+                try
+                {
+                    if (protocol != 0)
+                        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                }
+                catch
+                {
+                }
+
+                IEWSClient ieWSClient = null;
+                try
+                {
+                    SetLoginStatus(0);
+                    string client_Url = Strings.Get(69955) +
+                                        serverTextBox.Text +
+                                        Strings.Get(69972);
+                    // The account text is split at the first occurrence of the 10209 separator.
+                    // Everything before it is the domain and everything after it is the user name.
+                    // For "ab", separator, "cd", that gives domain "ab" and user "cd"; any later
+                    // separators stay in the user name. Without a separator, the whole text is the
+                    // user name and the domain stays empty.
+                    int num = userName.IndexOf(Strings.Get(10209));
+                    string username = string.Empty;
+                    string domain = string.Empty;
+                    if (num != -1)
+                    {
+                        domain = userName.Substring(0, num);
+                        username = userName.Substring(num + 1);
+                    }
+                    else
+                    {
+                        username = userName;
+                    }
+
+                    ieWSClient = EWSClient.GetEWSClient(client_Url, username, password, domain);
+                    // Listing all mailboxes is best-effort. Any failure is swallowed and
+                    // exchangeMailboxes keeps its previous value, so an account without rights to
+                    // list them still passes the login check.
+                    if (adminModeCheckBox.Checked)
+                    {
+                        try
+                        {
+                            exchangeMailboxes = ieWSClient.GetMailboxes();
+                        }
+                        catch
+                        {
+                        }
+                    }
+
+                    // Reading the inbox folder is what proves the login; the result itself is not
+                    // used.
+                    var folderInfo = ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
+                    ieWSClient.Dispose();
+                    // The split parts and the endpoint are stored only after the inbox read
+                    // succeeds. A failed attempt leaves userName, userDomain and ewsServiceUrl as
+                    // they were. From here on, userName holds only the part after the separator.
+                    userName = username;
+                    userDomain = domain;
+                    ewsServiceUrl = client_Url;
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                }
+                catch (Exception)
+                {
+                    SetLoginStatus(-1);
+                    MessageBoxButtons button = MessageBoxButtons.OK;
+
+                    DialogResult result = System.Windows.Forms.MessageBox.Show(
+                        Strings.Get(87428),
+                        messageBoxTitle, button,
+                        MessageBoxIcon.Exclamation);
+                    RefreshLoginControls();
+                }
+
+                return;
+            }
+
+            if (sourceType == 5 || sourceType == 6 || sourceType == 74 || sourceType == 92)
+            {
+                IEWSClient ieWSClient = null;
+                try
+                {
+                    if (autoDetectEnabled &&
+                        (detectedProvider == Strings.Get(10330) ||
+                         detectedProvider == Strings.Get(10363)) &&
+                        autoDetectAttempt == 1)
+                        SetLoginStatus(-2);
+                    else
+                        SetLoginStatus(0);
+
+                    // For sourceTypes 6 and 74, the candidates below are opened with userName and
+                    // password. For 5 and 92, they are opened with the OAuth token obtained first.
+                    string username = userName;
+                    // As in the first EWS branch, TLS 1.2 is forced only when SecurityProtocol
+                    // isn't the system default (0). Here, an exception from the assignment goes to
+                    // the login failure handler instead of being ignored.
+                    if ((int)ServicePointManager.SecurityProtocol != 0)
+                        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                    if (sourceType == 5 || sourceType == 92)
+                    {
+                        // The authority is the public Azure cloud with the tenant from 87609. The
+                        // final true asks MSAL to validate that authority.
+                        var pca = PublicClientApplicationBuilder.Create(azureClientId)
+                            .WithRedirectUri(Strings.Get(87570))
+                            .WithAuthority(AzureCloudInstance.AzurePublic, Strings.Get(87609), true)
+                            .Build();
+                        IPublicClientApplication pca2 = pca;
+                        string[] scopes = new string[] { Strings.Get(42465) };
+                        // The auto-detect first attempt and sourceType 92 pass default
+                        // SystemWebViewOptions to the interactive sign-in. Every other case uses
+                        // MSAL's interactive defaults. Both paths wrap the access token in the
+                        // same way. A cancelled or failed sign-in throws into the failure handler
+                        // below.
+                        if (autoDetectEnabled &&
+                            (detectedProvider == Strings.Get(10330) ||
+                             detectedProvider == Strings.Get(10363)) &&
+                            autoDetectAttempt == 1 ||
+                            sourceType == 92)
+                        {
+                            AuthenticationResult authenticationResult = await pca2
+                                .AcquireTokenInteractive(scopes)
+                                .WithSystemWebViewOptions(new SystemWebViewOptions())
+                                .ExecuteAsync();
+                            string accessToken = authenticationResult.AccessToken;
+                            oauthCredential = new OAuthNetworkCredential(accessToken);
+                        }
+                        else
+                        {
+                            AuthenticationResult authenticationResult = await pca2
+                                .AcquireTokenInteractive(scopes)
+                                .ExecuteAsync();
+                            string accessToken = authenticationResult.AccessToken;
+                            oauthCredential = new OAuthNetworkCredential(accessToken);
+                        }
+
+                        // The application instance is kept in publicClientApp so later code can
+                        // reuse it and its in-memory token cache.
+                        publicClientApp = pca2;
+                    }
+
+                    List<string> list = new List<string>();
+                    list.Add(Strings.Get(83089));
+                    list.Add(Strings.Get(83089));
+                    list.Add(Strings.Get(87622));
+                    list.Add(Strings.Get(87709));
+                    list.Add(Strings.Get(87798));
+                    list.Add(Strings.Get(87899));
+                    // Candidates are tried in list order. The first one for which GetEWSClient
+                    // doesn't throw wins, and its URL is kept in ewsUrl. The first address is
+                    // listed twice, so it gets a second try before the others. If every candidate
+                    // throws, ieWSClient stays null, and the GetFolderInfo call below throws into
+                    // the failure handler.
+                    for (int i = 0; i < list.Count; i++)
+                    {
+                        try
+                        {
+                            if (sourceType == 5 || sourceType == 92)
+                            {
+                                IEWSClient ieWSClient2 = EWSClient.GetEWSClient(list[i], (ICredentials)oauthCredential);
+                                ieWSClient = ieWSClient2;
+                            }
+                            else
+                            {
+                                IEWSClient ieWSClient2 = EWSClient.GetEWSClient(list[i], userName,
+                                    password);
+                                ieWSClient = ieWSClient2;
+                            }
+
+                            ewsUrl = list[i];
+                            break;
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+
+                    // Mailbox listing is attempted only for sourceTypes 5 and 92. As in the first
+                    // EWS branch, failures are ignored.
+                    if (sourceType == 5 || sourceType == 92)
+                        if (adminModeCheckBox.Checked)
+                        {
+                            try
+                            {
+                                exchangeMailboxes = ieWSClient.GetMailboxes();
+                            }
+                            catch
+                            {
+                            }
+                        }
+
+                    var folderInfo = ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
+                    ieWSClient.Dispose();
+                    userName = username;
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                }
+                catch (Exception)
+                {
+                    if (autoDetectEnabled &&
+                        (detectedProvider == Strings.Get(10330) ||
+                         detectedProvider == Strings.Get(10363)) &&
+                        autoDetectAttempt == 1)
+                    {
+                        // During the first auto-detect attempt for either provider compared
+                        // against detectedProvider, a failure here shows no message. sourceType is
+                        // set to 7 so the IMAP branch can be tried next. The IMAP branch's own
+                        // final failure handler switches back to 5 under the same condition.
+                        sourceType = 7;
+                    }
+                    else
+                    {
+                        SetLoginStatus(-1);
+                        MessageBoxButtons button = MessageBoxButtons.OK;
+                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                            Strings.Get(87428),
+                            messageBoxTitle, button,
+                            MessageBoxIcon.Exclamation);
+                        RefreshLoginControls();
+                    }
+                }
+
+                return;
+            }
+
+            // Admin mode for sourceType 0 or 1 lists every user in the domain through the
+            // Directory API, using a service account.
+            if (sourceType == 0 || sourceType == 1)
+                if (adminModeCheckBox.Checked)
+                {
+                    try
+                    {
+                        // The count is set to -1 while the old lists are cleared and the
+                        // parameters are built. It is set to 0 just before the directory service
+                        // is created, then counts up per user.
+                        SetUserCount(-1);
+                        domainUserEmails.Clear();
+                        domainUserNames.Clear();
+                        string[] array = new string[1]
+                            { Strings.Get(87992) };
+                        serviceAccountParameters = new SACInitializeParameters(serviceAccountTextBox.Text,
+                            keyFileTextBox.Text, adminEmailTextBox.Text, array);
+                        SetUserCount(0);
+                        DirectoryService directoryService = DirectoryServiceFactory.CreateDirectoryService(serviceAccountParameters);
+                        try
+                        {
+                            UsersResource.ListRequest listRequest = directoryService.Users.List();
+                            string text = string.Empty;
+                            int num = 0;
+                            do
+                            {
+                                // The stop flag is checked before each page and before each user.
+                                // A break inside the user loop only leaves that page; this check
+                                // then ends paging. Stopping still reports success with the users
+                                // gathered so far.
+                                if (stopRequested)
+                                {
+                                    break;
+                                }
+
+                                // Customer and page size are set again on each pass; only
+                                // PageToken changes between requests. At 500 per page, a domain of
+                                // 1,200 users takes three requests: 500, 500 and 200.
+                                listRequest.Customer = Strings.Get(88115);
+                                listRequest.MaxResults = 500;
+                                Google.Apis.Admin.Directory.directory_v1.Data.Users users = listRequest.Execute();
+                                int num2 = 0;
+                                text = users.NextPageToken;
+                                foreach (Google.Apis.Admin.Directory.directory_v1.Data.User user in users.UsersValue)
+                                {
+                                    // An exception for one user is swallowed, so the rest of the
+                                    // page is still read.
+                                    try
+                                    {
+                                        if (stopRequested)
+                                        {
+                                            break;
+                                        }
+
+                                        num2++;
+                                        num++;
+                                        SetUserCount(num);
+                                        Console.WriteLine(
+                                            Strings.Get(88138));
+                                        domainUserEmails.Add(user.PrimaryEmail);
+                                        domainUserNames.Add(user.Name.FullName);
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+
+                                // Paging ends when a response carries no NextPageToken.
+                                listRequest.PageToken = text;
+                            } while (text != null);
+                        }
+                        finally
+                        {
+                            // The directory service is disposed whether the listing completes,
+                            // stops or throws. An exception still reaches the catch below, which
+                            // shows the exception's own message.
+                            if (directoryService != null)
+                                ((IDisposable)directoryService).Dispose();
+                        }
+
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                        return;
+                    }
+                    catch (Exception ex)
+                    {
+                        SetLoginStatus(-1);
+                        MessageBoxButtons button = MessageBoxButtons.OK;
+                        MessageBox.Show(ex.Message, messageBoxTitle, button, MessageBoxIcon.Exclamation);
+                        RefreshLoginControls();
+                        return;
+                    }
+                }
+
+            if (sourceType == 7)
+            {
+                // Invalid input returns without touching the login status, and loginCheckState
+                // stays 1.
+                if (IsImapInputInvalid())
+                {
+                    return;
+                }
+
+                loginCheckState = 0;
+                ImapClient imapClient = null;
+                try
+                {
+                    SetLoginStatus(0);
+                    // Three fixed hosts (76509, 76552, 76609) are tried in turn, each with a
+                    // 10,000 ms timeout. Three hosts that all time out can take around 30 seconds.
+                    // imapHost is set only for the host that succeeded.
+                    imapClient = new ImapClient(
+                        Strings.Get(76509),
+                        serverPort, userName,
+                        password);
+                    imapClient.Timeout = 10000;
+                    // The proxy port is converted on every attempt. A non-numeric value throws and
+                    // counts as a failed attempt, so every host fails the same way.
+                    if (useProxyCheckBox.Checked)
+                    {
+                        SocksProxy proxy = new SocksProxy(proxyHost,
+                            Convert.ToInt32(proxyPort));
+                        imapClient.Proxy = proxy;
+                    }
+
+                    // Reading the 39289 folder is the login proof. Any exception from it, whatever
+                    // the cause, moves on to the next host.
+                    var folderInfo = imapClient.GetFolderInfo(
+                        Strings.Get(39289));
+                    imapClient.Dispose();
+                    imapHost =
+                        Strings.Get(76509);
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                    return;
+                }
+                catch
+                {
+                    // Each fallback disposes the previous client before building the next one with
+                    // the next host.
+                    try
+                    {
+                        SetLoginStatus(0);
+                        imapClient.Dispose();
+                        imapClient = new ImapClient(
+                            Strings.Get(76552),
+                            serverPort, userName,
+                            password);
+                        imapClient.Timeout = 10000;
+                        if (useProxyCheckBox.Checked)
+                        {
+                            SocksProxy proxy = new SocksProxy(proxyHost,
+                                Convert.ToInt32(proxyPort));
+                            imapClient.Proxy = proxy;
+                        }
+
+                        var folderInfo = imapClient.GetFolderInfo(
+                            Strings.Get(39289));
+                        imapClient.Dispose();
+                        imapHost =
+                            Strings.Get(76552);
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                    }
+                    catch
+                    {
+                        try
+                        {
+                            SetLoginStatus(0);
+                            imapClient.Dispose();
+                            imapClient = new ImapClient(
+                                Strings.Get(76609),
+                                serverPort, userName,
+                                password);
+                            imapClient.Timeout = 10000;
+                            if (useProxyCheckBox.Checked)
+                            {
+                                SocksProxy proxy = new SocksProxy(proxyHost,
+                                    Convert.ToInt32(proxyPort));
+                                imapClient.Proxy = proxy;
+                            }
+
+                            var folderInfo = imapClient.GetFolderInfo(
+                                Strings.Get(39289));
+                            imapClient.Dispose();
+                            imapHost =
+                                Strings.Get(76609);
+                            RefreshLoginControls();
+                            SetLoginStatus(1);
+                        }
+                        catch
+                        {
+                            if (autoDetectEnabled)
+                                if (detectedProvider ==
+                                    Strings.Get(10330) ||
+                                    detectedProvider ==
+                                    Strings.Get(10363))
+                                    if (sourceType == 7 &&
+                                        autoDetectAttempt == 1)
+                                    {
+                                        // Setting sourceType to 5 and calling RetryLogin hands the
+                                        // attempt to the token-based EWS route. That route's
+                                        // failure handler sets sourceType back to 7 under the same
+                                        // auto-detect condition. So finding 7 here after the retry
+                                        // is read as both routes having failed.
+                                        SetLoginStatus(-2);
+                                        sourceType = 5;
+                                        RetryLogin();
+                                        if (sourceType == 7)
+                                        {
+                                            SetLoginStatus(-1);
+                                        }
+
+                                        return;
+                                    }
+
+                            SetLoginStatus(-1);
+                            MessageBoxButtons button4 = MessageBoxButtons.OK;
+                            DialogResult result4 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(88243),
+                                messageBoxTitle, button4, MessageBoxIcon.Exclamation);
+                            RefreshLoginControls();
+                            return;
+                        }
+                    }
+
+                    // Success on the second or third host ends here; success on the first host has
+                    // already returned above.
+                    return;
+                }
+            }
+
+            // This follows the same three-host pattern as sourceType 7, with hosts 67702, 67950
+            // and 67887. There is no auto-detect switch, so the last failure always shows the
+            // message.
+            if (sourceType == 8)
+            {
+                if (IsImapInputInvalid())
+                {
+                    return;
+                }
+
+                loginCheckState = 0;
+                ImapClient imapClient2 = null;
+                try
+                {
+                    SetLoginStatus(0);
+                    imapClient2 = new ImapClient(
+                        Strings.Get(67702),
+                        serverPort, userName,
+                        password);
+                    imapClient2.Timeout = 10000;
+                    if (useProxyCheckBox.Checked)
+                    {
+                        SocksProxy proxy2 = new SocksProxy(proxyHost,
+                            Convert.ToInt32(proxyPort));
+                        imapClient2.Proxy = proxy2;
+                    }
+
+                    var folderInfo2 = imapClient2.GetFolderInfo(
+                        Strings.Get(39289));
+                    imapClient2.Dispose();
+                    imapHost =
+                        Strings.Get(67702);
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                    return;
+                }
+                catch
+                {
+                    try
+                    {
+                        SetLoginStatus(0);
+                        imapClient2.Dispose();
+                        imapClient2 = new ImapClient(
+                            Strings.Get(67950),
+                            serverPort, userName,
+                            password);
+                        imapClient2.Timeout = 10000;
+                        if (useProxyCheckBox.Checked)
+                        {
+                            SocksProxy proxy2 = new SocksProxy(proxyHost,
+                                Convert.ToInt32(proxyPort));
+                            imapClient2.Proxy = proxy2;
+                        }
+
+                        imapClient2.GetFolderInfo(Strings.Get(39289));
+                        imapClient2.Dispose();
+                        imapHost =
+                            Strings.Get(67950);
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                    }
+                    catch
+                    {
+                        try
+                        {
+                            SetLoginStatus(0);
+                            imapClient2.Dispose();
+                            imapClient2 = new ImapClient(
+                                Strings.Get(67887),
+                                serverPort, userName,
+                                password);
+                            imapClient2.Timeout = 10000;
+                            if (useProxyCheckBox.Checked)
+                            {
+                                SocksProxy proxy2 = new SocksProxy(proxyHost,
+                                    Convert.ToInt32(proxyPort));
+                                imapClient2.Proxy = proxy2;
+                            }
+
+                            imapClient2.GetFolderInfo(
+                                Strings.Get(39289));
+                            imapClient2.Dispose();
+                            imapHost =
+                                Strings.Get(67887);
+                            RefreshLoginControls();
+                            SetLoginStatus(1);
+                        }
+                        catch
+                        {
+                            SetLoginStatus(-1);
+                            MessageBoxButtons button9 = MessageBoxButtons.OK;
+                            DialogResult result9 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(88243),
+                                messageBoxTitle, button9, MessageBoxIcon.Exclamation);
+                            RefreshLoginControls();
+                        }
+                    }
+
+                    return;
+                }
+            }
+
+            if (sourceType == 19 || sourceType == 90)
+            {
+                try
+                {
+                    // Any earlier Chilkat session is closed first. Errors are ignored, including
+                    // those from a field that was never set.
+                    chilkatImap.Disconnect();
+                }
+                catch
+                {
+                }
+
+                try
+                {
+                    chilkatImap = new Chilkat.Imap();
+                    // A failed unlock shows a message and returns without changing the login
+                    // status.
+                    bool num11 = chilkatImap.UnlockComponent(
+                        Strings.Get(34617));
+                    if (!num11)
+                    {
+                        MessageBoxButtons button = MessageBoxButtons.OK;
+                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                            Strings.Get(34674),
+                            messageBoxTitle, button,
+                            MessageBoxIcon.Hand);
+                        return;
+                    }
+
+                    try
+                    {
+                        if (sourceType == 19)
+                        {
+                            SetLoginStatus(0);
+                            string empty = userName;
+                            chilkatImap.Ssl = true;
+                            chilkatImap.Port = serverPort;
+                            int num12 = empty.IndexOf('@');
+                            if (num12 != -1)
+                                mailDomain = empty.Substring(num12 + 1);
+                            else
+                                mailDomain =
+                                    Strings.Get(88531);
+                            bool num13 = chilkatImap.Connect(serverTextBox.Text);
+                            // Starting as true means a failed Connect alone is enough to trigger
+                            // the failure message below.
+                            bool num14 = true;
+                            if (num13)
+                            {
+                                num14 = chilkatImap.Login(userName,
+                                    password);
+                                if (num14)
+                                {
+                                    // Listing mailboxes confirms the session works; the list
+                                    // itself is not used.
+                                    Chilkat.Mailboxes mailboxes =
+                                        chilkatImap.ListMailboxes("", Strings.Get(3528));
+                                    bool num15 = chilkatImap.Disconnect();
+                                    userName = empty;
+                                    chilkatHost = serverTextBox.Text;
+                                    RefreshLoginControls();
+                                    SetLoginStatus(1);
+                                }
+                            }
+
+                            if (!num13 || !num14)
+                            {
+                                MessageBoxButtons button = MessageBoxButtons.OK;
+                                DialogResult result = System.Windows.Forms.MessageBox.Show(
+                                    Strings.Get(88566),
+                                    messageBoxTitle, button,
+                                    MessageBoxIcon.Exclamation);
+                                try
+                                {
+                                    bool num17 = chilkatImap.Disconnect();
+                                }
+                                catch
+                                {
+                                }
+
+                                RefreshLoginControls();
+                                SetLoginStatus(-1);
+                            }
+
+                            return;
+                        }
+
+                        // Two passes are made: the first on serverPort, the second on port 143.
+                        // Within a pass, the fixed host 89046 is tried first, then 76719 plus
+                        // mailDomain, then 89101 plus mailDomain.
+                        for (int att = 0; att < 2; att++)
+                        {
+                            SetLoginStatus(0);
+                            string empty2 = userName;
+                            chilkatImap.Ssl = true;
+                            if (att == 1)
+                                chilkatImap.Port = 143;
+                            else
+                                chilkatImap.Port = serverPort;
+                            int num18 = empty2.IndexOf('@');
+                            if (num18 != -1)
+                                mailDomain = empty2.Substring(num18 + 1);
+                            else
+                                mailDomain =
+                                    Strings.Get(88531);
+                            bool num19 = chilkatImap.Connect(
+                                Strings.Get(89046));
+                            // Starts true for the same reason as in the sourceType 19 path: a
+                            // failed Connect alone leads to the fallback hosts.
+                            bool num20 = true;
+                            if (num19)
+                            {
+                                // When the name doesn't already contain the 50904 string followed
+                                // by mailDomain, that suffix is appended. It is used both for the
+                                // login and for the name stored on success.
+                                if (userName.ToLower().Trim().Contains(Strings.Get(50904) + mailDomain))
+                                    num20 = chilkatImap.Login(userName,
+                                        password);
+                                else
+                                {
+                                    num20 = chilkatImap.Login(
+                                        empty2 + (Strings.Get(50904) + mailDomain), password);
+                                    empty2 += Strings.Get(50904) + mailDomain;
+                                }
+
+                                if (num20)
+                                {
+                                    Chilkat.Mailboxes mailboxes =
+                                        chilkatImap.ListMailboxes("", Strings.Get(3528));
+                                    bool num21 = chilkatImap.Disconnect();
+                                    userName = empty2;
+                                    chilkatHost = Strings.Get(89046);
+                                    RefreshLoginControls();
+                                    SetLoginStatus(1);
+                                }
+                            }
+
+                            if (!num19 || !num20)
+                            {
+                                try
+                                {
+                                    chilkatImap.Disconnect();
+                                }
+                                catch
+                                {
+                                }
+
+                                // The fallback hosts are built from mailDomain, and chilkatHost
+                                // records whichever one connected.
+                                num19 = chilkatImap.Connect(Strings.Get(76719) +
+                                    mailDomain);
+                                if (num19)
+                                    chilkatHost =
+                                        Strings.Get(76719) + mailDomain;
+                                else
+                                {
+                                    num19 = chilkatImap.Connect(
+                                        Strings.Get(89101) + mailDomain);
+                                    if (num19)
+                                        chilkatHost =
+                                            Strings.Get(89101) + mailDomain;
+                                }
+
+                                if (num19)
+                                {
+                                    if (userName.ToLower().Trim().Contains(Strings.Get(50904) + mailDomain))
+                                        num20 = chilkatImap.Login(userName,
+                                            password);
+                                    else
+                                    {
+                                        num20 = chilkatImap.Login(
+                                            empty2 + (Strings.Get(50904) + mailDomain), password);
+                                        empty2 += Strings.Get(50904) + mailDomain;
+                                    }
+
+                                    // A failed login is reported only on the second pass. On the
+                                    // first pass it goes on to ListMailboxes, and a null list
+                                    // there moves the loop to the second pass.
+                                    if (!num20 && att == 1)
+                                    {
+                                        SetLoginStatus(-1);
+                                        MessageBoxButtons button = MessageBoxButtons.OK;
+                                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                                            Strings.Get(89112),
+                                            messageBoxTitle, button,
+                                            MessageBoxIcon.Exclamation);
+                                        RefreshLoginControls();
+                                        try
+                                        {
+                                            bool num24 = chilkatImap.Disconnect();
+                                        }
+                                        catch
+                                        {
+                                        }
+
+                                        return;
+                                    }
+
+                                    // serverPort is changed to 143 as soon as the second pass
+                                    // reaches this point, before the mailbox list is checked.
+                                    // Later connections therefore use 143.
+                                    if (att == 1)
+                                        serverPort = 143;
+                                    Chilkat.Mailboxes mailboxes =
+                                        chilkatImap.ListMailboxes("", Strings.Get(3528));
+                                    if (mailboxes == null)
+                                    {
+                                        continue;
+                                    }
+
+                                    bool num25 = chilkatImap.Disconnect();
+                                    userName = empty2;
+                                    RefreshLoginControls();
+                                    SetLoginStatus(1);
+                                    break;
+                                }
+
+                                // Reaching here means none of the fallback hosts connected. Only
+                                // the second pass reports this; the first pass moves on to port
+                                // 143.
+                                if (att == 1)
+                                {
+                                    MessageBoxButtons button = MessageBoxButtons.OK;
+                                    System.Windows.Forms.MessageBox.Show(
+                                        Strings.Get(89344),
+                                        messageBoxTitle, button,
+                                        MessageBoxIcon.Hand);
+                                    try
+                                    {
+                                        chilkatImap.Disconnect();
+                                    }
+                                    catch
+                                    {
+                                    }
+
+                                    RefreshLoginControls();
+                                    SetLoginStatus(-1);
+                                    return;
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                        // Any exception from the Chilkat calls ends with this message and a -1
+                        // status.
+                        MessageBoxButtons button = MessageBoxButtons.OK;
+                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                            Strings.Get(89566),
+                            messageBoxTitle, button,
+                            MessageBoxIcon.Hand);
+                        try
+                        {
+                            bool num28 = chilkatImap.Disconnect();
+                        }
+                        catch
+                        {
+                        }
+
+                        RefreshLoginControls();
+                        SetLoginStatus(-1);
+                    }
+                }
+                catch
+                {
+                    // Exceptions from creating or unlocking the Chilkat object show the same
+                    // message as a failed unlock. The login status is left unchanged.
+                    MessageBoxButtons button = MessageBoxButtons.OK;
+                    DialogResult result = System.Windows.Forms.MessageBox.Show(
+                        Strings.Get(34674),
+                        messageBoxTitle, button,
+                        MessageBoxIcon.Hand);
+                }
+
+                return;
+            }
+
+            if (sourceType == 33 || sourceType == 34 ||
+                sourceType == 35 || sourceType == 36 ||
+                sourceType == 37 || sourceType == 71 ||
+                sourceType == 73 || sourceType == 76 ||
+                sourceType == 77 || sourceType == 79 ||
+                sourceType == 83 || sourceType == 84 ||
+                sourceType == 89)
+            {
+                if (IsImapInputInvalid())
+                {
+                    return;
+                }
+
+                loginCheckState = 0;
+                ImapClient imapClient3 = null;
+                string text2 = userName;
+                try
+                {
+                    string text3 = string.Empty;
+                    SetLoginStatus(0);
+                    string text4 = userName;
+                    int num29 = text4.IndexOf('@');
+                    if (num29 != -1)
+                    {
+                        text3 = text4.Substring(num29 + 1);
+                        text2 = text3;
+                    }
+
+                    text3 = Strings.Get(76719) + text3;
+                    imapClient3 = new ImapClient(text3, serverPort, text4,
+                        password);
+                    imapClient3.Timeout = 15000;
+                    if (useProxyCheckBox.Checked)
+                    {
+                        SocksProxy proxy3 = new SocksProxy(proxyHost,
+                            Convert.ToInt32(proxyPort));
+                        imapClient3.Proxy = proxy3;
+                    }
+
+                    var folderInfo3 = imapClient3.GetFolderInfo(
+                        Strings.Get(39289));
+                    imapClient3.Dispose();
+                    userName = text4;
+                    imapHost = text3;
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                    return;
+                }
+                catch
+                {
+                    try
+                    {
+                        SetLoginStatus(0);
+                        imapClient3.Dispose();
+                        // This attempt uses the mailDomain field as it stands, stripped of the
+                        // 76719 prefix. This branch hasn't set the field before this point, so its
+                        // value comes from earlier code.
+                        mailDomain =
+                            mailDomain.Replace(
+                                Strings.Get(76719), "");
+                        imapClient3 = new ImapClient(mailDomain, serverPort,
+                            userName, password);
+                        imapClient3.Timeout = 15000;
+                        if (useProxyCheckBox.Checked)
+                        {
+                            SocksProxy proxy3 = new SocksProxy(proxyHost,
+                                Convert.ToInt32(proxyPort));
+                            imapClient3.Proxy = proxy3;
+                        }
+
+                        var folderInfo3 = imapClient3.GetFolderInfo(
+                            Strings.Get(39289));
+                        imapClient3.Dispose();
+                        imapHost = mailDomain;
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                        return;
+                    }
+                    catch
+                    {
+                        try
+                        {
+                            SetLoginStatus(0);
+                            imapClient3.Dispose();
+                            // mailDomain is overwritten before this attempt. It keeps the
+                            // account's domain part, or the whole name, even if the attempt fails.
+                            mailDomain = text2;
+                            imapClient3 = new ImapClient(mailDomain, serverPort,
+                                userName, password);
+                            imapClient3.Timeout = 15000;
+                            if (useProxyCheckBox.Checked)
+                            {
+                                SocksProxy proxy3 = new SocksProxy(proxyHost,
+                                    Convert.ToInt32(proxyPort));
+                                imapClient3.Proxy = proxy3;
+                            }
+
+                            var folderInfo3 = imapClient3.GetFolderInfo(
+                                Strings.Get(39289));
+                            imapClient3.Dispose();
+                            imapHost = mailDomain;
+                            RefreshLoginControls();
+                            SetLoginStatus(1);
+                        }
+                        catch
+                        {
+                            SetLoginStatus(-1);
+                            MessageBoxButtons button10 = MessageBoxButtons.OK;
+                            // sourceType 34 gets its own failure message; the rest of this group
+                            // get the 90835 message.
+                            if (sourceType == 0 || sourceType == 1)
+                            {
+                                DialogResult result10 = System.Windows.Forms.MessageBox.Show(
+                                    Strings.Get(68013),
+                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                            }
+                            else if (sourceType == 10)
+                            {
+                                System.Windows.Forms.MessageBox.Show(
+                                    Strings.Get(89637),
+                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                            }
+                            else if (sourceType == 34)
+                            {
+                                DialogResult result10 = System.Windows.Forms.MessageBox.Show(
+                                    Strings.Get(90313),
+                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                            }
+                            else
+                            {
+                                DialogResult result10 = System.Windows.Forms.MessageBox.Show(
+                                    Strings.Get(90835),
+                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                            }
+                        }
+                    }
+
+                    return;
+                }
+            }
+
+            // This follows the same three-host pattern, with hosts 67645, 69497 and 76662.
+            // SecurityOptions.Auto is set only when a proxy is used; otherwise the client keeps
+            // its default security options.
+            if (sourceType == 40)
+            {
+                if (IsImapInputInvalid())
+                {
+                    return;
+                }
+
+                loginCheckState = 0;
+                ImapClient imapClient4 = null;
+                try
+                {
+                    SetLoginStatus(0);
+                    imapClient4 = new ImapClient(
+                        Strings.Get(67645),
+                        serverPort, userName,
+                        password);
+                    imapClient4.Timeout = 10000;
+                    if (useProxyCheckBox.Checked)
+                    {
+                        imapClient4.SecurityOptions = SecurityOptions.Auto;
+                        SocksProxy proxy4 = new SocksProxy(proxyHost,
+                            Convert.ToInt32(proxyPort));
+                        imapClient4.Proxy = proxy4;
+                    }
+
+                    var folderInfo4 = imapClient4.GetFolderInfo(
+                        Strings.Get(39289));
+                    imapClient4.Dispose();
+                    imapHost =
+                        Strings.Get(67645);
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                    return;
+                }
+                catch
+                {
+                    try
+                    {
+                        SetLoginStatus(0);
+                        imapClient4.Dispose();
+                        imapClient4 = new ImapClient(
+                            Strings.Get(69497),
+                            serverPort, userName,
+                            password);
+                        imapClient4.Timeout = 10000;
+                        if (useProxyCheckBox.Checked)
+                        {
+                            imapClient4.SecurityOptions = SecurityOptions.Auto;
+                            SocksProxy proxy4 = new SocksProxy(proxyHost,
+                                Convert.ToInt32(proxyPort));
+                            imapClient4.Proxy = proxy4;
+                        }
+
+                        var folderInfo4 = imapClient4.GetFolderInfo(
+                            Strings.Get(39289));
+                        imapClient4.Dispose();
+                        imapHost =
+                            Strings.Get(69497);
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                    }
+                    catch
+                    {
+                        try
+                        {
+                            SetLoginStatus(0);
+                            imapClient4.Dispose();
+                            imapClient4 = new ImapClient(
+                                Strings.Get(76662),
+                                serverPort, userName,
+                                password);
+                            imapClient4.Timeout = 10000;
+                            if (useProxyCheckBox.Checked)
+                            {
+                                imapClient4.SecurityOptions = SecurityOptions.Auto;
+                                SocksProxy proxy4 = new SocksProxy(proxyHost,
+                                    Convert.ToInt32(proxyPort));
+                                imapClient4.Proxy = proxy4;
+                            }
+
+                            var folderInfo4 = imapClient4.GetFolderInfo(
+                                Strings.Get(39289));
+                            imapClient4.Dispose();
+                            imapHost =
+                                Strings.Get(76662);
+                            RefreshLoginControls();
+                            SetLoginStatus(1);
+                        }
+                        catch
+                        {
+                            SetLoginStatus(-1);
+                            MessageBoxButtons button11 = MessageBoxButtons.OK;
+                            System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(88243),
+                                messageBoxTitle, button11, MessageBoxIcon.Exclamation);
+                            RefreshLoginControls();
+                        }
+                    }
+
+                    return;
+                }
+            }
+
+            // This POP3 check runs for any sourceType not handled above when auto-detect found the
+            // 30442 provider. It comes before the Gmail API and generic IMAP checks.
+            if (autoDetectEnabled)
+                if (detectedProvider == Strings.Get(30442))
+                {
+                    if (IsPopInputInvalid())
+                    {
+                        return;
+                    }
+
+                    loginCheckState = 0;
+                    Pop3Client pop3Client = null;
+                    try
+                    {
+                        SetLoginStatus(0);
+                        string text5 = userName;
+                        // The first attempt appends emailSuffix when the name lacks it and stores
+                        // the extended name on success. The fallback uses userName unchanged. Only
+                        // the fallback sets SecurityOptions.Auto, and only when a proxy is used.
+                        if (userName.ToLower().Trim().Contains(emailSuffix))
+                        {
+                            pop3Client = new Pop3Client(serverTextBox.Text, serverPort,
+                                text5, password);
+                        }
+                        else
+                        {
+                            pop3Client = new Pop3Client(serverTextBox.Text, serverPort,
+                                text5 + emailSuffix, password);
+                            text5 += emailSuffix;
+                        }
+
+                        if (useProxyCheckBox.Checked)
+                        {
+                            SocksProxy proxy5 = new SocksProxy(proxyHost,
+                                Convert.ToInt32(proxyPort));
+                            pop3Client.Proxy = proxy5;
+                        }
+
+                        // Fetching mailbox info is the login proof. No timeout is set here, so the
+                        // client's default applies.
+                        var mailboxInfo = pop3Client.GetMailboxInfo();
+                        pop3Client.Dispose();
+                        userName = text5;
+                        imapHost = serverTextBox.Text;
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                        return;
+                    }
+                    catch (Exception)
+                    {
+                        try
+                        {
+                            SetLoginStatus(0);
+                            pop3Client.Dispose();
+                            pop3Client = new Pop3Client(serverTextBox.Text, serverPort,
+                                userName, password);
+                            if (useProxyCheckBox.Checked)
+                            {
+                                pop3Client.SecurityOptions = SecurityOptions.Auto;
+                                SocksProxy proxy5 = new SocksProxy(proxyHost,
+                                    Convert.ToInt32(proxyPort));
+                                pop3Client.Proxy = proxy5;
+                            }
+
+                            var mailboxInfo = pop3Client.GetMailboxInfo();
+                            pop3Client.Dispose();
+                            imapHost = serverTextBox.Text;
+                            RefreshLoginControls();
+                            SetLoginStatus(1);
+                        }
+                        catch (Exception)
+                        {
+                            SetLoginStatus(-1);
+                            MessageBoxButtons button12 = MessageBoxButtons.OK;
+                            DialogResult result12 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(91163), messageBoxTitle, button12,
+                                MessageBoxIcon.Exclamation);
+                            // After the message, a help target is opened through the shell, chosen
+                            // by sourceType and edition. sourceTypes not listed open nothing.
+                            if (sourceType == 0 || sourceType == 1)
+                                if (isAlternateEdition)
+                                {
+                                    Process process = Process.Start(Strings.Get(91491));
+                                }
+                                else
+                                {
+                                    Process process2 = Process.Start(Strings.Get(78911));
+                                }
+                            else if (sourceType == 3)
+                                if (isAlternateEdition)
+                                {
+                                    Process process3 = Process.Start(Strings.Get(78210));
+                                }
+                                else
+                                {
+                                    Process process4 = Process.Start(Strings.Get(78301));
+                                }
+                            else if (sourceType == 10)
+                                Process.Start(Strings.Get(91582));
+                            else if (sourceType == 14)
+                                Process.Start(new ProcessStartInfo(Strings.Get(78549)));
+                            else if (sourceType == 91)
+                                Process.Start(new ProcessStartInfo(Strings.Get(78824)));
+                        }
+                    }
+
+                    return;
+                }
+
+            if (sourceType == 0 || sourceType == 1)
+                if (useGmailApiCheckBox.Checked)
+                {
+                    try
+                    {
+                        string mailboxId = string.Empty;
+                        // The token folder under appDataPath is created if it is missing, before
+                        // its path is passed to the authorizer.
+                        if (!Directory.Exists(appDataPath +
+                                              Strings.Get(91669)))
+                        {
+                            DirectoryInfo directoryInfo = Directory.CreateDirectory(appDataPath +
+                                                                                    Strings.Get(
+                                                                                        91669));
+                        }
+
+                        // Authorize returns the Gmail service and fills mailboxId and
+                        // gmailCredential through the ref parameters.
+                        gmailService = GmailApiAuthorizer.Authorize(
+                            gmailClientId, gmailClientSecret,
+                            gmailScopes, gmailApplicationName,
+                            adminEmailTextBox.Text, appDataPath, gmailTokenKey,
+                            ref mailboxId, ref gmailCredential,
+                            appDataPath +
+                            Strings.Get(91669));
+                        // An empty mailboxId still counts as success but adds no account. A name
+                        // without '@' gets the 10431 suffix appended before it is added to
+                        // gmailAccounts.
+                        if (mailboxId.Length > 0)
+                        {
+                            gmailMailboxId = mailboxId;
+                            if (adminEmailTextBox.Text.IndexOf('@') == -1)
+                                gmailAccounts.Add(adminEmailTextBox.Text +
+                                                  Strings.Get(10431));
+                            else
+                                gmailAccounts.Add(adminEmailTextBox.Text);
+                        }
+
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                        return;
+                    }
+                    catch
+                    {
+                        SetLoginStatus(-1);
+                        MessageBoxButtons button13 = MessageBoxButtons.OK;
+                        if (sourceType == 0 || sourceType == 1)
+                            System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(68013), messageBoxTitle, button13,
+                                MessageBoxIcon.Exclamation);
+                        else if (sourceType == 10)
+                        {
+                            DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(89637), messageBoxTitle, button13,
+                                MessageBoxIcon.Exclamation);
+                        }
+                        else if (isAlternateEdition && sourceType == 3)
+                        {
+                            System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(91702), messageBoxTitle, button13,
+                                MessageBoxIcon.Exclamation);
+                        }
+                        else
+                        {
+                            DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(90835), messageBoxTitle, button13,
+                                MessageBoxIcon.Exclamation);
+                        }
+
+                        // As in the POP branch, a help target chosen by sourceType and edition is
+                        // opened after the message.
+                        if (sourceType == 0 || sourceType == 1)
+                            if (isAlternateEdition)
+                            {
+                                Process process = Process.Start(Strings.Get(91491));
+                            }
+                            else
+                            {
+                                Process process2 = Process.Start(Strings.Get(78911));
+                            }
+                        else if (sourceType == 3)
+                            if (isAlternateEdition)
+                            {
+                                Process process3 = Process.Start(Strings.Get(78210));
+                            }
+                            else
+                            {
+                                Process process4 = Process.Start(Strings.Get(78301));
+                            }
+                        else if (sourceType == 10)
+                        {
+                            Process process6 = Process.Start(Strings.Get(91582));
+                        }
+                        else if (sourceType == 13)
+                        {
+                            Process process7 = Process.Start(Strings.Get(78422));
+                        }
+                        else if (sourceType == 14)
+                        {
+                            Process process8 = Process.Start(new ProcessStartInfo(
+                                Strings.Get(78549)));
+                        }
+                        else if (sourceType == 91)
+                        {
+                            Process process5 = Process.Start(new ProcessStartInfo(
+                                Strings.Get(78824)));
+                        }
+                    }
+
+                    return;
+                }
+
+            // This is the generic IMAP check for everything not handled above. Invalid input ends
+            // the method with no status change and loginCheckState still 1.
+            if (!IsImapInputInvalid())
+            {
+                loginCheckState = 0;
+                ImapClient imapClient5 = null;
+                try
+                {
+                    SetLoginStatus(0);
+                    string text6 = userName;
+                    // As in the POP branch, the first attempt appends emailSuffix when it is
+                    // missing; it always uses SecurityOptions.Auto. The fallback uses userName
+                    // unchanged and sets Auto only with a proxy. Neither attempt sets a timeout.
+                    if (userName.ToLower().Trim().Contains(emailSuffix))
+                    {
+                        imapClient5 = new ImapClient(serverTextBox.Text, serverPort, text6,
+                            password);
+                    }
+                    else
+                    {
+                        imapClient5 = new ImapClient(serverTextBox.Text, serverPort,
+                            text6 + emailSuffix, password);
+                        text6 += emailSuffix;
+                    }
+
+                    imapClient5.SecurityOptions = SecurityOptions.Auto;
+                    if (useProxyCheckBox.Checked)
+                    {
+                        SocksProxy proxy6 = new SocksProxy(proxyHost,
+                            Convert.ToInt32(proxyPort));
+                        imapClient5.Proxy = proxy6;
+                    }
+
+                    var folderInfo5 = imapClient5.GetFolderInfo(
+                        Strings.Get(39289));
+                    imapClient5.Dispose();
+                    userName = text6;
+                    imapHost = serverTextBox.Text;
+                    RefreshLoginControls();
+                    SetLoginStatus(1);
+                }
+                catch (Exception)
+                {
+                    try
+                    {
+                        SetLoginStatus(0);
+                        imapClient5.Dispose();
+                        imapClient5 = new ImapClient(serverTextBox.Text, serverPort,
+                            userName, password);
+                        if (useProxyCheckBox.Checked)
+                        {
+                            imapClient5.SecurityOptions = SecurityOptions.Auto;
+                            SocksProxy proxy6 = new SocksProxy(proxyHost,
+                                Convert.ToInt32(proxyPort));
+                            imapClient5.Proxy = proxy6;
+                        }
+
+                        imapClient5.GetFolderInfo(
+                            Strings.Get(39289));
+                        imapClient5.Dispose();
+                        imapHost = serverTextBox.Text;
+                        RefreshLoginControls();
+                        SetLoginStatus(1);
+                    }
+                    catch (Exception)
+                    {
+                        SetLoginStatus(-1);
+                        MessageBoxButtons button14 = MessageBoxButtons.OK;
+                        if (sourceType == 0 || sourceType == 1)
+                        {
+                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(68013), messageBoxTitle, button14,
+                                MessageBoxIcon.Exclamation);
+                        }
+                        else if (sourceType == 10)
+                        {
+                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(89637), messageBoxTitle, button14,
+                                MessageBoxIcon.Exclamation);
+                        }
+                        else if (isAlternateEdition && sourceType == 3)
+                        {
+                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(91702), messageBoxTitle, button14,
+                                MessageBoxIcon.Exclamation);
+                        }
+                        else
+                        {
+                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
+                                Strings.Get(90835), messageBoxTitle, button14,
+                                MessageBoxIcon.Exclamation);
+                        }
+
+                        if (sourceType == 0 || sourceType == 1)
+                            if (isAlternateEdition)
+                                Process.Start(Strings.Get(91491));
+                            else
+                            {
+                                Process process10 = Process.Start(Strings.Get(
+                                    78911));
+                            }
+                        else if (sourceType == 3)
+                            if (isAlternateEdition)
+                            {
+                                Process process11 = Process.Start(Strings.Get(78210));
+                            }
+                            else
+                            {
+                                Process process12 = Process.Start(Strings.Get(78301));
+                            }
+                        else if (sourceType == 10)
+                        {
+                            Process process13 = Process.Start(Strings.Get(91582));
+                        }
+                        else if (sourceType == 13)
+                            Process.Start(Strings.Get(78422));
+                        else if (sourceType == 14)
+                        {
+                            Process process14 = Process.Start(new ProcessStartInfo(
+                                Strings.Get(78549)));
+                        }
+                        else if (sourceType == 91)
+                            Process.Start(new ProcessStartInfo(Strings.Get(78824)));
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,307 @@
+using System;
+using Aspose.Email.Mapi;
+
+namespace QuadeRio 
+{
+	public partial class Wizard : System.Windows.Forms.Form
+	{
+        /// <summary>
+        /// Builds one comma-separated row for a contact with 78 columns in a fixed order. Every
+        /// column ends with a comma, so the row itself ends with one. Values read from the contact
+        /// are wrapped in double quotes, and columns this method never fills are bare commas.
+        /// Adding, removing or reordering a line shifts every later column against the header.
+        /// </summary>
+        private string GetContactVcfFormat(MapiContact contact)
+        {
+            // Declared outside the outer try so that whatever was built before a failure is still
+            // returned.
+            string tablevalues = string.Empty;
+            try
+            {
+                char qute = '"';
+                char comma = ',';
+
+                // A null string property concatenates as empty text without throwing, so this
+                // catch runs only when an object in the chain, such as NameInfo, is missing. It
+                // then writes one empty quoted column for each field of the group.
+                try
+                {
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.DisplayNamePrefix + qute.ToString() + comma.ToString();//1 Title
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.GivenName + qute.ToString() + comma.ToString();//2
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.MiddleName + qute.ToString() + comma.ToString();//3
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Surname + qute.ToString() + comma.ToString();//4
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Generation + qute.ToString() + comma.ToString();//5
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//1
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//2
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//3
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//4
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//5
+                }
+                try
+                {
+                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.CompanyName + qute.ToString() + comma.ToString();//6
+                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.DepartmentName + qute.ToString() + comma.ToString();//7
+                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.Title + qute.ToString() + comma.ToString();//8
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//6
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//7
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//8
+                }
+                // Street fills one column. The two bare commas after it are the second and third
+                // street columns, which are always empty.
+                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Street + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//w1
+                tablevalues = tablevalues + comma.ToString();//w2
+                tablevalues = tablevalues + comma.ToString();//w3
+
+                try
+                {
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.City + qute.ToString() + comma.ToString();//w4
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.StateOrProvince + qute.ToString() + comma.ToString();//w5
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.PostalCode + qute.ToString() + comma.ToString();//w6
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Country + qute.ToString() + comma.ToString();//w7
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w4
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w5
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w6
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w7
+                }
+                // Same layout as the work address: one street column, two empty street columns,
+                // then city, state, postal code and country.
+                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Street + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//h1
+                tablevalues = tablevalues + comma.ToString();//h2
+                tablevalues = tablevalues + comma.ToString();//h3
+                try
+                {
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.City + qute.ToString() + comma.ToString();//h4
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.StateOrProvince + qute.ToString() + comma.ToString();//h5
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.PostalCode + qute.ToString() + comma.ToString();//h6
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Country + qute.ToString() + comma.ToString();//h7
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h4
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h5
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h6
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h7
+                }
+
+                // Eight business phone columns that are never filled. They are kept so the columns
+                // after them stay in place.
+                tablevalues = tablevalues + comma.ToString(); //office nuber1
+                tablevalues = tablevalues + comma.ToString(); //office nuber2
+                tablevalues = tablevalues + comma.ToString(); //office nuber3
+                tablevalues = tablevalues + comma.ToString(); //office nuber4
+                tablevalues = tablevalues + comma.ToString(); //office nuber5
+                tablevalues = tablevalues + comma.ToString(); //office nuber6
+                tablevalues = tablevalues + comma.ToString(); //office nuber7
+                tablevalues = tablevalues + comma.ToString(); //office nuber8
+                // The first column holds the business fax and the second the business telephone
+                // number. If either lookup throws, both fall back to empty together.
+                try
+                {
+                    tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.BusinessFax.FaxNumber + qute.ToString() + comma.ToString();//fax1
+                    tablevalues = tablevalues + qute.ToString() + contact.Telephones.BusinessTelephoneNumber + qute.ToString() + comma.ToString();//fax2
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//fax1
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//fax2
+                }
+                tablevalues = tablevalues + comma.ToString();//fax3
+                tablevalues = tablevalues + comma.ToString();//fax4
+                tablevalues = tablevalues + comma.ToString();//fax5
+                tablevalues = tablevalues + comma.ToString();//fax6
+                tablevalues = tablevalues + comma.ToString();//fax7
+                // Home phone fills only the first of its three columns, and mobile below does the
+                // same.
+                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.HomeTelephoneNumber + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//home phone1
+                tablevalues = tablevalues + comma.ToString();//home phone2
+                tablevalues = tablevalues + comma.ToString();//home phone3
+                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.MobileTelephoneNumber + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//mobile,pager1
+                tablevalues = tablevalues + comma.ToString();//mobile,pager2
+                tablevalues = tablevalues + comma.ToString();//mobile,pager3
+                tablevalues = tablevalues + comma.ToString();// other phone1
+                tablevalues = tablevalues + comma.ToString(); //other phone2
+                tablevalues = tablevalues + comma.ToString(); //phone
+                tablevalues = tablevalues + comma.ToString(); //phone2
+                tablevalues = tablevalues + comma.ToString(); //phone 3
+                tablevalues = tablevalues + qute.ToString() + qute.ToString() + qute.ToString() + comma.ToString(); //broadcast
+
+                tablevalues = tablevalues + qute.ToString() + "office_location" + qute.ToString() + comma.ToString();//
+                tablevalues = tablevalues + comma.ToString(); //other adress
+                tablevalues = tablevalues + comma.ToString(); //other adress2
+                tablevalues = tablevalues + qute.ToString() + "office_location" + qute.ToString() + comma.ToString();//
+                tablevalues = tablevalues + comma.ToString(); //secretarynumber
+                tablevalues = tablevalues + comma.ToString(); //secretary name
+                tablevalues = tablevalues + comma.ToString(); //call back number
+                tablevalues = tablevalues + comma.ToString(); //call back number2
+                // Only the first email address is exported. The secondary and third email columns
+                // further on are always empty.
+                try { tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.Email1.EmailAddress + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//email 1
+                // A single space is written here rather than an empty value, for both busy status
+                // and calendar folder path.
+                tablevalues = tablevalues + qute.ToString() + " " + qute.ToString() + comma.ToString();//busy status
+                tablevalues = tablevalues + qute.ToString() + " " + qute.ToString() + comma.ToString();//calendar folder path
+                tablevalues = tablevalues + comma.ToString();//categories
+                tablevalues = tablevalues + comma.ToString(); //cls
+                tablevalues = tablevalues + comma.ToString();// department
+                tablevalues = tablevalues + comma.ToString(); //subordintate
+                tablevalues = tablevalues + comma.ToString();//do not 
+                tablevalues = tablevalues + comma.ToString(); // et sample
+                try { tablevalues = tablevalues + qute.ToString() + contact.PersonalInfo.Gender + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//gender
+                tablevalues = tablevalues + comma.ToString();//government id
+                tablevalues = tablevalues + comma.ToString();//hobby
+                tablevalues = tablevalues + comma.ToString();//Initials
+                tablevalues = tablevalues + comma.ToString();//Keyword
+                tablevalues = tablevalues + comma.ToString();//Language
+                tablevalues = tablevalues + comma.ToString();//Nickname
+                tablevalues = tablevalues + comma.ToString();//incomplete
+                tablevalues = tablevalues + comma.ToString();//secomdery email 1
+                tablevalues = tablevalues + comma.ToString();//second email
+                tablevalues = tablevalues + comma.ToString();// third email 1
+                try { tablevalues = tablevalues + qute.ToString() + contact.PersonalInfo.Notes + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//notes
+            }
+
+            catch { }
+
+            return tablevalues;
+        }
+
+        /// <summary>
+        /// Builds one row of 12 columns for an appointment, in the same quoted, comma-terminated
+        /// form as the contact row. A field that throws is written as an empty quoted value.
+        /// </summary>
+        private string GetCalendarVcsFormat(MapiCalendar contact)
+        {
+            string tablevalues = string.Empty;
+            try
+            {
+                char qute = '"';
+                char comma = ',';
+
+                try
+                {
+                    tablevalues = tablevalues + qute.ToString() + contact.Subject + qute.ToString() + comma.ToString();//1 
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //1
+                }
+
+                try
+                {
+                    // The date is written with the current culture's default DateTime format. The
+                    // same appointment can therefore come out month-first on one machine and
+                    // day-first on another.
+                    DateTime dte1 = Convert.ToDateTime(contact.StartDate);
+                    tablevalues = tablevalues + qute.ToString() + dte1.ToString() + qute.ToString() + comma.ToString(); //2
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //2
+                }
+
+                try
+                {
+                    DateTime dte1 = Convert.ToDateTime(contact.EndDate);
+                    tablevalues = tablevalues + qute.ToString() + dte1.ToString() + qute.ToString() + comma.ToString(); //3
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //3
+                }
+
+                try
+                {
+                    bool IsAllDay = contact.IsAllDay;
+
+                    // bool.ToString gives "True" or "False", while the reminder flag in the next
+                    // column uses "1" and "0".
+                    tablevalues = tablevalues + qute.ToString() + IsAllDay.ToString() + qute.ToString() + comma.ToString(); //4
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //4
+                }
+
+                try
+                {
+                    // Unlike the all-day column, the reminder flag is written as "1" or "0".
+                    if (contact.ReminderSet)
+                        tablevalues = tablevalues + qute.ToString() + "1" + qute.ToString() + comma.ToString();      //Remider flag
+                    else
+                        tablevalues = tablevalues + qute.ToString() + "0" + qute.ToString() + comma.ToString();      //Remider flag
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //5
+                }
+
+                try
+                {
+                    // A null string here is written as an empty quoted value without reaching the
+                    // catch.
+                    string ReminderFileParameter = contact.ReminderFileParameter;
+                    tablevalues = tablevalues + qute.ToString() + ReminderFileParameter + qute.ToString() + comma.ToString();      //6
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //6
+                }
+                // Columns 7 and 8 are always empty bare commas.
+                tablevalues = tablevalues + comma.ToString(); //7
+                tablevalues = tablevalues + comma.ToString(); //8
+                try
+                {
+                    string Billing = contact.Billing;
+                    tablevalues = tablevalues + qute.ToString() + Billing + qute.ToString() + comma.ToString(); //9
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //9
+                }
+
+                try
+                {
+                    string[] Categories = contact.Categories;
+                    // Only the first category is exported. A null or empty array throws here,
+                    // which leaves column 10 as an empty quoted value.
+                    tablevalues = tablevalues + qute.ToString() + Categories[0] + qute.ToString() + comma.ToString(); //10
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //10
+                }
+                try
+                {
+                    string location = contact.Location;
+                    tablevalues = tablevalues + qute.ToString() + location + qute.ToString() + comma.ToString(); //11
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //11
+                }
+
+                try
+                {
+                    string Mileage = contact.Mileage;
+                    tablevalues = tablevalues + qute.ToString() + Mileage + qute.ToString() + comma.ToString(); //12
+                }
+                catch
+                {
+                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //12
+                }
+            }
+            catch { }
+
+            return tablevalues;
+        }
+    }
+}

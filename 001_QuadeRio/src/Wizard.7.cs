@@ -1,0 +1,377 @@
+using System;
+using Aspose.Email.Mapi;
+using System.Data.SQLite;
+using System.Net.NetworkInformation;
+using System.IO.Compression;
+using Converter;
+using Microsoft.Win32;
+using System.Linq;
+using Aspose.Email;
+
+namespace QuadeRio
+{
+    public partial class Wizard : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Its cached accounts are what the silent token refresh below signs in with. No
+        /// interactive prompt is ever shown from this part.
+        /// </summary>
+        Microsoft.Identity.Client.IPublicClientApplication msUser;
+        System.Net.NetworkCredential poper;
+
+        /// <summary>
+        /// This is replaced on every sign-in and the old instance is disposed, so callers must not
+        /// hold on to an earlier reference.
+        /// </summary>
+        public Aspose.Email.Clients.Exchange.WebService.IEWSClient Client { get; set; }
+        Aspose.Email.Clients.Exchange.ExchangeMailboxInfo mailboxInfonew;
+
+        string FolderPath;
+        System.Windows.Forms.TextBox ExchangePassword, ExchangeUser;
+        System.Windows.Forms.CheckBox IsImpersonation, IsArchiveMailbox, FolderHierarchy, chkAddrBook;
+        string Server;
+        string customFolderName_tmp;
+
+        /// <summary>
+        /// Swaps the current EWS client for a new one built on a freshly refreshed token, then
+        /// reloads mailbox info for the user in ExchangeUser. If any step throws, the exception is
+        /// dropped and Client keeps whatever value it had at that point.
+        /// </summary>
+        private void AuthenticateUser()
+        {
+            try
+            {
+                //End EWS Client Impersonation
+                try
+                {
+                    // Dispose has its own try so a null or already disposed client cannot stop the
+                    // new sign-in.
+                    this.Client.Dispose();
+                }
+                catch { }
+
+                string[] scopes = { A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(42465) };
+
+                // .Result blocks the calling thread until the account list comes back.
+                var accounts = msUser.GetAccountsAsync().Result;
+
+                // WithForceRefresh skips any cached access token and asks for a new one, so each
+                // sign-in starts with a full token lifetime. Only the first cached account is
+                // used; the silent call needs one to exist.
+                var result = msUser.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
+
+                //Update the credential and the EWS Client
+                string token = result.AccessToken;
+                poper = new Aspose.Email.Clients.OAuthNetworkCredential(token);
+                if (poper != null)
+                    this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, poper);
+                else
+                    this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, this.ExchangeUser.Text, this.ExchangePassword.Text);
+                // Folder paths handed to FolderExists and CreateFolder are then split on slashes
+                // into nested levels. The contact and calendar branches below rely on this being
+                // the default.
+                this.Client.UseSlashAsFolderSeparator = true;
+                // mailboxInfonew supplies the well-known folder URIs (root, inbox, notes and the
+                // rest) used for lookups.
+                mailboxInfonew = this.Client.GetMailboxInfo(ExchangeUser.Text);
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// Repeats the sign-in on the caller's client, then finds or creates the destination folder
+        /// and returns it in _TargetFolder. The client, mailbox info and target folder are ref, so
+        /// the caller sees the new objects. _SourceType, _FolderName and _FolderPath are by value,
+        /// so every rewrite of them stays local. On failure _TargetFolder can come back null or
+        /// unchanged.
+        /// </summary>
+        private void GetFolderUriInformation(int _OutputIndex, string _ExchangeFolder, ref Aspose.Email.Clients.Exchange.ExchangeFolderInfo _TargetFolder, string _SourceType, string _FolderName, string _FolderPath, bool _SaveInCalendar, bool _SaveInContact, ref Aspose.Email.Clients.Exchange.WebService.IEWSClient _Client, ref Aspose.Email.Clients.Exchange.ExchangeMailboxInfo _mailboxInfonew)
+        {
+            try
+            {
+                //End EWS Client Impersonation
+                try
+                {
+                    _Client.Dispose();
+                }
+                catch { }
+                //Authenticate with credentials to client
+
+                string[] scopes = { A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(42465) };
+
+                var accounts = msUser.GetAccountsAsync().Result;
+
+                var result = msUser.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
+
+                //Update the credential and the EWS Client
+                string token = result.AccessToken;
+                poper = new Aspose.Email.Clients.OAuthNetworkCredential(token);
+                if (poper != null)
+                    _Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, poper);
+                else
+                    _Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, this.ExchangeUser.Text, this.ExchangePassword.Text);
+                _Client.UseSlashAsFolderSeparator = true;
+
+                _mailboxInfonew = _Client.GetMailboxInfo(this.ExchangeUser.Text);
+                //If Archive Mailbox is selected set the Online Archive URI
+                if (IsArchiveMailbox.Checked && IsArchiveMailbox.Visible)
+                {
+                    // Only these two output indexes take part in archive and impersonation
+                    // handling.
+                    if (_OutputIndex == 11 || _OutputIndex == 23)//If Output is EWS or Online Archive Mailbox
+                    {
+                        // Here _ExchangeFolder is passed as an SMTP address and as the mailbox to
+                        // read, not as a folder path.
+                        if (_ExchangeFolder != A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(11349))
+                        {
+                            try
+                            {
+                                //Mailbox Impersonation
+                                try
+                                {
+                                    // A failed impersonation is ignored. The mailbox info lookup
+                                    // still runs, and if it also throws, _mailboxInfonew stays
+                                    // pointed at the signed-in user's mailbox.
+                                    _Client.ImpersonateUser(Aspose.Email.Clients.Exchange.WebService.ItemChoice.SmtpAddress, _ExchangeFolder);
+                                }
+                                catch (Exception ex)
+                                {
+
+                                }
+                                // From here on every well-known URI refers to the impersonated
+                                // mailbox.
+                                _mailboxInfonew = _Client.GetMailboxInfo(_ExchangeFolder);
+                            }
+                            catch { }
+                        }
+                    }
+                }
+                // This branch maps source folder names to well-known folders. The else branch uses
+                // the save-in-contact and save-in-calendar flags instead.
+                if (IsImpersonation.Checked && (_OutputIndex == 11 || _OutputIndex == 23))//If Output is EWS or Online Archive Mailbox
+                {
+                    try
+                    {
+                        // _SourceType and _FolderName both get the same separator-normalised name.
+                        _SourceType = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209));
+                        _FolderName = _SourceType;
+
+                        string notesfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39262);
+                        string mailfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39289);
+                        string taskfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39300);
+                        string draftfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39313);
+                        string sentfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39326);
+                        string source_type = _SourceType;
+                        string mailboxName = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(238);
+                        string org_fld_path = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(391);
+                        // This may replace the local folder names. It must run before the matching
+                        // below, because the later subfolder tests build their prefixes from these
+                        // variables.
+                        if (chkAddrBook.Checked)
+                            PSTToOffice365(ref notesfolder, ref mailfolder, ref taskfolder, ref draftfolder, ref sentfolder, ref mailboxName, ref org_fld_path);
+                        try
+                        {
+                            string targetFolder = source_type;
+                            // The first match wins. The EndsWith tests come first so that a
+                            // default folder maps straight to its existing URI with nothing
+                            // created. The IndexOf tests after them handle nested paths. The
+                            // EndsWith tests use fixed keys, not the possibly remapped variables,
+                            // and they lower-case with the current culture, while the IndexOf
+                            // tests compare ordinal and ignore case.
+                            if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(1106)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.NotesUri);//Notes folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(4385)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.TasksUri);//Tasks folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39289)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.InboxUri);//Inbox folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39262)) || targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(60545)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DeletedItemsUri);//Deleted folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39313)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DraftsUri);//Drafts folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39326)) || targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39375)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.SentItemsUri); //Sent Items folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39300)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.OutboxUri); //OutBox folder
+                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51210)))
+                                _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.JournalUri); // journal folder
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51244), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                // The marker is removed first so the path created under NotesUri
+                                // holds only the part below it.
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51257), "");
+                                // The slash form is needed for the path to be split into nested
+                                // folders.
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                // A missing folder leaves _TargetFolder null, which triggers
+                                // creation. The returned bool is not what decides this.
+                                bool IsNotesFolder = _Client.FolderExists(_mailboxInfonew.NotesUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.NotesUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51270), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51283), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                _Client.FolderExists(_mailboxInfonew.TasksUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.TasksUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51296), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(mailfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                // The mail folder name and its separator are stripped first so the
+                                // remaining path is relative to the inbox rather than nested under
+                                // a second copy of it.
+                                if (_FolderName.IndexOf(mailfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(mailfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51309), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                _Client.FolderExists(_mailboxInfonew.InboxUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.InboxUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51322), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(notesfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                // Same prefix stripping as the inbox case, here relative to
+                                // DeletedItemsUri.
+                                if (_FolderName.IndexOf(notesfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(notesfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51351), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                _Client.FolderExists(_mailboxInfonew.DeletedItemsUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.DeletedItemsUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51380), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(draftfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                // Same prefix stripping, relative to DraftsUri.
+                                if (_FolderName.IndexOf(draftfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(draftfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51395), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                bool IsDraftsFolder = _Client.FolderExists(_mailboxInfonew.DraftsUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.DraftsUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51410), StringComparison.OrdinalIgnoreCase) != -1 || (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51433), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(sentfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1))
+                            {
+                                // Same prefix stripping, relative to SentItemsUri.
+                                if (_FolderName.IndexOf(sentfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(sentfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51444), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                bool IsSentFolder = _Client.FolderExists(_mailboxInfonew.SentItemsUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.SentItemsUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51467), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51482), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                bool IsOutbox = _Client.FolderExists(_mailboxInfonew.OutboxUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.OutboxUri, _FolderPath);
+                            }
+                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51497), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51514), "");
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+
+                                bool IsJournal = _Client.FolderExists(_mailboxInfonew.JournalUri, _FolderPath, out _TargetFolder);
+                                if (_TargetFolder == null)
+                                    _TargetFolder = _Client.CreateFolder(_mailboxInfonew.JournalUri, _FolderPath);
+                            }
+                            else
+                            {
+                                // Any name that matches no known folder is placed under the
+                                // mailbox root.
+                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                try
+                                {
+                                    var _IsFolder = _Client.FolderExists(_mailboxInfonew.RootUri, _FolderPath, out _TargetFolder);
+                                    if (_TargetFolder == null)
+                                        _TargetFolder = _Client.CreateFolder(_mailboxInfonew.RootUri, _FolderPath);
+                                }
+                                catch (Exception ex)
+                                {
+                                    // If lookup or creation under the root throws, the folder
+                                    // falls back to customFolderName_tmp, which is set outside
+                                    // this method. If that throws too, the outer catch drops it
+                                    // and _TargetFolder can stay null.
+                                    var _IsFolder = _Client.FolderExists(_mailboxInfonew.RootUri, customFolderName_tmp, out _TargetFolder);
+                                    if (_TargetFolder == null)
+                                        _TargetFolder = _Client.CreateFolder(_mailboxInfonew.RootUri, customFolderName_tmp);
+                                }
+                            }
+                        }
+                        catch
+                        {
+
+                        }
+                    }
+                    catch { }
+                }
+                else
+                {
+                    //Storage Save Location and URI
+                    if (_SaveInContact)
+                    {
+                        _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                        // This uses the form field FolderPath, not the _FolderPath parameter, as
+                        // the leading part.
+                        _SourceType = FolderPath + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957) + _FolderPath;
+                        // With slash separation off, the combined name is looked up as a single
+                        // folder under ContactsUri. If FolderExists throws, the flag stays false
+                        // until the next sign-in sets it back to true.
+                        _Client.UseSlashAsFolderSeparator = false;
+                        // This only looks up the folder and never creates it, so a missing folder
+                        // leaves _TargetFolder null.
+                        bool IsContableFolder = _Client.FolderExists(_mailboxInfonew.ContactsUri, _SourceType, out _TargetFolder);
+                        _Client.UseSlashAsFolderSeparator = true;
+                    }
+                    else if (_SaveInCalendar)
+                    {
+                        _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                        _SourceType = FolderPath + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957) + _FolderPath;
+                        // Same single-name lookup as the contact case, under CalendarUri. Nothing
+                        // is created here either.
+                        _Client.UseSlashAsFolderSeparator = false;
+                        bool IsContableFolder = _Client.FolderExists(_mailboxInfonew.CalendarUri, _SourceType, out _TargetFolder);
+                        _Client.UseSlashAsFolderSeparator = true;
+                    }
+                    else
+                    {
+                        string _SelectedRootFolder = string.Empty;
+                        // A hidden or ticked hierarchy box both resolve to the mailbox root. Only
+                        // a visible, unticked box selects the fixed value.
+                        if (!FolderHierarchy.Visible)
+                            _SelectedRootFolder = _mailboxInfonew.RootUri;
+                        else if (FolderHierarchy.Checked)
+                            _SelectedRootFolder = _mailboxInfonew.RootUri;
+                        else
+                            _SelectedRootFolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(37253);
+
+                        // _SourceType is used exactly as the caller passed it. As in the branches
+                        // above, nothing is created here.
+                        bool IsRootFolder = _Client.FolderExists(_SelectedRootFolder, _SourceType, out _TargetFolder);
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+    }
+}

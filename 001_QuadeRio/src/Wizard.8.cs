@@ -1,0 +1,414 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Identity.Client;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Exchange;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Storage.Pst;
+using ExchMailboxInfo = Aspose.Email.Clients.Exchange.ExchangeMailboxInfo;
+using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
+
+namespace QuadeRio
+{
+    /// <summary>
+    /// Class for setting parameters for migration and backup tools
+    /// </summary>
+    public partial class Wizard : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Rebuilds the EWS client with a freshly refreshed token, then resolves destinationFolder
+        /// for the selected mailbox. Every failure is swallowed. destinationFolder is left as
+        /// passed in, or null when a lookup finds nothing, so the caller has to check it.
+        /// </summary>
+        private void GetOffice365DestinationFolder(int migrationType, string impersonateMailbox, ref ExchangeFolderInfo destinationFolder, string folderPath, string sourceFolderPath, string subFolderPath, bool isCalendarMigration, bool isContactMigration)
+        {
+            try
+            {
+                try
+                {
+                    // Errors from disposing the previous client are ignored, including the case
+                    // where no client exists yet.
+                    this.Client.Dispose();
+                }
+                catch { }
+                var scopes = new[] { "https://outlook.office.com/EWS.AccessAsUser.All" };
+                var accounts = c36fe60b94a4e271a35b4f758c5b00f7f.GetAccountsAsync().Result;
+                // WithForceRefresh(true) skips the cached token and gets a new one on every call.
+                // The first cached account is used. If no account is cached, silent acquisition
+                // throws and the method exits through the outer catch.
+                var token = c36fe60b94a4e271a35b4f758c5b00f7f.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result.AccessToken;
+                this.c8ccae2c2b28058e98eb7bfa91d98f626 = new OAuthNetworkCredential(token);
+                if (null != this.c8ccae2c2b28058e98eb7bfa91d98f626)
+                    this.Client = EWSClient.GetEWSClient(cfb60cdecddacf4bad2a6dc4d8608d789, this.c8ccae2c2b28058e98eb7bfa91d98f626);
+                else
+                    this.Client = EWSClient.GetEWSClient(cfb60cdecddacf4bad2a6dc4d8608d789, c301af0592884b83a6ce671c58422170b.Text, cbd7b585df3e9ab9bc0c69c20b6734da3.Text);
+
+                // Slash-separated paths are needed because the paths built below use "/" between
+                // levels.
+                this.Client.UseSlashAsFolderSeparator = true;
+                // Starts from the signed-in mailbox. The block below replaces this only when
+                // impersonation is selected and visible, and only for types 11 and 23.
+                c742e603cbd2d6f0f11805e676f64d5c6 = this.Client.GetMailboxInfo(c301af0592884b83a6ce671c58422170b.Text);
+                if (c1b004ad27ed45c1e986ec3de78920bf3.Checked && c1b004ad27ed45c1e986ec3de78920bf3.Visible)
+                    if (migrationType == 11 || migrationType == 23)
+                        if (impersonateMailbox != StringTable.cb06887924acfd9684115259de197c517(11349))
+                        {
+                            try
+                            {
+                                //impersonate
+                                try
+                                {
+                                    // Missing impersonation rights are ignored here. The mailbox
+                                    // lookup below still runs, and if it throws, the signed-in
+                                    // mailbox info stays in place.
+                                    this.Client.ImpersonateUser(ItemChoice.PrimarySmtpAddress, impersonateMailbox);
+                                }
+                                catch (Exception ext)
+                                {
+                                    //not has impersonate permission
+                                }
+
+
+                                ExchMailboxInfo exchmb = this.Client.GetMailboxInfo(impersonateMailbox);
+                                c742e603cbd2d6f0f11805e676f64d5c6 = exchmb;
+                            }
+                            catch { }
+                        }
+
+
+                #region for Primary mail
+                // Only types 11 and 23 map source paths onto the mailbox's well-known folders.
+                // Other types use the lookups further down.
+                if (this.c8f8843afb840eb85752ae2579ae921f2.Checked && (migrationType == 11 || migrationType == 23))
+                {
+                    try
+                    {
+                        // Backslashes become slashes, and both folderPath and targetPath keep this
+                        // form for the suffix checks.
+                        folderPath = sourceFolderPath.Replace("\\", "/");
+                        sourceFolderPath = folderPath;
+                        string deletedItemsName = StringTable.cb06887924acfd9684115259de197c517(39262);
+                        string inboxName = StringTable.cb06887924acfd9684115259de197c517(39289);
+                        string outboxName = StringTable.cb06887924acfd9684115259de197c517(39300);
+                        string draftsName = StringTable.cb06887924acfd9684115259de197c517(39313);
+                        string sentItemsName = StringTable.cb06887924acfd9684115259de197c517(39326);
+                        string targetPath = folderPath;
+                        string extraFolderName1 = StringTable.cb06887924acfd9684115259de197c517(238);
+                        string extraFolderName2 = StringTable.cb06887924acfd9684115259de197c517(391);
+                        // Setfoldername may replace the default names. The renamed values are used
+                        // only in the subpath checks below. The suffix checks use fixed table
+                        // entries.
+                        if (cae94ba3fe447e3f2e7672951e864e530.Checked)
+                            Setfoldername(ref deletedItemsName, ref inboxName, ref outboxName, ref draftsName, ref sentItemsName, ref extraFolderName1, ref extraFolderName2);
+                        try
+                        {
+                            // Order matters: a path ending in a well-known folder maps straight to
+                            // that folder. Only when none match are the paths containing one of
+                            // them tested, in the order written.
+                            if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(1106)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.NotesUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(4385)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.TasksUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39289)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.InboxUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39262)) || targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(60545)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.DeletedItemsUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39313)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.DraftsUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39326)) || targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39375)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.SentItemsUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39300)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.OutboxUri);
+                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(51210)))
+                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.JournalUri);
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51244), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                // Strips the well-known prefix and swaps separators, then looks up
+                                // the rest under that folder. FolderExists leaves the out value
+                                // null when the folder is absent, and that triggers the create.
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51257), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+
+                                bool thv = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.NotesUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.NotesUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51270), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51283), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool yfe = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.TasksUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.TasksUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51296), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                // The configured inbox name plus separator is stripped first, then
+                                // the fixed entry, so either form leaves only the nested part.
+                                if (sourceFolderPath.IndexOf(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    sourceFolderPath = sourceFolderPath.Replace(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                }
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51309), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool ey = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.InboxUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.InboxUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51322), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                if (sourceFolderPath.IndexOf(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    sourceFolderPath = sourceFolderPath.Replace(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                }
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51351), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool fz = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.DeletedItemsUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.DeletedItemsUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51380), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                if (sourceFolderPath.IndexOf(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    sourceFolderPath = sourceFolderPath.Replace(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                }
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51395), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool hb = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.DraftsUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.DraftsUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51410), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51433), StringComparison.OrdinalIgnoreCase) != -1
+                                || sourceFolderPath.IndexOf(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                if (sourceFolderPath.IndexOf(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    sourceFolderPath = sourceFolderPath.Replace(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                }
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51444), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool ic = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.SentItemsUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.SentItemsUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51467), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51482), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool iq = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.OutboxUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.OutboxUri, subFolderPath);
+                            }
+                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51497), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51514), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                bool jf = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.JournalUri, subFolderPath, out destinationFolder);
+                                if (destinationFolder == null)
+                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.JournalUri, subFolderPath);
+                            }
+                            else
+                            {
+                                // Any path not under a well-known folder goes below the mailbox
+                                // root.
+                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                try
+                                {
+                                    bool jl = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, subFolderPath, out destinationFolder);
+                                    if (destinationFolder == null)
+                                        destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, subFolderPath);
+                                }
+                                catch (Exception rootex)
+                                {
+                                    // If lookup or creation under the root throws, the folder
+                                    // named by ca0293d84d155713af1db7dbd6da15025 under the root is
+                                    // used instead.
+                                    bool js = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, ca0293d84d155713af1db7dbd6da15025, out destinationFolder);
+                                    if (destinationFolder == null)
+                                        destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, ca0293d84d155713af1db7dbd6da15025);
+                                }
+
+                            }
+                        }
+                        catch
+                        { }
+
+                    }
+                    catch
+                    {
+
+                    }
+                }
+                #endregion
+
+                else if (isContactMigration)
+                {
+                    subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                    folderPath = c0782f45a263fc8157164176cc7ce63d3 + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
+                    // The slash separator is turned off only around this lookup and set back right
+                    // after, so later calls see the setting from the top of the method. This
+                    // branch only looks up and never creates.
+                    this.Client.UseSlashAsFolderSeparator = false;
+                    bool ki = Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.ContactsUri, folderPath, out destinationFolder);
+                    this.Client.UseSlashAsFolderSeparator = true;
+                }
+                else if (isCalendarMigration)
+                {
+                    subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                    folderPath = c0782f45a263fc8157164176cc7ce63d3 + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
+                    // Same pattern as the contact branch: lookup only, and destinationFolder ends
+                    // up null when the folder is absent.
+                    this.Client.UseSlashAsFolderSeparator = false;
+                    bool ks = Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.CalendarUri, folderPath, out destinationFolder);
+                    this.Client.UseSlashAsFolderSeparator = true;
+                }
+                else
+                {
+                    string structureFlag = string.Empty;
+                    // The root is the parent when the checkbox is hidden or checked. Otherwise a
+                    // fixed table entry is the parent.
+                    if (!c40787864c50411ad4e41de91dce18c8d.Visible)
+                        structureFlag = this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri;
+                    else if (c40787864c50411ad4e41de91dce18c8d.Checked)
+                        structureFlag = this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri;
+                    else
+                        structureFlag = StringTable.cb06887924acfd9684115259de197c517(37253);
+
+                    // Lookup only, with no create, so a folder that does not exist leaves
+                    // destinationFolder null.
+                    bool ky = Client.FolderExists(structureFlag, folderPath, out destinationFolder);
+                }
+            }
+            catch (Exception exdel)
+            { }
+        }
+
+        /// <summary>
+        /// Checks the current PST against the size limit picked by
+        /// c29e9f27c0527f89b5bb7dfaa6f48ba48. Once the file is over the limit, this starts a new
+        /// numbered Unicode PST, rebuilds strCurrentFolder inside it, and returns the new folder
+        /// through folderInfo_Write. Any exception is swallowed, so the caller keeps writing
+        /// wherever the refs point.
+        /// </summary>
+        public void CheckPstSize(ref FolderInfo folderInfo_Write, string strTreePath, string strCurrentFolder, ref FolderInfo folderInfo_WriteBkp)
+        {
+            try
+            {
+                // A missing file throws here, and the outer catch turns that into "no split".
+                long fileInfo = new System.IO.FileInfo(c4b9eb7c5f856e36bce8a1718fce6256f).Length;
+                // Limits are in bytes: 2147483648 = 2 GiB, 5368709120 = 5 GiB, 10737418240 = 10
+                // GiB, 21474836480 = 20 GiB, 26843545600 = 25 GiB, 32212254720 = 30 GiB. Any index
+                // outside 0 to 5 keeps the 2 GiB default.
+                long pstLimit = 2147483648;
+                if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 0)
+                    pstLimit = 2147483648;
+                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 1)
+                    pstLimit = 5368709120;
+                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 2)
+                    pstLimit = 10737418240;
+                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 3)
+                    pstLimit = 21474836480;
+                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 4)
+                    pstLimit = 26843545600;
+                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 5)
+                    pstLimit = 32212254720;
+
+                // The test is strictly greater, so a file exactly at the limit is still written
+                // to.
+                if (fileInfo > pstLimit)
+                {
+                    c57fbd5f7ab26a13d8d56d0ee978cbf53 = true;
+                    // The counter goes up before the name is built, so each new file and display
+                    // name gets a number not used before in this run.
+                    c5618ce9775fc1b4d95770fd902ff416e += 1;
+
+                    // The old store is released before the field is pointed at the new one,
+                    // because nothing else holds it after the reassignment.
+                    c9ad7f8c6486e079e3b9ad2a9021541ce.Dispose();
+                    // The name is built from c966c1104e3210fe38108f4ef64c3ab06, which this method
+                    // never changes. Each split therefore adds one number to the same base instead
+                    // of stacking numbers.
+                    string val = c966c1104e3210fe38108f4ef64c3ab06;
+                    // Drops the last four characters, expecting a four-character extension such as
+                    // ".pst". For example, "D:\out\box.pst" becomes "D:\out\box" +
+                    // StringTable(10274) + "3" + ".pst" when the counter is 3. A name shorter than
+                    // four characters throws here.
+                    val = val.Remove(val.Length - 4, 4);
+                    val = val + StringTable.cb06887924acfd9684115259de197c517(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString() + ".pst";
+                    // Points the path field at the new file, so the next call measures the new
+                    // file's length.
+                    c4b9eb7c5f856e36bce8a1718fce6256f = val;
+                    c9ad7f8c6486e079e3b9ad2a9021541ce = PersonalStorage.Create(val, FileFormatVersion.Unicode);
+
+                    // The display name carries the same counter as the file name, so the two stay
+                    // matched.
+                    string val1 = c62d1d336b0ae5f7dd57067b5afe6cf95 + StringTable.cb06887924acfd9684115259de197c517(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString();
+                    c9ad7f8c6486e079e3b9ad2a9021541ce.Store.ChangeDisplayName(val1);
+
+
+                    folderInfo_Write = c9ad7f8c6486e079e3b9ad2a9021541ce.RootFolder;
+                    // Both refs start at the new root. folderInfo_WriteBkp stays there while
+                    // folderInfo_Write descends below.
+                    folderInfo_WriteBkp = folderInfo_Write;
+
+                    try
+                    {
+                        // Walks strCurrentFolder one backslash-separated segment at a time. Each
+                        // segment is found or added under the previous one. For example,
+                        // "Inbox\Projects\Alpha" ends with folderInfo_Write on Alpha.
+                        string sSubPath3 = strCurrentFolder.Substring(0, strCurrentFolder.Length);
+                        int iIndex = 1;
+                        while (iIndex != -1)
+                        {
+                            iIndex = sSubPath3.IndexOf('\\');
+                            if (iIndex != -1)
+                            {
+                                string sSubPath = sSubPath3.Substring(0, iIndex);
+                                try
+                                {
+                                    // Each segment is cut at its last StringTable(11341)
+                                    // occurrence. If there is none, LastIndexOf gives -1,
+                                    // Substring throws, and the segment is used whole.
+                                    sSubPath = sSubPath.Substring(0, sSubPath.LastIndexOf(StringTable.cb06887924acfd9684115259de197c517(11341)));
+                                }
+                                catch { }
+                                FolderInfo subFolderRead = folderInfo_Write.GetSubFolder(sSubPath);
+                                if (subFolderRead == null)
+                                { folderInfo_Write = folderInfo_Write.AddSubFolder(sSubPath); }
+                                else
+                                { folderInfo_Write = subFolderRead; }
+                                // Removes the segment and its backslash, so the next pass sees the
+                                // rest of the path.
+                                sSubPath3 = sSubPath3.Remove(0, iIndex + 1);
+                            }
+                            else
+                            {
+                                try
+                                {
+                                    sSubPath3 = sSubPath3.Substring(0, sSubPath3.LastIndexOf(StringTable.cb06887924acfd9684115259de197c517(11341)));
+                                }
+                                catch { }
+                                FolderInfo subFolderRead = folderInfo_Write.GetSubFolder(sSubPath3);
+                                if (subFolderRead == null)
+                                {
+                                    FolderInfo nd = folderInfo_Write.AddSubFolder(sSubPath3);
+                                    folderInfo_Write = nd;
+                                }
+                                else { folderInfo_Write = subFolderRead; }
+                                // The last segment has no trailing backslash, so it ends the walk.
+                                break;
+                            }
+                        }
+                    }
+                    catch { }
+
+                }
+
+            }
+            catch { }
+        }
+
+    }
+}
