@@ -4,18 +4,13 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Clients.Exchange.WebService;
+using StringStore = A.c5e019920cc7eddbbf04f695730ee8569;
 
 
 namespace QuadeRio
 {
     public partial class Wizard : System.Windows.Forms.Form
     {
-
-        /// <summary>
-        /// EWS connection for the current run. Init_Threads disposes and clears it for the
-        /// server-based types.
-        /// </summary>
-        public Aspose.Email.Clients.Exchange.WebService.IEWSClient Client { get; set; }
 
        
     	/// <summary>

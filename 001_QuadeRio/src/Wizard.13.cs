@@ -11,6 +11,7 @@ using Aspose.Email.Clients.Imap;
 using Aspose.Email.Clients.Pop3;
 using Google.Apis.Admin.Directory.directory_v1;
 using Microsoft.Identity.Client;
+using Strings = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {
@@ -99,6 +100,7 @@ namespace QuadeRio
                     userDomain = domain;
                     ewsServiceUrl = client_Url;
                     RefreshLoginControls();
+                    blExchangeLogin = true;
                     SetLoginStatus(1);
                 }
                 catch (Exception)
@@ -233,6 +235,7 @@ namespace QuadeRio
                     ieWSClient.Dispose();
                     userName = username;
                     RefreshLoginControls();
+                    blExchangeLogin = true;
                     SetLoginStatus(1);
                 }
                 catch (Exception)
@@ -396,6 +399,7 @@ namespace QuadeRio
                     imapHost =
                         Strings.Get(76509);
                     RefreshLoginControls();
+                    blImapLogin = true;
                     SetLoginStatus(1);
                     return;
                 }
@@ -425,6 +429,7 @@ namespace QuadeRio
                         imapHost =
                             Strings.Get(76552);
                         RefreshLoginControls();
+                        blImapLogin = true;
                         SetLoginStatus(1);
                     }
                     catch
@@ -451,6 +456,7 @@ namespace QuadeRio
                             imapHost =
                                 Strings.Get(76609);
                             RefreshLoginControls();
+                            blImapLogin = true;
                             SetLoginStatus(1);
                         }
                         catch
@@ -528,6 +534,7 @@ namespace QuadeRio
                     imapHost =
                         Strings.Get(67702);
                     RefreshLoginControls();
+                    blImapLogin = true;
                     SetLoginStatus(1);
                     return;
                 }
@@ -554,6 +561,7 @@ namespace QuadeRio
                         imapHost =
                             Strings.Get(67950);
                         RefreshLoginControls();
+                        blImapLogin = true;
                         SetLoginStatus(1);
                     }
                     catch
@@ -580,6 +588,7 @@ namespace QuadeRio
                             imapHost =
                                 Strings.Get(67887);
                             RefreshLoginControls();
+                            blImapLogin = true;
                             SetLoginStatus(1);
                         }
                         catch
@@ -658,6 +667,7 @@ namespace QuadeRio
                                     userName = empty;
                                     chilkatHost = serverTextBox.Text;
                                     RefreshLoginControls();
+                                    blImapLogin = true;
                                     SetLoginStatus(1);
                                 }
                             }
@@ -730,6 +740,7 @@ namespace QuadeRio
                                     userName = empty2;
                                     chilkatHost = Strings.Get(89046);
                                     RefreshLoginControls();
+                                    blImapLogin = true;
                                     SetLoginStatus(1);
                                 }
                             }
@@ -810,6 +821,7 @@ namespace QuadeRio
                                     bool num25 = chilkatImap.Disconnect();
                                     userName = empty2;
                                     RefreshLoginControls();
+                                    blImapLogin = true;
                                     SetLoginStatus(1);
                                     break;
                                 }
@@ -919,6 +931,7 @@ namespace QuadeRio
                     userName = text4;
                     imapHost = text3;
                     RefreshLoginControls();
+                    blImapLogin = true;
                     SetLoginStatus(1);
                     return;
                 }
@@ -949,6 +962,7 @@ namespace QuadeRio
                         imapClient3.Dispose();
                         imapHost = mailDomain;
                         RefreshLoginControls();
+                        blImapLogin = true;
                         SetLoginStatus(1);
                         return;
                     }
@@ -976,6 +990,7 @@ namespace QuadeRio
                             imapClient3.Dispose();
                             imapHost = mailDomain;
                             RefreshLoginControls();
+                            blImapLogin = true;
                             SetLoginStatus(1);
                         }
                         catch
@@ -1049,6 +1064,7 @@ namespace QuadeRio
                     imapHost =
                         Strings.Get(67645);
                     RefreshLoginControls();
+                    blImapLogin = true;
                     SetLoginStatus(1);
                     return;
                 }
@@ -1077,6 +1093,7 @@ namespace QuadeRio
                         imapHost =
                             Strings.Get(69497);
                         RefreshLoginControls();
+                        blImapLogin = true;
                         SetLoginStatus(1);
                     }
                     catch
@@ -1104,6 +1121,7 @@ namespace QuadeRio
                             imapHost =
                                 Strings.Get(76662);
                             RefreshLoginControls();
+                            blImapLogin = true;
                             SetLoginStatus(1);
                         }
                         catch
@@ -1166,6 +1184,7 @@ namespace QuadeRio
                         userName = text5;
                         imapHost = serverTextBox.Text;
                         RefreshLoginControls();
+                        blPop3Login = true;
                         SetLoginStatus(1);
                         return;
                     }
@@ -1189,6 +1208,7 @@ namespace QuadeRio
                             pop3Client.Dispose();
                             imapHost = serverTextBox.Text;
                             RefreshLoginControls();
+                            blPop3Login = true;
                             SetLoginStatus(1);
                         }
                         catch (Exception)
@@ -1269,6 +1289,7 @@ namespace QuadeRio
                         }
 
                         RefreshLoginControls();
+                        blGmailLogin = true;
                         SetLoginStatus(1);
                         return;
                     }
@@ -1381,6 +1402,7 @@ namespace QuadeRio
                     userName = text6;
                     imapHost = serverTextBox.Text;
                     RefreshLoginControls();
+                    blImapLogin = true;
                     SetLoginStatus(1);
                 }
                 catch (Exception)
@@ -1404,6 +1426,7 @@ namespace QuadeRio
                         imapClient5.Dispose();
                         imapHost = serverTextBox.Text;
                         RefreshLoginControls();
+                        blImapLogin = true;
                         SetLoginStatus(1);
                     }
                     catch (Exception)

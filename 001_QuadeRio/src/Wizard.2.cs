@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Aspose.Email.Mapi;
+using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
 using BrightIdeasSoftware;
 
 namespace QuadeRio
@@ -396,6 +397,8 @@ namespace QuadeRio
                 sourceFormatRows.Add(new FormatItem(item));
             this.sourceFormatListView.View = System.Windows.Forms.View.Details;
             this.sourceFormatListView.SetObjects((IEnumerable)sourceFormatRows);
+            foreach (FormatItem item in sourceFormatRows)
+                this.cmbSourceList.Items.Add(item.Name);
             // Only the full list is sorted and grouped. The short product lists keep the order
             // they were built in. A non-migration build always takes this path, including the
             // 10758 case that picked the three-item list above.

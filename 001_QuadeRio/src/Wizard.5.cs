@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ResourceStrings = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {

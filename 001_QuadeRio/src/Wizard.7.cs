@@ -3,7 +3,6 @@ using Aspose.Email.Mapi;
 using System.Data.SQLite;
 using System.Net.NetworkInformation;
 using System.IO.Compression;
-using Converter;
 using Microsoft.Win32;
 using System.Linq;
 using Aspose.Email;
@@ -12,12 +11,6 @@ namespace QuadeRio
 {
     public partial class Wizard : System.Windows.Forms.Form
     {
-        /// <summary>
-        /// Its cached accounts are what the silent token refresh below signs in with. No
-        /// interactive prompt is ever shown from this part.
-        /// </summary>
-        Microsoft.Identity.Client.IPublicClientApplication msUser;
-        System.Net.NetworkCredential poper;
 
         /// <summary>
         /// This is replaced on every sign-in and the old instance is disposed, so callers must not

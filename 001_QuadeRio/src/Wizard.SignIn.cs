@@ -1,0 +1,165 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Clients.Imap;
+
+namespace QuadeRio
+{
+    /// <summary>
+    /// Starts a sign-in from the login page, shows its state, and loads the signed-in account's
+    /// folders into the tree.
+    /// </summary>
+    public partial class Wizard
+    {
+        private static readonly string[] LoginStatusTexts = { "Detecting...", "Sign-in failed", "Checking...", "Signed in" };
+
+        private async void sourceLoginButton_Click(object sender, EventArgs e)
+        {
+            this.userName = this.sourceEmailTextBox.Text;
+            this.password = this.sourcePasswordTextBox.Text;
+            int.TryParse(this.serverPortTextBox.Text, out this.serverPort);
+            if (this.useProxyCheckBox.Checked)
+            {
+                this.proxyHost = this.proxyHostTextBox.Text;
+                this.proxyPort = this.proxyPortTextBox.Text;
+            }
+            this.blExchangeLogin = this.blImapLogin = this.blPop3Login = this.blGmailLogin = false;
+            await this.VerifyLoginAsync();
+        }
+
+        /// <summary>
+        /// -2 first auto-detect try, -1 failed, 0 checking, 1 signed in (starts the folder tree).
+        /// </summary>
+        private void SetLoginStatus(int status)
+        {
+            if (this.loginStatusLabel.InvokeRequired)
+            {
+                this.loginStatusLabel.BeginInvoke(new Action<int>(this.SetLoginStatus), status);
+                return;
+            }
+            this.loginStatusLabel.Text = LoginStatusTexts[status + 2];
+            if (status == 0)
+                this.sourceLoginButton.Enabled = false;
+            if (status == 1)
+            {
+                this.treeLoadThread = new Thread(this.LoadFolderTree);
+                this.treeLoadThread.IsBackground = true;
+                this.treeLoadThread.Start();
+            }
+        }
+
+        private void RefreshLoginControls()
+        {
+            this.sourceLoginButton.Enabled = true;
+        }
+
+        private void SetUserCount(int count)
+        {
+            this.loginStatusLabel.Text = count < 0 ? string.Empty : count.ToString();
+        }
+
+        private bool IsImapInputInvalid()
+        {
+            if (this.serverTextBox.Text.Trim().Length > 0 && this.userName.Trim().Length > 0 && this.password.Length > 0)
+                return false;
+            MessageBox.Show(this, "Please enter the server, the user name and the password.", this.messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            return true;
+        }
+
+        private bool IsPopInputInvalid()
+        {
+            return this.IsImapInputInvalid();
+        }
+
+        /// <summary>
+        /// Runs the check once more and returns when it has finished.
+        /// </summary>
+        private void RetryLogin()
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                this.VerifyLoginAsync().GetAwaiter().GetResult();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        private IEWSClient OpenSourceEwsClient()
+        {
+            if (this.oauthCredential != null && (this.sourceType == 5 || this.sourceType == 92))
+                return EWSClient.GetEWSClient(this.ewsUrl, this.oauthCredential);
+            return EWSClient.GetEWSClient(this.ewsUrl, this.userName, this.password, this.userDomain);
+        }
+
+        private ImapClient OpenSourceImapClient()
+        {
+            ImapClient client = new ImapClient(this.imapHost, this.serverPort, this.userName, this.password);
+            client.SecurityOptions = SecurityOptions.Auto;
+            if (this.useProxyCheckBox.Checked)
+                client.Proxy = new SocksProxy(this.proxyHost, Convert.ToInt32(this.proxyPort));
+            return client;
+        }
+
+        /// <summary>
+        /// treeLoadThread: the account's folders under rootNode, through the protocol the sign-in
+        /// used; the other methods when that adds no folder.
+        /// </summary>
+        private void LoadFolderTree()
+        {
+            try
+            {
+                this.folderTreeView.Invoke(new MethodInvoker(() =>
+                {
+                    this.folderTreeView.Nodes.Clear();
+                    this.rootNode.Nodes.Clear();
+                    this.rootNode.Name = this.rootNode.Text;
+                    this.folderTreeView.Nodes.Add(this.rootNode);
+                }));
+                this.folderTreeView.Invoke(new Add(this.Add1), this.rootNode, this.userName, 0, 0);
+                TreeNode accountNode = this.c538a09816f9f79bb5be2f45944844c92;
+                accountNode.Tag = this.userName;
+                try
+                {
+                    if (this.blExchangeLogin)
+                    {
+                        using (IEWSClient client = this.OpenSourceEwsClient())
+                            this.FillFolderTree(string.Empty, accountNode, null, client, client.ListSubFolders(client.GetMailboxInfo().RootUri));
+                    }
+                    else if (this.blImapLogin)
+                    {
+                        using (ImapClient client = this.OpenSourceImapClient())
+                            this.FillFolderTree(string.Empty, accountNode, client, null, null);
+                    }
+                }
+                catch
+                {
+                }
+                if (accountNode.Nodes.Count == 0 && (this.blImapLogin || this.blPop3Login))
+                {
+                    this.folderTreeView.Invoke(new MethodInvoker(accountNode.Remove));
+                    this.c20047bf3e01351e7fa17ef83322493db = 1;
+                    if (this.blPop3Login)
+                        this.FillTreeUsingOtherMethodsUsingPOP3();
+                    else
+                        this.FillTreeUsingOtherMethods();
+                }
+                else
+                    this.treeView1_NodeDoubleClicked();
+            }
+            catch
+            {
+            }
+        }
+
+        private void treeView1_NodeDoubleClicked()
+        {
+            this.folderTreeView.Invoke(new MethodInvoker(this.rootNode.ExpandAll));
+        }
+    }
+}

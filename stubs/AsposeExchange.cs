@@ -1,0 +1,219 @@
+// Stand-in for the paid mail library's Exchange Web Services client and for the Exchange server
+// itself: a mailbox store on disk, <root>/exchange/<mailbox address>/ (root: QUADERIO_STANDIN or
+// <LocalApplicationData>/QuadeRio/stand-in); each folder is a directory, a folder URI is its path
+// relative to the mailbox ("" = root), an optional .password file holds the mailbox's password.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+
+namespace Aspose.Email.Clients.Exchange
+{
+    public class ExchangeMailboxInfo
+    {
+        public string RootUri { get; set; }
+        public string InboxUri { get; set; }
+        public string SentItemsUri { get; set; }
+        public string DraftsUri { get; set; }
+        public string DeletedItemsUri { get; set; }
+        public string OutboxUri { get; set; }
+        public string NotesUri { get; set; }
+        public string TasksUri { get; set; }
+        public string JournalUri { get; set; }
+        public string ContactsUri { get; set; }
+        public string CalendarUri { get; set; }
+    }
+
+    public class ExchangeFolderInfo
+    {
+        public string Uri { get; set; }
+        public string DisplayName { get; set; }
+        public int TotalCount { get; set; }
+    }
+
+    public class ExchangeFolderInfoCollection : List<ExchangeFolderInfo>
+    {
+    }
+
+    public class ExchangeMailbox
+    {
+        public string EmailAddress { get; set; }
+    }
+
+    public class ExchangeMessageInfo : MessageInfoBase
+    {
+        public DateTime InternalDate { get; set; }
+    }
+}
+
+namespace Aspose.Email.Clients.Exchange.WebService
+{
+    public enum ItemChoice
+    {
+        SmtpAddress,
+        PrimarySmtpAddress
+    }
+
+    public interface IEWSClient : IDisposable
+    {
+        bool UseSlashAsFolderSeparator { get; set; }
+        ExchangeMailboxInfo GetMailboxInfo();
+        ExchangeMailboxInfo GetMailboxInfo(string address);
+        ExchangeFolderInfo GetFolderInfo(string uri);
+        ExchangeFolderInfoCollection ListSubFolders(ExchangeFolderInfo folder);
+        ExchangeFolderInfoCollection ListSubFolders(string uri);
+        ExchangeMailbox[] GetMailboxes();
+        bool FolderExists(string parentUri, string path, out ExchangeFolderInfo folder);
+        ExchangeFolderInfo CreateFolder(string parentUri, string path);
+        void ImpersonateUser(ItemChoice choice, string address);
+    }
+
+    // The URL is not used to find the mailbox; the user name is.
+    public static class EWSClient
+    {
+        public static IEWSClient GetEWSClient(string url, ICredentials credentials)
+        {
+            NetworkCredential credential = credentials as NetworkCredential;
+            return GetEWSClient(url, credential?.UserName, credential?.Password, credential?.Domain);
+        }
+
+        public static IEWSClient GetEWSClient(string url, string user, string password) => GetEWSClient(url, user, password, null);
+
+        public static IEWSClient GetEWSClient(string url, string user, string password, string domain)
+        {
+            string mailbox = MailboxStore.Find(user, domain);
+            string passwordFile = Path.Combine(mailbox, ".password");
+            if (File.Exists(passwordFile) && File.ReadAllText(passwordFile).TrimEnd('\r', '\n') != (password ?? string.Empty))
+                throw new UnauthorizedAccessException("Wrong password for mailbox " + user);
+            return new MailboxStore(mailbox);
+        }
+    }
+
+    internal class MailboxStore : IEWSClient
+    {
+        private static readonly string[] WellKnown = { "Inbox", "Sent Items", "Drafts", "Deleted Items", "Outbox", "Notes", "Tasks", "Journal", "Contacts", "Calendar" };
+        private string mailbox;
+
+        internal MailboxStore(string mailbox)
+        {
+            this.mailbox = mailbox;
+        }
+
+        private static string Exchange
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable("QUADERIO_STANDIN");
+                if (string.IsNullOrEmpty(root))
+                    root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuadeRio", "stand-in");
+                return Path.Combine(root, "exchange");
+            }
+        }
+
+        // The mailbox directory of user (or user@domain when user has no '@'); throws when there is none.
+        internal static string Find(string user, string domain)
+        {
+            List<string> names = new List<string> { user ?? string.Empty };
+            if (names[0].IndexOf('@') < 0 && !string.IsNullOrEmpty(domain))
+                names.Add(names[0] + "@" + domain);
+            foreach (string name in names)
+                if (name.Length > 0 && Directory.Exists(Path.Combine(Exchange, name)))
+                    return Path.Combine(Exchange, name);
+            throw new DirectoryNotFoundException("No mailbox " + user);
+        }
+
+        public bool UseSlashAsFolderSeparator { get; set; }
+
+        private string Dir(string uri) => Path.Combine(mailbox, uri);
+
+        private static string Child(string uri, string name) => uri.Length == 0 ? name : uri + "/" + name;
+
+        private string[] Segments(string path) => UseSlashAsFolderSeparator ? path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries) : new[] { path };
+
+        public ExchangeMailboxInfo GetMailboxInfo() => Info(mailbox);
+
+        public ExchangeMailboxInfo GetMailboxInfo(string address) => Info(Find(address, null));
+
+        // The well-known folders are made on first use.
+        private static ExchangeMailboxInfo Info(string dir)
+        {
+            foreach (string name in WellKnown)
+                Directory.CreateDirectory(Path.Combine(dir, name));
+            return new ExchangeMailboxInfo
+            {
+                RootUri = string.Empty,
+                InboxUri = WellKnown[0],
+                SentItemsUri = WellKnown[1],
+                DraftsUri = WellKnown[2],
+                DeletedItemsUri = WellKnown[3],
+                OutboxUri = WellKnown[4],
+                NotesUri = WellKnown[5],
+                TasksUri = WellKnown[6],
+                JournalUri = WellKnown[7],
+                ContactsUri = WellKnown[8],
+                CalendarUri = WellKnown[9]
+            };
+        }
+
+        public ExchangeFolderInfo GetFolderInfo(string uri)
+        {
+            string dir = Dir(uri);
+            if (!Directory.Exists(dir))
+                throw new DirectoryNotFoundException("No folder " + uri);
+            return new ExchangeFolderInfo
+            {
+                Uri = uri,
+                DisplayName = Path.GetFileName(dir),
+                TotalCount = Directory.GetFiles(dir).Count(f => !Path.GetFileName(f).StartsWith("."))
+            };
+        }
+
+        public ExchangeFolderInfoCollection ListSubFolders(ExchangeFolderInfo folder) => ListSubFolders(folder.Uri);
+
+        public ExchangeFolderInfoCollection ListSubFolders(string uri)
+        {
+            ExchangeFolderInfoCollection folders = new ExchangeFolderInfoCollection();
+            foreach (string dir in Directory.GetDirectories(Dir(uri)).OrderBy(d => d, StringComparer.Ordinal))
+                folders.Add(GetFolderInfo(Child(uri, Path.GetFileName(dir))));
+            return folders;
+        }
+
+        public ExchangeMailbox[] GetMailboxes() =>
+            Directory.GetDirectories(Exchange).OrderBy(d => d, StringComparer.Ordinal)
+                .Select(d => new ExchangeMailbox { EmailAddress = Path.GetFileName(d) }).ToArray();
+
+        public bool FolderExists(string parentUri, string path, out ExchangeFolderInfo folder)
+        {
+            folder = null;
+            string uri = parentUri;
+            foreach (string name in Segments(path))
+            {
+                // Without the slash separator a name holding '/' is one folder name, which no directory can have.
+                if (name.IndexOf('/') >= 0 || !Directory.Exists(Dir(uri = Child(uri, name))))
+                    return false;
+            }
+            folder = GetFolderInfo(uri);
+            return true;
+        }
+
+        public ExchangeFolderInfo CreateFolder(string parentUri, string path)
+        {
+            string uri = parentUri;
+            foreach (string name in Segments(path))
+                uri = Child(uri, name);
+            Directory.CreateDirectory(Dir(uri));
+            return GetFolderInfo(uri);
+        }
+
+        public void ImpersonateUser(ItemChoice choice, string address)
+        {
+            mailbox = Find(address, null);
+        }
+
+        // Nothing is held open.
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,208 @@
+// Stand-in for the Gmail API client (GmailService, UsersResource, Data) and for Google's mail servers:
+// a store on disk, <root>/google/<address>/<label>/<id>.eml, root from QUADERIO_STANDIN (default
+// <LocalApplicationData>/QuadeRio/stand-in); the signed-in address comes from the Google.Apis.Auth
+// credential of the initializer.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Google.Apis.Auth.OAuth2;
+using Google.Apis.Gmail.v1.Data;
+using Google.Apis.Services;
+
+namespace Google.Apis.Gmail.v1
+{
+    internal static class GoogleStandIn
+    {
+        public static string Root
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable("QUADERIO_STANDIN");
+                if (string.IsNullOrEmpty(root))
+                    root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuadeRio", "stand-in");
+                return Path.Combine(root, "google");
+            }
+        }
+
+        public static string SignedInAddress(BaseClientService.Initializer initializer)
+        {
+            if (initializer?.HttpClientInitializer is UserCredential user)
+                return user.UserId;
+            if (initializer?.HttpClientInitializer is ServiceAccountCredential serviceAccount)
+                return serviceAccount.User;
+            return null;
+        }
+    }
+
+    public class GmailService
+    {
+        public GmailService(BaseClientService.Initializer initializer)
+        {
+            Users = new UsersResource(GoogleStandIn.SignedInAddress(initializer));
+        }
+
+        public UsersResource Users { get; }
+    }
+
+    public class UsersResource
+    {
+        private readonly string signedInAddress;
+
+        internal UsersResource(string signedInAddress)
+        {
+            this.signedInAddress = signedInAddress;
+            Messages = new MessagesResource(this);
+        }
+
+        public MessagesResource Messages { get; }
+
+        public GetProfileRequest GetProfile(string userId)
+        {
+            return new GetProfileRequest(this, userId);
+        }
+
+        // "me" is the signed-in address; any other user id is an address itself.
+        internal string MailboxPath(string userId)
+        {
+            string address = userId == "me" ? signedInAddress : userId;
+            if (string.IsNullOrEmpty(address))
+                throw new GoogleApiException("gmail", "No signed-in user for user id " + userId);
+            return Path.Combine(GoogleStandIn.Root, address);
+        }
+
+        public class GetProfileRequest
+        {
+            private readonly UsersResource users;
+            private readonly string userId;
+
+            internal GetProfileRequest(UsersResource users, string userId)
+            {
+                this.users = users;
+                this.userId = userId;
+            }
+
+            public Profile Execute()
+            {
+                string mailbox = users.MailboxPath(userId);
+                int total = Directory.Exists(mailbox)
+                    ? Directory.GetFiles(mailbox, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName).Distinct().Count()
+                    : 0;
+                return new Profile { EmailAddress = Path.GetFileName(mailbox), MessagesTotal = total };
+            }
+        }
+
+        public class MessagesResource
+        {
+            private readonly UsersResource users;
+
+            internal MessagesResource(UsersResource users)
+            {
+                this.users = users;
+            }
+
+            public ImportRequest Import(Message body, string userId)
+            {
+                return new ImportRequest(users, body, userId);
+            }
+
+            public ListRequest List(string userId)
+            {
+                return new ListRequest(users) { UserId = userId };
+            }
+
+            public class ImportRequest
+            {
+                private readonly UsersResource users;
+                private readonly Message body;
+                private readonly string userId;
+
+                internal ImportRequest(UsersResource users, Message body, string userId)
+                {
+                    this.users = users;
+                    this.body = body;
+                    this.userId = userId;
+                }
+
+                public Task<Message> ExecuteAsync()
+                {
+                    return Task.Run(() =>
+                    {
+                        string mailbox = users.MailboxPath(userId);
+                        string raw = body.Raw.Replace('-', '+').Replace('_', '/');
+                        byte[] content = Convert.FromBase64String(raw.PadRight(raw.Length + (4 - raw.Length % 4) % 4, '='));
+                        string id = Guid.NewGuid().ToString("N").Substring(0, 16);
+                        List<string> labels = (body.LabelIds ?? new List<string>()).Where(l => !string.IsNullOrEmpty(l) && l != "UNREAD").ToList();
+                        foreach (string label in labels)
+                        {
+                            string folder = Path.Combine(mailbox, label);
+                            Directory.CreateDirectory(folder);
+                            File.WriteAllBytes(Path.Combine(folder, id + ".eml"), content);
+                        }
+                        return new Message { Id = id, LabelIds = labels };
+                    });
+                }
+            }
+
+            public class ListRequest
+            {
+                private readonly UsersResource users;
+
+                internal ListRequest(UsersResource users)
+                {
+                    this.users = users;
+                }
+
+                public string UserId { get; set; }
+                public IList<string> LabelIds { get; set; }
+
+                // With label ids, the messages that carry all of them; without, every message.
+                public ListMessagesResponse Execute()
+                {
+                    string mailbox = users.MailboxPath(UserId);
+                    List<string> labels = Directory.Exists(mailbox) ? Directory.GetDirectories(mailbox).Select(Path.GetFileName).ToList() : new List<string>();
+                    Dictionary<string, List<string>> messages = new Dictionary<string, List<string>>();
+                    foreach (string label in labels)
+                    {
+                        foreach (string file in Directory.GetFiles(Path.Combine(mailbox, label), "*.eml"))
+                        {
+                            string id = Path.GetFileNameWithoutExtension(file);
+                            if (!messages.ContainsKey(id))
+                                messages[id] = new List<string>();
+                            messages[id].Add(label);
+                        }
+                    }
+                    IEnumerable<KeyValuePair<string, List<string>>> found = messages;
+                    if (LabelIds != null && LabelIds.Count > 0)
+                        found = found.Where(m => LabelIds.All(m.Value.Contains));
+                    return new ListMessagesResponse
+                    {
+                        Messages = found.OrderBy(m => m.Key, StringComparer.Ordinal).Select(m => new Message { Id = m.Key, LabelIds = m.Value }).ToList()
+                    };
+                }
+            }
+        }
+    }
+}
+
+namespace Google.Apis.Gmail.v1.Data
+{
+    public class Message
+    {
+        public string Id { get; set; }
+        public IList<string> LabelIds { get; set; }
+        public string Raw { get; set; }
+    }
+
+    public class Profile
+    {
+        public string EmailAddress { get; set; }
+        public int? MessagesTotal { get; set; }
+    }
+
+    public class ListMessagesResponse
+    {
+        public IList<Message> Messages { get; set; }
+    }
+}
