@@ -2,6 +2,7 @@
 // types (contacts, mbox writer); addresses are formatted by MimeKit.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using MailKit;
 using MailKit.Net.Proxy;
@@ -23,10 +24,46 @@ namespace Aspose.Email
 
     public class MailMessage
     {
+        // The message as read from a mailbox; null for one made here.
+        internal MimeKit.MimeMessage Mime;
+
         public string Subject { get; set; }
         public MailAddressCollection From { get; set; }
         public MailAddressCollection To { get; set; }
         public DateTime Date { get; set; }
+
+        internal static MailMessage Read(MimeKit.MimeMessage mime)
+        {
+            return new MailMessage
+            {
+                Mime = mime,
+                Subject = mime.Subject,
+                From = Addresses(mime.From),
+                To = Addresses(mime.To),
+                Date = mime.Date.DateTime
+            };
+        }
+
+        internal static MailAddressCollection Addresses(MimeKit.InternetAddressList list)
+        {
+            MailAddressCollection addresses = new MailAddressCollection();
+            foreach (MimeKit.MailboxAddress mailbox in list.Mailboxes)
+                addresses.Add(new MailAddress { Address = mailbox.Address, DisplayName = mailbox.Name });
+            return addresses;
+        }
+
+        public static MailMessage Load(Stream stream) => Read(MimeKit.MimeMessage.Load(stream));
+
+        // As .eml: the message as read.
+        public void Save(Stream stream, SaveOptions options)
+        {
+            Mime.WriteTo(stream);
+        }
+    }
+
+    public class SaveOptions
+    {
+        public static SaveOptions DefaultEml { get; } = new SaveOptions();
     }
 }
 
@@ -85,14 +122,22 @@ namespace Aspose.Email.Calendar
 {
     public class Task
     {
+        // The iCalendar text the task was read from.
+        internal string Text;
+
         public string Subject { get; set; }
         public DateTime StartDate { get; set; }
+
+        // As .ics: the task as read.
+        public void Save(string path) => System.IO.File.WriteAllText(path, Text);
     }
 
     public class Appointment
     {
         public string Summary { get; set; }
         public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+        public string Location { get; set; }
     }
 }
 

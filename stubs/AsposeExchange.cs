@@ -2,11 +2,15 @@
 // itself: a mailbox store on disk, <root>/exchange/<mailbox address>/ (root: QUADERIO_STANDIN or
 // <LocalApplicationData>/QuadeRio/stand-in); each folder is a directory, a folder URI is its path
 // relative to the mailbox ("" = root), an optional .password file holds the mailbox's password.
+// Items are files in their folder: messages .eml, contacts .vcf (vCard), calendar and task items .ics
+// (iCalendar: a VEVENT or a VTODO).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
+using Aspose.Email.Mapi;
 
 namespace Aspose.Email.Clients.Exchange
 {
@@ -44,6 +48,11 @@ namespace Aspose.Email.Clients.Exchange
     public class ExchangeMessageInfo : MessageInfoBase
     {
         public DateTime InternalDate { get; set; }
+        public string UniqueUri { get; set; }
+    }
+
+    public class ExchangeMessageInfoCollection : List<ExchangeMessageInfo>
+    {
     }
 }
 
@@ -67,6 +76,12 @@ namespace Aspose.Email.Clients.Exchange.WebService
         bool FolderExists(string parentUri, string path, out ExchangeFolderInfo folder);
         ExchangeFolderInfo CreateFolder(string parentUri, string path);
         void ImpersonateUser(ItemChoice choice, string address);
+        MapiContact[] ListContacts(string folderUri);
+        Aspose.Email.Calendar.Appointment[] ListAppointments(string folderUri);
+        Aspose.Email.Calendar.Task[] ListTasks(string folderUri);
+        ExchangeMessageInfoCollection ListMessages(string folderUri);
+        MailMessage FetchMessage(string uniqueUri);
+        void AppendMessage(string folderUri, MailMessage message);
     }
 
     // The URL is not used to find the mailbox; the user name is.
@@ -209,6 +224,119 @@ namespace Aspose.Email.Clients.Exchange.WebService
         public void ImpersonateUser(ItemChoice choice, string address)
         {
             mailbox = Find(address, null);
+        }
+
+        // A message URI is its .eml file's path relative to the mailbox; the date is the file's.
+        public ExchangeMessageInfoCollection ListMessages(string folderUri)
+        {
+            ExchangeMessageInfoCollection messages = new ExchangeMessageInfoCollection();
+            foreach (string file in Directory.GetFiles(Dir(folderUri), "*.eml").OrderBy(f => f, StringComparer.Ordinal))
+            {
+                string uri = Child(folderUri, Path.GetFileName(file));
+                MailMessage message = FetchMessage(uri);
+                messages.Add(new ExchangeMessageInfo { UniqueUri = uri, Subject = message.Subject, From = message.From, To = message.To, InternalDate = File.GetLastWriteTime(file) });
+            }
+            return messages;
+        }
+
+        public MailMessage FetchMessage(string uniqueUri) => MailMessage.Read(MimeKit.MimeMessage.Load(Dir(uniqueUri)));
+
+        public void AppendMessage(string folderUri, MailMessage message)
+        {
+            using (FileStream file = File.Create(Path.Combine(Dir(folderUri), Guid.NewGuid().ToString("N") + ".eml")))
+                message.Save(file, SaveOptions.DefaultEml);
+        }
+
+        // From the vCard properties that the CSV export reads.
+        public MapiContact[] ListContacts(string folderUri)
+        {
+            return Items(folderUri, "*.vcf", "BEGIN:VCARD").Select(p =>
+            {
+                string[] name = Parts(p, "N", 5);
+                string[] organization = Parts(p, "ORG", 2);
+                return new MapiContact
+                {
+                    NameInfo = new MapiContactName { Surname = name[0], GivenName = name[1], MiddleName = name[2], DisplayNamePrefix = name[3], Generation = name[4] },
+                    ProfessionalInfo = new MapiContactWork { CompanyName = organization[0], DepartmentName = organization[1], Title = Text(p, "TITLE") },
+                    ElectronicAddresses = new MapiContactElectronicAddresses
+                    {
+                        Email1 = new MapiContactElectronicAddress { EmailAddress = Text(p, "EMAIL") },
+                        BusinessFax = new MapiContactElectronicAddress { FaxNumber = Text(p, "TEL;FAX") }
+                    },
+                    Telephones = new MapiContactTelephones { BusinessTelephoneNumber = Text(p, "TEL;WORK"), HomeTelephoneNumber = Text(p, "TEL;HOME"), MobileTelephoneNumber = Text(p, "TEL;CELL") },
+                    PersonalInfo = new MapiContactPersonal { Notes = Text(p, "NOTE") }
+                };
+            }).ToArray();
+        }
+
+        public Aspose.Email.Calendar.Appointment[] ListAppointments(string folderUri)
+        {
+            return Items(folderUri, "*.ics", "BEGIN:VEVENT").Select(p => new Aspose.Email.Calendar.Appointment
+            {
+                Summary = Text(p, "SUMMARY"),
+                StartDate = Date(p, "DTSTART"),
+                EndDate = Date(p, "DTEND"),
+                Location = Text(p, "LOCATION")
+            }).ToArray();
+        }
+
+        public Aspose.Email.Calendar.Task[] ListTasks(string folderUri)
+        {
+            return Items(folderUri, "*.ics", "BEGIN:VTODO").Select(p => new Aspose.Email.Calendar.Task
+            {
+                Subject = Text(p, "SUMMARY"),
+                StartDate = Date(p, p.ContainsKey("DTSTART") ? "DTSTART" : "DUE"),
+                Text = p[string.Empty]
+            }).ToArray();
+        }
+
+        // The properties of each file holding the component that begins at start: name (and name;TYPE
+        // for each TYPE parameter, e.g. "TEL;WORK") -> raw value, the first of each kept; "" -> the file's text.
+        private IEnumerable<Dictionary<string, string>> Items(string folderUri, string pattern, string start)
+        {
+            foreach (string file in Directory.GetFiles(Dir(folderUri), pattern).OrderBy(f => f, StringComparer.Ordinal))
+            {
+                string text = File.ReadAllText(file);
+                int begin = text.IndexOf(start, StringComparison.OrdinalIgnoreCase);
+                if (begin < 0)
+                    continue;
+                Dictionary<string, string> properties = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { string.Empty, text } };
+                // A line that starts with a space or a tab goes on from the line before.
+                foreach (string line in Regex.Replace(text.Substring(begin), @"\r?\n[ \t]", "").Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    int colon = line.IndexOf(':');
+                    if (colon < 1)
+                        continue;
+                    string[] head = line.Substring(0, colon).Split(';');
+                    List<string> names = new List<string> { head[0] };
+                    foreach (string parameter in head.Skip(1).Where(h => h.StartsWith("TYPE=", StringComparison.OrdinalIgnoreCase)))
+                        names.AddRange(parameter.Substring(5).Split(',').Select(type => head[0] + ";" + type));
+                    foreach (string name in names.Where(n => !properties.ContainsKey(n)))
+                        properties.Add(name, line.Substring(colon + 1));
+                }
+                yield return properties;
+            }
+        }
+
+        private static string Unescape(string value) => Regex.Replace(value, @"\\(.)", m => m.Groups[1].Value == "n" || m.Groups[1].Value == "N" ? "\n" : m.Groups[1].Value);
+
+        private static string Text(Dictionary<string, string> properties, string name) => properties.TryGetValue(name, out string value) ? Unescape(value) : null;
+
+        // A structured value's fields (split at ';'), as many as count.
+        private static string[] Parts(Dictionary<string, string> properties, string name, int count)
+        {
+            string[] parts = properties.TryGetValue(name, out string value) ? Regex.Split(value, @"(?<!\\);").Select(Unescape).ToArray() : new string[0];
+            Array.Resize(ref parts, count);
+            return parts;
+        }
+
+        // yyyyMMdd, or yyyyMMddTHHmmss in local time, or with Z in UTC.
+        private static DateTime Date(Dictionary<string, string> properties, string name)
+        {
+            if (!properties.TryGetValue(name, out string value))
+                return default(DateTime);
+            DateTime date = DateTime.ParseExact(value.TrimEnd('Z'), value.Length > 8 ? "yyyyMMdd'T'HHmmss" : "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+            return value.EndsWith("Z") ? DateTime.SpecifyKind(date, DateTimeKind.Utc).ToLocalTime() : date;
         }
 
         // Nothing is held open.

@@ -16,6 +16,7 @@ namespace Aspose.Email.Clients.Imap
     public class ImapMessageInfo : MessageInfoBase
     {
         public DateTime InternalDate { get; set; }
+        public int SequenceNumber { get; set; }
     }
 
     public class ImapClient : IDisposable
@@ -59,6 +60,34 @@ namespace Aspose.Email.Clients.Imap
             return folder.GetSubfolders(false).Select(f => new ImapFolderInfo { Name = f.FullName }).ToList();
         }
 
+        private IMailFolder selected;
+
+        public void SelectFolder(string name)
+        {
+            selected = Open().GetFolder(name);
+            selected.Open(FolderAccess.ReadOnly);
+        }
+
+        // The messages of the selected folder, from their envelopes.
+        public List<ImapMessageInfo> ListMessages()
+        {
+            if (selected.Count == 0)
+                return new List<ImapMessageInfo>();
+            return selected.Fetch(0, -1, MessageSummaryItems.Envelope | MessageSummaryItems.InternalDate).Select(m => new ImapMessageInfo
+            {
+                SequenceNumber = m.Index + 1,
+                Subject = m.Envelope.Subject,
+                From = MailMessage.Addresses(m.Envelope.From),
+                To = MailMessage.Addresses(m.Envelope.To),
+                InternalDate = m.InternalDate?.DateTime ?? DateTime.MinValue
+            }).ToList();
+        }
+
+        public MailMessage FetchMessage(int sequenceNumber)
+        {
+            return MailMessage.Read(selected.GetMessage(sequenceNumber - 1));
+        }
+
         public void Dispose()
         {
             session.Dispose();
@@ -77,6 +106,7 @@ namespace Aspose.Email.Clients.Pop3
     public class Pop3MessageInfo : MessageInfoBase
     {
         public DateTime Date { get; set; }
+        public int SequenceNumber { get; set; }
     }
 
     public class Pop3Client : IDisposable
@@ -100,6 +130,32 @@ namespace Aspose.Email.Clients.Pop3
         {
             Session.Open(session, host, port, 995, SecurityOptions, Proxy, user, password);
             return new Pop3MailboxInfo { MessageCount = session.Count, OccupiedSize = session.GetMessageSizes().Sum(s => (long)s) };
+        }
+
+        // The messages of the mailbox, from their headers.
+        public List<Pop3MessageInfo> ListMessages()
+        {
+            Session.Open(session, host, port, 995, SecurityOptions, Proxy, user, password);
+            List<Pop3MessageInfo> messages = new List<Pop3MessageInfo>();
+            for (int i = 0; i < session.Count; i++)
+            {
+                MimeKit.MimeMessage headers = new MimeKit.MimeMessage(session.GetMessageHeaders(i));
+                messages.Add(new Pop3MessageInfo
+                {
+                    SequenceNumber = i + 1,
+                    Subject = headers.Subject,
+                    From = MailMessage.Addresses(headers.From),
+                    To = MailMessage.Addresses(headers.To),
+                    Date = headers.Date.DateTime
+                });
+            }
+            return messages;
+        }
+
+        public MailMessage FetchMessage(int sequenceNumber)
+        {
+            Session.Open(session, host, port, 995, SecurityOptions, Proxy, user, password);
+            return MailMessage.Read(session.GetMessage(sequenceNumber - 1));
         }
 
         public void Dispose()

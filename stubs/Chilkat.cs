@@ -78,8 +78,41 @@ namespace Chilkat
             }
         }
 
+        private IMailFolder selected;
+
+        public int NumMessages => selected == null ? 0 : selected.Count;
+
+        public bool SelectMailbox(string name)
+        {
+            try
+            {
+                selected = client.GetFolder(name);
+                selected.Open(FolderAccess.ReadOnly);
+                return true;
+            }
+            catch
+            {
+                selected = null;
+                return false;
+            }
+        }
+
+        // msgId: the sequence number (from 1) in the selected mailbox; UIDs (bUid) are not used.
+        public Email FetchSingle(int msgId, bool bUid)
+        {
+            try
+            {
+                return new Email(selected.GetMessage(msgId - 1));
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
         public bool Disconnect()
         {
+            selected = null;
             if (client == null)
                 return false;
             try
@@ -115,9 +148,11 @@ namespace Chilkat
     public class Email
     {
         private readonly List<MailboxAddress> to = new List<MailboxAddress>();
+        private readonly MimeMessage mime;
 
         internal Email(MimeMessage message)
         {
+            mime = message;
             Subject = message.Subject ?? string.Empty;
             MailboxAddress from = message.From.Mailboxes.FirstOrDefault();
             FromName = from?.Name ?? string.Empty;
@@ -140,6 +175,15 @@ namespace Chilkat
         public string GetToAddr(int index)
         {
             return to[index].Address;
+        }
+
+        public byte[] GetMimeBinary()
+        {
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                mime.WriteTo(stream);
+                return stream.ToArray();
+            }
         }
     }
 }

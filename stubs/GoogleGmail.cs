@@ -28,9 +28,12 @@ namespace Google.Apis.Gmail.v1
 
         public static string SignedInAddress(BaseClientService.Initializer initializer)
         {
-            if (initializer?.HttpClientInitializer is UserCredential user)
+            object credential = initializer?.HttpClientInitializer;
+            if (credential is GoogleCredential google)
+                credential = google.UnderlyingCredential;
+            if (credential is UserCredential user)
                 return user.UserId;
-            if (initializer?.HttpClientInitializer is ServiceAccountCredential serviceAccount)
+            if (credential is ServiceAccountCredential serviceAccount)
                 return serviceAccount.User;
             return null;
         }

@@ -120,3 +120,30 @@ static class WizardHost
         }
     }
 }
+
+static class SignIn
+{
+    /// <summary>
+    /// Chooses the source, types into the login boxes and presses the sign-in button, as a user
+    /// does; returns once the check and the folder tree have finished.
+    /// </summary>
+    public static string As(QuadeRio.Wizard wizard, int sourceId, string server, int port, string user, string password)
+    {
+        WizardHost.Get<ComboBox>(wizard, "cmbSourceList").SelectedIndex = sourceId;
+        WizardHost.Get<TabControl>(wizard, "wizardTabControl").SelectedTab = WizardHost.Get<TabPage>(wizard, "loginTabPage");
+        WizardHost.Get<TextBox>(wizard, "serverHostTextBox").Text = server;
+        WizardHost.Get<TextBox>(wizard, "serverPortTextBox").Text = port.ToString();
+        WizardHost.Get<TextBox>(wizard, "sourceEmailTextBox").Text = user;
+        WizardHost.Get<TextBox>(wizard, "sourcePasswordTextBox").Text = password;
+        WizardHost.Pump();
+        WizardHost.Get<Button>(wizard, "sourceLoginButton").PerformClick();
+        Label status = WizardHost.Get<Label>(wizard, "loginStatusLabel");
+        WizardHost.PumpUntil(() =>
+        {
+            Thread tree = WizardHost.Get<Thread>(wizard, "treeLoadThread");
+            return status.Text != "Checking..." && (tree == null || !tree.IsAlive);
+        });
+        WizardHost.Pump();
+        return status.Text;
+    }
+}

@@ -402,6 +402,9 @@ namespace QuadeRio
                 this.cmbSelectedSourceType.Items.Add(i.ToString());
             for (int i = 0; i < 37; i++)
                 this.combboxType.Items.Add(i.ToString());
+            this.languageComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            for (int i = 1; i <= 8; i++)
+                this.languageComboBox.Items.Add(i.ToString());
             this.sourcePasswordTextBox.UseSystemPasswordChar = true;
             this.ExchangePassword.UseSystemPasswordChar = true;
             this.mappingDataGridView.Size = new Size(420, 160);
@@ -650,6 +653,12 @@ namespace QuadeRio
             this.sourceLoginButton.Click += new System.EventHandler(this.sourceLoginButton_Click);
             this.btnStartSave.Click += new System.EventHandler(this.StartProcess);
             this.bgWorkerOffice365.DoWork += new DoWorkEventHandler(this.bgWorkerOffice365_DoWork);
+            this.backgroupInsertSQL.DoWork += new DoWorkEventHandler(this.backgroupInsertSQL_DoWork);
+            this.backgroupInsertSQL.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroupInsertSQL_RunWorkerCompleted);
+            this.btnWizRun.Click += new System.EventHandler(this.btnWizRun_Click);
+            this.languageComboBox.SelectedIndexChanged += new System.EventHandler(this.languageComboBox_SelectedIndexChanged);
+            this.mappingDataGridView.CellMouseDown += new DataGridViewCellMouseEventHandler(this.mappingDataGridView_CellMouseDown);
+            this.mappingContextMenuStrip.Opening += new CancelEventHandler(this.mappingContextMenuStrip_Opening);
             this.websiteLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkGoTo_LinkClicked);
             this.preview_btn_SortingOptions.Click += new System.EventHandler(this.preview_btn_SortingOptions_Click);
             this.Load += (sender, e) => this.LoadEMWizardRegistry();

@@ -23,9 +23,7 @@ namespace QuadeRio
     /// </summary>
     public partial class Wizard
     {
-        private const string BackupIssue = "Back up the checked folders (StartProcess, Local route)";
         private const string UploadIssue = "Upload .msg files and a PST to the signed-in account (StartProcess, Cloud route)";
-        private const string MigrateIssue = "Migrate to Exchange, Office 365 and Gmail (StartProcess server route, btnWizRun, mailbox mapping)";
 
         private ResourceManager wizResourceProvider = new ResourceManager("QuadeRio.WizardResources", typeof(Wizard).Assembly);
 
@@ -103,7 +101,8 @@ namespace QuadeRio
         private int ListSelectedIMAPMigration = -1;
         private string ReloadFolder = string.Empty;
         private string DateTimeString = string.Empty;
-        private string strLogFolderPath = string.Empty;
+        // Under appDataPath.
+        private string strLogFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuadeRio", "Log");
         private string strBackupRootPath = string.Empty;
         private string strLiveExchangeLogPath = string.Empty;
         private string strExchangeLogPath = string.Empty;
@@ -159,12 +158,6 @@ namespace QuadeRio
         }
 
 
-        private List<string> GetSelectedNodes(TreeNodeCollection nodes, ref List<string> selectedTags) { throw new NotImplementedException(BackupIssue); }
-        private void LoadDetailedLog(string line) { throw new NotImplementedException(BackupIssue); }
-        private void delete_PST_File(int part) { throw new NotImplementedException(BackupIssue); }
-        private void ShowProgressStatus(bool visible, string text) { throw new NotImplementedException(BackupIssue); }
-        private void toolUpdateStatus() { throw new NotImplementedException(BackupIssue); }
-        private void BackupSelectedFolders() { throw new NotImplementedException(BackupIssue); }
         private void E_MailBackup_Office365_GmailProcess() { BackupSelectedFolders(); }
         private void ZimbraProcess() { BackupSelectedFolders(); }
         private void ICloudProcess() { BackupSelectedFolders(); }
@@ -186,13 +179,5 @@ namespace QuadeRio
 
         private void MSGFilesProxessThread() { throw new NotImplementedException(UploadIssue); }
         private void MsgStoreProcess() { throw new NotImplementedException(UploadIssue); }
-
-        private void Office365Option() { throw new NotImplementedException(MigrateIssue); }
-        private void Exchange_Server_call_back() { throw new NotImplementedException(MigrateIssue); }
-        private void Office365_Browser_call_back() { throw new NotImplementedException(MigrateIssue); }
-        private void Office365_To_Office365_Migrator() { throw new NotImplementedException(MigrateIssue); }
-        private void SetConnectionState(int state) { throw new NotImplementedException(MigrateIssue); }
-        private void SetMailboxDetectionState(int state) { throw new NotImplementedException(MigrateIssue); }
-        private void Setfoldername(ref string deletedItemsName, ref string inboxName, ref string outboxName, ref string draftsName, ref string sentItemsName, ref string extraFolderName1, ref string extraFolderName2) { throw new NotImplementedException(MigrateIssue); }
     }
 }

@@ -40,8 +40,7 @@ namespace QuadeRio
                 return;
             }
             this.loginStatusLabel.Text = LoginStatusTexts[status + 2];
-            if (status == 0)
-                this.sourceLoginButton.Enabled = false;
+            this.sourceLoginButton.Enabled = status == 1 || status == -1;
             if (status == 1)
             {
                 this.treeLoadThread = new Thread(this.LoadFolderTree);
@@ -50,9 +49,12 @@ namespace QuadeRio
             }
         }
 
+        /// <summary>
+        /// The boxes show the account as the check left it (e.g. with its domain added).
+        /// </summary>
         private void RefreshLoginControls()
         {
-            this.sourceLoginButton.Enabled = true;
+            this.sourceEmailTextBox.Text = this.userName;
         }
 
         private void SetUserCount(int count)

@@ -1,7 +1,10 @@
-using System;
+using System.Threading;
+using System.Threading.Tasks;
 using Google.Apis.Admin.Directory.directory_v1;
 using Google.Apis.Auth.OAuth2;
 using Google.Apis.Gmail.v1;
+using Google.Apis.Services;
+using Google.Apis.Util.Store;
 
 namespace QuadeRio
 {
@@ -76,17 +79,39 @@ namespace QuadeRio
 
     public static class DirectoryServiceFactory
     {
+        /// <summary>
+        /// The service account comes from its key file and acts for the admin.
+        /// </summary>
         public static DirectoryService CreateDirectoryService(SACInitializeParameters parameters)
         {
-            throw new NotImplementedException("Sign in to the source and load its folder tree");
+            GoogleCredential credential = GoogleCredential.FromFile(parameters.KeyFile)
+                .CreateScoped(parameters.Scopes)
+                .CreateWithUser(parameters.AdminEmail);
+            return new DirectoryService(new BaseClientService.Initializer
+            {
+                HttpClientInitializer = credential,
+                ApplicationName = parameters.ServiceAccount
+            });
         }
     }
 
     public static class GmailApiAuthorizer
     {
+        /// <summary>
+        /// Signs the user in with the token kept in tokenFolder (asking in the browser when there
+        /// is none) and fills mailboxId from the account's profile.
+        /// </summary>
         public static GmailService Authorize(string clientId, string clientSecret, string[] scopes, string applicationName, string user, string appDataPath, string tokenKey, ref string mailboxId, ref UserCredential credential, string tokenFolder)
         {
-            throw new NotImplementedException("Sign in to the source and load its folder tree");
+            ClientSecrets secrets = new ClientSecrets { ClientId = clientId, ClientSecret = clientSecret };
+            credential = Task.Run(() => GoogleWebAuthorizationBroker.AuthorizeAsync(secrets, scopes, user, CancellationToken.None, new FileDataStore(tokenFolder, true))).Result;
+            GmailService service = new GmailService(new BaseClientService.Initializer
+            {
+                HttpClientInitializer = credential,
+                ApplicationName = applicationName
+            });
+            mailboxId = service.Users.GetProfile("me").Execute().EmailAddress;
+            return service;
         }
     }
 }

@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Aspose.Email;
+using Aspose.Email.Calendar;
+using Aspose.Email.Clients.Exchange;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Clients.Pop3;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
+
+namespace QuadeRio
+{
+    /// <summary>
+    /// The Local route: the checked folders of the signed-in account are written under
+    /// txtApplicationPath, in the tree's folder layout as .eml files, or into one PST.
+    /// </summary>
+    public partial class Wizard
+    {
+        /// <summary>
+        /// The checked folders, depth first: each one's path in the tree (FullPath: computer,
+        /// account, folders, "\" between them), and its Tag into selectedTags. The computer and
+        /// account nodes above the folders are not folders.
+        /// </summary>
+        private List<string> GetSelectedNodes(TreeNodeCollection nodes, ref List<string> selectedTags)
+        {
+            List<string> paths = new List<string>();
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Checked && node.Level > 1 && node.Tag != null)
+                {
+                    paths.Add(node.FullPath);
+                    selectedTags.Add(node.Tag.ToString());
+                }
+                paths.AddRange(this.GetSelectedNodes(node.Nodes, ref selectedTags));
+            }
+            return paths;
+        }
+
+        /// <summary>
+        /// A tree text or tag without the "!count*" that the tree adds to a folder's name.
+        /// </summary>
+        private static string TreeFolderName(string text)
+        {
+            int index = text.LastIndexOf('!');
+            return index < 0 ? text : text.Substring(0, index);
+        }
+
+        /// <summary>
+        /// A checked folder's place in the backup: its path below the account, "\" between levels,
+        /// e.g. "INBOX\Work".
+        /// </summary>
+        private static string LayoutPath(string nodePath)
+        {
+            return string.Join("\\", nodePath.Split('\\').Skip(2).Select(TreeFolderName));
+        }
+
+        private void LoadDetailedLog(string line)
+        {
+            Directory.CreateDirectory(this.strLogFolderPath);
+            File.AppendAllText(this.strLogFolderPath + "\\Backuplog.csv", line + Environment.NewLine);
+        }
+
+        /// <summary>
+        /// One folder's line of the run's log; types 14 and 16 also write it to the CSV log that
+        /// StartProcess named for them.
+        /// </summary>
+        private void LogFolder(string line)
+        {
+            this.LoadDetailedLog(line);
+            string csv = this.RadioBtnMigratorType == 14 ? this.strLiveExchangeLogPath : this.RadioBtnMigratorType == 16 ? this.strExchangeLogPath : string.Empty;
+            if (csv.Length > 0 && !Directory.Exists(csv))
+                File.AppendAllText(csv, line + Environment.NewLine);
+        }
+
+        /// <summary>
+        /// The output PST of the signed-in account: txtApplicationPath\account.pst.
+        /// </summary>
+        private string PstOutputPath()
+        {
+            return this.txtApplicationPath.Text + "\\" + this.userName + ".pst";
+        }
+
+        /// <summary>
+        /// Removes the numbered parts that an earlier run's CheckPstSize left beside the output PST
+        /// (part -1, the only use: every part).
+        /// </summary>
+        private void delete_PST_File(int part)
+        {
+            string path = this.PstOutputPath();
+            string name = path.Remove(path.Length - 4) + StringTable.Get(10274);
+            for (int number = 1; File.Exists(name + number + ".pst"); number++)
+                File.Delete(name + number + ".pst");
+        }
+
+        private void ShowProgressStatus(bool visible, string text)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<bool, string>(this.ShowProgressStatus), visible, text);
+                return;
+            }
+            this.lblProgressStatus.Visible = visible;
+            this.lblProgressStatus.Text = text;
+        }
+
+        /// <summary>
+        /// Shows strStatusText in the status bar.
+        /// </summary>
+        private void toolUpdateStatus()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(this.toolUpdateStatus));
+                return;
+            }
+            this.statusLabel.Text = this.strStatusText;
+        }
+
+        /// <summary>
+        /// The job of every Local-route type. For each checked folder, until blStopProcess: its
+        /// items through the protocol that the sign-in used; those the filters pass are written
+        /// under txtApplicationPath in the tree's folder layout, as .eml files or into one PST
+        /// (split by CheckPstSize when chkCustomPstFileSize is checked). An Exchange sign-in's
+        /// contacts and calendar folders become one CSV each, its tasks .ics files. One log line a
+        /// folder: path, items listed, items written (and the error, if one ended the folder).
+        /// </summary>
+        private void BackupSelectedFolders()
+        {
+            bool chilkat = this.blImapLogin && this.sourceType == 19;
+            Action<int> progress = value => this.Invoke(new MethodInvoker(() => this.overallProgressBar.Value = value));
+            try
+            {
+                progress(0);
+                if (this.chkOutputSaveAsTypePST.Checked)
+                {
+                    this.c966c1104e3210fe38108f4ef64c3ab06 = this.c4b9eb7c5f856e36bce8a1718fce6256f = this.PstOutputPath();
+                    this.c62d1d336b0ae5f7dd57067b5afe6cf95 = this.userName;
+                    this.c5618ce9775fc1b4d95770fd902ff416e = 0;
+                    this.personalStorage = PersonalStorage.Create(this.c4b9eb7c5f856e36bce8a1718fce6256f, FileFormatVersion.Unicode);
+                    this.personalStorage.Store.ChangeDisplayName(this.c62d1d336b0ae5f7dd57067b5afe6cf95);
+                }
+                if (chilkat)
+                {
+                    this.chilkatImap.Ssl = true;
+                    this.chilkatImap.Port = this.serverPort;
+                    if (this.chilkatImap.Connect(this.chilkatHost))
+                        this.chilkatImap.Login(this.userName, this.password);
+                }
+                using (IEWSClient ews = this.blExchangeLogin ? this.OpenSourceEwsClient() : null)
+                using (ImapClient imap = this.blImapLogin && !chilkat ? this.OpenSourceImapClient() : null)
+                using (Pop3Client pop3 = this.blPop3Login ? new Pop3Client(this.imapHost, this.serverPort, this.userName, this.password) : null)
+                {
+                    ExchangeMailboxInfo mailbox = ews?.GetMailboxInfo();
+                    for (int i = 0; i < this.ListSelectedPath.Count; i++)
+                    {
+                        string folderPath = LayoutPath(this.ListSelectedPath[i]);
+                        this.strStatusText = folderPath;
+                        this.ShowProgressStatus(true, folderPath);
+                        this.toolUpdateStatus();
+                        if (this.blStopProcess)
+                            break;
+                        int listed = 0;
+                        int saved = 0;
+                        string error = string.Empty;
+                        try
+                        {
+                            if (this.personalStorage != null)
+                            {
+                                this.currentPstFolder = this.personalStorage.RootFolder;
+                                foreach (string name in folderPath.Split('\\'))
+                                    this.currentPstFolder = this.currentPstFolder.GetSubFolder(name) ?? this.currentPstFolder.AddSubFolder(name);
+                            }
+                            saved = this.BackupFolder(folderPath, this.ListSelectedTags[i], ews, mailbox, imap, pop3, ref listed);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = "," + ex.Message;
+                        }
+                        this.LogFolder(folderPath + "," + listed + "," + saved + error);
+                        progress(i + 1);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                this.strStatusText = ex.Message;
+            }
+            finally
+            {
+                if (this.personalStorage != null)
+                    this.personalStorage.Dispose();
+                this.personalStorage = null;
+                if (chilkat)
+                    this.chilkatImap.Disconnect();
+                try
+                {
+                    this.Invoke(new MethodInvoker(this.EndBackup));
+                }
+                catch
+                {
+                    // The window was closed while the job ran.
+                }
+            }
+        }
+
+        /// <summary>
+        /// One checked folder, found by its tag; returns how many items were written and counts
+        /// those listed into listed.
+        /// </summary>
+        private int BackupFolder(string folderPath, string tag, IEWSClient ews, ExchangeMailboxInfo mailbox, ImapClient imap, Pop3Client pop3, ref int listed)
+        {
+            int saved = 0;
+            string output = this.txtApplicationPath.Text + "\\" + folderPath;
+            if (ews != null && InFolder(tag, mailbox.ContactsUri))
+            {
+                MapiContact[] contacts = ews.ListContacts(tag);
+                listed = contacts.Length;
+                WriteCsv(output, contacts.Select(this.GetContactVcfFormat));
+                return contacts.Length;
+            }
+            if (ews != null && InFolder(tag, mailbox.CalendarUri))
+            {
+                List<string> rows = new List<string>();
+                foreach (Appointment appointment in ews.ListAppointments(tag))
+                {
+                    listed++;
+                    if (this.AddToTaskList(null, appointment, null))
+                        rows.Add(this.GetCalendarVcsFormat(new MapiCalendar { Subject = appointment.Summary, StartDate = appointment.StartDate, EndDate = appointment.EndDate, Location = appointment.Location }));
+                }
+                WriteCsv(output, rows);
+                return rows.Count;
+            }
+            if (ews != null && InFolder(tag, mailbox.TasksUri))
+            {
+                foreach (Task task in ews.ListTasks(tag))
+                {
+                    listed++;
+                    if (this.AddToTaskList(task, null, null))
+                    {
+                        Directory.CreateDirectory(output);
+                        task.Save(output + "\\" + ++saved + ".ics");
+                    }
+                }
+            }
+            else if (ews != null)
+            {
+                foreach (ExchangeMessageInfo info in ews.ListMessages(tag))
+                {
+                    listed++;
+                    if (this.AddToTaskList(null, null, info))
+                        this.SaveMessage(ews.FetchMessage(info.UniqueUri), folderPath, ++saved);
+                }
+            }
+            else if (imap != null)
+            {
+                imap.SelectFolder(TreeFolderName(tag));
+                foreach (ImapMessageInfo info in imap.ListMessages())
+                {
+                    listed++;
+                    if (this.MatchesFilter(info, null))
+                        this.SaveMessage(imap.FetchMessage(info.SequenceNumber), folderPath, ++saved);
+                }
+            }
+            else if (pop3 != null)
+            {
+                foreach (Pop3MessageInfo info in pop3.ListMessages())
+                {
+                    listed++;
+                    if (this.MatchesPop3Filter(info, null))
+                        this.SaveMessage(pop3.FetchMessage(info.SequenceNumber), folderPath, ++saved);
+                }
+            }
+            else if (this.blImapLogin)
+            {
+                if (!this.chilkatImap.SelectMailbox(TreeFolderName(tag)))
+                    throw new IOException(TreeFolderName(tag));
+                int count = this.chilkatImap.NumMessages;
+                for (int number = 1; number <= count; number++)
+                {
+                    listed++;
+                    Chilkat.Email email = this.chilkatImap.FetchSingle(number, false);
+                    if (email != null && this.MatchesFilter(email))
+                        this.SaveMessage(MailMessage.Load(new MemoryStream(email.GetMimeBinary())), folderPath, ++saved);
+                }
+            }
+            return saved;
+        }
+
+        /// <summary>
+        /// Whether the folder uri is the well-known folder or below it.
+        /// </summary>
+        private static bool InFolder(string uri, string folderUri)
+        {
+            return uri == folderUri || uri.StartsWith(folderUri + "/");
+        }
+
+        private static void WriteCsv(string output, IEnumerable<string> rows)
+        {
+            Directory.CreateDirectory(output.Substring(0, output.LastIndexOf('\\')));
+            File.WriteAllLines(output + ".csv", rows);
+        }
+
+        /// <summary>
+        /// One message of the folder at folderPath: into the open PST's current folder, else as
+        /// txtApplicationPath\folderPath\number.eml.
+        /// </summary>
+        private void SaveMessage(MailMessage message, string folderPath, int number)
+        {
+            if (this.personalStorage == null)
+            {
+                string output = this.txtApplicationPath.Text + "\\" + folderPath;
+                Directory.CreateDirectory(output);
+                using (FileStream file = File.Create(output + "\\" + number + ".eml"))
+                    message.Save(file, SaveOptions.DefaultEml);
+                return;
+            }
+            this.currentPstFolder.AddMessage(message);
+            if (this.chkCustomPstFileSize.Checked)
+            {
+                FolderInfo root = null;
+                this.CheckPstSize(ref this.currentPstFolder, folderPath, folderPath, ref root);
+            }
+        }
+
+        /// <summary>
+        /// At the end of a run: what StartProcess locked is unlocked, the button's caption is back,
+        /// and a stop request ends with the run.
+        /// </summary>
+        private void EndBackup()
+        {
+            foreach (Control control in new Control[] { this.btnBack, this.btnBrowse, this.btnRefreshFolders, this.chkGoogle, this.chkEmailAddress, this.chkExpiryDate,
+                this.chkFromDate, this.chckBeforeFromDate, this.chkIncludePublicFolders, this.ChkIncludePassword, this.radioDelta, this.chkSelectExternalEmlPaths,
+                this.btnSelectAll, this.chkSearchLocation, this.chkSelectPublicFolders, this.chckCalSubFolders, this.txtEmailPassword, this.txtEmailAddress,
+                this.txtExternalEmlPath, this.txtSearchLocation, this.chckBeforeToDate, this.chckIsCategoryFilter, this.checkincludeSubFolder,
+                this.chkSelectMailFolder, this.chkSelectMigrateFolder })
+                control.Enabled = true;
+            this.btnStartSave.Text = "Start";
+            this.ShowProgressStatus(false, string.Empty);
+            this.toolUpdateStatus();
+            this.blStopProcess = false;
+        }
+    }
+}
