@@ -88,6 +88,33 @@ namespace Aspose.Email.Clients.Imap
             return MailMessage.Read(selected.GetMessage(sequenceNumber - 1));
         }
 
+        public bool ExistFolder(string name)
+        {
+            try
+            {
+                Open().GetFolder(name);
+                return true;
+            }
+            catch (FolderNotFoundException)
+            {
+                return false;
+            }
+        }
+
+        // The folder's parent (the part before the last delimiter) must exist.
+        public void CreateFolder(string name)
+        {
+            MailKit.Net.Imap.ImapClient s = Open();
+            int index = name.LastIndexOf(s.PersonalNamespaces[0].DirectorySeparator);
+            IMailFolder parent = index < 0 ? s.GetFolder(s.PersonalNamespaces[0]) : s.GetFolder(name.Substring(0, index));
+            parent.Create(name.Substring(index + 1), true);
+        }
+
+        public void AppendMessage(string folder, MailMessage message)
+        {
+            Open().GetFolder(folder).Append(message.Mime);
+        }
+
         public void Dispose()
         {
             session.Dispose();

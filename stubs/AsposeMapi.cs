@@ -1,10 +1,45 @@
 // Stand-in for the paid mail library's MAPI items (message, contact, calendar, task, attachment).
+// A message is read from a .msg file by MsgReader and kept as a MimeKit message.
 using System;
+using System.IO;
+using System.Linq;
+using MimeKit;
+using MsgReader.Outlook;
+using OutlookAttachment = MsgReader.Outlook.Storage.Attachment;
+using OutlookMessage = MsgReader.Outlook.Storage.Message;
+using OutlookRecipient = MsgReader.Outlook.Storage.Recipient;
 
 namespace Aspose.Email.Mapi
 {
     public class MapiMessage
     {
+        internal MimeMessage Mime;
+
+        // Sender, recipients, subject, date, text and HTML bodies and attached files of the .msg.
+        public static MapiMessage FromFile(string path)
+        {
+            using (OutlookMessage msg = new OutlookMessage(path, FileAccess.Read))
+            {
+                MimeMessage mime = new MimeMessage();
+                if (msg.Sender != null)
+                    mime.From.Add(new MailboxAddress(msg.Sender.DisplayName ?? string.Empty, msg.Sender.Email ?? string.Empty));
+                foreach (OutlookRecipient recipient in msg.Recipients)
+                {
+                    MailboxAddress address = new MailboxAddress(recipient.DisplayName ?? string.Empty, recipient.Email ?? string.Empty);
+                    (recipient.Type == RecipientType.Cc ? mime.Cc : recipient.Type == RecipientType.Bcc ? mime.Bcc : mime.To).Add(address);
+                }
+                mime.Subject = msg.Subject ?? string.Empty;
+                if (msg.SentOn.HasValue)
+                    mime.Date = msg.SentOn.Value;
+                BodyBuilder body = new BodyBuilder { TextBody = msg.BodyText, HtmlBody = msg.BodyHtml };
+                foreach (OutlookAttachment attachment in msg.Attachments.OfType<OutlookAttachment>())
+                    body.Attachments.Add(attachment.FileName, attachment.Data);
+                mime.Body = body.ToMessageBody();
+                return new MapiMessage { Mime = mime };
+            }
+        }
+
+        public MailMessage ToMailMessage() => MailMessage.Read(Mime);
     }
 
     public class MapiTask

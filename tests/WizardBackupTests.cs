@@ -55,9 +55,11 @@ public class WizardBackupTests : IDisposable
         return Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => f.Substring(folder.Length + 1).Replace('\\', '/')).OrderBy(f => f, StringComparer.Ordinal).ToArray();
     }
 
+    // Read beside the job, which may be appending.
     string[] FolderLines()
     {
-        return File.ReadAllLines(Path.Combine(dir, "log", "Backuplog.csv")).Where(line => line.Contains(",")).ToArray();
+        using (StreamReader log = new StreamReader(new FileStream(Path.Combine(dir, "log", "Backuplog.csv"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            return log.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.None).Where(line => line.Contains(",")).ToArray();
     }
 
     /// <summary>

@@ -47,6 +47,7 @@ public class WizardMigrateTests : IDisposable
     void Prepare(Wizard wizard, int type, params string[] folders)
     {
         Set(wizard, "appDataPath", standIn);
+        Set(wizard, "strLogFolderPath", standIn);
         Assert.Equal("Signed in", SignIn.As(wizard, 2, "127.0.0.1", TestMail.ImapPort, Alice, TestMail.Password));
         foreach (TreeNode node in Get<TreeView>(wizard, "folderTreeView").Nodes.Cast<TreeNode>().SelectMany(Flatten))
             node.Checked = folders.Contains(node.Text.Split('!')[0]);
@@ -94,12 +95,16 @@ public class WizardMigrateTests : IDisposable
         TestMail.Reset(Alice, "Work|Plan|2026-01-05", "Work/Sub|Detail|2026-01-06", "Work/Sub|More|2026-01-07", "Other|Skipped|2026-01-08");
         string bob = Mailbox(Bob), carol = Mailbox(Carol);
         using (Wizard wizard = Open())
+        using (MessageBoxes boxes = AnswerMessageBoxes())
         {
             Prepare(wizard, 28, "Work", "Sub");
             Run(wizard, Bob);
             Assert.Contains("Subject: Plan", Assert.Single(Files(Path.Combine(bob, "Work"))));
             Assert.Equal(2, Files(Path.Combine(bob, "Work", "Sub")).Length);
             Assert.False(Directory.Exists(Path.Combine(bob, "Other")));
+            string log = File.ReadAllText(Path.Combine(standIn, "Backuplog.csv"));
+            Assert.Contains("Work,1,1" + Environment.NewLine, log);
+            Assert.Contains("Work/Sub,2,2" + Environment.NewLine, log);
 
             Get<CheckBox>(wizard, "chbdetectmailbox").Checked = true;
             Run(wizard, Bob);
@@ -118,6 +123,7 @@ public class WizardMigrateTests : IDisposable
             Assert.Single(Files(Path.Combine(carol, "Work")));
             Assert.Equal(2, Files(Path.Combine(carol, "Work", "Sub")).Length);
             Assert.Single(Files(Path.Combine(bob, "Work")));
+            Assert.Empty(boxes.Texts);
         }
     }
 
@@ -126,12 +132,14 @@ public class WizardMigrateTests : IDisposable
     {
         TestMail.Reset(Alice, "Work|Plan|2026-01-05");
         using (Wizard wizard = Open())
+        using (MessageBoxes boxes = AnswerMessageBoxes())
         {
             Prepare(wizard, 20, "Work");
             new FileDataStore(standIn + "91669", true).StoreAsync(Carol,
                 new TokenResponse { AccessToken = "token", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
             Run(wizard, Carol);
             Assert.Contains("Subject: Plan", Assert.Single(Files(Path.Combine(standIn, "google", Carol, "Work"))));
+            Assert.Empty(boxes.Texts);
         }
     }
 

@@ -109,6 +109,14 @@ namespace QuadeRio
         }
 
         /// <summary>
+        /// The run's progress: value of the checked folders done.
+        /// </summary>
+        private void ShowOverallProgress(int value)
+        {
+            this.Invoke(new MethodInvoker(() => this.overallProgressBar.Value = value));
+        }
+
+        /// <summary>
         /// Shows strStatusText in the status bar.
         /// </summary>
         private void toolUpdateStatus()
@@ -132,10 +140,9 @@ namespace QuadeRio
         private void BackupSelectedFolders()
         {
             bool chilkat = this.blImapLogin && this.sourceType == 19;
-            Action<int> progress = value => this.Invoke(new MethodInvoker(() => this.overallProgressBar.Value = value));
             try
             {
-                progress(0);
+                this.ShowOverallProgress(0);
                 if (this.chkOutputSaveAsTypePST.Checked)
                 {
                     this.c966c1104e3210fe38108f4ef64c3ab06 = this.c4b9eb7c5f856e36bce8a1718fce6256f = this.PstOutputPath();
@@ -182,7 +189,7 @@ namespace QuadeRio
                             error = "," + ex.Message;
                         }
                         this.LogFolder(folderPath + "," + listed + "," + saved + error);
-                        progress(i + 1);
+                        this.ShowOverallProgress(i + 1);
                     }
                 }
             }

@@ -652,6 +652,8 @@ namespace QuadeRio
             this.combboxType.SelectedIndexChanged += new System.EventHandler(this.combboxType_SelectedIndexChanged);
             this.sourceLoginButton.Click += new System.EventHandler(this.sourceLoginButton_Click);
             this.btnStartSave.Click += new System.EventHandler(this.StartProcess);
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
+            this.btnRefreshFolders.Click += new System.EventHandler(this.btnRefreshFolders_Click);
             this.bgWorkerOffice365.DoWork += new DoWorkEventHandler(this.bgWorkerOffice365_DoWork);
             this.backgroupInsertSQL.DoWork += new DoWorkEventHandler(this.backgroupInsertSQL_DoWork);
             this.backgroupInsertSQL.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroupInsertSQL_RunWorkerCompleted);

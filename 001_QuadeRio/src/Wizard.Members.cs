@@ -23,8 +23,6 @@ namespace QuadeRio
     /// </summary>
     public partial class Wizard
     {
-        private const string UploadIssue = "Upload .msg files and a PST to the signed-in account (StartProcess, Cloud route)";
-
         private ResourceManager wizResourceProvider = new ResourceManager("QuadeRio.WizardResources", typeof(Wizard).Assembly);
 
         // Edition and launch switches: all off in this build.
@@ -176,8 +174,5 @@ namespace QuadeRio
         private void NotesProcess() { BackupSelectedFolders(); }
         private void GoogleVaultProcess() { BackupSelectedFolders(); }
         private void Notes_Calender_ProcessThread() { BackupSelectedFolders(); }
-
-        private void MSGFilesProxessThread() { throw new NotImplementedException(UploadIssue); }
-        private void MsgStoreProcess() { throw new NotImplementedException(UploadIssue); }
     }
 }

@@ -10,7 +10,6 @@ using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients.Imap;
-using Google.Apis.Auth.OAuth2;
 using Microsoft.Identity.Client;
 using StringStore = A.c5e019920cc7eddbbf04f695730ee8569;
 
@@ -41,25 +40,13 @@ namespace QuadeRio
 
         /// <summary>
         /// The checked folders (ListSelectedPath, ListSelectedTags) into folderListInfo: each
-        /// one's path below the account, '/' between levels and without the "!count*" of the tree
-        /// text, and its tag.
+        /// one's path below the account with '/' between levels, and its tag.
         /// </summary>
         private void PrepareSelectedFolders()
         {
             this.folderListInfo.Clear();
             for (int i = 0; i < this.ListSelectedPath.Count; i++)
-            {
-                IEnumerable<string> names = this.ListSelectedPath[i].Split('\\').Skip(2).Select(WithoutCount);
-                string folderPath = string.Join("/", names);
-                if (folderPath.Length > 0)
-                    this.folderListInfo.Add(new FolderInfoClass { Path = folderPath, Tag = this.ListSelectedTags[i] });
-            }
-        }
-
-        private static string WithoutCount(string text)
-        {
-            int index = text.LastIndexOf('!');
-            return index < 0 ? text : text.Substring(0, index);
+                this.folderListInfo.Add(new FolderInfoClass { Path = LayoutPath(this.ListSelectedPath[i]).Replace('\\', '/'), Tag = this.ListSelectedTags[i] });
         }
 
         /// <summary>
@@ -248,7 +235,8 @@ namespace QuadeRio
         /// <summary>
         /// The migration that the destinations share: for each prepared folder, until
         /// blStopProcess, the source messages that the filters pass go to store(path, messages),
-        /// which returns how many it could not store; one log line per folder; then Init_Threads.
+        /// which returns how many it could not store. One log line a folder, as a backup's: path,
+        /// messages listed, messages stored (and the error, if one ended the folder).
         /// </summary>
         private void MigratePreparedFolders(Func<string, List<MailMessage>, int> store)
         {
@@ -260,48 +248,70 @@ namespace QuadeRio
                     for (int i = 0; i < this.folderListInfo.Count && !this.blStopProcess; i++)
                     {
                         FolderInfoClass folder = this.folderListInfo[i];
+                        int listed = 0;
                         int stored = 0;
-                        int failed = 0;
+                        string error = string.Empty;
                         try
                         {
-                            List<MailMessage> messages = ews != null ? this.ReadSourceFolder(ews, folder.Tag) : this.ReadSourceFolder(imap, WithoutCount(folder.Tag));
-                            failed = store(folder.Path, messages);
-                            stored = messages.Count - failed;
+                            List<MailMessage> messages = ews != null ? this.ReadSourceFolder(ews, folder.Tag, ref listed) : this.ReadSourceFolder(imap, TreeFolderName(folder.Tag), ref listed);
+                            stored = messages.Count - store(folder.Path, messages);
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            failed = -1;
+                            error = "," + ex.Message;
                         }
-                        this.LoadDetailedLog(folder.Path + "," + stored + "," + failed);
+                        this.LoadDetailedLog(folder.Path + "," + listed + "," + stored + error);
                         this.SetConnectionState(i + 1);
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                this.strStatusText = ex.Message;
+            }
+            try
+            {
+                this.Invoke(new MethodInvoker(this.EndMigration));
+            }
             catch
             {
-                this.LoadDetailedLog(StringStore.Get(69355));
+                // The window was closed while the migration ran.
             }
+        }
+
+        /// <summary>
+        /// At the end of a migration: unlocked as after a backup, with what StartProcess locks
+        /// only for the server route, and the destination fields back (Init_Threads).
+        /// </summary>
+        private void EndMigration()
+        {
+            this.EndBackup();
+            this.btnClose.Enabled = true;
+            this.chkLocal.Enabled = true;
+            this.stopToolStripMenuItem.Enabled = true;
+            this.closeMdiToolStripMenuItem.Enabled = true;
             this.Init_Threads();
         }
 
-        private List<MailMessage> ReadSourceFolder(ImapClient client, string folderName)
+        private List<MailMessage> ReadSourceFolder(ImapClient client, string folderName, ref int listed)
         {
             List<MailMessage> messages = new List<MailMessage>();
             client.SelectFolder(folderName);
             foreach (ImapMessageInfo info in client.ListMessages())
             {
-                MailMessage message = client.FetchMessage(info.SequenceNumber);
-                if (this.MatchesFilter(message))
-                    messages.Add(message);
+                listed++;
+                if (this.MatchesFilter(info, null))
+                    messages.Add(client.FetchMessage(info.SequenceNumber));
             }
             return messages;
         }
 
-        private List<MailMessage> ReadSourceFolder(IEWSClient client, string folderUri)
+        private List<MailMessage> ReadSourceFolder(IEWSClient client, string folderUri, ref int listed)
         {
             List<MailMessage> messages = new List<MailMessage>();
             foreach (ExchangeMessageInfo info in client.ListMessages(folderUri))
             {
+                listed++;
                 if (this.AddToTaskList(null, null, info))
                     messages.Add(client.FetchMessage(info.UniqueUri));
             }
