@@ -115,16 +115,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
             this.mailbox = mailbox;
         }
 
-        private static string Exchange
-        {
-            get
-            {
-                string root = Environment.GetEnvironmentVariable("QUADERIO_STANDIN");
-                if (string.IsNullOrEmpty(root))
-                    root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuadeRio", "stand-in");
-                return Path.Combine(root, "exchange");
-            }
-        }
+        private static string Exchange => Stubs.StandInStore.Folder("exchange");
 
         // The mailbox directory of user (or user@domain when user has no '@'); throws when there is none.
         internal static string Find(string user, string domain)

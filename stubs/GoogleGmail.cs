@@ -15,16 +15,7 @@ namespace Google.Apis.Gmail.v1
 {
     internal static class GoogleStandIn
     {
-        public static string Root
-        {
-            get
-            {
-                string root = Environment.GetEnvironmentVariable("QUADERIO_STANDIN");
-                if (string.IsNullOrEmpty(root))
-                    root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuadeRio", "stand-in");
-                return Path.Combine(root, "google");
-            }
-        }
+        public static string Root => Stubs.StandInStore.Folder("google");
 
         public static string SignedInAddress(BaseClientService.Initializer initializer)
         {

@@ -25,7 +25,8 @@ namespace MailBee.Proxy
         public int Port { get; set; }
         public ProxyProtocol Protocol { get; set; }
 
-        // Ports 993 and 995 take TLS on connect; other ports use STARTTLS when the server offers it.
+        // The session work of both components goes through their proxy settings. Ports 993 and
+        // 995 take TLS on connect; other ports use STARTTLS when the server offers it.
         internal bool Connect(MailService client, string host, int port)
         {
             try
@@ -33,6 +34,34 @@ namespace MailBee.Proxy
                 if (!string.IsNullOrEmpty(Name))
                     client.ProxyClient = new HttpProxyClient(Name, Port);
                 client.Connect(host, port, port == 993 || port == 995 ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.StartTlsWhenAvailable);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        internal bool Login(MailService client, string user, string password)
+        {
+            try
+            {
+                client.Authenticate(user, password);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        internal bool Disconnect(MailService client)
+        {
+            try
+            {
+                if (!client.IsConnected)
+                    return false;
+                client.Disconnect(true);
                 return true;
             }
             catch
@@ -61,15 +90,7 @@ namespace MailBee.ImapMail
 
         public bool Login(string user, string password)
         {
-            try
-            {
-                client.Authenticate(user, password);
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
+            return Proxy.Login(client, user, password);
         }
 
         public FolderCollection DownloadFolders()
@@ -97,17 +118,7 @@ namespace MailBee.ImapMail
 
         public bool Disconnect()
         {
-            try
-            {
-                if (!client.IsConnected)
-                    return false;
-                client.Disconnect(true);
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
+            return Proxy.Disconnect(client);
         }
     }
 
@@ -147,30 +158,12 @@ namespace MailBee.Pop3Mail
 
         public bool Login(string user, string password)
         {
-            try
-            {
-                client.Authenticate(user, password);
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
+            return Proxy.Login(client, user, password);
         }
 
         public bool Disconnect()
         {
-            try
-            {
-                if (!client.IsConnected)
-                    return false;
-                client.Disconnect(true);
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
+            return Proxy.Disconnect(client);
         }
     }
 }
