@@ -127,7 +127,6 @@ namespace Aspose.Email.Clients.Pop3
     public class Pop3MailboxInfo
     {
         public int MessageCount { get; set; }
-        public long OccupiedSize { get; set; }
     }
 
     public class Pop3MessageInfo : MessageInfoBase
@@ -156,7 +155,7 @@ namespace Aspose.Email.Clients.Pop3
         public Pop3MailboxInfo GetMailboxInfo()
         {
             Session.Open(session, host, port, 995, SecurityOptions, Proxy, user, password);
-            return new Pop3MailboxInfo { MessageCount = session.Count, OccupiedSize = session.GetMessageSizes().Sum(s => (long)s) };
+            return new Pop3MailboxInfo { MessageCount = session.Count };
         }
 
         // The messages of the mailbox, from their headers.

@@ -136,13 +136,6 @@ namespace Chilkat
     public class Mailboxes
     {
         internal readonly List<string> Names = new List<string>();
-
-        public int Count => Names.Count;
-
-        public string GetName(int index)
-        {
-            return Names[index];
-        }
     }
 
     public class Email

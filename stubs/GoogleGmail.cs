@@ -79,11 +79,7 @@ namespace Google.Apis.Gmail.v1
 
             public Profile Execute()
             {
-                string mailbox = users.MailboxPath(userId);
-                int total = Directory.Exists(mailbox)
-                    ? Directory.GetFiles(mailbox, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName).Distinct().Count()
-                    : 0;
-                return new Profile { EmailAddress = Path.GetFileName(mailbox), MessagesTotal = total };
+                return new Profile { EmailAddress = Path.GetFileName(users.MailboxPath(userId)) };
             }
         }
 
@@ -103,7 +99,7 @@ namespace Google.Apis.Gmail.v1
 
             public ListRequest List(string userId)
             {
-                return new ListRequest(users) { UserId = userId };
+                return new ListRequest { UserId = userId };
             }
 
             public class ImportRequest
@@ -134,47 +130,14 @@ namespace Google.Apis.Gmail.v1
                             Directory.CreateDirectory(folder);
                             File.WriteAllBytes(Path.Combine(folder, id + ".eml"), content);
                         }
-                        return new Message { Id = id, LabelIds = labels };
+                        return new Message { LabelIds = labels };
                     });
                 }
             }
 
             public class ListRequest
             {
-                private readonly UsersResource users;
-
-                internal ListRequest(UsersResource users)
-                {
-                    this.users = users;
-                }
-
                 public string UserId { get; set; }
-                public IList<string> LabelIds { get; set; }
-
-                // With label ids, the messages that carry all of them; without, every message.
-                public ListMessagesResponse Execute()
-                {
-                    string mailbox = users.MailboxPath(UserId);
-                    List<string> labels = Directory.Exists(mailbox) ? Directory.GetDirectories(mailbox).Select(Path.GetFileName).ToList() : new List<string>();
-                    Dictionary<string, List<string>> messages = new Dictionary<string, List<string>>();
-                    foreach (string label in labels)
-                    {
-                        foreach (string file in Directory.GetFiles(Path.Combine(mailbox, label), "*.eml"))
-                        {
-                            string id = Path.GetFileNameWithoutExtension(file);
-                            if (!messages.ContainsKey(id))
-                                messages[id] = new List<string>();
-                            messages[id].Add(label);
-                        }
-                    }
-                    IEnumerable<KeyValuePair<string, List<string>>> found = messages;
-                    if (LabelIds != null && LabelIds.Count > 0)
-                        found = found.Where(m => LabelIds.All(m.Value.Contains));
-                    return new ListMessagesResponse
-                    {
-                        Messages = found.OrderBy(m => m.Key, StringComparer.Ordinal).Select(m => new Message { Id = m.Key, LabelIds = m.Value }).ToList()
-                    };
-                }
             }
         }
     }
@@ -184,7 +147,6 @@ namespace Google.Apis.Gmail.v1.Data
 {
     public class Message
     {
-        public string Id { get; set; }
         public IList<string> LabelIds { get; set; }
         public string Raw { get; set; }
     }
@@ -192,11 +154,5 @@ namespace Google.Apis.Gmail.v1.Data
     public class Profile
     {
         public string EmailAddress { get; set; }
-        public int? MessagesTotal { get; set; }
-    }
-
-    public class ListMessagesResponse
-    {
-        public IList<Message> Messages { get; set; }
     }
 }
