@@ -18,6 +18,9 @@ namespace Chilkat
         public bool Ssl { get; set; }
         public int Port { get; set; } = 143;
 
+        // The hierarchy delimiter of the signed-in account's folder names.
+        public string SeparatorChar => client == null ? "/" : client.PersonalNamespaces[0].DirectorySeparator.ToString();
+
         public bool UnlockComponent(string code)
         {
             return !string.IsNullOrEmpty(code);
@@ -136,6 +139,13 @@ namespace Chilkat
     public class Mailboxes
     {
         internal readonly List<string> Names = new List<string>();
+
+        public int Count => Names.Count;
+
+        public string GetName(int index)
+        {
+            return Names[index];
+        }
     }
 
     public class Email

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
+using Google.Apis.Auth.OAuth2.Responses;
+using Google.Apis.Util.Store;
 using QuadeRio;
 using Xunit;
 using static WizardHost;
@@ -144,6 +146,48 @@ public class WizardBackupTests : IDisposable
             pst = Unpacked(part);
             Assert.True(Directory.Exists(Path.Combine(pst, "Work", "Sub")));
             Assert.Equal("Full102741", File.ReadAllText(Path.Combine(pst, ".displayname")));
+        }
+    }
+
+    [Fact]
+    public void ChilkatSignInShowsTheFoldersAndBacksThemUpOverTls()
+    {
+        TestMail.Reset(Alice, "Work|Plan|2026-01-05", "Work/Sub|Detail|2026-01-06", "Other|Skip|2026-01-08");
+        using (Wizard wizard = SignedIn(19, TestMail.ImapsPort, "Work", "Work/Sub"))
+        {
+            string output = Backup(wizard, Path.Combine(dir, "out"));
+            Assert.Equal(new[] { "Work/1.eml", "Work/Sub/1.eml" }, Files(output));
+            Assert.Contains("Subject: Detail", File.ReadAllText(Path.Combine(output, "Work", "Sub", "1.eml")));
+        }
+    }
+
+    [Fact]
+    public void GmailApiSignInShowsTheLabelsAndBacksUpACheckedOne()
+    {
+        Environment.SetEnvironmentVariable("QUADERIO_STANDIN", dir);
+        string work = Directory.CreateDirectory(Path.Combine(dir, "google", Alice, "Work", "Sub")).Parent.FullName;
+        for (int i = 0; i < 101; i++)
+            File.WriteAllText(Path.Combine(work, "w" + i + ".eml"), "Subject: Plan " + i + "\r\n\r\nbody\r\n");
+        File.WriteAllText(Path.Combine(work, "Sub", "s1.eml"), "Subject: Detail\r\n\r\nbody\r\n");
+        File.WriteAllText(Path.Combine(work, "Sub", "s2.eml"), "Subject: More\r\n\r\nbody\r\n");
+        using (Wizard wizard = Open())
+        {
+            Set(wizard, "appDataPath", dir + Path.DirectorySeparatorChar);
+            new FileDataStore(Path.Combine(dir, "91669"), true).StoreAsync(Alice,
+                new TokenResponse { AccessToken = "token", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
+            Get<ComboBox>(wizard, "cmbSourceList").SelectedIndex = 1;
+            Get<CheckBox>(wizard, "useGmailApiCheckBox").Checked = true;
+            Get<TextBox>(wizard, "adminEmailTextBox").Text = Alice;
+            Assert.Equal("Signed in", SignIn.As(wizard, 1, "", 0, Alice, "-"));
+            TreeNode label = Get<TreeView>(wizard, "folderTreeView").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("Work!101*", label.Text);
+            Assert.Equal("Sub!2*", label.Nodes.Cast<TreeNode>().Single().Text);
+            label.Nodes[0].Checked = true;
+            Set(wizard, "strLogFolderPath", Path.Combine(dir, "log"));
+            string output = Backup(wizard, Path.Combine(dir, "out"));
+            Assert.Equal(new[] { "Work/Sub/1.eml", "Work/Sub/2.eml" }, Files(output));
+            Assert.Contains("Subject: Detail", File.ReadAllText(Path.Combine(output, "Work", "Sub", "1.eml")));
+            Assert.Equal(new[] { "Work\\Sub,2,2" }, FolderLines());
         }
     }
 

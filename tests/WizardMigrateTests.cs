@@ -16,6 +16,7 @@ public class WizardMigrateTests : IDisposable
 {
     const string Alice = "alice@example.test", Bob = "bob@example.test", Carol = "carol@example.test";
     readonly string standIn = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+    int source = 2, sourcePort = TestMail.ImapPort;
 
     public WizardMigrateTests()
     {
@@ -48,7 +49,7 @@ public class WizardMigrateTests : IDisposable
     {
         Set(wizard, "appDataPath", standIn);
         Set(wizard, "strLogFolderPath", standIn);
-        Assert.Equal("Signed in", SignIn.As(wizard, 2, "127.0.0.1", TestMail.ImapPort, Alice, TestMail.Password));
+        Assert.Equal("Signed in", SignIn.As(wizard, source, "127.0.0.1", sourcePort, Alice, TestMail.Password));
         foreach (TreeNode node in Get<TreeView>(wizard, "folderTreeView").Nodes.Cast<TreeNode>().SelectMany(Flatten))
             node.Checked = folders.Contains(node.Text.Split('!')[0]);
         Get<ComboBox>(wizard, "combboxType").SelectedIndex = type;
@@ -123,6 +124,23 @@ public class WizardMigrateTests : IDisposable
             Assert.Single(Files(Path.Combine(carol, "Work")));
             Assert.Equal(2, Files(Path.Combine(carol, "Work", "Sub")).Length);
             Assert.Single(Files(Path.Combine(bob, "Work")));
+            Assert.Empty(boxes.Texts);
+        }
+    }
+
+    [Fact]
+    public void AChilkatSourceMigratesThroughItsTlsSession()
+    {
+        TestMail.Reset(Alice, "Work|Plan|2026-01-05");
+        string bob = Mailbox(Bob);
+        source = 19;
+        sourcePort = TestMail.ImapsPort;
+        using (Wizard wizard = Open())
+        using (MessageBoxes boxes = AnswerMessageBoxes())
+        {
+            Prepare(wizard, 28, "Work");
+            Run(wizard, Bob);
+            Assert.Contains("Subject: Plan", Assert.Single(Files(Path.Combine(bob, "Work"))));
             Assert.Empty(boxes.Texts);
         }
     }

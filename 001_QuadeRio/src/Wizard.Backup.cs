@@ -139,7 +139,7 @@ namespace QuadeRio
         /// </summary>
         private void BackupSelectedFolders()
         {
-            bool chilkat = this.blImapLogin && this.sourceType == 19;
+            bool chilkat = this.blChilkatLogin;
             try
             {
                 this.ShowOverallProgress(0);
@@ -152,12 +152,7 @@ namespace QuadeRio
                     this.personalStorage.Store.ChangeDisplayName(this.c62d1d336b0ae5f7dd57067b5afe6cf95);
                 }
                 if (chilkat)
-                {
-                    this.chilkatImap.Ssl = true;
-                    this.chilkatImap.Port = this.serverPort;
-                    if (this.chilkatImap.Connect(this.chilkatHost))
-                        this.chilkatImap.Login(this.userName, this.password);
-                }
+                    this.OpenChilkatSession();
                 using (IEWSClient ews = this.blExchangeLogin ? this.OpenSourceEwsClient() : null)
                 using (ImapClient imap = this.blImapLogin && !chilkat ? this.OpenSourceImapClient() : null)
                 using (Pop3Client pop3 = this.blPop3Login ? new Pop3Client(this.imapHost, this.serverPort, this.userName, this.password) : null)
@@ -282,18 +277,11 @@ namespace QuadeRio
                         this.SaveMessage(pop3.FetchMessage(info.SequenceNumber), folderPath, ++saved);
                 }
             }
-            else if (this.blImapLogin)
+            else if (this.blGmailLogin || this.blImapLogin)
             {
-                if (!this.chilkatImap.SelectMailbox(TreeFolderName(tag)))
-                    throw new IOException(TreeFolderName(tag));
-                int count = this.chilkatImap.NumMessages;
-                for (int number = 1; number <= count; number++)
-                {
-                    listed++;
-                    Chilkat.Email email = this.chilkatImap.FetchSingle(number, false);
-                    if (email != null && this.MatchesFilter(email))
-                        this.SaveMessage(MailMessage.Load(new MemoryStream(email.GetMimeBinary())), folderPath, ++saved);
-                }
+                List<MailMessage> messages = this.blGmailLogin ? this.ReadSourceFolder(this.gmailService, tag, ref listed) : this.ReadSourceFolder(this.chilkatImap, TreeFolderName(tag), ref listed);
+                foreach (MailMessage message in messages)
+                    this.SaveMessage(message, folderPath, ++saved);
             }
             return saved;
         }

@@ -10,6 +10,8 @@ using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients.Imap;
+using Google.Apis.Gmail.v1;
+using Google.Apis.Gmail.v1.Data;
 using Microsoft.Identity.Client;
 using StringStore = A.c5e019920cc7eddbbf04f695730ee8569;
 
@@ -240,10 +242,13 @@ namespace QuadeRio
         /// </summary>
         private void MigratePreparedFolders(Func<string, List<MailMessage>, int> store)
         {
+            bool chilkat = this.blChilkatLogin;
+            if (chilkat)
+                this.OpenChilkatSession();
             try
             {
                 using (IEWSClient ews = this.blExchangeLogin ? this.OpenSourceEwsClient() : null)
-                using (ImapClient imap = this.blExchangeLogin ? null : this.OpenSourceImapClient())
+                using (ImapClient imap = this.blExchangeLogin || chilkat || this.blGmailLogin ? null : this.OpenSourceImapClient())
                 {
                     for (int i = 0; i < this.folderListInfo.Count && !this.blStopProcess; i++)
                     {
@@ -253,7 +258,10 @@ namespace QuadeRio
                         string error = string.Empty;
                         try
                         {
-                            List<MailMessage> messages = ews != null ? this.ReadSourceFolder(ews, folder.Tag, ref listed) : this.ReadSourceFolder(imap, TreeFolderName(folder.Tag), ref listed);
+                            List<MailMessage> messages = ews != null ? this.ReadSourceFolder(ews, folder.Tag, ref listed)
+                                : imap != null ? this.ReadSourceFolder(imap, TreeFolderName(folder.Tag), ref listed)
+                                : this.blGmailLogin ? this.ReadSourceFolder(this.gmailService, folder.Tag, ref listed)
+                                : this.ReadSourceFolder(this.chilkatImap, TreeFolderName(folder.Tag), ref listed);
                             stored = messages.Count - store(folder.Path, messages);
                         }
                         catch (Exception ex)
@@ -269,6 +277,8 @@ namespace QuadeRio
             {
                 this.strStatusText = ex.Message;
             }
+            if (chilkat)
+                this.chilkatImap.Disconnect();
             try
             {
                 this.Invoke(new MethodInvoker(this.EndMigration));
@@ -304,6 +314,55 @@ namespace QuadeRio
                     messages.Add(client.FetchMessage(info.SequenceNumber));
             }
             return messages;
+        }
+
+        private List<MailMessage> ReadSourceFolder(Chilkat.Imap client, string folderName, ref int listed)
+        {
+            if (!client.SelectMailbox(folderName))
+                throw new IOException(folderName);
+            List<MailMessage> messages = new List<MailMessage>();
+            for (int number = 1, count = client.NumMessages; number <= count; number++)
+            {
+                listed++;
+                Chilkat.Email email = client.FetchSingle(number, false);
+                if (email != null && this.MatchesFilter(email))
+                    messages.Add(MailMessage.Load(new MemoryStream(email.GetMimeBinary())));
+            }
+            return messages;
+        }
+
+        private List<MailMessage> ReadSourceFolder(GmailService service, string labelId, ref int listed)
+        {
+            List<MailMessage> messages = new List<MailMessage>();
+            foreach (string id in this.GmailMessageIds(service, labelId))
+            {
+                listed++;
+                UsersResource.MessagesResource.GetRequest request = service.Users.Messages.Get("me", id);
+                request.Format = UsersResource.MessagesResource.GetRequest.FormatEnum.Raw;
+                string raw = request.Execute().Raw.Replace('-', '+').Replace('_', '/');
+                MailMessage message = MailMessage.Load(new MemoryStream(Convert.FromBase64String(raw.PadRight(raw.Length + (4 - raw.Length % 4) % 4, '='))));
+                if (this.MatchesFilter(message))
+                    messages.Add(message);
+            }
+            return messages;
+        }
+
+        /// <summary>
+        /// The ids of the signed-in Gmail account's messages under the label, page by page.
+        /// </summary>
+        private List<string> GmailMessageIds(GmailService service, string labelId)
+        {
+            List<string> ids = new List<string>();
+            UsersResource.MessagesResource.ListRequest request = service.Users.Messages.List("me");
+            request.LabelIds = labelId;
+            do
+            {
+                ListMessagesResponse response = request.Execute();
+                ids.AddRange((response.Messages ?? new List<Google.Apis.Gmail.v1.Data.Message>()).Select(message => message.Id));
+                request.PageToken = response.NextPageToken;
+            }
+            while (request.PageToken != null);
+            return ids;
         }
 
         private List<MailMessage> ReadSourceFolder(IEWSClient client, string folderUri, ref int listed)

@@ -109,6 +109,54 @@ namespace QuadeRio
         }
 
         /// <summary>
+        /// A sign-in through the Chilkat session (sources 19 and 90), whose account is read on
+        /// chilkatHost.
+        /// </summary>
+        private bool blChilkatLogin => this.blImapLogin && (this.sourceType == 19 || this.sourceType == 90);
+
+        /// <summary>
+        /// Connects and signs in the Chilkat session as the sign-in did: chilkatHost, serverPort,
+        /// TLS.
+        /// </summary>
+        private bool OpenChilkatSession()
+        {
+            this.chilkatImap.Ssl = true;
+            this.chilkatImap.Port = this.serverPort;
+            return this.chilkatImap.Connect(this.chilkatHost) && this.chilkatImap.Login(this.userName, this.password);
+        }
+
+        /// <summary>
+        /// The Chilkat session's folders under the account node, "Name!count*" nested on the
+        /// account's delimiter, each tagged with its text as the IMAP folders are.
+        /// </summary>
+        private void FillChilkatFolderTree(TreeNode accountNode)
+        {
+            Chilkat.Mailboxes mailboxes = this.chilkatImap.ListMailboxes("", "*");
+            for (int i = 0; mailboxes != null && i < mailboxes.Count && !this.blStopProcess; i++)
+            {
+                string name = mailboxes.GetName(i);
+                string text = name + "!" + (this.chilkatImap.SelectMailbox(name) ? this.chilkatImap.NumMessages : 0) + "*";
+                int depth = 0;
+                this.AddFolderPath(text, ref accountNode, ref depth, text, this.chilkatImap.SeparatorChar);
+            }
+        }
+
+        /// <summary>
+        /// The Gmail account's labels under the account node, "Name!count*" nested on '/', each
+        /// tagged with its label id.
+        /// </summary>
+        private void FillGmailFolderTree(TreeNode accountNode)
+        {
+            foreach (Google.Apis.Gmail.v1.Data.Label label in this.gmailService.Users.Labels.List("me").Execute().Labels)
+            {
+                if (this.blStopProcess)
+                    break;
+                int depth = 0;
+                this.AddFolderPath(label.Name + "!" + this.GmailMessageIds(this.gmailService, label.Id).Count + "*", ref accountNode, ref depth, label.Id, "/");
+            }
+        }
+
+        /// <summary>
         /// treeLoadThread: the account's folders under rootNode, through the protocol the sign-in
         /// used; the other methods when that adds no folder.
         /// </summary>
@@ -133,6 +181,14 @@ namespace QuadeRio
                         using (IEWSClient client = this.OpenSourceEwsClient())
                             this.FillFolderTree(string.Empty, accountNode, null, client, client.ListSubFolders(client.GetMailboxInfo().RootUri));
                     }
+                    else if (this.blChilkatLogin)
+                    {
+                        if (this.OpenChilkatSession())
+                            this.FillChilkatFolderTree(accountNode);
+                        this.chilkatImap.Disconnect();
+                    }
+                    else if (this.blGmailLogin)
+                        this.FillGmailFolderTree(accountNode);
                     else if (this.blImapLogin)
                     {
                         using (ImapClient client = this.OpenSourceImapClient())
