@@ -7,8 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
-using Google.Apis.Auth.OAuth2.Responses;
-using Google.Apis.Util.Store;
 using QuadeRio;
 using Xunit;
 using static WizardHost;
@@ -173,12 +171,13 @@ public class WizardBackupTests : IDisposable
         using (Wizard wizard = Open())
         {
             Set(wizard, "appDataPath", dir + Path.DirectorySeparatorChar);
-            new FileDataStore(Path.Combine(dir, "91669"), true).StoreAsync(Alice,
-                new TokenResponse { AccessToken = "token", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
+            StoreGmailToken(Path.Combine(dir, "91669"), Alice);
             Get<ComboBox>(wizard, "cmbSourceList").SelectedIndex = 1;
             Get<CheckBox>(wizard, "useGmailApiCheckBox").Checked = true;
             Get<TextBox>(wizard, "adminEmailTextBox").Text = Alice;
             Assert.Equal("Signed in", SignIn.As(wizard, 1, "", 0, Alice, "-"));
+            Assert.True(Get<bool>(wizard, "blGmailLogin"));
+            Assert.Equal(Alice, Get<string>(wizard, "gmailMailboxId"));
             TreeNode label = Get<TreeView>(wizard, "folderTreeView").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Work!101*", label.Text);
             Assert.Equal("Sub!2*", label.Nodes.Cast<TreeNode>().Single().Text);

@@ -1,9 +1,12 @@
 // Opens the real Wizard and reaches its private members by name, for the form tests.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Google.Apis.Auth.OAuth2.Responses;
+using Google.Apis.Util.Store;
 using QuadeRio;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +40,19 @@ static class WizardHost
         while (!condition() && DateTime.Now < end)
             Pump(20);
         return condition();
+    }
+
+    public static IEnumerable<TreeNode> Flatten(TreeNode node)
+    {
+        return new[] { node }.Concat(node.Nodes.Cast<TreeNode>().SelectMany(Flatten));
+    }
+
+    /// <summary>
+    /// A Gmail sign-in's token for the user, as the browser sign-in leaves it in the token folder.
+    /// </summary>
+    public static void StoreGmailToken(string folder, string user)
+    {
+        new FileDataStore(folder, true).StoreAsync(user, new TokenResponse { AccessToken = "token", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
     }
 
     public static T Get<T>(object target, string name)

@@ -6,8 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Google.Apis.Auth.OAuth2.Responses;
-using Google.Apis.Util.Store;
 using QuadeRio;
 using Xunit;
 using static WizardHost;
@@ -61,11 +59,6 @@ public class WizardMigrateTests : IDisposable
         Pump();
         tabs.SelectedTab = Get<TabPage>(wizard, "serverTabPage");
         Pump();
-    }
-
-    static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNode node)
-    {
-        return new[] { node }.Concat(node.Nodes.Cast<TreeNode>().SelectMany(Flatten));
     }
 
     /// <summary>
@@ -153,8 +146,7 @@ public class WizardMigrateTests : IDisposable
         using (MessageBoxes boxes = AnswerMessageBoxes())
         {
             Prepare(wizard, 20, "Work");
-            new FileDataStore(standIn + "91669", true).StoreAsync(Carol,
-                new TokenResponse { AccessToken = "token", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
+            StoreGmailToken(standIn + "91669", Carol);
             Run(wizard, Carol);
             Assert.Contains("Subject: Plan", Assert.Single(Files(Path.Combine(standIn, "google", Carol, "Work"))));
             Assert.Empty(boxes.Texts);

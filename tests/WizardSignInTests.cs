@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Google.Apis.Auth.OAuth2.Responses;
-using Google.Apis.Util.Store;
 using QuadeRio;
 using Xunit;
 using static WizardHost;
@@ -29,11 +27,6 @@ public class WizardSignInTests : IDisposable
     static string[] TreeTexts(Wizard wizard)
     {
         return Get<TreeView>(wizard, "folderTreeView").Nodes.Cast<TreeNode>().SelectMany(Flatten).Select(n => n.FullPath).ToArray();
-    }
-
-    static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNode node)
-    {
-        return new[] { node }.Concat(node.Nodes.Cast<TreeNode>().SelectMany(Flatten));
     }
 
     [Fact]
@@ -132,23 +125,6 @@ public class WizardSignInTests : IDisposable
             Get<TextBox>(wizard, "adminEmailTextBox").Text = "admin@example.test";
             Assert.Equal("Signed in", SignIn.As(wizard, 0, "", 0, "admin@example.test", "-"));
             Assert.Equal(501, Get<System.Collections.Generic.List<string>>(wizard, "domainUserEmails").Distinct().Count());
-        }
-    }
-
-    [Fact]
-    public void GmailApiSignInUsesTheStoredToken()
-    {
-        using (Wizard wizard = Open())
-        {
-            Set(wizard, "appDataPath", standIn);
-            new FileDataStore(standIn + "91669", true).StoreAsync(Alice,
-                new TokenResponse { AccessToken = "token", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
-            Get<ComboBox>(wizard, "cmbSourceList").SelectedIndex = 1;
-            Get<CheckBox>(wizard, "useGmailApiCheckBox").Checked = true;
-            Get<TextBox>(wizard, "adminEmailTextBox").Text = Alice;
-            Assert.Equal("Signed in", SignIn.As(wizard, 1, "", 0, Alice, "-"));
-            Assert.True(Get<bool>(wizard, "blGmailLogin"));
-            Assert.Equal(Alice, Get<string>(wizard, "gmailMailboxId"));
         }
     }
 

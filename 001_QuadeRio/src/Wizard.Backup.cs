@@ -11,6 +11,8 @@ using Aspose.Email.Clients.Imap;
 using Aspose.Email.Clients.Pop3;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
+using Google.Apis.Gmail.v1;
+using Google.Apis.Gmail.v1.Data;
 using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
@@ -139,7 +141,6 @@ namespace QuadeRio
         /// </summary>
         private void BackupSelectedFolders()
         {
-            bool chilkat = this.blChilkatLogin;
             try
             {
                 this.ShowOverallProgress(0);
@@ -151,11 +152,7 @@ namespace QuadeRio
                     this.personalStorage = PersonalStorage.Create(this.c4b9eb7c5f856e36bce8a1718fce6256f, FileFormatVersion.Unicode);
                     this.personalStorage.Store.ChangeDisplayName(this.c62d1d336b0ae5f7dd57067b5afe6cf95);
                 }
-                if (chilkat)
-                    this.OpenChilkatSession();
-                using (IEWSClient ews = this.blExchangeLogin ? this.OpenSourceEwsClient() : null)
-                using (ImapClient imap = this.blImapLogin && !chilkat ? this.OpenSourceImapClient() : null)
-                using (Pop3Client pop3 = this.blPop3Login ? new Pop3Client(this.imapHost, this.serverPort, this.userName, this.password) : null)
+                this.ReadSourceAccount((ews, imap, pop3) =>
                 {
                     ExchangeMailboxInfo mailbox = ews?.GetMailboxInfo();
                     for (int i = 0; i < this.ListSelectedPath.Count; i++)
@@ -186,7 +183,7 @@ namespace QuadeRio
                         this.LogFolder(folderPath + "," + listed + "," + saved + error);
                         this.ShowOverallProgress(i + 1);
                     }
-                }
+                });
             }
             catch (Exception ex)
             {
@@ -197,16 +194,45 @@ namespace QuadeRio
                 if (this.personalStorage != null)
                     this.personalStorage.Dispose();
                 this.personalStorage = null;
+                this.EndOnWindow(this.EndBackup);
+            }
+        }
+
+        /// <summary>
+        /// At a job's end, end runs on the window, unless the window was closed while the job ran.
+        /// </summary>
+        private void EndOnWindow(MethodInvoker end)
+        {
+            try
+            {
+                this.Invoke(end);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Opens the signed-in source account through the protocol of its sign-in and hands read
+        /// the sessions (null where the sign-in used another; the Gmail and Chilkat sessions are
+        /// the form's own).
+        /// </summary>
+        private void ReadSourceAccount(Action<IEWSClient, ImapClient, Pop3Client> read)
+        {
+            bool chilkat = this.blChilkatLogin;
+            if (chilkat)
+                this.OpenChilkatSession();
+            try
+            {
+                using (IEWSClient ews = this.blExchangeLogin ? this.OpenSourceEwsClient() : null)
+                using (ImapClient imap = this.blImapLogin && !chilkat ? this.OpenSourceImapClient() : null)
+                using (Pop3Client pop3 = this.blPop3Login ? new Pop3Client(this.imapHost, this.serverPort, this.userName, this.password) : null)
+                    read(ews, imap, pop3);
+            }
+            finally
+            {
                 if (chilkat)
                     this.chilkatImap.Disconnect();
-                try
-                {
-                    this.Invoke(new MethodInvoker(this.EndBackup));
-                }
-                catch
-                {
-                    // The window was closed while the job ran.
-                }
             }
         }
 
@@ -249,13 +275,24 @@ namespace QuadeRio
                     }
                 }
             }
-            else if (ews != null)
+            else
+                this.ReadSourceFolder(tag, ews, imap, pop3, ref listed, message => this.SaveMessage(message, folderPath, ++saved));
+            return saved;
+        }
+
+        /// <summary>
+        /// The messages of the folder with the tag, through the session that the sign-in used;
+        /// each one listed is counted into listed, and those the filters pass go to take.
+        /// </summary>
+        private void ReadSourceFolder(string tag, IEWSClient ews, ImapClient imap, Pop3Client pop3, ref int listed, Action<MailMessage> take)
+        {
+            if (ews != null)
             {
                 foreach (ExchangeMessageInfo info in ews.ListMessages(tag))
                 {
                     listed++;
                     if (this.AddToTaskList(null, null, info))
-                        this.SaveMessage(ews.FetchMessage(info.UniqueUri), folderPath, ++saved);
+                        take(ews.FetchMessage(info.UniqueUri));
                 }
             }
             else if (imap != null)
@@ -265,7 +302,7 @@ namespace QuadeRio
                 {
                     listed++;
                     if (this.MatchesFilter(info, null))
-                        this.SaveMessage(imap.FetchMessage(info.SequenceNumber), folderPath, ++saved);
+                        take(imap.FetchMessage(info.SequenceNumber));
                 }
             }
             else if (pop3 != null)
@@ -274,16 +311,52 @@ namespace QuadeRio
                 {
                     listed++;
                     if (this.MatchesPop3Filter(info, null))
-                        this.SaveMessage(pop3.FetchMessage(info.SequenceNumber), folderPath, ++saved);
+                        take(pop3.FetchMessage(info.SequenceNumber));
                 }
             }
-            else if (this.blGmailLogin || this.blImapLogin)
+            else if (this.blGmailLogin)
             {
-                List<MailMessage> messages = this.blGmailLogin ? this.ReadSourceFolder(this.gmailService, tag, ref listed) : this.ReadSourceFolder(this.chilkatImap, TreeFolderName(tag), ref listed);
-                foreach (MailMessage message in messages)
-                    this.SaveMessage(message, folderPath, ++saved);
+                foreach (string id in this.GmailMessageIds(this.gmailService, tag))
+                {
+                    listed++;
+                    UsersResource.MessagesResource.GetRequest request = this.gmailService.Users.Messages.Get("me", id);
+                    request.Format = UsersResource.MessagesResource.GetRequest.FormatEnum.Raw;
+                    string raw = request.Execute().Raw.Replace('-', '+').Replace('_', '/');
+                    MailMessage message = MailMessage.Load(new MemoryStream(Convert.FromBase64String(raw.PadRight(raw.Length + (4 - raw.Length % 4) % 4, '='))));
+                    if (this.MatchesFilter(message))
+                        take(message);
+                }
             }
-            return saved;
+            else if (this.blImapLogin)
+            {
+                if (!this.chilkatImap.SelectMailbox(TreeFolderName(tag)))
+                    throw new IOException(TreeFolderName(tag));
+                for (int number = 1, count = this.chilkatImap.NumMessages; number <= count; number++)
+                {
+                    listed++;
+                    Chilkat.Email email = this.chilkatImap.FetchSingle(number, false);
+                    if (email != null && this.MatchesFilter(email))
+                        take(MailMessage.Load(new MemoryStream(email.GetMimeBinary())));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The ids of the signed-in Gmail account's messages under the label, page by page.
+        /// </summary>
+        private List<string> GmailMessageIds(GmailService service, string labelId)
+        {
+            List<string> ids = new List<string>();
+            UsersResource.MessagesResource.ListRequest request = service.Users.Messages.List("me");
+            request.LabelIds = labelId;
+            do
+            {
+                ListMessagesResponse response = request.Execute();
+                ids.AddRange((response.Messages ?? new List<Google.Apis.Gmail.v1.Data.Message>()).Select(message => message.Id));
+                request.PageToken = response.NextPageToken;
+            }
+            while (request.PageToken != null);
+            return ids;
         }
 
         /// <summary>

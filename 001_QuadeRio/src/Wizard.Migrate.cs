@@ -9,9 +9,6 @@ using Aspose.Email;
 using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
-using Aspose.Email.Clients.Imap;
-using Google.Apis.Gmail.v1;
-using Google.Apis.Gmail.v1.Data;
 using Microsoft.Identity.Client;
 using StringStore = A.c5e019920cc7eddbbf04f695730ee8569;
 
@@ -117,7 +114,7 @@ namespace QuadeRio
         {
             try
             {
-                string mailbox = this.MappedMailbox();
+                string mailbox = this.MappedMailbox(string.Empty);
                 if (mailbox.Length > 0)
                 {
                     this.Client.ImpersonateUser(ItemChoice.SmtpAddress, mailbox);
@@ -139,9 +136,7 @@ namespace QuadeRio
         private void Office365_Browser_call_back()
         {
             int outputIndex = this.DestinationRow();
-            string mailbox = this.MappedMailbox();
-            if (mailbox.Length == 0)
-                mailbox = StringStore.Get(11349);
+            string mailbox = this.MappedMailbox(StringStore.Get(11349));
             this.MigratePreparedFolders((folderPath, messages) =>
             {
                 ExchangeFolderInfo folder = null;
@@ -158,9 +153,7 @@ namespace QuadeRio
         {
             this.PrepareSelectedFolders();
             int outputIndex = this.DestinationRow();
-            string mailbox = this.MappedMailbox();
-            if (mailbox.Length == 0)
-                mailbox = StringStore.Get(11349);
+            string mailbox = this.MappedMailbox(StringStore.Get(11349));
             this.MigratePreparedFolders((folderPath, messages) =>
             {
                 ExchangeFolderInfo folder = null;
@@ -217,14 +210,13 @@ namespace QuadeRio
         /// </summary>
         private int AppendToDestination(ExchangeFolderInfo folder, string folderPath, List<MailMessage> messages)
         {
-            if (folder == null && !this.Client.FolderExists(this.mailboxInfonew.RootUri, folderPath, out folder))
-                folder = this.Client.CreateFolder(this.mailboxInfonew.RootUri, folderPath);
+            Action<MailMessage> append = folder == null ? ExchangeFolder(this.Client, this.mailboxInfonew, folderPath) : message => this.Client.AppendMessage(folder.Uri, message);
             int failed = 0;
             foreach (MailMessage message in messages)
             {
                 try
                 {
-                    this.Client.AppendMessage(folder.Uri, message);
+                    append(message);
                 }
                 catch
                 {
@@ -242,13 +234,9 @@ namespace QuadeRio
         /// </summary>
         private void MigratePreparedFolders(Func<string, List<MailMessage>, int> store)
         {
-            bool chilkat = this.blChilkatLogin;
-            if (chilkat)
-                this.OpenChilkatSession();
             try
             {
-                using (IEWSClient ews = this.blExchangeLogin ? this.OpenSourceEwsClient() : null)
-                using (ImapClient imap = this.blExchangeLogin || chilkat || this.blGmailLogin ? null : this.OpenSourceImapClient())
+                this.ReadSourceAccount((ews, imap, pop3) =>
                 {
                     for (int i = 0; i < this.folderListInfo.Count && !this.blStopProcess; i++)
                     {
@@ -258,10 +246,8 @@ namespace QuadeRio
                         string error = string.Empty;
                         try
                         {
-                            List<MailMessage> messages = ews != null ? this.ReadSourceFolder(ews, folder.Tag, ref listed)
-                                : imap != null ? this.ReadSourceFolder(imap, TreeFolderName(folder.Tag), ref listed)
-                                : this.blGmailLogin ? this.ReadSourceFolder(this.gmailService, folder.Tag, ref listed)
-                                : this.ReadSourceFolder(this.chilkatImap, TreeFolderName(folder.Tag), ref listed);
+                            List<MailMessage> messages = new List<MailMessage>();
+                            this.ReadSourceFolder(folder.Tag, ews, imap, pop3, ref listed, messages.Add);
                             stored = messages.Count - store(folder.Path, messages);
                         }
                         catch (Exception ex)
@@ -271,22 +257,13 @@ namespace QuadeRio
                         this.LoadDetailedLog(folder.Path + "," + listed + "," + stored + error);
                         this.SetConnectionState(i + 1);
                     }
-                }
+                });
             }
             catch (Exception ex)
             {
                 this.strStatusText = ex.Message;
             }
-            if (chilkat)
-                this.chilkatImap.Disconnect();
-            try
-            {
-                this.Invoke(new MethodInvoker(this.EndMigration));
-            }
-            catch
-            {
-                // The window was closed while the migration ran.
-            }
+            this.EndOnWindow(this.EndMigration);
         }
 
         /// <summary>
@@ -303,84 +280,10 @@ namespace QuadeRio
             this.Init_Threads();
         }
 
-        private List<MailMessage> ReadSourceFolder(ImapClient client, string folderName, ref int listed)
-        {
-            List<MailMessage> messages = new List<MailMessage>();
-            client.SelectFolder(folderName);
-            foreach (ImapMessageInfo info in client.ListMessages())
-            {
-                listed++;
-                if (this.MatchesFilter(info, null))
-                    messages.Add(client.FetchMessage(info.SequenceNumber));
-            }
-            return messages;
-        }
-
-        private List<MailMessage> ReadSourceFolder(Chilkat.Imap client, string folderName, ref int listed)
-        {
-            if (!client.SelectMailbox(folderName))
-                throw new IOException(folderName);
-            List<MailMessage> messages = new List<MailMessage>();
-            for (int number = 1, count = client.NumMessages; number <= count; number++)
-            {
-                listed++;
-                Chilkat.Email email = client.FetchSingle(number, false);
-                if (email != null && this.MatchesFilter(email))
-                    messages.Add(MailMessage.Load(new MemoryStream(email.GetMimeBinary())));
-            }
-            return messages;
-        }
-
-        private List<MailMessage> ReadSourceFolder(GmailService service, string labelId, ref int listed)
-        {
-            List<MailMessage> messages = new List<MailMessage>();
-            foreach (string id in this.GmailMessageIds(service, labelId))
-            {
-                listed++;
-                UsersResource.MessagesResource.GetRequest request = service.Users.Messages.Get("me", id);
-                request.Format = UsersResource.MessagesResource.GetRequest.FormatEnum.Raw;
-                string raw = request.Execute().Raw.Replace('-', '+').Replace('_', '/');
-                MailMessage message = MailMessage.Load(new MemoryStream(Convert.FromBase64String(raw.PadRight(raw.Length + (4 - raw.Length % 4) % 4, '='))));
-                if (this.MatchesFilter(message))
-                    messages.Add(message);
-            }
-            return messages;
-        }
-
         /// <summary>
-        /// The ids of the signed-in Gmail account's messages under the label, page by page.
+        /// The destination mailbox that the mapping names for the signed-in user, or unmapped.
         /// </summary>
-        private List<string> GmailMessageIds(GmailService service, string labelId)
-        {
-            List<string> ids = new List<string>();
-            UsersResource.MessagesResource.ListRequest request = service.Users.Messages.List("me");
-            request.LabelIds = labelId;
-            do
-            {
-                ListMessagesResponse response = request.Execute();
-                ids.AddRange((response.Messages ?? new List<Google.Apis.Gmail.v1.Data.Message>()).Select(message => message.Id));
-                request.PageToken = response.NextPageToken;
-            }
-            while (request.PageToken != null);
-            return ids;
-        }
-
-        private List<MailMessage> ReadSourceFolder(IEWSClient client, string folderUri, ref int listed)
-        {
-            List<MailMessage> messages = new List<MailMessage>();
-            foreach (ExchangeMessageInfo info in client.ListMessages(folderUri))
-            {
-                listed++;
-                if (this.AddToTaskList(null, null, info))
-                    messages.Add(client.FetchMessage(info.UniqueUri));
-            }
-            return messages;
-        }
-
-        /// <summary>
-        /// The destination mailbox that the mapping names for the signed-in user, or "".
-        /// </summary>
-        private string MappedMailbox()
+        private string MappedMailbox(string unmapped)
         {
             return (string)this.mappingDataGridView.Invoke(new Func<string>(() =>
             {
@@ -389,7 +292,7 @@ namespace QuadeRio
                     if (!row.IsNewRow && Convert.ToString(row.Cells[0].Value) == this.userName)
                         return Convert.ToString(row.Cells[1].Value);
                 }
-                return string.Empty;
+                return unmapped;
             }));
         }
 

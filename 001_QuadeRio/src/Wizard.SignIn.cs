@@ -164,13 +164,7 @@ namespace QuadeRio
         {
             try
             {
-                this.folderTreeView.Invoke(new MethodInvoker(() =>
-                {
-                    this.folderTreeView.Nodes.Clear();
-                    this.rootNode.Nodes.Clear();
-                    this.rootNode.Name = this.rootNode.Text;
-                    this.folderTreeView.Nodes.Add(this.rootNode);
-                }));
+                this.folderTreeView.Invoke(new MethodInvoker(this.ResetFolderTree));
                 this.folderTreeView.Invoke(new Add(this.Add1), this.rootNode, this.userName, 0, 0);
                 TreeNode accountNode = this.c538a09816f9f79bb5be2f45944844c92;
                 accountNode.Tag = this.userName;
@@ -213,6 +207,17 @@ namespace QuadeRio
             catch
             {
             }
+        }
+
+        /// <summary>
+        /// The tree holds only the computer node (rootNode), emptied.
+        /// </summary>
+        private void ResetFolderTree()
+        {
+            this.folderTreeView.Nodes.Clear();
+            this.rootNode.Nodes.Clear();
+            this.rootNode.Name = this.rootNode.Text;
+            this.folderTreeView.Nodes.Add(this.rootNode);
         }
 
         private void treeView1_NodeDoubleClicked()

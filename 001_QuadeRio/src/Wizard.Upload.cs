@@ -44,10 +44,7 @@ namespace QuadeRio
         /// </summary>
         private void ListSourceDirectory(string directory)
         {
-            this.folderTreeView.Nodes.Clear();
-            this.rootNode.Nodes.Clear();
-            this.rootNode.Name = this.rootNode.Text;
-            this.folderTreeView.Nodes.Add(this.rootNode);
+            this.ResetFolderTree();
             this.Add1(this.rootNode, Path.GetFileName(directory.TrimEnd('\\', '/')), 0, 0);
             this.c538a09816f9f79bb5be2f45944844c92.Tag = directory;
             this.AddSourceFolders(this.c538a09816f9f79bb5be2f45944844c92, directory);
@@ -147,14 +144,7 @@ namespace QuadeRio
             }
             finally
             {
-                try
-                {
-                    this.Invoke(new MethodInvoker(this.EndBackup));
-                }
-                catch
-                {
-                    // The window was closed while the job ran.
-                }
+                this.EndOnWindow(this.EndBackup);
             }
         }
 
