@@ -140,9 +140,15 @@ public class WizardBackupTests : IDisposable
             string part = Path.Combine(output, "full102741.pst");
             Assert.Equal(part, Get<string>(wizard, "c4b9eb7c5f856e36bce8a1718fce6256f"));
             Assert.NotNull(args[0]);
+
+            // A next part that cannot be made leaves the writes going to the part before it.
+            Set(wizard, "c4b9eb7c5f856e36bce8a1718fce6256f", full);
+            Directory.CreateDirectory(Path.Combine(output, "full102742.pst"));
+            Call(wizard, "CheckPstSize", args);
+            ((FolderInfo)args[0]).AddSubFolder("Later");
             Get<PersonalStorage>(wizard, "personalStorage").Dispose();
             pst = Unpacked(part);
-            Assert.True(Directory.Exists(Path.Combine(pst, "Work", "Sub")));
+            Assert.True(Directory.Exists(Path.Combine(pst, "Work", "Sub", "Later")));
             Assert.Equal("Full102741", File.ReadAllText(Path.Combine(pst, ".displayname")));
         }
     }
@@ -198,7 +204,7 @@ public class WizardBackupTests : IDisposable
         foreach (string folder in new[] { "Inbox", "Contacts", "Calendar" })
             Directory.CreateDirectory(Path.Combine(mailbox, folder));
         File.WriteAllText(Path.Combine(mailbox, "Inbox", "1.eml"), "Subject: Hello\r\n\r\nbody\r\n");
-        File.WriteAllText(Path.Combine(mailbox, "Contacts", "jane.vcf"), "BEGIN:VCARD\r\nVERSION:3.0\r\nN:Doe;Jane;;;\r\nEMAIL:jane@example.test\r\nTEL;TYPE=WORK:123\r\nEND:VCARD\r\n");
+        File.WriteAllText(Path.Combine(mailbox, "Contacts", "jane.vcf"), "BEGIN:VCARD\r\nVERSION:3.0\r\nN:Doe;Jane;;;\r\nEMAIL:jane@example.test\r\nTEL;TYPE=WORK:123\r\nNOTE:Call \"Bob\"\r\nEND:VCARD\r\n");
         File.WriteAllText(Path.Combine(mailbox, "Calendar", "review.ics"), "BEGIN:VCALENDAR\r\nBEGIN:VEVENT\r\nSUMMARY:Review\r\nDTSTART:20260105T100000\r\nDTEND:20260105T110000\r\nLOCATION:Room 1\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n");
         using (Wizard wizard = SignedIn(41, 443, "Inbox", "Contacts", "Calendar"))
         {
@@ -207,6 +213,9 @@ public class WizardBackupTests : IDisposable
             string contact = File.ReadAllText(Path.Combine(output, "Exchange", "Contacts.csv"));
             Assert.StartsWith("\"\",\"Jane\",\"\",\"Doe\",", contact);
             Assert.Contains("\"jane@example.test\"", contact);
+            // Quoted fields stay closed: every quote pairs up, and the note's quotes are doubled.
+            Assert.Equal(0, contact.Count(c => c == '"') % 2);
+            Assert.EndsWith(",\"Call \"\"Bob\"\"\"," + Environment.NewLine, contact);
             Assert.StartsWith("\"Review\",", File.ReadAllText(Path.Combine(output, "Exchange", "Calendar.csv")));
             Assert.Equal(new[] { "Calendar,1,1", "Contacts,1,1", "Inbox,1,1" }, File.ReadAllLines(Directory.GetFiles(output, "*_ExchangeLog.csv").Single()));
         }

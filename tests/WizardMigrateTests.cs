@@ -150,6 +150,13 @@ public class WizardMigrateTests : IDisposable
             Run(wizard, Carol);
             Assert.Contains("Subject: Plan", Assert.Single(Files(Path.Combine(standIn, "google", Carol, "Work"))));
             Assert.Empty(boxes.Texts);
+
+            // An email that cannot be imported is named in the log by its subject.
+            string label = Path.Combine(standIn, "google", Carol, "Work");
+            Directory.Delete(label, true);
+            File.WriteAllText(label, "");
+            Run(wizard, Carol);
+            Assert.Contains("Work,Plan" + Environment.NewLine, File.ReadAllText(Path.Combine(standIn, "Backuplog.csv")));
         }
     }
 
@@ -174,6 +181,12 @@ public class WizardMigrateTests : IDisposable
             Assert.True(PumpUntil(() => boxes.Texts.Count == 2));
             Assert.Null(Get<object>(wizard, "destinationPublicClientApp"));
             Assert.Equal("15698", Get<Button>(wizard, "btnWizRun").Text);
+
+            // A server that fails its first request once the client is made starts no migration.
+            File.WriteAllText(Path.Combine(Mailbox(Carol), "Inbox"), "");
+            Get<ComboBox>(wizard, "combboxType").SelectedIndex = 28;
+            Run(wizard, Carol);
+            Assert.Equal(3, boxes.Texts.Count);
         }
     }
 

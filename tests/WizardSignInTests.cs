@@ -46,6 +46,35 @@ public class WizardSignInTests : IDisposable
     }
 
     [Fact]
+    public void AnImapFolderWhoseCountCannotBeReadKeepsItsOwnName()
+    {
+        // Gone is left only as the parent of Gone.Sub, so the server cannot report its count.
+        TestMail.Reset(Alice, "Work|Plan|2026-01-05", "Gone/Sub|Detail|2026-01-06", "Zed|Later|2026-01-07");
+        using (MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient())
+        {
+            client.Connect("127.0.0.1", TestMail.ImapPort, MailKit.Security.SecureSocketOptions.None);
+            client.Authenticate(Alice, TestMail.Password);
+            client.GetFolder("Gone").Delete();
+            try
+            {
+                using (Wizard wizard = Open())
+                {
+                    Assert.Equal("Signed in", SignIn.As(wizard, 2, "127.0.0.1", TestMail.ImapPort, Alice, TestMail.Password));
+                    string account = Environment.MachineName + "\\" + Alice + "\\";
+                    string[] tree = TreeTexts(wizard);
+                    Assert.Contains(account + "Gone!0*", tree);
+                    Assert.Contains(account + "Work!1*", tree);
+                    Assert.Contains(account + "Zed!1*", tree);
+                }
+            }
+            finally
+            {
+                client.GetFolder("Gone.Sub").Delete();
+            }
+        }
+    }
+
+    [Fact]
     public void ImapSignInFailuresLoadNoTree()
     {
         using (Wizard wizard = Open())

@@ -84,6 +84,11 @@ public class WizardStartTests
             Assert.Equal(-1, Get<int>(wizard, "iSelectedSource"));
             Assert.False(cbAppo2.Visible);
             Assert.Equal("", password.Text);
+
+            // A standard build keeps the general sources even under a special edition's name.
+            Set(wizard, "gAppExe", "10758");
+            ChooseSource(wizard, 0);
+            Assert.Equal(0, Get<int>(wizard, "iSelectedSource"));
         }
     }
 

@@ -66,8 +66,9 @@ namespace QuadeRio
                 {
                 }
                 // message stays null when the import throws, which is how
-                // ImportMultipleEmailsAsync tells a failure apart.
-                return (message, "");
+                // ImportMultipleEmailsAsync tells a failure apart; the email itself comes back
+                // with it, so the caller can tell which one failed.
+                return (message, emailContent);
             }
             finally
             {
@@ -95,7 +96,7 @@ namespace QuadeRio
             // Filter results to return only failed imports
             return results
                 .Where(result => result.message == null) // Keep only results where message is null
-                .Select(result => result.emailFileName)  // Extract email filenames
+                .Select(result => result.emailFileName)  // Extract the emails that failed
                 .ToList();
         }
 

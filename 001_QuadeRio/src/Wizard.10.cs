@@ -392,8 +392,8 @@ namespace QuadeRio
                     }
 
                     // In detection mode, a successful mailbox listing returns without starting the
-                    // export. If GetMailboxes throws, the error is swallowed and the export starts
-                    // anyway.
+                    // export. If GetMailboxes throws, the failure is reported below and the export
+                    // does not start.
                     if (this.chbdetectmailbox.Checked && this.chbdetectmailbox.Visible)
                     {
                         try
@@ -406,6 +406,7 @@ namespace QuadeRio
                         }
                         catch
                         {
+                            throw;
                         }
                     }
                     else
@@ -417,17 +418,13 @@ namespace QuadeRio
                 }
                 catch (System.Exception)
                 {
-                    // Only reports and resets when no client was ever created. If GetMailboxInfo
-                    // fails after the client exists, control falls through to
-                    // Load_Exchange_Connect.
-                    if (Client == null)
-                    {
-                        string text = StringStore.Get(70009);
-                        System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                        this.Init_Threads();
-                        return;
-                    }
+                    // Reports and resets whether or not a client was created, so a failed
+                    // connection never reaches Load_Exchange_Connect.
+                    string text = StringStore.Get(70009);
+                    System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
+                    System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    this.Init_Threads();
+                    return;
                 }
 
                 this.Load_Exchange_Connect();

@@ -232,7 +232,7 @@ namespace QuadeRio
                 return;
             }
 
-            if (bSpecialEdition && sEditionName == Lang.Text.Get(10452) || sEditionName == Lang.Text.Get(10758))
+            if (bSpecialEdition && (sEditionName == Lang.Text.Get(10452) || sEditionName == Lang.Text.Get(10758)))
             {
                 if (iSelectedSource == 0)
                 {

@@ -513,7 +513,7 @@ namespace QuadeRio
                             // data folder, then a sibling "_Folder" directory becomes the output
                             // path. The user's chosen path is replaced for this type.
                             strIceWarpPath = strAppDataPath + "\\" + "IceWarp_" + strDate;
-                            System.IO.File.Create(strIceWarpPath);
+                            System.IO.File.Create(strIceWarpPath).Dispose();
                             strIceWarpPath = strAppDataPath + "\\" + "IceWarp_" + strDate + "_Folder";
                             Directory.CreateDirectory(strIceWarpPath);
                             txtApplicationPath.Text = strIceWarpPath;

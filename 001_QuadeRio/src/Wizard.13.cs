@@ -33,7 +33,7 @@ namespace QuadeRio
             // and only after their input validation passes. The EWS, directory, Gmail API and
             // Chilkat branches, and any branch whose validation fails, leave it at 1.
             loginCheckState = 1;
-            if (sourceType == 41 || sourceType == 75 || sourceType == 90)
+            if (sourceType == 41 || sourceType == 75)
             {
                 // A SecurityProtocol of 0 is SystemDefault, which lets the OS choose the TLS
                 // version; only an explicit setting is replaced with TLS 1.2. The setting is
@@ -105,6 +105,7 @@ namespace QuadeRio
                 }
                 catch (Exception)
                 {
+                    ieWSClient?.Dispose();
                     SetLoginStatus(-1);
                     MessageBoxButtons button = MessageBoxButtons.OK;
 
@@ -461,6 +462,7 @@ namespace QuadeRio
                         }
                         catch
                         {
+                            imapClient?.Dispose();
                             if (autoDetectEnabled)
                                 if (detectedProvider ==
                                     Strings.Get(10330) ||
@@ -742,6 +744,7 @@ namespace QuadeRio
                                     RefreshLoginControls();
                                     blImapLogin = true;
                                     SetLoginStatus(1);
+                                    break;
                                 }
                             }
 
@@ -813,8 +816,12 @@ namespace QuadeRio
                                         serverPort = 143;
                                     Chilkat.Mailboxes mailboxes =
                                         chilkatImap.ListMailboxes("", Strings.Get(3528));
+                                    // A null list on the second pass ends the loop as a
+                                    // failed sign-in.
                                     if (mailboxes == null)
                                     {
+                                        if (att == 1)
+                                            SetLoginStatus(-1);
                                         continue;
                                     }
 
@@ -1431,6 +1438,7 @@ namespace QuadeRio
                     }
                     catch (Exception)
                     {
+                        imapClient5?.Dispose();
                         SetLoginStatus(-1);
                         MessageBoxButtons button14 = MessageBoxButtons.OK;
                         if (sourceType == 0 || sourceType == 1)

@@ -145,6 +145,7 @@ namespace QuadeRio
                     catch
                     {
                     }
+                    registryKey.Close();
                 }
             }
             catch

@@ -191,6 +191,7 @@ namespace QuadeRio
 										}
 									}
 							}
+						rk1.Close();
 					}
 				}
 				catch (Exception)

@@ -8,7 +8,8 @@ namespace QuadeRio
         /// <summary>
         /// Builds one comma-separated row for a contact with 78 columns in a fixed order. Every
         /// column ends with a comma, so the row itself ends with one. Values read from the contact
-        /// are wrapped in double quotes, and columns this method never fills are bare commas.
+        /// are wrapped in double quotes, with each double quote inside them doubled, and columns
+        /// this method never fills are bare commas.
         /// Adding, removing or reordering a line shifts every later column against the header.
         /// </summary>
         private string GetContactVcfFormat(MapiContact contact)
@@ -26,11 +27,11 @@ namespace QuadeRio
                 // then writes one empty quoted column for each field of the group.
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.DisplayNamePrefix + qute.ToString() + comma.ToString();//1 Title
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.GivenName + qute.ToString() + comma.ToString();//2
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.MiddleName + qute.ToString() + comma.ToString();//3
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Surname + qute.ToString() + comma.ToString();//4
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Generation + qute.ToString() + comma.ToString();//5
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.DisplayNamePrefix?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//1 Title
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.GivenName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//2
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.MiddleName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//3
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Surname?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//4
+                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Generation?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//5
                 }
                 catch
                 {
@@ -42,9 +43,9 @@ namespace QuadeRio
                 }
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.CompanyName + qute.ToString() + comma.ToString();//6
-                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.DepartmentName + qute.ToString() + comma.ToString();//7
-                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.Title + qute.ToString() + comma.ToString();//8
+                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.CompanyName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//6
+                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.DepartmentName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//7
+                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.Title?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//8
                 }
                 catch
                 {
@@ -54,16 +55,16 @@ namespace QuadeRio
                 }
                 // Street fills one column. The two bare commas after it are the second and third
                 // street columns, which are always empty.
-                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Street + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//w1
+                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Street?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//w1
                 tablevalues = tablevalues + comma.ToString();//w2
                 tablevalues = tablevalues + comma.ToString();//w3
 
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.City + qute.ToString() + comma.ToString();//w4
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.StateOrProvince + qute.ToString() + comma.ToString();//w5
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.PostalCode + qute.ToString() + comma.ToString();//w6
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Country + qute.ToString() + comma.ToString();//w7
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.City?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w4
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.StateOrProvince?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w5
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.PostalCode?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w6
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Country?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w7
                 }
                 catch
                 {
@@ -74,15 +75,15 @@ namespace QuadeRio
                 }
                 // Same layout as the work address: one street column, two empty street columns,
                 // then city, state, postal code and country.
-                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Street + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//h1
+                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Street?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//h1
                 tablevalues = tablevalues + comma.ToString();//h2
                 tablevalues = tablevalues + comma.ToString();//h3
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.City + qute.ToString() + comma.ToString();//h4
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.StateOrProvince + qute.ToString() + comma.ToString();//h5
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.PostalCode + qute.ToString() + comma.ToString();//h6
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Country + qute.ToString() + comma.ToString();//h7
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.City?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h4
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.StateOrProvince?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h5
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.PostalCode?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h6
+                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Country?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h7
                 }
                 catch
                 {
@@ -106,8 +107,8 @@ namespace QuadeRio
                 // number. If either lookup throws, both fall back to empty together.
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.BusinessFax.FaxNumber + qute.ToString() + comma.ToString();//fax1
-                    tablevalues = tablevalues + qute.ToString() + contact.Telephones.BusinessTelephoneNumber + qute.ToString() + comma.ToString();//fax2
+                    tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.BusinessFax.FaxNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//fax1
+                    tablevalues = tablevalues + qute.ToString() + contact.Telephones.BusinessTelephoneNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//fax2
                 }
                 catch
                 {
@@ -121,10 +122,10 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString();//fax7
                 // Home phone fills only the first of its three columns, and mobile below does the
                 // same.
-                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.HomeTelephoneNumber + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//home phone1
+                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.HomeTelephoneNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//home phone1
                 tablevalues = tablevalues + comma.ToString();//home phone2
                 tablevalues = tablevalues + comma.ToString();//home phone3
-                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.MobileTelephoneNumber + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//mobile,pager1
+                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.MobileTelephoneNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//mobile,pager1
                 tablevalues = tablevalues + comma.ToString();//mobile,pager2
                 tablevalues = tablevalues + comma.ToString();//mobile,pager3
                 tablevalues = tablevalues + comma.ToString();// other phone1
@@ -132,7 +133,7 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString(); //phone
                 tablevalues = tablevalues + comma.ToString(); //phone2
                 tablevalues = tablevalues + comma.ToString(); //phone 3
-                tablevalues = tablevalues + qute.ToString() + qute.ToString() + qute.ToString() + comma.ToString(); //broadcast
+                tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //broadcast
 
                 tablevalues = tablevalues + qute.ToString() + "office_location" + qute.ToString() + comma.ToString();//
                 tablevalues = tablevalues + comma.ToString(); //other adress
@@ -144,7 +145,7 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString(); //call back number2
                 // Only the first email address is exported. The secondary and third email columns
                 // further on are always empty.
-                try { tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.Email1.EmailAddress + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//email 1
+                try { tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.Email1.EmailAddress?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//email 1
                 // A single space is written here rather than an empty value, for both busy status
                 // and calendar folder path.
                 tablevalues = tablevalues + qute.ToString() + " " + qute.ToString() + comma.ToString();//busy status
@@ -166,7 +167,7 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString();//secomdery email 1
                 tablevalues = tablevalues + comma.ToString();//second email
                 tablevalues = tablevalues + comma.ToString();// third email 1
-                try { tablevalues = tablevalues + qute.ToString() + contact.PersonalInfo.Notes + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//notes
+                try { tablevalues = tablevalues + qute.ToString() + contact.PersonalInfo.Notes?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//notes
             }
 
             catch { }
@@ -188,7 +189,7 @@ namespace QuadeRio
 
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.Subject + qute.ToString() + comma.ToString();//1 
+                    tablevalues = tablevalues + qute.ToString() + contact.Subject?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//1 
                 }
                 catch
                 {
@@ -249,7 +250,7 @@ namespace QuadeRio
                     // A null string here is written as an empty quoted value without reaching the
                     // catch.
                     string ReminderFileParameter = contact.ReminderFileParameter;
-                    tablevalues = tablevalues + qute.ToString() + ReminderFileParameter + qute.ToString() + comma.ToString();      //6
+                    tablevalues = tablevalues + qute.ToString() + ReminderFileParameter?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();      //6
                 }
                 catch
                 {
@@ -261,7 +262,7 @@ namespace QuadeRio
                 try
                 {
                     string Billing = contact.Billing;
-                    tablevalues = tablevalues + qute.ToString() + Billing + qute.ToString() + comma.ToString(); //9
+                    tablevalues = tablevalues + qute.ToString() + Billing?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //9
                 }
                 catch
                 {
@@ -273,7 +274,7 @@ namespace QuadeRio
                     string[] Categories = contact.Categories;
                     // Only the first category is exported. A null or empty array throws here,
                     // which leaves column 10 as an empty quoted value.
-                    tablevalues = tablevalues + qute.ToString() + Categories[0] + qute.ToString() + comma.ToString(); //10
+                    tablevalues = tablevalues + qute.ToString() + Categories[0]?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //10
                 }
                 catch
                 {
@@ -282,7 +283,7 @@ namespace QuadeRio
                 try
                 {
                     string location = contact.Location;
-                    tablevalues = tablevalues + qute.ToString() + location + qute.ToString() + comma.ToString(); //11
+                    tablevalues = tablevalues + qute.ToString() + location?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //11
                 }
                 catch
                 {
@@ -292,7 +293,7 @@ namespace QuadeRio
                 try
                 {
                     string Mileage = contact.Mileage;
-                    tablevalues = tablevalues + qute.ToString() + Mileage + qute.ToString() + comma.ToString(); //12
+                    tablevalues = tablevalues + qute.ToString() + Mileage?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //12
                 }
                 catch
                 {

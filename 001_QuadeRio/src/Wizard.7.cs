@@ -27,8 +27,8 @@ namespace QuadeRio
 
         /// <summary>
         /// Swaps the current EWS client for a new one built on a freshly refreshed token, then
-        /// reloads mailbox info for the user in ExchangeUser. If any step throws, the exception is
-        /// dropped and Client keeps whatever value it had at that point.
+        /// reloads mailbox info for the user in ExchangeUser. If any step throws, Client is left
+        /// null, so no caller goes on with a disposed or half-made client.
         /// </summary>
         private void AuthenticateUser()
         {
@@ -68,15 +68,15 @@ namespace QuadeRio
                 // rest) used for lookups.
                 mailboxInfonew = this.Client.GetMailboxInfo(ExchangeUser.Text);
             }
-            catch { }
+            catch { this.Client = null; }
         }
 
         /// <summary>
         /// Repeats the sign-in on the caller's client, then finds or creates the destination folder
         /// and returns it in _TargetFolder. The client, mailbox info and target folder are ref, so
         /// the caller sees the new objects. _SourceType, _FolderName and _FolderPath are by value,
-        /// so every rewrite of them stays local. On failure _TargetFolder can come back null or
-        /// unchanged.
+        /// so every rewrite of them stays local. On failure _Client comes back null, and
+        /// _TargetFolder null or unchanged.
         /// </summary>
         private void GetFolderUriInformation(int _OutputIndex, string _ExchangeFolder, ref Aspose.Email.Clients.Exchange.ExchangeFolderInfo _TargetFolder, string _SourceType, string _FolderName, string _FolderPath, bool _SaveInCalendar, bool _SaveInContact, ref Aspose.Email.Clients.Exchange.WebService.IEWSClient _Client, ref Aspose.Email.Clients.Exchange.ExchangeMailboxInfo _mailboxInfonew)
         {
@@ -122,20 +122,20 @@ namespace QuadeRio
                                 //Mailbox Impersonation
                                 try
                                 {
-                                    // A failed impersonation is ignored. The mailbox info lookup
-                                    // still runs, and if it also throws, _mailboxInfonew stays
-                                    // pointed at the signed-in user's mailbox.
+                                    // A failed impersonation, or a failed mailbox info lookup
+                                    // after it, ends the method as a failure rather than going on
+                                    // in the signed-in user's own mailbox.
                                     _Client.ImpersonateUser(Aspose.Email.Clients.Exchange.WebService.ItemChoice.SmtpAddress, _ExchangeFolder);
                                 }
                                 catch (Exception ex)
                                 {
-
+                                    throw;
                                 }
                                 // From here on every well-known URI refers to the impersonated
                                 // mailbox.
                                 _mailboxInfonew = _Client.GetMailboxInfo(_ExchangeFolder);
                             }
-                            catch { }
+                            catch { throw; }
                         }
                     }
                 }
@@ -169,23 +169,23 @@ namespace QuadeRio
                             // default folder maps straight to its existing URI with nothing
                             // created. The IndexOf tests after them handle nested paths. The
                             // EndsWith tests use fixed keys, not the possibly remapped variables,
-                            // and they lower-case with the current culture, while the IndexOf
+                            // and they lower-case with the invariant culture, while the IndexOf
                             // tests compare ordinal and ignore case.
-                            if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(1106)))
+                            if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(1106)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.NotesUri);//Notes folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(4385)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(4385)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.TasksUri);//Tasks folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39289)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39289)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.InboxUri);//Inbox folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39262)) || targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(60545)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39262)) || targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(60545)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DeletedItemsUri);//Deleted folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39313)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39313)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DraftsUri);//Drafts folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39326)) || targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39375)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39326)) || targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39375)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.SentItemsUri); //Sent Items folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39300)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39300)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.OutboxUri); //OutBox folder
-                            else if (targetFolder.ToLower().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51210)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51210)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.JournalUri); // journal folder
                             else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51244), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -363,7 +363,7 @@ namespace QuadeRio
             }
             catch (Exception ex)
             {
-
+                _Client = null;
             }
         }
     }

@@ -324,9 +324,6 @@ namespace QuadeRio
                     // name gets a number not used before in this run.
                     c5618ce9775fc1b4d95770fd902ff416e += 1;
 
-                    // The old store is released before the field is pointed at the new one,
-                    // because nothing else holds it after the reassignment.
-                    c9ad7f8c6486e079e3b9ad2a9021541ce.Dispose();
                     // The name is built from c966c1104e3210fe38108f4ef64c3ab06, which this method
                     // never changes. Each split therefore adds one number to the same base instead
                     // of stacking numbers.
@@ -340,7 +337,11 @@ namespace QuadeRio
                     // Points the path field at the new file, so the next call measures the new
                     // file's length.
                     c4b9eb7c5f856e36bce8a1718fce6256f = val;
-                    c9ad7f8c6486e079e3b9ad2a9021541ce = PersonalStorage.Create(val, FileFormatVersion.Unicode);
+                    // The old store is released only once the new one exists, so a failed Create
+                    // leaves the writes going to the old store instead of a disposed one.
+                    PersonalStorage newStorage = PersonalStorage.Create(val, FileFormatVersion.Unicode);
+                    c9ad7f8c6486e079e3b9ad2a9021541ce.Dispose();
+                    c9ad7f8c6486e079e3b9ad2a9021541ce = newStorage;
 
                     // The display name carries the same counter as the file name, so the two stay
                     // matched.

@@ -224,7 +224,7 @@ namespace QuadeRio
                             {
                                 fi1 = imapClient.GetFolderInfo(info1.Name);
                             }
-                            catch { }
+                            catch { fi1 = null; }
                             
                             string folderInfo = string.Empty;
                             if (fi1 == null)
@@ -329,6 +329,8 @@ namespace QuadeRio
                             }
                             catch { }
                         }
+                        else
+                            pop3Imap.Disconnect();
                     }
                 }
                 catch { }
@@ -430,6 +432,8 @@ namespace QuadeRio
                             }
                             catch { }
                         }
+                        else
+                            imap4.Disconnect();
                     }
                 }
                 catch { }

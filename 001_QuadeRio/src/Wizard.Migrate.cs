@@ -188,9 +188,10 @@ namespace QuadeRio
             this.MigratePreparedFolders((folderPath, messages) =>
             {
                 GmailImporter importer = new GmailImporter(this.destinationGmailService, this.destinationGmailService.Users.Messages.List("me"), folderPath);
-                List<string> failed = importer.ImportMultipleEmailsAsync(messages.Select(EmlText).ToList(), messages.Select(m => true).ToList()).Result;
-                foreach (string name in failed)
-                    this.LoadDetailedLog(folderPath + "," + name);
+                List<string> emails = messages.Select(EmlText).ToList();
+                List<string> failed = importer.ImportMultipleEmailsAsync(emails, messages.Select(m => true).ToList()).Result;
+                foreach (string email in failed)
+                    this.LoadDetailedLog(folderPath + "," + messages[emails.IndexOf(email)].Subject);
                 return failed.Count;
             });
         }
