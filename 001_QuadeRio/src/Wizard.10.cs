@@ -50,18 +50,18 @@ namespace QuadeRio
 					this.chkOutputSaveAsTypePST.Enabled = true;
 
                     if (this.chbArchiveTypeSeparator.Checked && this.chbArchiveTypeSeparator.Visible) 
-                        this.tabMainControl.TabPages.Remove(this.tabPsettings);
+                        this.wizardTabControl.TabPages.Remove(this.tabPsettings);
 
-					if(this.selectedTypeIndex == 4 || 
-						this.selectedTypeIndex == 12 ||
-						this.selectedTypeIndex == 14 ||
-						this.selectedTypeIndex == 16 ||
-						this.selectedTypeIndex == 17 ||
-						this.selectedTypeIndex == 22 ||
-						this.selectedTypeIndex == 23 ||
-						this.selectedTypeIndex == 24 ||
-						this.selectedTypeIndex == 25 ||
-						this.selectedTypeIndex == 26 )
+					if(this.RadioBtnMigratorType == 4 || 
+						this.RadioBtnMigratorType == 12 ||
+						this.RadioBtnMigratorType == 14 ||
+						this.RadioBtnMigratorType == 16 ||
+						this.RadioBtnMigratorType == 17 ||
+						this.RadioBtnMigratorType == 22 ||
+						this.RadioBtnMigratorType == 23 ||
+						this.RadioBtnMigratorType == 24 ||
+						this.RadioBtnMigratorType == 25 ||
+						this.RadioBtnMigratorType == 26 )
 					{
 						this.cbo_mtype.Visible = false;
 						this.lbl_mtype.Visible = false;
@@ -70,14 +70,14 @@ namespace QuadeRio
 
 						// The detect-mailbox checkbox only appears for types 14 and 16 once a
 						// previous connection has set autoDetectExchange.
-						if(this.selectedTypeIndex == 14 ||
-							this.selectedTypeIndex == 16)
+						if(this.RadioBtnMigratorType == 14 ||
+							this.RadioBtnMigratorType == 16)
 						{
 							if(this.autoDetectExchange == true)
 							{
                                 this.chbdetectmailbox.Visible = true;
 
-								if(this.selectedTypeIndex == 16)
+								if(this.RadioBtnMigratorType == 16)
                                     this.chbdetectmailbox.Text = StringStore.Get(69686);
                                 else
                                     this.chbdetectmailbox.Text = StringStore.Get(69729);
@@ -85,12 +85,12 @@ namespace QuadeRio
 						}
 						else
 						{
-							if(this.selectedTypeIndex == 24)
+							if(this.RadioBtnMigratorType == 24)
                                 this.btnWizRun.Text = StringStore.Get(69772);
 						}
 					}
-					else if(this.selectedTypeIndex == 0 ||
-						this.selectedTypeIndex == 13)
+					else if(this.RadioBtnMigratorType == 0 ||
+						this.RadioBtnMigratorType == 13)
 					{
 						this.cbo_mtype.Visible = false;
 						this.lbl_mtype.Visible = false;
@@ -107,19 +107,19 @@ namespace QuadeRio
 
 					this.chkDetectMailboxes.Enabled = true;
 
-					if(this.selectedTypeIndex == 18 ||
-						this.selectedTypeIndex == 19 ||
-                        this.selectedTypeIndex == 20 ||
-						this.selectedTypeIndex == 21 ||
-						this.selectedTypeIndex == 27 ||
-						this.selectedTypeIndex == 28 ||
-						this.selectedTypeIndex == 29 ||
-						this.selectedTypeIndex == 31 ||
-						this.selectedTypeIndex == 32 ||
-						this.selectedTypeIndex == 33 ||
-						this.selectedTypeIndex == 34 ||
-						this.selectedTypeIndex == 30 ||
-						this.selectedTypeIndex == 36)
+					if(this.RadioBtnMigratorType == 18 ||
+						this.RadioBtnMigratorType == 19 ||
+                        this.RadioBtnMigratorType == 20 ||
+						this.RadioBtnMigratorType == 21 ||
+						this.RadioBtnMigratorType == 27 ||
+						this.RadioBtnMigratorType == 28 ||
+						this.RadioBtnMigratorType == 29 ||
+						this.RadioBtnMigratorType == 31 ||
+						this.RadioBtnMigratorType == 32 ||
+						this.RadioBtnMigratorType == 33 ||
+						this.RadioBtnMigratorType == 34 ||
+						this.RadioBtnMigratorType == 30 ||
+						this.RadioBtnMigratorType == 36)
 					{
                         // Drops any earlier EWS connection so the next run connects afresh. Client
                         // is nulled even if Dispose throws.
@@ -144,31 +144,31 @@ namespace QuadeRio
 						this.txtResumeVersionTOW.Visible = false;
 						this.btnResumeVersionTOW.Visible = false;
 						this.lblUsernameTOW.Visible = true;
-						this.txtUsernameTOW.Visible = true;
+						this.ExchangeUser.Visible = true;
 
                         // This only shows the password fields; it never hides them. Types 27 and
                         // 36, or the current-user option, leave them as they were.
-                        if (this.selectedTypeIndex != 27 && this.selectedTypeIndex != 36 && !this.chkCurrentUserTOW.Checked)
+                        if (this.RadioBtnMigratorType != 27 && this.RadioBtnMigratorType != 36 && !this.chkCurrentUserTOW.Checked)
 						{
 							this.lblPasswordTOW.Visible = true;
-							this.txtPasswordTOW.Visible = true;
+							this.ExchangePassword.Visible = true;
 						}
 
-						this.txtUsernameTOW.Enabled = true;
-						this.txtPasswordTOW.Enabled = true;
+						this.ExchangeUser.Enabled = true;
+						this.ExchangePassword.Enabled = true;
 						this.txtExchangeServerTOW.Enabled = true;
 						this.txtTenantIdTOW.Enabled = true;
 						this.txtDomainTOW.Enabled = true;
 						this.txtCheckpointServerTOW.Enabled = true;
 
-						if(this.selectedTypeIndex == 28 || this.selectedTypeIndex == 29)
+						if(this.RadioBtnMigratorType == 28 || this.RadioBtnMigratorType == 29)
 						{
 							this.lblExchangeServerTOW.Visible = true;
 							this.txtExchangeServerTOW.Visible = true;
 							this.lblTenantIdTOW.Visible = false;
 							this.txtTenantIdTOW.Visible = false;
 						}
-						else if(this.selectedTypeIndex == 30)
+						else if(this.RadioBtnMigratorType == 30)
 						{
 							this.lblExchangeServerTOW.Visible = true;
 							this.lblTenantIdTOW.Visible = true;
@@ -191,12 +191,12 @@ namespace QuadeRio
 					// stay hidden.
 					if(this.chbArchiveTypeSeparator.Checked && this.chbArchiveTypeSeparator.Visible)
 					{
-						this.txtUsernameTOW.Visible = false;
-						this.txtPasswordTOW.Visible = false;
+						this.ExchangeUser.Visible = false;
+						this.ExchangePassword.Visible = false;
 						this.lblUsernameTOW.Visible = false;
 						this.lblPasswordTOW.Visible = false;
 
-						if(this.selectedTypeIndex == 30)
+						if(this.RadioBtnMigratorType == 30)
 						{
 							this.txtExchangeServerTOW.Visible = false;
 							this.txtTenantIdTOW.Visible = false;
@@ -226,17 +226,17 @@ namespace QuadeRio
 					}
 
 					this.cbxFilterKeywords.Enabled = true;
-					this.cbxFilterSubject.Enabled = true;
+					this.subjectFilterCheckBox.Enabled = true;
 					this.chkSaveInbox.Enabled = true;
 					this.chkSaveSentItems.Enabled = true;
 					this.chkSaveDrafts.Enabled = true;
 					this.chkSaveDeleted.Enabled = true;
 
-					this.dtFrom.Enabled = true;
-					this.dtTo.Enabled = true;
-					this.txtMessageSubject.Enabled = true;
-					this.txtAttachmentFilter.Enabled = true;
-					this.txtRecepientFilter.Enabled = true;
+					this.startDateTimePicker.Enabled = true;
+					this.endDateTimePicker.Enabled = true;
+					this.subjectFilterTextBox.Enabled = true;
+					this.attachmentFilterTextBox.Enabled = true;
+					this.recipientFilterTextBox.Enabled = true;
 					this.txtMessageKeywords.Enabled = true;
 
 					this.combboxType.Enabled = true;
@@ -301,8 +301,8 @@ namespace QuadeRio
 					{
                         this.btnWizRun.Text = StringStore.Get(11609);
                         this.btnResumeVersionTOW.Enabled = false;
-                        this.txtUsernameTOW.Enabled = false;
-						this.txtPasswordTOW.Enabled = false;
+                        this.ExchangeUser.Enabled = false;
+						this.ExchangePassword.Enabled = false;
 					}
 
 					thread_async.Start();
@@ -327,13 +327,13 @@ namespace QuadeRio
             {
                 // Whitespace-only input counts as empty, but the untrimmed text is what is later
                 // sent to the server.
-                if (this.txtUsernameTOW.Text.Trim() == string.Empty ||
-                    this.txtPasswordTOW.Text.Trim() == string.Empty ||
+                if (this.ExchangeUser.Text.Trim() == string.Empty ||
+                    this.ExchangePassword.Text.Trim() == string.Empty ||
                     this.txtExchangeServerTOW.Text.Trim() == string.Empty)
                 {
                     string text = StringStore.Get(69817);
                     System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                    System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     this.Init_Threads();
                     return;
                 }
@@ -363,30 +363,30 @@ namespace QuadeRio
                     // Splits the user name at the first separator only. For "A<sep>B", domain is
                     // "A" and user is "B"; this assumes a one-character separator because of test
                     // + 1. Without a separator, domain stays empty.
-                    int test = this.txtUsernameTOW.Text.IndexOf(StringStore.Get(10209));
+                    int test = this.ExchangeUser.Text.IndexOf(StringStore.Get(10209));
                     string usrname = string.Empty;
                     string domain = string.Empty;
 
                     if (test != -1)
                     {
-                        domain = this.txtUsernameTOW.Text.Substring(0, test);
-                        usrname = this.txtUsernameTOW.Text.Substring(test + 1);
+                        domain = this.ExchangeUser.Text.Substring(0, test);
+                        usrname = this.ExchangeUser.Text.Substring(test + 1);
                     }
                     else
-                        usrname = this.txtUsernameTOW.Text;
+                        usrname = this.ExchangeUser.Text;
 
-                    Client = EWSClient.GetEWSClient(server, usrname, this.txtPasswordTOW.Text, domain);
+                    Client = EWSClient.GetEWSClient(server, usrname, this.ExchangePassword.Text, domain);
                     // Folder paths use "/" between levels.
                     Client.UseSlashAsFolderSeparator = true;
                     // First server round trip. Bad credentials or host surface here as an
                     // exception.
-                    this.mailboxInfo = Client.GetMailboxInfo();
+                    this.mailboxInfonew = Client.GetMailboxInfo();
 
                     if (Client == null)
                     {
                         string text = StringStore.Get(70009);
                         System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         this.Init_Threads();
                         return;
                     }
@@ -422,7 +422,7 @@ namespace QuadeRio
                     // connection never reaches Load_Exchange_Connect.
                     string text = StringStore.Get(70009);
                     System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                    System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     this.Init_Threads();
                     return;
                 }
@@ -433,7 +433,7 @@ namespace QuadeRio
             {
                 string text = StringStore.Get(69355);
                 System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.path, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 this.Init_Threads();
             }
         }
@@ -452,8 +452,8 @@ namespace QuadeRio
 					{
                         this.btnWizRun.Text = StringStore.Get(11609);
                         this.btnResumeVersionTOW.Enabled = false;
-                        this.txtUsernameTOW.Enabled = false;
-						this.txtPasswordTOW.Enabled = false;
+                        this.ExchangeUser.Enabled = false;
+						this.ExchangePassword.Enabled = false;
 						this.txtExchangeServerTOW.Enabled = false;
 					}
 
@@ -495,11 +495,11 @@ namespace QuadeRio
                 // The menu entry matching this string clears the cell. Any other entry writes its
                 // own caption. Tag must hold the int row index before the menu opens, or the cast
                 // throws.
-                dataGridView_mbox_users.Rows[(int)cont_users_mbox.Tag].Cells[1].Value = "";
+                mappingDataGridView.Rows[(int)mappingContextMenuStrip.Tag].Cells[1].Value = "";
             }
             else
             {
-                dataGridView_mbox_users.Rows[(int)cont_users_mbox.Tag].Cells[1].Value = item.Text;
+                mappingDataGridView.Rows[(int)mappingContextMenuStrip.Tag].Cells[1].Value = item.Text;
             }
 		}
 	}

@@ -25,26 +25,26 @@ namespace QuadeRio
                 lblClickLink.Visible = false;
                 lblExplore.Visible = false;
                 lblExplore.Text = Lang.Text.Get(22167);
-                tabControl1.TabPages.Remove(tabPage_source);
-                tabControl1.TabPages.Remove(tabPageTO);
-                tabControl1.TabPages.Remove(tabPage_dest);
+                wizardTabControl.TabPages.Remove(tabPage_source);
+                wizardTabControl.TabPages.Remove(tabPageTO);
+                wizardTabControl.TabPages.Remove(tabPage_dest);
                 cmbSelectedSourceType.SelectedIndex = 0;
                 lblTitleForm.Visible = false;
                 lblPictures.Visible = false;
                 // In these editions cmbSelectedSourceType is moved to a fixed index instead of the
                 // 0 set just above. Any other edition name keeps 0.
-                if (bSpecialEdition)
+                if (isMigrationType)
                 {
-                    // An edition is recognised only when sEditionName equals the text Lang.Text
+                    // An edition is recognised only when gAppExe equals the text Lang.Text
                     // returns for the key. A name held in any other form matches none of these
                     // checks.
-                    if (sEditionName == Lang.Text.Get(10574))
+                    if (gAppExe == Lang.Text.Get(10574))
                         cmbSelectedSourceType.SelectedIndex = 22;
-                    else if (sEditionName == Lang.Text.Get(10609))
+                    else if (gAppExe == Lang.Text.Get(10609))
                         cmbSelectedSourceType.SelectedIndex = 23;
-                    else if (sEditionName == Lang.Text.Get(10648))
+                    else if (gAppExe == Lang.Text.Get(10648))
                         cmbSelectedSourceType.SelectedIndex = 24;
-                    else if (sEditionName == Lang.Text.Get(10677))
+                    else if (gAppExe == Lang.Text.Get(10677))
                         cmbSelectedSourceType.SelectedIndex = 2;
                 }
             }
@@ -53,7 +53,7 @@ namespace QuadeRio
             // Standard builds always show the browse checkbox and the entry caption. Special
             // editions show them only in advanced mode. Many source branches below hide them
             // again.
-            if (bSpecialEdition)
+            if (isMigrationType)
             {
                 if (bAdvancedMode)
                 {
@@ -89,13 +89,13 @@ namespace QuadeRio
             cbAppo2.Visible = false;
             // Every source change clears the password and turns masking back on. Text typed for
             // the previous source never carries over to the next one.
-            PasswordINSERT.UseSystemPasswordChar = true;
+            sourcePasswordTextBox.UseSystemPasswordChar = true;
             label30.Visible = false;
             label32.Visible = false;
             label11.Visible = false;
-            PasswordINSERT.Text = "";
+            sourcePasswordTextBox.Text = "";
             backCMDICON.Text = Lang.Text.Get(3286);
-            textBox10.Text = string.Empty;
+            serverHostTextBox.Text = string.Empty;
             nextCMDICON.Text = Lang.Text.Get(3143);
             labeAppo.Text = Lang.Text.Get(3170);
             labeAppo1.Visible = false;
@@ -104,7 +104,7 @@ namespace QuadeRio
             labelDestination.Text = Lang.Text.Get(19251);
             labeAppo2.Visible = false;
             labeAppo.Visible = true;
-            PasswordINSERT.Visible = true;
+            sourcePasswordTextBox.Visible = true;
             MainPicsUSSTRING = null;
             // A blank or non-numeric entry makes TryParse store 0, so "12" gives 12 and "" or
             // "abc" gives 0. Sources 11, 83, 84 and 91 overwrite this value further down.
@@ -119,7 +119,7 @@ namespace QuadeRio
             // that edition, neither the later edition checks nor the general chain below ever run.
             // A position the edition does not map (for example 3, or -1) returns with only the
             // reset state applied.
-            if (bSpecialEdition && sEditionName == Lang.Text.Get(10489))
+            if (isMigrationType && gAppExe == Lang.Text.Get(10489))
             {
                 if (iSelectedSource == 0)
                 {
@@ -127,7 +127,7 @@ namespace QuadeRio
                     // and 77. The hint and format set here are the same ones the general branches
                     // for 76, 79 and 77 set further down. Keep the two in step.
                     iSelectedSource = 76;
-                    textBox10.Text = string.Empty;
+                    serverHostTextBox.Text = string.Empty;
                     sSourceHint = Lang.Text.Get(70144);
                     sSelectedDownloadFormat = string.Empty;
                     return;
@@ -135,7 +135,7 @@ namespace QuadeRio
                 else if (iSelectedSource == 1)
                 {
                     iSelectedSource = 79;
-                    textBox10.Text = string.Empty;
+                    serverHostTextBox.Text = string.Empty;
                     sSourceHint = Lang.Text.Get(70163);
                     sSelectedDownloadFormat = string.Empty;
                     return;
@@ -143,7 +143,7 @@ namespace QuadeRio
                 else if (iSelectedSource == 2)
                 {
                     iSelectedSource = 77;
-                    textBox10.Text = string.Empty;
+                    serverHostTextBox.Text = string.Empty;
                     sSourceHint = Lang.Text.Get(70174);
                     sSelectedDownloadFormat = string.Empty;
                     return;
@@ -151,7 +151,7 @@ namespace QuadeRio
                 return;
             }
 
-            if (bSpecialEdition && (sEditionName == Lang.Text.Get(10330) || sEditionName == Lang.Text.Get(10363)))
+            if (isMigrationType && (gAppExe == Lang.Text.Get(10330) || gAppExe == Lang.Text.Get(10363)))
             {
                 if (iSelectedSource == 0)
                 {
@@ -173,7 +173,7 @@ namespace QuadeRio
                     if (iSelectedSource == 5 || iSelectedSource == 92)
                     {
                         labeAppo.Visible = false;
-                        PasswordINSERT.Visible = false;
+                        sourcePasswordTextBox.Visible = false;
                         cbAppo.Text = Lang.Text.Get(19566);
                         sSourceHint = Lang.Text.Get(50747);
                         if (bAdvancedMode)
@@ -232,14 +232,14 @@ namespace QuadeRio
                 return;
             }
 
-            if (bSpecialEdition && (sEditionName == Lang.Text.Get(10452) || sEditionName == Lang.Text.Get(10758)))
+            if (isMigrationType && (gAppExe == Lang.Text.Get(10452) || gAppExe == Lang.Text.Get(10758)))
             {
                 if (iSelectedSource == 0)
                 {
                     // Position 0 is general source 9, with the same text, hint and format as that
                     // branch.
                     iSelectedSource = 9;
-                    textBox10.Text = Lang.Text.Get(70443);
+                    serverHostTextBox.Text = Lang.Text.Get(70443);
                     sSourceHint = Lang.Text.Get(70484);
                     sSelectedDownloadFormat = Lang.Text.Get(70503);
                     return;
@@ -254,7 +254,7 @@ namespace QuadeRio
                     if (iSelectedSource == 5 || iSelectedSource == 92)
                     {
                         labeAppo.Visible = false;
-                        PasswordINSERT.Visible = false;
+                        sourcePasswordTextBox.Visible = false;
                         cbAppo.Text = Lang.Text.Get(19566);
                         sSourceHint = Lang.Text.Get(50747);
                         if (bAdvancedMode)
@@ -279,7 +279,7 @@ namespace QuadeRio
                 }
                 else if (iSelectedSource == 2)
                 {
-                    // Same setup as general source 41, except that textBox10 is also filled (key
+                    // Same setup as general source 41, except that serverHostTextBox is also filled (key
                     // 70592).
                     iSelectedSource = 41;
                     lblEnterLine.Visible = false;
@@ -294,7 +294,7 @@ namespace QuadeRio
                     nextCMDICON.Text = Lang.Text.Get(70532);
                     labeAppo.Text = Lang.Text.Get(3170);
                     label4.Text = Lang.Text.Get(70565);
-                    textBox10.Text = Lang.Text.Get(70592);
+                    serverHostTextBox.Text = Lang.Text.Get(70592);
                     sSourceHint = Lang.Text.Get(66480);
 
                     if (bAdvancedMode)
@@ -314,7 +314,7 @@ namespace QuadeRio
                 return;
             }
 
-            if (bSpecialEdition && sEditionName == Lang.Text.Get(10727))
+            if (isMigrationType && gAppExe == Lang.Text.Get(10727))
             {
                 if (iSelectedSource == 0)
                 {
@@ -388,7 +388,7 @@ namespace QuadeRio
             // 92, falls through with only the defaults applied.
             if (iSelectedSource == 0 || iSelectedSource == 1)
             {
-                textBox10.Text = Lang.Text.Get(67518);
+                serverHostTextBox.Text = Lang.Text.Get(67518);
                 sSourceHint = Lang.Text.Get(47528);
                 sSelectedDownloadFormat = Lang.Text.Get(10431);
                 // Sources 0 and 1 start with the download option shown and already checked. The
@@ -405,7 +405,7 @@ namespace QuadeRio
                     lblEnterLine.Visible = false;
                     picNext.Visible = false;
                     labeAppo.Visible = false;
-                    PasswordINSERT.Visible = false;
+                    sourcePasswordTextBox.Visible = false;
                     labeAppo2.Visible = false;
                 }
                 else
@@ -436,7 +436,7 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 2)
             {
-                textBox10.Text = Lang.Text.Get(67600);
+                serverHostTextBox.Text = Lang.Text.Get(67600);
                 sSourceHint = Lang.Text.Get(70953);
                 sSelectedDownloadFormat = Lang.Text.Get(69449);
                 return;
@@ -445,7 +445,7 @@ namespace QuadeRio
             {
                 // Sources 3 and 4 relabel the destination and show the second caption (key 70738).
                 // Source 14 does the same with its own destination caption.
-                textBox10.Text = Lang.Text.Get(67547);
+                serverHostTextBox.Text = Lang.Text.Get(67547);
                 sSourceHint = Lang.Text.Get(70974);
                 sSelectedDownloadFormat = Lang.Text.Get(69428);
 
@@ -464,7 +464,7 @@ namespace QuadeRio
                 if (iSelectedSource == 5 || iSelectedSource == 92)
                 {
                     labeAppo.Visible = false;
-                    PasswordINSERT.Visible = false;
+                    sourcePasswordTextBox.Visible = false;
                 }
 
                 lblEnterLine.Visible = false;
@@ -508,21 +508,21 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 9)
             {
-                textBox10.Text = Lang.Text.Get(70443);
+                serverHostTextBox.Text = Lang.Text.Get(70443);
                 sSourceHint = Lang.Text.Get(70484);
                 sSelectedDownloadFormat = Lang.Text.Get(70503);
                 return;
             }
             else if (iSelectedSource == 10)
             {
-                textBox10.Text = Lang.Text.Get(71117);
+                serverHostTextBox.Text = Lang.Text.Get(71117);
                 sSourceHint = Lang.Text.Get(71142);
                 sSelectedDownloadFormat = Lang.Text.Get(71149);
                 return;
             }
             else if (iSelectedSource == 11)
             {
-                textBox10.Text = Lang.Text.Get(71166);
+                serverHostTextBox.Text = Lang.Text.Get(71166);
                 sSourceHint = Lang.Text.Get(71203);
                 sSelectedDownloadFormat = Lang.Text.Get(71222);
                 // Source 11 ignores the number typed in txtSkipMesgCount and always uses 143.
@@ -532,7 +532,7 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 12)
             {
-                textBox10.Text = Lang.Text.Get(71251);
+                serverHostTextBox.Text = Lang.Text.Get(71251);
                 sSourceHint = Lang.Text.Get(71284);
                 sSelectedDownloadFormat = Lang.Text.Get(71299);
                 return;
@@ -540,7 +540,7 @@ namespace QuadeRio
 
             else if (iSelectedSource == 13)
             {
-                textBox10.Text = Lang.Text.Get(71324);
+                serverHostTextBox.Text = Lang.Text.Get(71324);
                 sSourceHint = Lang.Text.Get(71363);
                 sSelectedDownloadFormat = Lang.Text.Get(71370);
                 return;
@@ -548,7 +548,7 @@ namespace QuadeRio
 
             else if (iSelectedSource == 14)
             {
-                textBox10.Text = Lang.Text.Get(71387);
+                serverHostTextBox.Text = Lang.Text.Get(71387);
                 sSourceHint = Lang.Text.Get(71418);
                 sSelectedDownloadFormat = Lang.Text.Get(71431);
                 labelDestination.Text = Lang.Text.Get(71454);
@@ -583,8 +583,8 @@ namespace QuadeRio
                 sSourceHint = Lang.Text.Get(18555);
                 // This edition override must come after the defaults above. It replaces both the
                 // label4 text and the hint they set.
-                if (bSpecialEdition)
-                    if (sEditionName == Lang.Text.Get(30442))
+                if (isMigrationType)
+                    if (gAppExe == Lang.Text.Get(30442))
                     {
                         label4.Text = Lang.Text.Get(30494);
                         sSourceHint = Lang.Text.Get(71578);
@@ -602,7 +602,7 @@ namespace QuadeRio
             {
                 // Sources 17 and 28 to 32 share the same text and download format and differ only
                 // in their hint.
-                textBox10.Text = Lang.Text.Get(71607);
+                serverHostTextBox.Text = Lang.Text.Get(71607);
                 if (iSelectedSource == 17)
                     sSourceHint = Lang.Text.Get(71634);
 
@@ -626,7 +626,7 @@ namespace QuadeRio
 
             else if (iSelectedSource == 18)
             {
-                textBox10.Text = Lang.Text.Get(71759);
+                serverHostTextBox.Text = Lang.Text.Get(71759);
                 sSourceHint = Lang.Text.Get(71784);
                 sSelectedDownloadFormat = Lang.Text.Get(71799);
                 return;
@@ -634,7 +634,7 @@ namespace QuadeRio
 
             else if (iSelectedSource == 19)
             {
-                textBox10.Text = Lang.Text.Get(71816);
+                serverHostTextBox.Text = Lang.Text.Get(71816);
                 sSourceHint = Lang.Text.Get(71849);
                 sSelectedDownloadFormat = Lang.Text.Get(71862);
                 cbDestination.Visible = false;
@@ -642,56 +642,56 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 20)
             {
-                textBox10.Text = Lang.Text.Get(71885);
+                serverHostTextBox.Text = Lang.Text.Get(71885);
                 sSourceHint = Lang.Text.Get(71910);
                 sSelectedDownloadFormat = Lang.Text.Get(71919);
                 return;
             }
             else if (iSelectedSource == 21)
             {
-                textBox10.Text = Lang.Text.Get(71936);
+                serverHostTextBox.Text = Lang.Text.Get(71936);
                 sSourceHint = Lang.Text.Get(71959);
                 sSelectedDownloadFormat = Lang.Text.Get(71972);
                 return;
             }
             else if (iSelectedSource == 22)
             {
-                textBox10.Text = Lang.Text.Get(71987);
+                serverHostTextBox.Text = Lang.Text.Get(71987);
                 sSourceHint = Lang.Text.Get(72018);
                 sSelectedDownloadFormat = Lang.Text.Get(72025);
                 return;
             }
             else if (iSelectedSource == 23)
             {
-                textBox10.Text = Lang.Text.Get(72048);
+                serverHostTextBox.Text = Lang.Text.Get(72048);
                 sSourceHint = Lang.Text.Get(72077);
                 sSelectedDownloadFormat = Lang.Text.Get(72088);
                 return;
             }
             else if (iSelectedSource == 24)
             {
-                textBox10.Text = Lang.Text.Get(72109);
+                serverHostTextBox.Text = Lang.Text.Get(72109);
                 sSourceHint = Lang.Text.Get(72136);
                 sSelectedDownloadFormat = Lang.Text.Get(72145);
                 return;
             }
             else if (iSelectedSource == 25)
             {
-                textBox10.Text = Lang.Text.Get(72164);
+                serverHostTextBox.Text = Lang.Text.Get(72164);
                 sSourceHint = Lang.Text.Get(72203);
                 sSelectedDownloadFormat = Lang.Text.Get(72224);
                 return;
             }
             else if (iSelectedSource == 26)
             {
-                textBox10.Text = Lang.Text.Get(72255);
+                serverHostTextBox.Text = Lang.Text.Get(72255);
                 sSourceHint = Lang.Text.Get(72280);
                 sSelectedDownloadFormat = Lang.Text.Get(72287);
                 return;
             }
             else if (iSelectedSource == 27)
             {
-                textBox10.Text = Lang.Text.Get(72304);
+                serverHostTextBox.Text = Lang.Text.Get(72304);
                 sSourceHint = Lang.Text.Get(72329);
                 sSelectedDownloadFormat = Lang.Text.Get(72336);
                 return;
@@ -702,15 +702,15 @@ namespace QuadeRio
                 || iSelectedSource == 36
                 || iSelectedSource == 37)
             {
-                // Sources 33 to 37 clear the text and format. Only 34 fills textBox10 and also
+                // Sources 33 to 37 clear the text and format. Only 34 fills serverHostTextBox and also
                 // shows cbAppo2.
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 if (iSelectedSource == 33)
                     sSourceHint = Lang.Text.Get(72353);
                 else if (iSelectedSource == 34)
                 {
                     sSourceHint = Lang.Text.Get(72370);
-                    textBox10.Text = Lang.Text.Get(72389);
+                    serverHostTextBox.Text = Lang.Text.Get(72389);
                     cbAppo2.Visible = true;
                 }
                 else if (iSelectedSource == 35)
@@ -724,14 +724,14 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 38)
             {
-                textBox10.Text = Lang.Text.Get(72499);
+                serverHostTextBox.Text = Lang.Text.Get(72499);
                 sSourceHint = Lang.Text.Get(72524);
                 sSelectedDownloadFormat = Lang.Text.Get(72533);
                 return;
             }
             else if (iSelectedSource == 39)
             {
-                textBox10.Text = Lang.Text.Get(72546);
+                serverHostTextBox.Text = Lang.Text.Get(72546);
                 sSourceHint = Lang.Text.Get(72573);
                 sSelectedDownloadFormat = Lang.Text.Get(72590);
                 return;
@@ -781,8 +781,8 @@ namespace QuadeRio
             else if (iSelectedSource == 42)
             {
                 // Sources 42, 43 and 45 share download format 72641, and 42 and 43 also share
-                // their hint. They differ in the text placed in textBox10.
-                textBox10.Text = Lang.Text.Get(71324);
+                // their hint. They differ in the text placed in serverHostTextBox.
+                serverHostTextBox.Text = Lang.Text.Get(71324);
                 sSourceHint = Lang.Text.Get(72626);
                 sSelectedDownloadFormat = Lang.Text.Get(72641);
                 return;
@@ -790,219 +790,219 @@ namespace QuadeRio
 
             else if (iSelectedSource == 43)
             {
-                textBox10.Text = Lang.Text.Get(67547);
+                serverHostTextBox.Text = Lang.Text.Get(67547);
                 sSourceHint = Lang.Text.Get(72626);
                 sSelectedDownloadFormat = Lang.Text.Get(72641);
                 return;
             }
             else if (iSelectedSource == 44)
             {
-                textBox10.Text = Lang.Text.Get(71324);
+                serverHostTextBox.Text = Lang.Text.Get(71324);
                 sSourceHint = Lang.Text.Get(72666);
                 sSelectedDownloadFormat = Lang.Text.Get(72673);
                 return;
             }
             else if (iSelectedSource == 45)
             {
-                textBox10.Text = Lang.Text.Get(72690);
+                serverHostTextBox.Text = Lang.Text.Get(72690);
                 sSourceHint = Lang.Text.Get(72725);
                 sSelectedDownloadFormat = Lang.Text.Get(72641);
                 return;
             }
             else if (iSelectedSource == 46)
             {
-                textBox10.Text = Lang.Text.Get(72734);
+                serverHostTextBox.Text = Lang.Text.Get(72734);
                 sSourceHint = Lang.Text.Get(72759);
                 sSelectedDownloadFormat = Lang.Text.Get(72768);
                 return;
             }
             else if (iSelectedSource == 47)
             {
-                textBox10.Text = Lang.Text.Get(72785);
+                serverHostTextBox.Text = Lang.Text.Get(72785);
                 sSourceHint = Lang.Text.Get(72814);
                 sSelectedDownloadFormat = Lang.Text.Get(72825);
                 return;
             }
             else if (iSelectedSource == 48)
             {
-                textBox10.Text = Lang.Text.Get(72846);
+                serverHostTextBox.Text = Lang.Text.Get(72846);
                 sSourceHint = Lang.Text.Get(72871);
                 sSelectedDownloadFormat = Lang.Text.Get(72878);
                 return;
             }
             else if (iSelectedSource == 49)
             {
-                textBox10.Text = Lang.Text.Get(72895);
+                serverHostTextBox.Text = Lang.Text.Get(72895);
                 sSourceHint = Lang.Text.Get(72936);
                 sSelectedDownloadFormat = Lang.Text.Get(72959);
                 return;
             }
             else if (iSelectedSource == 50)
             {
-                textBox10.Text = Lang.Text.Get(72992);
+                serverHostTextBox.Text = Lang.Text.Get(72992);
                 sSourceHint = Lang.Text.Get(73029);
                 sSelectedDownloadFormat = Lang.Text.Get(73044);
                 return;
             }
             else if (iSelectedSource == 51)
             {
-                textBox10.Text = Lang.Text.Get(67547);
+                serverHostTextBox.Text = Lang.Text.Get(67547);
                 sSourceHint = Lang.Text.Get(73069);
                 sSelectedDownloadFormat = Lang.Text.Get(73082);
                 return;
             }
             else if (iSelectedSource == 52)
             {
-                textBox10.Text = Lang.Text.Get(73105);
+                serverHostTextBox.Text = Lang.Text.Get(73105);
                 sSourceHint = Lang.Text.Get(73144);
                 sSelectedDownloadFormat = Lang.Text.Get(73165);
                 return;
             }
             else if (iSelectedSource == 53)
             {
-                textBox10.Text = Lang.Text.Get(73196);
+                serverHostTextBox.Text = Lang.Text.Get(73196);
                 sSourceHint = Lang.Text.Get(73231);
                 sSelectedDownloadFormat = Lang.Text.Get(73250);
                 return;
             }
             else if (iSelectedSource == 54)
             {
-                textBox10.Text = Lang.Text.Get(73277);
+                serverHostTextBox.Text = Lang.Text.Get(73277);
                 sSourceHint = Lang.Text.Get(73306);
                 sSelectedDownloadFormat = Lang.Text.Get(73313);
                 return;
             }
             else if (iSelectedSource == 55)
             {
-                textBox10.Text = Lang.Text.Get(73334);
+                serverHostTextBox.Text = Lang.Text.Get(73334);
                 sSourceHint = Lang.Text.Get(73371);
                 sSelectedDownloadFormat = Lang.Text.Get(73386);
                 return;
             }
             else if (iSelectedSource == 56)
             {
-                textBox10.Text = Lang.Text.Get(73415);
+                serverHostTextBox.Text = Lang.Text.Get(73415);
                 sSourceHint = Lang.Text.Get(73444);
                 sSelectedDownloadFormat = Lang.Text.Get(73463);
                 return;
             }
             else if (iSelectedSource == 57)
             {
-                textBox10.Text = Lang.Text.Get(73484);
+                serverHostTextBox.Text = Lang.Text.Get(73484);
                 sSourceHint = Lang.Text.Get(73515);
                 sSelectedDownloadFormat = Lang.Text.Get(73530);
                 return;
             }
             else if (iSelectedSource == 58)
             {
-                textBox10.Text = Lang.Text.Get(73553);
+                serverHostTextBox.Text = Lang.Text.Get(73553);
                 sSourceHint = Lang.Text.Get(73590);
                 sSelectedDownloadFormat = Lang.Text.Get(73611);
                 return;
             }
             else if (iSelectedSource == 59)
             {
-                textBox10.Text = Lang.Text.Get(73632);
+                serverHostTextBox.Text = Lang.Text.Get(73632);
                 sSourceHint = Lang.Text.Get(73669);
                 sSelectedDownloadFormat = Lang.Text.Get(73684);
                 return;
             }
             else if (iSelectedSource == 60)
             {
-                textBox10.Text = Lang.Text.Get(73701);
+                serverHostTextBox.Text = Lang.Text.Get(73701);
                 sSourceHint = Lang.Text.Get(73734);
                 sSelectedDownloadFormat = Lang.Text.Get(73753);
                 return;
             }
             else if (iSelectedSource == 61)
             {
-                textBox10.Text = Lang.Text.Get(73778);
+                serverHostTextBox.Text = Lang.Text.Get(73778);
                 sSourceHint = Lang.Text.Get(73811);
                 sSelectedDownloadFormat = Lang.Text.Get(73842);
                 return;
             }
             else if (iSelectedSource == 62)
             {
-                textBox10.Text = Lang.Text.Get(73865);
+                serverHostTextBox.Text = Lang.Text.Get(73865);
                 sSourceHint = Lang.Text.Get(73910);
                 sSelectedDownloadFormat = Lang.Text.Get(73935);
                 return;
             }
             else if (iSelectedSource == 63)
             {
-                textBox10.Text = Lang.Text.Get(73960);
+                serverHostTextBox.Text = Lang.Text.Get(73960);
                 sSourceHint = Lang.Text.Get(73991);
                 sSelectedDownloadFormat = Lang.Text.Get(74006);
                 return;
             }
             else if (iSelectedSource == 64)
             {
-                textBox10.Text = Lang.Text.Get(74029);
+                serverHostTextBox.Text = Lang.Text.Get(74029);
                 sSourceHint = Lang.Text.Get(74060);
                 sSelectedDownloadFormat = Lang.Text.Get(74075);
                 return;
             }
             else if (iSelectedSource == 65)
             {
-                textBox10.Text = Lang.Text.Get(74098);
+                serverHostTextBox.Text = Lang.Text.Get(74098);
                 sSourceHint = Lang.Text.Get(74139);
                 sSelectedDownloadFormat = Lang.Text.Get(74164);
                 return;
             }
             else if (iSelectedSource == 66)
             {
-                textBox10.Text = Lang.Text.Get(74197);
+                serverHostTextBox.Text = Lang.Text.Get(74197);
                 sSourceHint = Lang.Text.Get(74228);
                 sSelectedDownloadFormat = Lang.Text.Get(74251);
                 return;
             }
             else if (iSelectedSource == 67)
             {
-                textBox10.Text = Lang.Text.Get(74274);
+                serverHostTextBox.Text = Lang.Text.Get(74274);
                 sSourceHint = Lang.Text.Get(74313);
                 sSelectedDownloadFormat = Lang.Text.Get(74326);
                 return;
             }
             else if (iSelectedSource == 68)
             {
-                // Sources 67, 68 and 69 share the same textBox10 text (74274) but have their own
+                // Sources 67, 68 and 69 share the same serverHostTextBox text (74274) but have their own
                 // hints and formats.
-                textBox10.Text = Lang.Text.Get(74274);
+                serverHostTextBox.Text = Lang.Text.Get(74274);
                 sSourceHint = Lang.Text.Get(74357);
                 sSelectedDownloadFormat = Lang.Text.Get(74378);
                 return;
             }
             else if (iSelectedSource == 69)
             {
-                textBox10.Text = Lang.Text.Get(74274);
+                serverHostTextBox.Text = Lang.Text.Get(74274);
                 sSourceHint = Lang.Text.Get(74401);
                 sSelectedDownloadFormat = Lang.Text.Get(74432);
                 return;
             }
             else if (iSelectedSource == 70)
             {
-                textBox10.Text = Lang.Text.Get(74473);
+                serverHostTextBox.Text = Lang.Text.Get(74473);
                 sSourceHint = Lang.Text.Get(74508);
                 sSelectedDownloadFormat = Lang.Text.Get(74525);
                 return;
             }
             else if (iSelectedSource == 71)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(74552);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 72)
             {
-                textBox10.Text = Lang.Text.Get(74567);
+                serverHostTextBox.Text = Lang.Text.Get(74567);
                 sSourceHint = Lang.Text.Get(74590);
                 sSelectedDownloadFormat = Lang.Text.Get(74603);
                 return;
             }
             else if (iSelectedSource == 73)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(74618);
                 sSelectedDownloadFormat = string.Empty;
                 return;
@@ -1049,28 +1049,28 @@ namespace QuadeRio
 
             else if (iSelectedSource == 76)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(70144);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 77)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(70174);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 78)
             {
-                textBox10.Text = Lang.Text.Get(74631);
+                serverHostTextBox.Text = Lang.Text.Get(74631);
                 sSourceHint = Lang.Text.Get(74662);
                 sSelectedDownloadFormat = Lang.Text.Get(74671);
                 return;
             }
             else if (iSelectedSource == 79)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(70163);
                 sSelectedDownloadFormat = string.Empty;
                 return;
@@ -1113,7 +1113,7 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 83)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(74789);
                 sSelectedDownloadFormat = string.Empty;
                 iMaximumMessages = 143;
@@ -1121,7 +1121,7 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 84)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(74802);
                 sSelectedDownloadFormat = string.Empty;
                 iMaximumMessages = 143;
@@ -1130,7 +1130,7 @@ namespace QuadeRio
 
             else if (iSelectedSource == 85)
             {
-                textBox10.Text = Lang.Text.Get(74825);
+                serverHostTextBox.Text = Lang.Text.Get(74825);
                 sSourceHint = Lang.Text.Get(74858);
                 sSelectedDownloadFormat = Lang.Text.Get(74873);
                 return;
@@ -1138,28 +1138,28 @@ namespace QuadeRio
 
             else if (iSelectedSource == 86)
             {
-                textBox10.Text = Lang.Text.Get(74898);
+                serverHostTextBox.Text = Lang.Text.Get(74898);
                 sSourceHint = Lang.Text.Get(74935);
                 sSelectedDownloadFormat = Lang.Text.Get(74946);
                 return;
             }
             else if (iSelectedSource == 87)
             {
-                textBox10.Text = Lang.Text.Get(74965);
+                serverHostTextBox.Text = Lang.Text.Get(74965);
                 sSourceHint = Lang.Text.Get(74992);
                 sSelectedDownloadFormat = Lang.Text.Get(75003);
                 return;
             }
             else if (iSelectedSource == 88)
             {
-                textBox10.Text = Lang.Text.Get(75022);
+                serverHostTextBox.Text = Lang.Text.Get(75022);
                 sSourceHint = Lang.Text.Get(75065);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 89)
             {
-                textBox10.Text = string.Empty;
+                serverHostTextBox.Text = string.Empty;
                 sSourceHint = Lang.Text.Get(75084);
                 sSelectedDownloadFormat = string.Empty;
                 return;
@@ -1191,7 +1191,7 @@ namespace QuadeRio
             {
                 // Source 91 shows the second caption and cbAppo2 together with a download format,
                 // and relabels the back control with its own key.
-                textBox10.Text = Lang.Text.Get(75156);
+                serverHostTextBox.Text = Lang.Text.Get(75156);
                 sSourceHint = Lang.Text.Get(75175);
                 sSelectedDownloadFormat = Lang.Text.Get(75198);
                 cbAppo2.Visible = true;

@@ -32,28 +32,28 @@ namespace QuadeRio
 
                     // The job thread is paused while the question is on screen, so it makes no
                     // further progress until the user answers.
-                    if (mailboxBackupProcessThread != null)
-                        mailboxBackupProcessThread.Suspend();
+                    if (conversionThread != null)
+                        conversionThread.Suspend();
                     String s = "Do you want to stop process?";
                     MessageBoxButtons devayap = MessageBoxButtons.YesNo;
 
-                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                     MessageBoxIcon.Question);
 
                     if (result == DialogResult.Yes)
                     {
                         // Only this flag is set; the thread is not aborted here, so stopping
-                        // depends entirely on IsExit.
-                        IsExit = true;
+                        // depends entirely on blStopProcess.
+                        blStopProcess = true;
                     }
                     else
-                        IsExit = false;
+                        blStopProcess = false;
 
 
                     // Resumed on both answers, since the thread was paused above whatever the user
                     // chooses.
-                    if (mailboxBackupProcessThread != null)
-                        mailboxBackupProcessThread.Resume();
+                    if (conversionThread != null)
+                        conversionThread.Resume();
                     return;
                 }
 
@@ -69,7 +69,7 @@ namespace QuadeRio
                             String s = "Please enter valid email address for action.";
                             MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                            MessageBox.Show(s, FormWindowTitle, devayap,
+                            MessageBox.Show(s, messageBoxTitle, devayap,
                         MessageBoxIcon.Warning);
                             return;
                         }
@@ -79,7 +79,7 @@ namespace QuadeRio
                             String s = "Please enter email account password.";
                             MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                         MessageBoxIcon.Warning);
                             return;
                         }
@@ -89,7 +89,7 @@ namespace QuadeRio
                             String s = "Please Set NSF files for searching location.";
                             MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                         MessageBoxIcon.Warning);
                             return;
                         }
@@ -99,7 +99,7 @@ namespace QuadeRio
                             String s = "Please Set EML selected with path to split for output directory.";
                             MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                         MessageBoxIcon.Warning);
                             return;
                         }
@@ -109,7 +109,7 @@ namespace QuadeRio
                             String s = "Please Set EML selected with path to import in Live Exchange for Input directory.";
                             MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                            DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                         MessageBoxIcon.Warning);
                             return;
                         }
@@ -121,14 +121,14 @@ namespace QuadeRio
                         String s = "Please enter valid source email address for action.";
                         MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                        DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                        DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                     MessageBoxIcon.Warning);
                         return;
                     }
                 List<string> lstSelectedTags = new List<string>();
                 // GetSelectedNodes returns the selected paths and fills lstSelectedTags through
                 // ref; the two lists are stored together as ListSelectedPath and ListSelectedTags.
-                List<string> lst = GetSelectedNodes(treeViewFolders.Nodes, ref lstSelectedTags);
+                List<string> lst = GetSelectedNodes(folderTreeView.Nodes, ref lstSelectedTags);
                 if (lst.Count == 0)
                 {
                     String s = "Please Select at least one Folder.";
@@ -138,7 +138,7 @@ namespace QuadeRio
                         s = "Please select at least one mailbox.";
                     MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                     MessageBoxIcon.Warning);
                     return;
                 }
@@ -153,7 +153,7 @@ namespace QuadeRio
                 ReloadFolder = strSourceDirectory;
                 // The folder progress bar counts one step per selected item, for example 5
                 // selected folders give a maximum of 5.
-                progBarFolder.Maximum = srcMboxFiles.Count;
+                overallProgressBar.Maximum = srcMboxFiles.Count;
 
 
                 if (srcMboxFiles.Count == 0)
@@ -161,7 +161,7 @@ namespace QuadeRio
                     String s = "Please Select at least one Folder.";
                     MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                     MessageBoxIcon.Warning);
                     return;
                 }
@@ -171,7 +171,7 @@ namespace QuadeRio
 
                     // Answering No leaves the form unchanged with nothing started; only the log
                     // header and the cleanup below depend on going ahead.
-                    if (MessageBox.Show("Backup of Groupwise GWS account may not be 100% as Maibox-Size may creater or larger than 4GB. You may face 'Index of out of bound Error'. We recommednd you to use this tool through PRIRINIA VPN, if you are using LIVE Groupwise GWS server. Are you sure to proceed?", FormWindowTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                    if (MessageBox.Show("Backup of Groupwise GWS account may not be 100% as Maibox-Size may creater or larger than 4GB. You may face 'Index of out of bound Error'. We recommednd you to use this tool through PRIRINIA VPN, if you are using LIVE Groupwise GWS server. Are you sure to proceed?", messageBoxTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         return;
                 }
                 // Runs for every type except 36, before the log header is written; type 36 keeps
@@ -373,14 +373,14 @@ namespace QuadeRio
                 {
                     if (chkSplitMailFolder.Checked)
                     {
-                        tabBackup.TabPages.Remove(tabMailFilter);
-                        tabBackup.TabPages.Insert(2, tabMailFilter);
+                        wizardTabControl.TabPages.Remove(tabMailFilter);
+                        wizardTabControl.TabPages.Insert(2, tabMailFilter);
                         LoadMailFilter.ClearObjects();
                         LoadMailFilter.Objects = null;
                         // Under automation the tab switch is skipped so the unattended run keeps
                         // the current page.
                         if (!ChkAutomation.Checked)
-                            tabBackup.SelectedIndex = 2;
+                            wizardTabControl.SelectedIndex = 2;
                     }
                 }
 
@@ -461,25 +461,25 @@ namespace QuadeRio
                         // Types 2, 3 and 11 share one job, as do 6 and 7. Any Local type not
                         // listed keeps whatever thread object the field already holds.
                         if (RadioBtnMigratorType == 2 || RadioBtnMigratorType == 3)// E-MailBackUp Gmail and Office365
-                            mailboxBackupProcessThread = new Thread(E_MailBackup_Office365_GmailProcess);
+                            conversionThread = new Thread(E_MailBackup_Office365_GmailProcess);
                         else if (RadioBtnMigratorType == 1)// Zimbra
-                            mailboxBackupProcessThread = new Thread(ZimbraProcess);
+                            conversionThread = new Thread(ZimbraProcess);
                         else if (RadioBtnMigratorType == 4)// Icloud
-                            mailboxBackupProcessThread = new Thread(ICloudProcess);
+                            conversionThread = new Thread(ICloudProcess);
                         else if (RadioBtnMigratorType == 5)// Outlook
-                            mailboxBackupProcessThread = new Thread(OutlookProcess);
+                            conversionThread = new Thread(OutlookProcess);
                         else if (RadioBtnMigratorType == 6 || RadioBtnMigratorType == 7)// Zoho Mail, G-Suite
-                            mailboxBackupProcessThread = new Thread(ZohoMailProcess);
+                            conversionThread = new Thread(ZohoMailProcess);
                         else if (RadioBtnMigratorType == 8)//  Yahoo Mail
-                            mailboxBackupProcessThread = new Thread(YahooMailProcess);
+                            conversionThread = new Thread(YahooMailProcess);
                         else if (RadioBtnMigratorType == 9)// Amazon WorkMail
-                            mailboxBackupProcessThread = new Thread(WorkMailProcess);
+                            conversionThread = new Thread(WorkMailProcess);
                         else if (RadioBtnMigratorType == 10)// Rediff
-                            mailboxBackupProcessThread = new Thread(RediffMailProcess);
+                            conversionThread = new Thread(RediffMailProcess);
                         else if (RadioBtnMigratorType == 11)
-                            mailboxBackupProcessThread = new Thread(E_MailBackup_Office365_GmailProcess);
+                            conversionThread = new Thread(E_MailBackup_Office365_GmailProcess);
                         else if (RadioBtnMigratorType == 12)//Office365 to Office365..
-                            mailboxBackupProcessThread = new Thread(Office365_To_Office365_Migrator);
+                            conversionThread = new Thread(Office365_To_Office365_Migrator);
                         else if (RadioBtnMigratorType == 14)
                         {
                             DateTime mydate = DateTime.Now;
@@ -500,7 +500,7 @@ namespace QuadeRio
                                 txtApplicationPath.Text = txtApplicationPath.Text + "\\Import";
                             }
                             Directory.CreateDirectory(txtApplicationPath.Text);
-                            mailboxBackupProcessThread = new Thread(Import_LiveExchange_Process);
+                            conversionThread = new Thread(Import_LiveExchange_Process);
                         }
                         else if (RadioBtnMigratorType == 15)
                         {
@@ -512,12 +512,12 @@ namespace QuadeRio
                             // A file named "IceWarp_" plus the run date is created under the app
                             // data folder, then a sibling "_Folder" directory becomes the output
                             // path. The user's chosen path is replaced for this type.
-                            strIceWarpPath = strAppDataPath + "\\" + "IceWarp_" + strDate;
+                            strIceWarpPath = appDataPath + "\\" + "IceWarp_" + strDate;
                             System.IO.File.Create(strIceWarpPath).Dispose();
-                            strIceWarpPath = strAppDataPath + "\\" + "IceWarp_" + strDate + "_Folder";
+                            strIceWarpPath = appDataPath + "\\" + "IceWarp_" + strDate + "_Folder";
                             Directory.CreateDirectory(strIceWarpPath);
                             txtApplicationPath.Text = strIceWarpPath;
-                            mailboxBackupProcessThread = new Thread(IceWarpProcess);
+                            conversionThread = new Thread(IceWarpProcess);
                         }
                         else if (RadioBtnMigratorType == 16)
                         {
@@ -534,26 +534,26 @@ namespace QuadeRio
                                 txtApplicationPath.Text = txtApplicationPath.Text + "\\Exchange";
                             }
                             Directory.CreateDirectory(txtApplicationPath.Text);
-                            mailboxBackupProcessThread = new Thread(ExchangeProcess);
+                            conversionThread = new Thread(ExchangeProcess);
                         }
                         else if (RadioBtnMigratorType == 17)
-                            mailboxBackupProcessThread = new Thread(Godaddy_E_MailBackup_Office365_GmailProcess);
+                            conversionThread = new Thread(Godaddy_E_MailBackup_Office365_GmailProcess);
                         else if (RadioBtnMigratorType == 22)
-                            mailboxBackupProcessThread = new Thread(DominoProcess);
+                            conversionThread = new Thread(DominoProcess);
                         else if (RadioBtnMigratorType == 23)
-                            mailboxBackupProcessThread = new Thread(GroupwiseProcess);
+                            conversionThread = new Thread(GroupwiseProcess);
                         else if (RadioBtnMigratorType == 24)
-                            mailboxBackupProcessThread = new Thread(GroupwiseServerProcess);
+                            conversionThread = new Thread(GroupwiseServerProcess);
                         else if (RadioBtnMigratorType == 25)
-                            mailboxBackupProcessThread = new Thread(NotesProcess);
+                            conversionThread = new Thread(NotesProcess);
                         else if (RadioBtnMigratorType == 26)
-                            mailboxBackupProcessThread = new Thread(GoogleVaultProcess);
+                            conversionThread = new Thread(GoogleVaultProcess);
                         else if (RadioBtnMigratorType == 35)
-                            mailboxBackupProcessThread = new Thread(Notes_Calender_ProcessThread);
+                            conversionThread = new Thread(Notes_Calender_ProcessThread);
 
                         // Inputs are locked only when a job thread exists, so settings cannot
                         // change under a running job.
-                        if (mailboxBackupProcessThread != null)
+                        if (conversionThread != null)
                         {
                             btnStartSave.Text = "STOP Process";
                             btnBack.Enabled = false;
@@ -583,17 +583,17 @@ namespace QuadeRio
                             chkSelectMailFolder.Enabled = false;
                             chkSelectMigrateFolder.Enabled = false;
                         }
-                        mailboxBackupProcessThread.Start();
+                        conversionThread.Start();
 
                     }
                     else if (CheckMigratorType == "Cloud")
                     {
                         // The Cloud route handles only types 0 and 13.
                         if (RadioBtnMigratorType == 0)
-                            mailboxBackupProcessThread = new Thread(MsgStoreProcess);
+                            conversionThread = new Thread(MsgStoreProcess);
                         else if (RadioBtnMigratorType == 13)//Msg files to any email..
-                            mailboxBackupProcessThread = new Thread(MSGFilesProxessThread);
-                        if (mailboxBackupProcessThread != null)
+                            conversionThread = new Thread(MSGFilesProxessThread);
+                        if (conversionThread != null)
                         {
                             btnStartSave.Text = "STOP Process";
                             btnBrowse.Enabled = false;
@@ -622,7 +622,7 @@ namespace QuadeRio
                             chkSelectMailFolder.Enabled = false;
                             chkSelectMigrateFolder.Enabled = false;
                         }
-                        mailboxBackupProcessThread.Start();
+                        conversionThread.Start();
                     }
                 }
                 else
@@ -630,7 +630,7 @@ namespace QuadeRio
                     String s = "Please Set default path for backup.";
                     MessageBoxButtons devayap = MessageBoxButtons.OK;
 
-                    DialogResult result = MessageBox.Show(s, FormWindowTitle, devayap,
+                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
                     MessageBoxIcon.Warning);
                     // Only a warning is shown and the status refreshed; no job starts and the
                     // inputs stay editable.

@@ -18,11 +18,11 @@ namespace QuadeRio
     public partial class Wizard : Form
     {
         /// <summary>
-        /// Checks the account for the current sourceType and reports progress through
+        /// Checks the account for the current iSelectedSource and reports progress through
         /// SetLoginStatus. The status is 0 before each connection attempt, 1 on success and -1 on
         /// final failure. It is -2 only during the first auto-detect attempt for the two providers
-        /// compared against detectedProvider. Branches are tested in order and each returns once it
-        /// has run. sourceType 0 and 1 reach different branches depending on adminModeCheckBox and
+        /// compared against gAppExe. Branches are tested in order and each returns once it
+        /// has run. iSelectedSource 0 and 1 reach different branches depending on useAdminCheckBox and
         /// useGmailApiCheckBox, and otherwise fall through to the later checks. Apart from the
         /// awaited MSAL token request, the work runs synchronously, so network waits block the
         /// caller.
@@ -33,7 +33,7 @@ namespace QuadeRio
             // and only after their input validation passes. The EWS, directory, Gmail API and
             // Chilkat branches, and any branch whose validation fails, leave it at 1.
             loginCheckState = 1;
-            if (sourceType == 41 || sourceType == 75)
+            if (iSelectedSource == 41 || iSelectedSource == 75)
             {
                 // A SecurityProtocol of 0 is SystemDefault, which lets the OS choose the TLS
                 // version; only an explicit setting is replaced with TLS 1.2. The setting is
@@ -54,7 +54,7 @@ namespace QuadeRio
                 {
                     SetLoginStatus(0);
                     string client_Url = Strings.Get(69955) +
-                                        serverTextBox.Text +
+                                        serverHostTextBox.Text +
                                         Strings.Get(69972);
                     // The account text is split at the first occurrence of the 10209 separator.
                     // Everything before it is the domain and everything after it is the user name.
@@ -78,7 +78,7 @@ namespace QuadeRio
                     // Listing all mailboxes is best-effort. Any failure is swallowed and
                     // exchangeMailboxes keeps its previous value, so an account without rights to
                     // list them still passes the login check.
-                    if (adminModeCheckBox.Checked)
+                    if (useAdminCheckBox.Checked)
                     {
                         try
                         {
@@ -94,11 +94,11 @@ namespace QuadeRio
                     var folderInfo = ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
                     ieWSClient.Dispose();
                     // The split parts and the endpoint are stored only after the inbox read
-                    // succeeds. A failed attempt leaves userName, userDomain and ewsServiceUrl as
+                    // succeeds. A failed attempt leaves userName, userDomain and ewsUrl as
                     // they were. From here on, userName holds only the part after the separator.
                     userName = username;
                     userDomain = domain;
-                    ewsServiceUrl = client_Url;
+                    ewsUrl = client_Url;
                     RefreshLoginControls();
                     blExchangeLogin = true;
                     SetLoginStatus(1);
@@ -119,14 +119,14 @@ namespace QuadeRio
                 return;
             }
 
-            if (sourceType == 5 || sourceType == 6 || sourceType == 74 || sourceType == 92)
+            if (iSelectedSource == 5 || iSelectedSource == 6 || iSelectedSource == 74 || iSelectedSource == 92)
             {
                 IEWSClient ieWSClient = null;
                 try
                 {
-                    if (autoDetectEnabled &&
-                        (detectedProvider == Strings.Get(10330) ||
-                         detectedProvider == Strings.Get(10363)) &&
+                    if (isMigrationType &&
+                        (gAppExe == Strings.Get(10330) ||
+                         gAppExe == Strings.Get(10363)) &&
                         autoDetectAttempt == 1)
                         SetLoginStatus(-2);
                     else
@@ -140,7 +140,7 @@ namespace QuadeRio
                     // the login failure handler instead of being ignored.
                     if ((int)ServicePointManager.SecurityProtocol != 0)
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    if (sourceType == 5 || sourceType == 92)
+                    if (iSelectedSource == 5 || iSelectedSource == 92)
                     {
                         // The authority is the public Azure cloud with the tenant from 87609. The
                         // final true asks MSAL to validate that authority.
@@ -150,23 +150,23 @@ namespace QuadeRio
                             .Build();
                         IPublicClientApplication pca2 = pca;
                         string[] scopes = new string[] { Strings.Get(42465) };
-                        // The auto-detect first attempt and sourceType 92 pass default
+                        // The auto-detect first attempt and iSelectedSource 92 pass default
                         // SystemWebViewOptions to the interactive sign-in. Every other case uses
                         // MSAL's interactive defaults. Both paths wrap the access token in the
                         // same way. A cancelled or failed sign-in throws into the failure handler
                         // below.
-                        if (autoDetectEnabled &&
-                            (detectedProvider == Strings.Get(10330) ||
-                             detectedProvider == Strings.Get(10363)) &&
+                        if (isMigrationType &&
+                            (gAppExe == Strings.Get(10330) ||
+                             gAppExe == Strings.Get(10363)) &&
                             autoDetectAttempt == 1 ||
-                            sourceType == 92)
+                            iSelectedSource == 92)
                         {
                             AuthenticationResult authenticationResult = await pca2
                                 .AcquireTokenInteractive(scopes)
                                 .WithSystemWebViewOptions(new SystemWebViewOptions())
                                 .ExecuteAsync();
                             string accessToken = authenticationResult.AccessToken;
-                            oauthCredential = new OAuthNetworkCredential(accessToken);
+                            sourceNetworkCredential = new OAuthNetworkCredential(accessToken);
                         }
                         else
                         {
@@ -174,12 +174,12 @@ namespace QuadeRio
                                 .AcquireTokenInteractive(scopes)
                                 .ExecuteAsync();
                             string accessToken = authenticationResult.AccessToken;
-                            oauthCredential = new OAuthNetworkCredential(accessToken);
+                            sourceNetworkCredential = new OAuthNetworkCredential(accessToken);
                         }
 
-                        // The application instance is kept in publicClientApp so later code can
+                        // The application instance is kept in sourcePublicClientApp so later code can
                         // reuse it and its in-memory token cache.
-                        publicClientApp = pca2;
+                        sourcePublicClientApp = pca2;
                     }
 
                     List<string> list = new List<string>();
@@ -198,9 +198,9 @@ namespace QuadeRio
                     {
                         try
                         {
-                            if (sourceType == 5 || sourceType == 92)
+                            if (iSelectedSource == 5 || iSelectedSource == 92)
                             {
-                                IEWSClient ieWSClient2 = EWSClient.GetEWSClient(list[i], (ICredentials)oauthCredential);
+                                IEWSClient ieWSClient2 = EWSClient.GetEWSClient(list[i], (ICredentials)sourceNetworkCredential);
                                 ieWSClient = ieWSClient2;
                             }
                             else
@@ -220,8 +220,8 @@ namespace QuadeRio
 
                     // Mailbox listing is attempted only for sourceTypes 5 and 92. As in the first
                     // EWS branch, failures are ignored.
-                    if (sourceType == 5 || sourceType == 92)
-                        if (adminModeCheckBox.Checked)
+                    if (iSelectedSource == 5 || iSelectedSource == 92)
+                        if (useAdminCheckBox.Checked)
                         {
                             try
                             {
@@ -241,16 +241,16 @@ namespace QuadeRio
                 }
                 catch (Exception)
                 {
-                    if (autoDetectEnabled &&
-                        (detectedProvider == Strings.Get(10330) ||
-                         detectedProvider == Strings.Get(10363)) &&
+                    if (isMigrationType &&
+                        (gAppExe == Strings.Get(10330) ||
+                         gAppExe == Strings.Get(10363)) &&
                         autoDetectAttempt == 1)
                     {
                         // During the first auto-detect attempt for either provider compared
-                        // against detectedProvider, a failure here shows no message. sourceType is
+                        // against gAppExe, a failure here shows no message. iSelectedSource is
                         // set to 7 so the IMAP branch can be tried next. The IMAP branch's own
                         // final failure handler switches back to 5 under the same condition.
-                        sourceType = 7;
+                        iSelectedSource = 7;
                     }
                     else
                     {
@@ -267,10 +267,10 @@ namespace QuadeRio
                 return;
             }
 
-            // Admin mode for sourceType 0 or 1 lists every user in the domain through the
+            // Admin mode for iSelectedSource 0 or 1 lists every user in the domain through the
             // Directory API, using a service account.
-            if (sourceType == 0 || sourceType == 1)
-                if (adminModeCheckBox.Checked)
+            if (iSelectedSource == 0 || iSelectedSource == 1)
+                if (useAdminCheckBox.Checked)
                 {
                     try
                     {
@@ -282,10 +282,10 @@ namespace QuadeRio
                         domainUserNames.Clear();
                         string[] array = new string[1]
                             { Strings.Get(87992) };
-                        serviceAccountParameters = new SACInitializeParameters(serviceAccountTextBox.Text,
+                        sacInitializeParameters = new SACInitializeParameters(serviceAccountTextBox.Text,
                             keyFileTextBox.Text, adminEmailTextBox.Text, array);
                         SetUserCount(0);
-                        DirectoryService directoryService = DirectoryServiceFactory.CreateDirectoryService(serviceAccountParameters);
+                        DirectoryService directoryService = DirectoryServiceFactory.CreateDirectoryService(sacInitializeParameters);
                         try
                         {
                             UsersResource.ListRequest listRequest = directoryService.Users.List();
@@ -297,7 +297,7 @@ namespace QuadeRio
                                 // A break inside the user loop only leaves that page; this check
                                 // then ends paging. Stopping still reports success with the users
                                 // gathered so far.
-                                if (stopRequested)
+                                if (blStopProcess)
                                 {
                                     break;
                                 }
@@ -316,7 +316,7 @@ namespace QuadeRio
                                     // page is still read.
                                     try
                                     {
-                                        if (stopRequested)
+                                        if (blStopProcess)
                                         {
                                             break;
                                         }
@@ -361,7 +361,7 @@ namespace QuadeRio
                     }
                 }
 
-            if (sourceType == 7)
+            if (iSelectedSource == 7)
             {
                 // Invalid input returns without touching the login status, and loginCheckState
                 // stays 1.
@@ -463,23 +463,23 @@ namespace QuadeRio
                         catch
                         {
                             imapClient?.Dispose();
-                            if (autoDetectEnabled)
-                                if (detectedProvider ==
+                            if (isMigrationType)
+                                if (gAppExe ==
                                     Strings.Get(10330) ||
-                                    detectedProvider ==
+                                    gAppExe ==
                                     Strings.Get(10363))
-                                    if (sourceType == 7 &&
+                                    if (iSelectedSource == 7 &&
                                         autoDetectAttempt == 1)
                                     {
-                                        // Setting sourceType to 5 and calling RetryLogin hands the
+                                        // Setting iSelectedSource to 5 and calling RetryLogin hands the
                                         // attempt to the token-based EWS route. That route's
-                                        // failure handler sets sourceType back to 7 under the same
+                                        // failure handler sets iSelectedSource back to 7 under the same
                                         // auto-detect condition. So finding 7 here after the retry
                                         // is read as both routes having failed.
                                         SetLoginStatus(-2);
-                                        sourceType = 5;
+                                        iSelectedSource = 5;
                                         RetryLogin();
-                                        if (sourceType == 7)
+                                        if (iSelectedSource == 7)
                                         {
                                             SetLoginStatus(-1);
                                         }
@@ -503,10 +503,10 @@ namespace QuadeRio
                 }
             }
 
-            // This follows the same three-host pattern as sourceType 7, with hosts 67702, 67950
+            // This follows the same three-host pattern as iSelectedSource 7, with hosts 67702, 67950
             // and 67887. There is no auto-detect switch, so the last failure always shows the
             // message.
-            if (sourceType == 8)
+            if (iSelectedSource == 8)
             {
                 if (IsImapInputInvalid())
                 {
@@ -608,13 +608,13 @@ namespace QuadeRio
                 }
             }
 
-            if (sourceType == 19 || sourceType == 90)
+            if (iSelectedSource == 19 || iSelectedSource == 90)
             {
                 try
                 {
                     // Any earlier Chilkat session is closed first. Errors are ignored, including
                     // those from a field that was never set.
-                    chilkatImap.Disconnect();
+                    imapClient.Disconnect();
                 }
                 catch
                 {
@@ -622,10 +622,10 @@ namespace QuadeRio
 
                 try
                 {
-                    chilkatImap = new Chilkat.Imap();
+                    imapClient = new Chilkat.Imap();
                     // A failed unlock shows a message and returns without changing the login
                     // status.
-                    bool num11 = chilkatImap.UnlockComponent(
+                    bool num11 = imapClient.UnlockComponent(
                         Strings.Get(34617));
                     if (!num11)
                     {
@@ -639,35 +639,35 @@ namespace QuadeRio
 
                     try
                     {
-                        if (sourceType == 19)
+                        if (iSelectedSource == 19)
                         {
                             SetLoginStatus(0);
                             string empty = userName;
-                            chilkatImap.Ssl = true;
-                            chilkatImap.Port = serverPort;
+                            imapClient.Ssl = true;
+                            imapClient.Port = serverPort;
                             int num12 = empty.IndexOf('@');
                             if (num12 != -1)
                                 mailDomain = empty.Substring(num12 + 1);
                             else
                                 mailDomain =
                                     Strings.Get(88531);
-                            bool num13 = chilkatImap.Connect(serverTextBox.Text);
+                            bool num13 = imapClient.Connect(serverHostTextBox.Text);
                             // Starting as true means a failed Connect alone is enough to trigger
                             // the failure message below.
                             bool num14 = true;
                             if (num13)
                             {
-                                num14 = chilkatImap.Login(userName,
+                                num14 = imapClient.Login(userName,
                                     password);
                                 if (num14)
                                 {
                                     // Listing mailboxes confirms the session works; the list
                                     // itself is not used.
                                     Chilkat.Mailboxes mailboxes =
-                                        chilkatImap.ListMailboxes("", Strings.Get(3528));
-                                    bool num15 = chilkatImap.Disconnect();
+                                        imapClient.ListMailboxes("", Strings.Get(3528));
+                                    bool num15 = imapClient.Disconnect();
                                     userName = empty;
-                                    chilkatHost = serverTextBox.Text;
+                                    chilkatHost = serverHostTextBox.Text;
                                     RefreshLoginControls();
                                     blImapLogin = true;
                                     SetLoginStatus(1);
@@ -683,7 +683,7 @@ namespace QuadeRio
                                     MessageBoxIcon.Exclamation);
                                 try
                                 {
-                                    bool num17 = chilkatImap.Disconnect();
+                                    bool num17 = imapClient.Disconnect();
                                 }
                                 catch
                                 {
@@ -703,20 +703,20 @@ namespace QuadeRio
                         {
                             SetLoginStatus(0);
                             string empty2 = userName;
-                            chilkatImap.Ssl = true;
+                            imapClient.Ssl = true;
                             if (att == 1)
-                                chilkatImap.Port = 143;
+                                imapClient.Port = 143;
                             else
-                                chilkatImap.Port = serverPort;
+                                imapClient.Port = serverPort;
                             int num18 = empty2.IndexOf('@');
                             if (num18 != -1)
                                 mailDomain = empty2.Substring(num18 + 1);
                             else
                                 mailDomain =
                                     Strings.Get(88531);
-                            bool num19 = chilkatImap.Connect(
+                            bool num19 = imapClient.Connect(
                                 Strings.Get(89046));
-                            // Starts true for the same reason as in the sourceType 19 path: a
+                            // Starts true for the same reason as in the iSelectedSource 19 path: a
                             // failed Connect alone leads to the fallback hosts.
                             bool num20 = true;
                             if (num19)
@@ -725,11 +725,11 @@ namespace QuadeRio
                                 // by mailDomain, that suffix is appended. It is used both for the
                                 // login and for the name stored on success.
                                 if (userName.ToLower().Trim().Contains(Strings.Get(50904) + mailDomain))
-                                    num20 = chilkatImap.Login(userName,
+                                    num20 = imapClient.Login(userName,
                                         password);
                                 else
                                 {
-                                    num20 = chilkatImap.Login(
+                                    num20 = imapClient.Login(
                                         empty2 + (Strings.Get(50904) + mailDomain), password);
                                     empty2 += Strings.Get(50904) + mailDomain;
                                 }
@@ -737,8 +737,8 @@ namespace QuadeRio
                                 if (num20)
                                 {
                                     Chilkat.Mailboxes mailboxes =
-                                        chilkatImap.ListMailboxes("", Strings.Get(3528));
-                                    bool num21 = chilkatImap.Disconnect();
+                                        imapClient.ListMailboxes("", Strings.Get(3528));
+                                    bool num21 = imapClient.Disconnect();
                                     userName = empty2;
                                     chilkatHost = Strings.Get(89046);
                                     RefreshLoginControls();
@@ -752,7 +752,7 @@ namespace QuadeRio
                             {
                                 try
                                 {
-                                    chilkatImap.Disconnect();
+                                    imapClient.Disconnect();
                                 }
                                 catch
                                 {
@@ -760,14 +760,14 @@ namespace QuadeRio
 
                                 // The fallback hosts are built from mailDomain, and chilkatHost
                                 // records whichever one connected.
-                                num19 = chilkatImap.Connect(Strings.Get(76719) +
+                                num19 = imapClient.Connect(Strings.Get(76719) +
                                     mailDomain);
                                 if (num19)
                                     chilkatHost =
                                         Strings.Get(76719) + mailDomain;
                                 else
                                 {
-                                    num19 = chilkatImap.Connect(
+                                    num19 = imapClient.Connect(
                                         Strings.Get(89101) + mailDomain);
                                     if (num19)
                                         chilkatHost =
@@ -777,11 +777,11 @@ namespace QuadeRio
                                 if (num19)
                                 {
                                     if (userName.ToLower().Trim().Contains(Strings.Get(50904) + mailDomain))
-                                        num20 = chilkatImap.Login(userName,
+                                        num20 = imapClient.Login(userName,
                                             password);
                                     else
                                     {
-                                        num20 = chilkatImap.Login(
+                                        num20 = imapClient.Login(
                                             empty2 + (Strings.Get(50904) + mailDomain), password);
                                         empty2 += Strings.Get(50904) + mailDomain;
                                     }
@@ -800,7 +800,7 @@ namespace QuadeRio
                                         RefreshLoginControls();
                                         try
                                         {
-                                            bool num24 = chilkatImap.Disconnect();
+                                            bool num24 = imapClient.Disconnect();
                                         }
                                         catch
                                         {
@@ -815,7 +815,7 @@ namespace QuadeRio
                                     if (att == 1)
                                         serverPort = 143;
                                     Chilkat.Mailboxes mailboxes =
-                                        chilkatImap.ListMailboxes("", Strings.Get(3528));
+                                        imapClient.ListMailboxes("", Strings.Get(3528));
                                     // A null list on the second pass ends the loop as a
                                     // failed sign-in.
                                     if (mailboxes == null)
@@ -825,7 +825,7 @@ namespace QuadeRio
                                         continue;
                                     }
 
-                                    bool num25 = chilkatImap.Disconnect();
+                                    bool num25 = imapClient.Disconnect();
                                     userName = empty2;
                                     RefreshLoginControls();
                                     blImapLogin = true;
@@ -845,7 +845,7 @@ namespace QuadeRio
                                         MessageBoxIcon.Hand);
                                     try
                                     {
-                                        chilkatImap.Disconnect();
+                                        imapClient.Disconnect();
                                     }
                                     catch
                                     {
@@ -869,7 +869,7 @@ namespace QuadeRio
                             MessageBoxIcon.Hand);
                         try
                         {
-                            bool num28 = chilkatImap.Disconnect();
+                            bool num28 = imapClient.Disconnect();
                         }
                         catch
                         {
@@ -893,13 +893,13 @@ namespace QuadeRio
                 return;
             }
 
-            if (sourceType == 33 || sourceType == 34 ||
-                sourceType == 35 || sourceType == 36 ||
-                sourceType == 37 || sourceType == 71 ||
-                sourceType == 73 || sourceType == 76 ||
-                sourceType == 77 || sourceType == 79 ||
-                sourceType == 83 || sourceType == 84 ||
-                sourceType == 89)
+            if (iSelectedSource == 33 || iSelectedSource == 34 ||
+                iSelectedSource == 35 || iSelectedSource == 36 ||
+                iSelectedSource == 37 || iSelectedSource == 71 ||
+                iSelectedSource == 73 || iSelectedSource == 76 ||
+                iSelectedSource == 77 || iSelectedSource == 79 ||
+                iSelectedSource == 83 || iSelectedSource == 84 ||
+                iSelectedSource == 89)
             {
                 if (IsImapInputInvalid())
                 {
@@ -1004,21 +1004,21 @@ namespace QuadeRio
                         {
                             SetLoginStatus(-1);
                             MessageBoxButtons button10 = MessageBoxButtons.OK;
-                            // sourceType 34 gets its own failure message; the rest of this group
+                            // iSelectedSource 34 gets its own failure message; the rest of this group
                             // get the 90835 message.
-                            if (sourceType == 0 || sourceType == 1)
+                            if (iSelectedSource == 0 || iSelectedSource == 1)
                             {
                                 DialogResult result10 = System.Windows.Forms.MessageBox.Show(
                                     Strings.Get(68013),
                                     messageBoxTitle, button10, MessageBoxIcon.Exclamation);
                             }
-                            else if (sourceType == 10)
+                            else if (iSelectedSource == 10)
                             {
                                 System.Windows.Forms.MessageBox.Show(
                                     Strings.Get(89637),
                                     messageBoxTitle, button10, MessageBoxIcon.Exclamation);
                             }
-                            else if (sourceType == 34)
+                            else if (iSelectedSource == 34)
                             {
                                 DialogResult result10 = System.Windows.Forms.MessageBox.Show(
                                     Strings.Get(90313),
@@ -1040,7 +1040,7 @@ namespace QuadeRio
             // This follows the same three-host pattern, with hosts 67645, 69497 and 76662.
             // SecurityOptions.Auto is set only when a proxy is used; otherwise the client keeps
             // its default security options.
-            if (sourceType == 40)
+            if (iSelectedSource == 40)
             {
                 if (IsImapInputInvalid())
                 {
@@ -1146,10 +1146,10 @@ namespace QuadeRio
                 }
             }
 
-            // This POP3 check runs for any sourceType not handled above when auto-detect found the
+            // This POP3 check runs for any iSelectedSource not handled above when auto-detect found the
             // 30442 provider. It comes before the Gmail API and generic IMAP checks.
-            if (autoDetectEnabled)
-                if (detectedProvider == Strings.Get(30442))
+            if (isMigrationType)
+                if (gAppExe == Strings.Get(30442))
                 {
                     if (IsPopInputInvalid())
                     {
@@ -1167,12 +1167,12 @@ namespace QuadeRio
                         // the fallback sets SecurityOptions.Auto, and only when a proxy is used.
                         if (userName.ToLower().Trim().Contains(emailSuffix))
                         {
-                            pop3Client = new Pop3Client(serverTextBox.Text, serverPort,
+                            pop3Client = new Pop3Client(serverHostTextBox.Text, serverPort,
                                 text5, password);
                         }
                         else
                         {
-                            pop3Client = new Pop3Client(serverTextBox.Text, serverPort,
+                            pop3Client = new Pop3Client(serverHostTextBox.Text, serverPort,
                                 text5 + emailSuffix, password);
                             text5 += emailSuffix;
                         }
@@ -1186,10 +1186,10 @@ namespace QuadeRio
 
                         // Fetching mailbox info is the login proof. No timeout is set here, so the
                         // client's default applies.
-                        var mailboxInfo = pop3Client.GetMailboxInfo();
+                        var mailboxInfonew = pop3Client.GetMailboxInfo();
                         pop3Client.Dispose();
                         userName = text5;
-                        imapHost = serverTextBox.Text;
+                        imapHost = serverHostTextBox.Text;
                         RefreshLoginControls();
                         blPop3Login = true;
                         SetLoginStatus(1);
@@ -1201,7 +1201,7 @@ namespace QuadeRio
                         {
                             SetLoginStatus(0);
                             pop3Client.Dispose();
-                            pop3Client = new Pop3Client(serverTextBox.Text, serverPort,
+                            pop3Client = new Pop3Client(serverHostTextBox.Text, serverPort,
                                 userName, password);
                             if (useProxyCheckBox.Checked)
                             {
@@ -1211,9 +1211,9 @@ namespace QuadeRio
                                 pop3Client.Proxy = proxy5;
                             }
 
-                            var mailboxInfo = pop3Client.GetMailboxInfo();
+                            var mailboxInfonew = pop3Client.GetMailboxInfo();
                             pop3Client.Dispose();
-                            imapHost = serverTextBox.Text;
+                            imapHost = serverHostTextBox.Text;
                             RefreshLoginControls();
                             blPop3Login = true;
                             SetLoginStatus(1);
@@ -1226,8 +1226,8 @@ namespace QuadeRio
                                 Strings.Get(91163), messageBoxTitle, button12,
                                 MessageBoxIcon.Exclamation);
                             // After the message, a help target is opened through the shell, chosen
-                            // by sourceType and edition. sourceTypes not listed open nothing.
-                            if (sourceType == 0 || sourceType == 1)
+                            // by iSelectedSource and edition. Other sources open nothing.
+                            if (iSelectedSource == 0 || iSelectedSource == 1)
                                 if (isAlternateEdition)
                                 {
                                     Process process = Process.Start(Strings.Get(91491));
@@ -1236,7 +1236,7 @@ namespace QuadeRio
                                 {
                                     Process process2 = Process.Start(Strings.Get(78911));
                                 }
-                            else if (sourceType == 3)
+                            else if (iSelectedSource == 3)
                                 if (isAlternateEdition)
                                 {
                                     Process process3 = Process.Start(Strings.Get(78210));
@@ -1245,11 +1245,11 @@ namespace QuadeRio
                                 {
                                     Process process4 = Process.Start(Strings.Get(78301));
                                 }
-                            else if (sourceType == 10)
+                            else if (iSelectedSource == 10)
                                 Process.Start(Strings.Get(91582));
-                            else if (sourceType == 14)
+                            else if (iSelectedSource == 14)
                                 Process.Start(new ProcessStartInfo(Strings.Get(78549)));
-                            else if (sourceType == 91)
+                            else if (iSelectedSource == 91)
                                 Process.Start(new ProcessStartInfo(Strings.Get(78824)));
                         }
                     }
@@ -1257,7 +1257,7 @@ namespace QuadeRio
                     return;
                 }
 
-            if (sourceType == 0 || sourceType == 1)
+            if (iSelectedSource == 0 || iSelectedSource == 1)
                 if (useGmailApiCheckBox.Checked)
                 {
                     try
@@ -1274,12 +1274,12 @@ namespace QuadeRio
                         }
 
                         // Authorize returns the Gmail service and fills mailboxId and
-                        // gmailCredential through the ref parameters.
-                        gmailService = GmailApiAuthorizer.Authorize(
+                        // sourceGmailCredential through the ref parameters.
+                        sourceGmailService = GmailApiAuthorizer.Authorize(
                             gmailClientId, gmailClientSecret,
                             gmailScopes, gmailApplicationName,
                             adminEmailTextBox.Text, appDataPath, gmailTokenKey,
-                            ref mailboxId, ref gmailCredential,
+                            ref mailboxId, ref sourceGmailCredential,
                             appDataPath +
                             Strings.Get(91669));
                         // An empty mailboxId still counts as success but adds no account. A name
@@ -1304,17 +1304,17 @@ namespace QuadeRio
                     {
                         SetLoginStatus(-1);
                         MessageBoxButtons button13 = MessageBoxButtons.OK;
-                        if (sourceType == 0 || sourceType == 1)
+                        if (iSelectedSource == 0 || iSelectedSource == 1)
                             System.Windows.Forms.MessageBox.Show(
                                 Strings.Get(68013), messageBoxTitle, button13,
                                 MessageBoxIcon.Exclamation);
-                        else if (sourceType == 10)
+                        else if (iSelectedSource == 10)
                         {
                             DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
                                 Strings.Get(89637), messageBoxTitle, button13,
                                 MessageBoxIcon.Exclamation);
                         }
-                        else if (isAlternateEdition && sourceType == 3)
+                        else if (isAlternateEdition && iSelectedSource == 3)
                         {
                             System.Windows.Forms.MessageBox.Show(
                                 Strings.Get(91702), messageBoxTitle, button13,
@@ -1327,9 +1327,9 @@ namespace QuadeRio
                                 MessageBoxIcon.Exclamation);
                         }
 
-                        // As in the POP branch, a help target chosen by sourceType and edition is
+                        // As in the POP branch, a help target chosen by iSelectedSource and edition is
                         // opened after the message.
-                        if (sourceType == 0 || sourceType == 1)
+                        if (iSelectedSource == 0 || iSelectedSource == 1)
                             if (isAlternateEdition)
                             {
                                 Process process = Process.Start(Strings.Get(91491));
@@ -1338,7 +1338,7 @@ namespace QuadeRio
                             {
                                 Process process2 = Process.Start(Strings.Get(78911));
                             }
-                        else if (sourceType == 3)
+                        else if (iSelectedSource == 3)
                             if (isAlternateEdition)
                             {
                                 Process process3 = Process.Start(Strings.Get(78210));
@@ -1347,20 +1347,20 @@ namespace QuadeRio
                             {
                                 Process process4 = Process.Start(Strings.Get(78301));
                             }
-                        else if (sourceType == 10)
+                        else if (iSelectedSource == 10)
                         {
                             Process process6 = Process.Start(Strings.Get(91582));
                         }
-                        else if (sourceType == 13)
+                        else if (iSelectedSource == 13)
                         {
                             Process process7 = Process.Start(Strings.Get(78422));
                         }
-                        else if (sourceType == 14)
+                        else if (iSelectedSource == 14)
                         {
                             Process process8 = Process.Start(new ProcessStartInfo(
                                 Strings.Get(78549)));
                         }
-                        else if (sourceType == 91)
+                        else if (iSelectedSource == 91)
                         {
                             Process process5 = Process.Start(new ProcessStartInfo(
                                 Strings.Get(78824)));
@@ -1385,12 +1385,12 @@ namespace QuadeRio
                     // unchanged and sets Auto only with a proxy. Neither attempt sets a timeout.
                     if (userName.ToLower().Trim().Contains(emailSuffix))
                     {
-                        imapClient5 = new ImapClient(serverTextBox.Text, serverPort, text6,
+                        imapClient5 = new ImapClient(serverHostTextBox.Text, serverPort, text6,
                             password);
                     }
                     else
                     {
-                        imapClient5 = new ImapClient(serverTextBox.Text, serverPort,
+                        imapClient5 = new ImapClient(serverHostTextBox.Text, serverPort,
                             text6 + emailSuffix, password);
                         text6 += emailSuffix;
                     }
@@ -1407,7 +1407,7 @@ namespace QuadeRio
                         Strings.Get(39289));
                     imapClient5.Dispose();
                     userName = text6;
-                    imapHost = serverTextBox.Text;
+                    imapHost = serverHostTextBox.Text;
                     RefreshLoginControls();
                     blImapLogin = true;
                     SetLoginStatus(1);
@@ -1418,7 +1418,7 @@ namespace QuadeRio
                     {
                         SetLoginStatus(0);
                         imapClient5.Dispose();
-                        imapClient5 = new ImapClient(serverTextBox.Text, serverPort,
+                        imapClient5 = new ImapClient(serverHostTextBox.Text, serverPort,
                             userName, password);
                         if (useProxyCheckBox.Checked)
                         {
@@ -1431,7 +1431,7 @@ namespace QuadeRio
                         imapClient5.GetFolderInfo(
                             Strings.Get(39289));
                         imapClient5.Dispose();
-                        imapHost = serverTextBox.Text;
+                        imapHost = serverHostTextBox.Text;
                         RefreshLoginControls();
                         blImapLogin = true;
                         SetLoginStatus(1);
@@ -1441,19 +1441,19 @@ namespace QuadeRio
                         imapClient5?.Dispose();
                         SetLoginStatus(-1);
                         MessageBoxButtons button14 = MessageBoxButtons.OK;
-                        if (sourceType == 0 || sourceType == 1)
+                        if (iSelectedSource == 0 || iSelectedSource == 1)
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
                                 Strings.Get(68013), messageBoxTitle, button14,
                                 MessageBoxIcon.Exclamation);
                         }
-                        else if (sourceType == 10)
+                        else if (iSelectedSource == 10)
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
                                 Strings.Get(89637), messageBoxTitle, button14,
                                 MessageBoxIcon.Exclamation);
                         }
-                        else if (isAlternateEdition && sourceType == 3)
+                        else if (isAlternateEdition && iSelectedSource == 3)
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
                                 Strings.Get(91702), messageBoxTitle, button14,
@@ -1466,7 +1466,7 @@ namespace QuadeRio
                                 MessageBoxIcon.Exclamation);
                         }
 
-                        if (sourceType == 0 || sourceType == 1)
+                        if (iSelectedSource == 0 || iSelectedSource == 1)
                             if (isAlternateEdition)
                                 Process.Start(Strings.Get(91491));
                             else
@@ -1474,7 +1474,7 @@ namespace QuadeRio
                                 Process process10 = Process.Start(Strings.Get(
                                     78911));
                             }
-                        else if (sourceType == 3)
+                        else if (iSelectedSource == 3)
                             if (isAlternateEdition)
                             {
                                 Process process11 = Process.Start(Strings.Get(78210));
@@ -1483,18 +1483,18 @@ namespace QuadeRio
                             {
                                 Process process12 = Process.Start(Strings.Get(78301));
                             }
-                        else if (sourceType == 10)
+                        else if (iSelectedSource == 10)
                         {
                             Process process13 = Process.Start(Strings.Get(91582));
                         }
-                        else if (sourceType == 13)
+                        else if (iSelectedSource == 13)
                             Process.Start(Strings.Get(78422));
-                        else if (sourceType == 14)
+                        else if (iSelectedSource == 14)
                         {
                             Process process14 = Process.Start(new ProcessStartInfo(
                                 Strings.Get(78549)));
                         }
-                        else if (sourceType == 91)
+                        else if (iSelectedSource == 91)
                             Process.Start(new ProcessStartInfo(Strings.Get(78824)));
                     }
                 }

@@ -277,18 +277,18 @@ namespace QuadeRio
             {
             }
 
-            this.dgvUserMapping.Columns.AddRange(new DataGridViewColumn[]
+            this.mappingDataGridView.Columns.AddRange(new DataGridViewColumn[]
             {
-                this.colhdrCBSrc,
-                this.colhdrCBDest,
+                this.sourceUserColumn,
+                this.destinationUserColumn,
                 this.colhdrCBStatus
             });
             // These pages start out detached. The TabPages indexes used at the end of the
             // constructor count only the pages that remain after these removals.
-            this.tabControl1.TabPages.Remove(this.tabPageFilters);
-            this.tabControl1.TabPages.Remove(this.tabPageMigrate);
-            this.tabControl1.TabPages.Remove(this.tabPageCredentials);
-            this.tabControl1.TabPages.Remove(this.tabPageDownload);
+            this.wizardTabControl.TabPages.Remove(this.tabPageFilters);
+            this.wizardTabControl.TabPages.Remove(this.tabPageMigrate);
+            this.wizardTabControl.TabPages.Remove(this.tabPageCredentials);
+            this.wizardTabControl.TabPages.Remove(this.tabPageDownload);
 
             // The first true flag wins. With no flag set, the mail wording is used.
             if (isContactBackup)
@@ -469,8 +469,8 @@ namespace QuadeRio
             this.destFormatListView.View = System.Windows.Forms.View.Details;
             this.destFormatListView.SetObjects((IEnumerable)destFormatRows);
 
-            this.tabControl1.Location = new Point(0, 110);
-            this.tabControl1.Height = 535;
+            this.wizardTabControl.Location = new Point(0, 110);
+            this.wizardTabControl.Height = 535;
             this.pnlHeaderRight.Location = new Point(1200, 24);
             this.rootNode = new TreeNode(Environment.MachineName, 0, 0);
             // These indexes assume at least five pages remain after the removals above. The SMTP
@@ -478,13 +478,13 @@ namespace QuadeRio
             // fewer.
             if (this.rbLiveServer.Checked)
             {
-                this.tabControl1.TabPages[2].Enabled = false;
-                this.tabControl1.TabPages[3].Enabled = false;
+                this.wizardTabControl.TabPages[2].Enabled = false;
+                this.wizardTabControl.TabPages[3].Enabled = false;
             }
             else
             {
-                this.tabControl1.TabPages[1].Enabled = false;
-                this.tabControl1.TabPages[2].Enabled = false;
+                this.wizardTabControl.TabPages[1].Enabled = false;
+                this.wizardTabControl.TabPages[2].Enabled = false;
             }
             // This runs after the block above, so with SMTP checked the live-server case ends with
             // pages 2, 3 and 4 disabled and the other case with pages 1, 2 and 3 disabled.
@@ -492,13 +492,13 @@ namespace QuadeRio
             {
                 if (this.rbLiveServer.Checked)
                 {
-                    this.tabControl1.TabPages[3].Enabled = false;
-                    this.tabControl1.TabPages[4].Enabled = false;
+                    this.wizardTabControl.TabPages[3].Enabled = false;
+                    this.wizardTabControl.TabPages[4].Enabled = false;
                 }
                 else
                 {
-                    this.tabControl1.TabPages[2].Enabled = false;
-                    this.tabControl1.TabPages[3].Enabled = false;
+                    this.wizardTabControl.TabPages[2].Enabled = false;
+                    this.wizardTabControl.TabPages[3].Enabled = false;
                 }
             }
         }

@@ -145,7 +145,7 @@ namespace QuadeRio
 														case 0:
 														case 6:
 														{
-															DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizLaunchMessage"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+															DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizLaunchMessage"), messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 															break;
 														}
 														default :
@@ -155,19 +155,19 @@ namespace QuadeRio
 															subFoldersIncluded = true;
 															if (ExitCode == 1)
 															{
-																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_1"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_1"), messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 															}
 															else if (ExitCode == 2)
 															{
-																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_2"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_2"), messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 															}
 															else if (ExitCode == 3)
 															{
-																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_3"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_3"), messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 															}
 															else if (ExitCode == 4)
 															{
-																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_4"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+																DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizNoAccess_4"), messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 															}
 
 															break;
@@ -186,7 +186,7 @@ namespace QuadeRio
 												foldersOnly = true;		
 												selectedFoldersOnly = true;
 												subFoldersIncluded = true;
-												DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizLaunchMessageTryAgain"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+												DialogResult dlgRes = MessageBox.Show(this, wizResourceProvider.GetString("GShell_WizLaunchMessageTryAgain"), messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 											}
 										}
 									}
@@ -206,12 +206,12 @@ namespace QuadeRio
 					{
 						if (foldersOnly)
 						{
-							msgTitle = emailAddress;
+							messageBoxTitle = emailAddress;
 							subTitle = emailAddress + wizResourceProvider.GetString("GShell_AdvPreview");
 						}
 						else
 						{
-							msgTitle = emailAddress;
+							messageBoxTitle = emailAddress;
 							if (selectedFoldersOnly && subFoldersIncluded)
 								subTitle = emailAddress + wizResourceProvider.GetString("GShell_AdvPreviewIncSubFldr");
 							else if (selectedFoldersOnly)
@@ -232,12 +232,12 @@ namespace QuadeRio
 					{
 						if (foldersOnly)
 						{
-							msgTitle = emailAddress;
+							messageBoxTitle = emailAddress;
 							subTitle = emailAddress + wizResourceProvider.GetString("GShell_PreviewRows") + previewRowsCount + wizResourceProvider.GetString("GShell_PreviewPerFldr");
 						}
 						else
 						{
-							msgTitle = emailAddress;
+							messageBoxTitle = emailAddress;
 							if (selectedFoldersOnly && subFoldersIncluded)
 								subTitle = emailAddress + wizResourceProvider.GetString("GShell_PreviewRows") + previewRowsCount + wizResourceProvider.GetString("GShell_PreviewIncSubFldr");
 							else if (selectedFoldersOnly)
@@ -258,9 +258,9 @@ namespace QuadeRio
 					// 5, 6 and 92 their visibility is left as it was.
 					if (selectedFoldersOnly && subFoldersIncluded)
 					{
-						if (selectedSourceType != 5 && selectedSourceType != 6 && selectedSourceType != 92)
+						if (iSelectedSource != 5 && iSelectedSource != 6 && iSelectedSource != 92)
 						{
-							if ((selectedSourceType == 0 || selectedSourceType == 1) && checkBoxNoAttachments.Checked)
+							if ((iSelectedSource == 0 || iSelectedSource == 1) && checkBoxNoAttachments.Checked)
 							{
 								checkBoxAttachments.Visible = false;
 								pnlAttachmentOptions.Visible = false;
@@ -289,12 +289,12 @@ namespace QuadeRio
 				}
 				else if (foldersOnly)
 				{
-					msgTitle = wizResourceProvider.GetString("GL_AppName");
+					messageBoxTitle = wizResourceProvider.GetString("GL_AppName");
 					subTitle = wizResourceProvider.GetString("GShell_LaunchTitle_1");
 				}
 				else
 				{
-					msgTitle = wizResourceProvider.GetString("GL_AppName");
+					messageBoxTitle = wizResourceProvider.GetString("GL_AppName");
 					if (selectedFoldersOnly && subFoldersIncluded)
 						subTitle = wizResourceProvider.GetString("GShell_LaunchTitle2_1");
 					else if (selectedFoldersOnly)
@@ -435,15 +435,15 @@ namespace QuadeRio
 		{
 			#region Filters Section
 			// With no filter box checked, every item passes.
-			if (!checkBoxTextMatchSubject.Checked && !checkBoxTextMatchFrom.Checked && !checkBoxTextMatchTO.Checked &&
-				!chk_DateTimeSearch.Checked && !checkBoxTextMatchCC.Checked && !checkBoxTextMatchBody.Checked)
+			if (!subjectFilterCheckBox.Checked && !senderFilterCheckBox.Checked && !recipientFilterCheckBox.Checked &&
+				!dateFilterCheckBox.Checked && !checkBoxTextMatchCC.Checked && !checkBoxTextMatchBody.Checked)
 				return true;
 
 			if (calTask != null)
 			{
 				// Tasks and appointments are filtered only by subject and date. If only the
 				// sender, recipient, CC or body box is checked, they pass.
-				if (!checkBoxTextMatchSubject.Checked && !chk_DateTimeSearch.Checked)
+				if (!subjectFilterCheckBox.Checked && !dateFilterCheckBox.Checked)
 					return true;
 
 
@@ -455,7 +455,7 @@ namespace QuadeRio
 
 				try
 				{
-					if (checkBoxTextMatchSubject.Checked)
+					if (subjectFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
 
@@ -480,7 +480,7 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = txt_Select_Subject.Text.ToString();
+                        string checkingbox = subjectFilterTextBox.Text.ToString();
 						// The match is a case-insensitive substring test. An empty subject or
 						// empty search text counts the filter without matching it, so the item
 						// fails.
@@ -495,11 +495,11 @@ namespace QuadeRio
 
 				try
 				{
-					if (chk_DateTimeSearch.Checked)
+					if (dateFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
-						DateTime From = dtpFrom.Value;
-						DateTime To = dtpTo.Value;
+						DateTime From = startDateTimePicker.Value;
+						DateTime To = endDateTimePicker.Value;
 
 						// The time of day is dropped and the range includes From but excludes To.
 						// With From set to 3 Mar 10:00 and To set to 5 Mar, items on 3 Mar and 4
@@ -533,7 +533,7 @@ namespace QuadeRio
 			}
 			else if (calEvents != null)
 			{
-				if (!checkBoxTextMatchSubject.Checked && !chk_DateTimeSearch.Checked)
+				if (!subjectFilterCheckBox.Checked && !dateFilterCheckBox.Checked)
 					return true;
 
 
@@ -545,7 +545,7 @@ namespace QuadeRio
 
 				try
 				{
-					if (checkBoxTextMatchSubject.Checked)
+					if (subjectFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
 
@@ -568,7 +568,7 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = txt_Select_Subject.Text.ToString();
+                        string checkingbox = subjectFilterTextBox.Text.ToString();
 						if (appointmentSubject.Length > 0 && checkingbox.Length>0)
 							if (appointmentSubject.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
 								OptionMatchCount = OptionMatchCount + 1;
@@ -580,11 +580,11 @@ namespace QuadeRio
 
 				try
 				{
-					if (chk_DateTimeSearch.Checked)
+					if (dateFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
-						DateTime From = dtpFrom.Value;
-						DateTime To = dtpTo.Value;
+						DateTime From = startDateTimePicker.Value;
+						DateTime To = endDateTimePicker.Value;
 
 						DateTime fromdate = new DateTime(From.Year,From.Month,From.Day);
 						DateTime orgdate  = new DateTime(appointmentFrom.Year,appointmentFrom.Month,appointmentFrom.Day); 
@@ -646,7 +646,7 @@ namespace QuadeRio
 
 				try
 				{
-					if (checkBoxTextMatchSubject.Checked)
+					if (subjectFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
 
@@ -669,7 +669,7 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = txt_Select_Subject.Text.ToString();
+                        string checkingbox = subjectFilterTextBox.Text.ToString();
 						if (Subject.Length > 0 && checkingbox.Length>0)
 							if (Subject.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
 								OptionMatchCount = OptionMatchCount + 1;
@@ -681,7 +681,7 @@ namespace QuadeRio
 
 				try
 				{
-					if (checkBoxTextMatchFrom.Checked)
+					if (senderFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
 
@@ -703,7 +703,7 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = txt_Select_From.Text.ToString();
+                        string checkingbox = senderFilterTextBox.Text.ToString();
 						if (From.Length > 0 && checkingbox.Length>0)
 							if (From.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
 								OptionMatchCount = OptionMatchCount + 1;
@@ -715,7 +715,7 @@ namespace QuadeRio
 
 				try
 				{
-					if (checkBoxTextMatchTO.Checked)
+					if (recipientFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
 						#region Replace Special Chars from folder name
@@ -736,7 +736,7 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = txt_Select_To.Text.ToString();
+                        string checkingbox = recipientFilterTextBox.Text.ToString();
 						if (To.Length > 0 && checkingbox.Length>0)
 							if (To.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
 								OptionMatchCount = OptionMatchCount + 1;
@@ -748,11 +748,11 @@ namespace QuadeRio
 
 				try
 				{
-					if (chk_DateTimeSearch.Checked)
+					if (dateFilterCheckBox.Checked)
 					{
 						OptionCount = OptionCount + 1;
-						DateTime dateFrom = dtpFrom.Value;
-						DateTime dateTo = dtpTo.Value;
+						DateTime dateFrom = startDateTimePicker.Value;
+						DateTime dateTo = endDateTimePicker.Value;
 
 						DateTime fromdate = new DateTime(dateFrom.Year,dateFrom.Month,dateFrom.Day);
 						DateTime orgdate  = new DateTime(Date.Year,Date.Month,Date.Day); 

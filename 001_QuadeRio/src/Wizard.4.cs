@@ -49,7 +49,7 @@ namespace QuadeRio
 			int matchCount = 0;
 			try
 			{
-				if (c727c60353d8c48c589a526b16fe5563a.Checked)
+				if (subjectFilterCheckBox.Checked)
 				{
 					filterCount++;
 					if (subject.Length > 0)
@@ -69,7 +69,7 @@ namespace QuadeRio
 						subject = subject.Replace('\n', '_');
 						subject = subject.Replace('\r', '_');
 					}
-					string searchText = cd44a8e29ba54d5b42a5707ca9cb62fe5.Text.ToString();
+					string searchText = subjectFilterTextBox.Text.ToString();
 					// Both sides are lowercased with the current culture. An empty search text
 					// never matches, so enabling this filter with an empty box rejects every
 					// message.
@@ -84,7 +84,7 @@ namespace QuadeRio
 			}
 			try
 			{
-				if (c4f8108bcedfc138622549493ce843ee1.Checked)
+				if (senderFilterCheckBox.Checked)
 				{
 					filterCount++;
 					if (sender.Length > 0)
@@ -102,7 +102,7 @@ namespace QuadeRio
 						sender = sender.Replace('\t', '_');
 						sender = sender.Replace('\n', '_');
 					}
-					string searchText = cd8c52fa24a1b9f0df816c6f3abf4ca9a.Text.ToString();
+					string searchText = senderFilterTextBox.Text.ToString();
 					if (sender.Length > 0 && searchText.Length > 0 && sender.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 					{
 						matchCount++;
@@ -114,7 +114,7 @@ namespace QuadeRio
 			}
 			try
 			{
-				if (ca9c5af429953f807171966fda5ddd705.Checked)
+				if (recipientFilterCheckBox.Checked)
 				{
 					filterCount++;
 					if (recipients.Length > 0)
@@ -131,7 +131,7 @@ namespace QuadeRio
 						recipients = recipients.Replace('\t', '_');
 						recipients = recipients.Replace('\n', '_');
 					}
-					string searchText = c4e74f6241ad5a20e4f2c27377ec8d062.Text.ToString();
+					string searchText = recipientFilterTextBox.Text.ToString();
 					if (recipients.Length > 0 && searchText.Length > 0 && recipients.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 					{
 						matchCount++;
@@ -143,11 +143,11 @@ namespace QuadeRio
 			}
 			try
 			{
-				if (c4bb8e4bb770331dd77819353a9ca2110.Checked)
+				if (dateFilterCheckBox.Checked)
 				{
 					filterCount++;
-					DateTime fromDate = c9ccee31b923e0eb73507ca719c5aebd7.Value;
-					DateTime toDate = c76e4a6e6c5da95f7c37d86fa20b3d451.Value;
+					DateTime fromDate = startDateTimePicker.Value;
+					DateTime toDate = endDateTimePicker.Value;
 					DateTime fromDay = new DateTime(fromDate.Year, fromDate.Month, fromDate.Day);
 					DateTime messageDay = new DateTime(emailDate.Year, emailDate.Month, emailDate.Day);
 					// Dates are compared by calendar day, with the from day included and the to
@@ -275,7 +275,7 @@ namespace QuadeRio
 			int matchCount = 0;
 			try
 			{
-				if (c727c60353d8c48c589a526b16fe5563a.Checked)
+				if (subjectFilterCheckBox.Checked)
 				{
 					filterCount++;
 					if (subject.Length > 0)
@@ -293,7 +293,7 @@ namespace QuadeRio
 						subject = subject.Replace('\n', '_');
 						subject = subject.Replace('\r', '_');
 					}
-					string searchText = cd44a8e29ba54d5b42a5707ca9cb62fe5.Text.ToString();
+					string searchText = subjectFilterTextBox.Text.ToString();
 					if (subject.Length > 0 && searchText.Length > 0 && subject.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 					{
 						matchCount++;
@@ -305,7 +305,7 @@ namespace QuadeRio
 			}
 			try
 			{
-				if (c4f8108bcedfc138622549493ce843ee1.Checked)
+				if (senderFilterCheckBox.Checked)
 				{
 					filterCount++;
 					if (sender.Length > 0)
@@ -322,7 +322,7 @@ namespace QuadeRio
 						sender = sender.Replace('\t', '_');
 						sender = sender.Replace('\n', '_');
 					}
-					string searchText = cd8c52fa24a1b9f0df816c6f3abf4ca9a.Text.ToString();
+					string searchText = senderFilterTextBox.Text.ToString();
 					if (sender.Length > 0 && searchText.Length > 0 && sender.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 					{
 						matchCount++;
@@ -334,7 +334,7 @@ namespace QuadeRio
 			}
 			try
 			{
-				if (ca9c5af429953f807171966fda5ddd705.Checked)
+				if (recipientFilterCheckBox.Checked)
 				{
 					filterCount++;
 					if (recipients.Length > 0)
@@ -351,7 +351,7 @@ namespace QuadeRio
 						recipients = recipients.Replace('\t', '_');
 						recipients = recipients.Replace('\n', '_');
 					}
-					string searchText = c4e74f6241ad5a20e4f2c27377ec8d062.Text.ToString();
+					string searchText = recipientFilterTextBox.Text.ToString();
 					if (recipients.Length > 0 && searchText.Length > 0 && recipients.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 					{
 						matchCount++;
@@ -363,11 +363,11 @@ namespace QuadeRio
 			}
 			try
 			{
-				if (c4bb8e4bb770331dd77819353a9ca2110.Checked)
+				if (dateFilterCheckBox.Checked)
 				{
 					filterCount++;
-					DateTime fromDate = c9ccee31b923e0eb73507ca719c5aebd7.Value;
-					DateTime toDate = c76e4a6e6c5da95f7c37d86fa20b3d451.Value;
+					DateTime fromDate = startDateTimePicker.Value;
+					DateTime toDate = endDateTimePicker.Value;
 					DateTime fromDay = new DateTime(fromDate.Year, fromDate.Month, fromDate.Day);
 					DateTime messageDay = new DateTime(date.Year, date.Month, date.Day);
 					if (DateTime.Compare(messageDay, fromDay) >= 0)
@@ -454,7 +454,7 @@ namespace QuadeRio
 				int matchCount = 0;
 				try
 				{
-					if (c727c60353d8c48c589a526b16fe5563a.Checked)
+					if (subjectFilterCheckBox.Checked)
 					{
 						filterCount++;
 						if (subject.Length > 0)
@@ -472,7 +472,7 @@ namespace QuadeRio
 							subject = subject.Replace('\n', '_');
 							subject = subject.Replace('\r', '_');
 						}
-						string searchText = cd44a8e29ba54d5b42a5707ca9cb62fe5.Text.ToString();
+						string searchText = subjectFilterTextBox.Text.ToString();
 						if (subject.Length > 0 && searchText.Length > 0 && subject.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 						{
 							matchCount++;
@@ -484,7 +484,7 @@ namespace QuadeRio
 				}
 				try
 				{
-					if (c4f8108bcedfc138622549493ce843ee1.Checked)
+					if (senderFilterCheckBox.Checked)
 					{
 						filterCount++;
 						if (sender.Length > 0)
@@ -501,7 +501,7 @@ namespace QuadeRio
 							sender = sender.Replace('\t', '_');
 							sender = sender.Replace('\n', '_');
 						}
-						string searchText = cd8c52fa24a1b9f0df816c6f3abf4ca9a.Text.ToString();
+						string searchText = senderFilterTextBox.Text.ToString();
 						if (sender.Length > 0 && searchText.Length > 0 && sender.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 						{
 							matchCount++;
@@ -513,7 +513,7 @@ namespace QuadeRio
 				}
 				try
 				{
-					if (ca9c5af429953f807171966fda5ddd705.Checked)
+					if (recipientFilterCheckBox.Checked)
 					{
 						filterCount++;
 						if (recipients.Length > 0)
@@ -530,7 +530,7 @@ namespace QuadeRio
 							recipients = recipients.Replace('\t', '_');
 							recipients = recipients.Replace('\n', '_');
 						}
-						string searchText = c4e74f6241ad5a20e4f2c27377ec8d062.Text.ToString();
+						string searchText = recipientFilterTextBox.Text.ToString();
 						if (recipients.Length > 0 && searchText.Length > 0 && recipients.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 						{
 							matchCount++;
@@ -542,11 +542,11 @@ namespace QuadeRio
 				}
 				try
 				{
-					if (c4bb8e4bb770331dd77819353a9ca2110.Checked)
+					if (dateFilterCheckBox.Checked)
 					{
 						filterCount++;
-						DateTime fromDate = c9ccee31b923e0eb73507ca719c5aebd7.Value;
-						DateTime toDate = c76e4a6e6c5da95f7c37d86fa20b3d451.Value;
+						DateTime fromDate = startDateTimePicker.Value;
+						DateTime toDate = endDateTimePicker.Value;
 						DateTime fromDay = new DateTime(fromDate.Year, fromDate.Month, fromDate.Day);
 						DateTime messageDay = new DateTime(date.Year, date.Month, date.Day);
 						if (DateTime.Compare(messageDay, fromDay) >= 0)
@@ -686,7 +686,7 @@ namespace QuadeRio
 				int matchCount = 0;
 				try
 				{
-					if (c727c60353d8c48c589a526b16fe5563a.Checked)
+					if (subjectFilterCheckBox.Checked)
 					{
 						filterCount++;
 						if (subject.Length > 0)
@@ -704,7 +704,7 @@ namespace QuadeRio
 							subject = subject.Replace('\n', '_');
 							subject = subject.Replace('\r', '_');
 						}
-						string searchText = cd44a8e29ba54d5b42a5707ca9cb62fe5.Text.ToString();
+						string searchText = subjectFilterTextBox.Text.ToString();
 						if (subject.Length > 0 && searchText.Length > 0 && subject.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 						{
 							matchCount++;
@@ -716,7 +716,7 @@ namespace QuadeRio
 				}
 				try
 				{
-					if (c4f8108bcedfc138622549493ce843ee1.Checked)
+					if (senderFilterCheckBox.Checked)
 					{
 						filterCount++;
 						if (sender.Length > 0)
@@ -733,7 +733,7 @@ namespace QuadeRio
 							sender = sender.Replace('\t', '_');
 							sender = sender.Replace('\n', '_');
 						}
-						string searchText = cd8c52fa24a1b9f0df816c6f3abf4ca9a.Text.ToString();
+						string searchText = senderFilterTextBox.Text.ToString();
 						if (sender.Length > 0 && searchText.Length > 0 && sender.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 						{
 							matchCount++;
@@ -745,7 +745,7 @@ namespace QuadeRio
 				}
 				try
 				{
-					if (ca9c5af429953f807171966fda5ddd705.Checked)
+					if (recipientFilterCheckBox.Checked)
 					{
 						filterCount++;
 						if (recipients.Length > 0)
@@ -762,7 +762,7 @@ namespace QuadeRio
 							recipients = recipients.Replace('\t', '_');
 							recipients = recipients.Replace('\n', '_');
 						}
-						string searchText = c4e74f6241ad5a20e4f2c27377ec8d062.Text.ToString();
+						string searchText = recipientFilterTextBox.Text.ToString();
 						if (recipients.Length > 0 && searchText.Length > 0 && recipients.ToLower().IndexOf(searchText.ToLower(), 0) != -1)
 						{
 							matchCount++;
@@ -774,11 +774,11 @@ namespace QuadeRio
 				}
 				try
 				{
-					if (c4bb8e4bb770331dd77819353a9ca2110.Checked)
+					if (dateFilterCheckBox.Checked)
 					{
 						filterCount++;
-						DateTime fromDate = c9ccee31b923e0eb73507ca719c5aebd7.Value;
-						DateTime toDate = c76e4a6e6c5da95f7c37d86fa20b3d451.Value;
+						DateTime fromDate = startDateTimePicker.Value;
+						DateTime toDate = endDateTimePicker.Value;
 						DateTime fromDay = new DateTime(fromDate.Year, fromDate.Month, fromDate.Day);
 						DateTime messageDay = new DateTime(date.Year, date.Month, date.Day);
 						if (DateTime.Compare(messageDay, fromDay) >= 0)

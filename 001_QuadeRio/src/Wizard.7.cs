@@ -46,18 +46,18 @@ namespace QuadeRio
                 string[] scopes = { A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(42465) };
 
                 // .Result blocks the calling thread until the account list comes back.
-                var accounts = msUser.GetAccountsAsync().Result;
+                var accounts = destinationPublicClientApp.GetAccountsAsync().Result;
 
                 // WithForceRefresh skips any cached access token and asks for a new one, so each
                 // sign-in starts with a full token lifetime. Only the first cached account is
                 // used; the silent call needs one to exist.
-                var result = msUser.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
+                var result = destinationPublicClientApp.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
 
                 //Update the credential and the EWS Client
                 string token = result.AccessToken;
-                poper = new Aspose.Email.Clients.OAuthNetworkCredential(token);
-                if (poper != null)
-                    this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, poper);
+                destinationNetworkCredential = new Aspose.Email.Clients.OAuthNetworkCredential(token);
+                if (destinationNetworkCredential != null)
+                    this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, destinationNetworkCredential);
                 else
                     this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, this.ExchangeUser.Text, this.ExchangePassword.Text);
                 // Folder paths handed to FolderExists and CreateFolder are then split on slashes
@@ -92,15 +92,15 @@ namespace QuadeRio
 
                 string[] scopes = { A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(42465) };
 
-                var accounts = msUser.GetAccountsAsync().Result;
+                var accounts = destinationPublicClientApp.GetAccountsAsync().Result;
 
-                var result = msUser.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
+                var result = destinationPublicClientApp.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
 
                 //Update the credential and the EWS Client
                 string token = result.AccessToken;
-                poper = new Aspose.Email.Clients.OAuthNetworkCredential(token);
-                if (poper != null)
-                    _Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, poper);
+                destinationNetworkCredential = new Aspose.Email.Clients.OAuthNetworkCredential(token);
+                if (destinationNetworkCredential != null)
+                    _Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, destinationNetworkCredential);
                 else
                     _Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(this.Server, this.ExchangeUser.Text, this.ExchangePassword.Text);
                 _Client.UseSlashAsFolderSeparator = true;
@@ -161,7 +161,7 @@ namespace QuadeRio
                         // below, because the later subfolder tests build their prefixes from these
                         // variables.
                         if (chkAddrBook.Checked)
-                            PSTToOffice365(ref notesfolder, ref mailfolder, ref taskfolder, ref draftfolder, ref sentfolder, ref mailboxName, ref org_fld_path);
+                            Setfoldername(ref notesfolder, ref mailfolder, ref taskfolder, ref draftfolder, ref sentfolder, ref mailboxName, ref org_fld_path);
                         try
                         {
                             string targetFolder = source_type;

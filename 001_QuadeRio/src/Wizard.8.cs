@@ -33,24 +33,24 @@ namespace QuadeRio
                 }
                 catch { }
                 var scopes = new[] { "https://outlook.office.com/EWS.AccessAsUser.All" };
-                var accounts = c36fe60b94a4e271a35b4f758c5b00f7f.GetAccountsAsync().Result;
+                var accounts = destinationPublicClientApp.GetAccountsAsync().Result;
                 // WithForceRefresh(true) skips the cached token and gets a new one on every call.
                 // The first cached account is used. If no account is cached, silent acquisition
                 // throws and the method exits through the outer catch.
-                var token = c36fe60b94a4e271a35b4f758c5b00f7f.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result.AccessToken;
-                this.c8ccae2c2b28058e98eb7bfa91d98f626 = new OAuthNetworkCredential(token);
-                if (null != this.c8ccae2c2b28058e98eb7bfa91d98f626)
-                    this.Client = EWSClient.GetEWSClient(cfb60cdecddacf4bad2a6dc4d8608d789, this.c8ccae2c2b28058e98eb7bfa91d98f626);
+                var token = destinationPublicClientApp.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result.AccessToken;
+                this.destinationNetworkCredential = new OAuthNetworkCredential(token);
+                if (null != this.destinationNetworkCredential)
+                    this.Client = EWSClient.GetEWSClient(Server, this.destinationNetworkCredential);
                 else
-                    this.Client = EWSClient.GetEWSClient(cfb60cdecddacf4bad2a6dc4d8608d789, c301af0592884b83a6ce671c58422170b.Text, cbd7b585df3e9ab9bc0c69c20b6734da3.Text);
+                    this.Client = EWSClient.GetEWSClient(Server, ExchangeUser.Text, ExchangePassword.Text);
 
                 // Slash-separated paths are needed because the paths built below use "/" between
                 // levels.
                 this.Client.UseSlashAsFolderSeparator = true;
                 // Starts from the signed-in mailbox. The block below replaces this only when
                 // impersonation is selected and visible, and only for types 11 and 23.
-                c742e603cbd2d6f0f11805e676f64d5c6 = this.Client.GetMailboxInfo(c301af0592884b83a6ce671c58422170b.Text);
-                if (c1b004ad27ed45c1e986ec3de78920bf3.Checked && c1b004ad27ed45c1e986ec3de78920bf3.Visible)
+                mailboxInfonew = this.Client.GetMailboxInfo(ExchangeUser.Text);
+                if (IsArchiveMailbox.Checked && IsArchiveMailbox.Visible)
                     if (migrationType == 11 || migrationType == 23)
                         if (impersonateMailbox != StringTable.cb06887924acfd9684115259de197c517(11349))
                         {
@@ -71,7 +71,7 @@ namespace QuadeRio
 
 
                                 ExchMailboxInfo exchmb = this.Client.GetMailboxInfo(impersonateMailbox);
-                                c742e603cbd2d6f0f11805e676f64d5c6 = exchmb;
+                                mailboxInfonew = exchmb;
                             }
                             catch { }
                         }
@@ -80,7 +80,7 @@ namespace QuadeRio
                 #region for Primary mail
                 // Only types 11 and 23 map source paths onto the mailbox's well-known folders.
                 // Other types use the lookups further down.
-                if (this.c8f8843afb840eb85752ae2579ae921f2.Checked && (migrationType == 11 || migrationType == 23))
+                if (this.IsImpersonation.Checked && (migrationType == 11 || migrationType == 23))
                 {
                     try
                     {
@@ -99,7 +99,7 @@ namespace QuadeRio
                         // Setfoldername may replace the default names. The renamed values are used
                         // only in the subpath checks below. The suffix checks use fixed table
                         // entries.
-                        if (cae94ba3fe447e3f2e7672951e864e530.Checked)
+                        if (chkAddrBook.Checked)
                             Setfoldername(ref deletedItemsName, ref inboxName, ref outboxName, ref draftsName, ref sentItemsName, ref extraFolderName1, ref extraFolderName2);
                         try
                         {
@@ -107,21 +107,21 @@ namespace QuadeRio
                             // that folder. Only when none match are the paths containing one of
                             // them tested, in the order written.
                             if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(1106)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.NotesUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.NotesUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(4385)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.TasksUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.TasksUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39289)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.InboxUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.InboxUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39262)) || targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(60545)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.DeletedItemsUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.DeletedItemsUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39313)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.DraftsUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.DraftsUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39326)) || targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39375)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.SentItemsUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.SentItemsUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39300)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.OutboxUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.OutboxUri);
                             else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(51210)))
-                                destinationFolder = this.Client.GetFolderInfo(this.c742e603cbd2d6f0f11805e676f64d5c6.JournalUri);
+                                destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.JournalUri);
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51244), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // Strips the well-known prefix and swaps separators, then looks up
@@ -130,17 +130,17 @@ namespace QuadeRio
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51257), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
 
-                                bool thv = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.NotesUri, subFolderPath, out destinationFolder);
+                                bool thv = this.Client.FolderExists(this.mailboxInfonew.NotesUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.NotesUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.NotesUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51270), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51283), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool yfe = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.TasksUri, subFolderPath, out destinationFolder);
+                                bool yfe = this.Client.FolderExists(this.mailboxInfonew.TasksUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.TasksUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.TasksUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51296), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -152,9 +152,9 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51309), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool ey = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.InboxUri, subFolderPath, out destinationFolder);
+                                bool ey = this.Client.FolderExists(this.mailboxInfonew.InboxUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.InboxUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.InboxUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51322), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -164,9 +164,9 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51351), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool fz = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.DeletedItemsUri, subFolderPath, out destinationFolder);
+                                bool fz = this.Client.FolderExists(this.mailboxInfonew.DeletedItemsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.DeletedItemsUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.DeletedItemsUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51380), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -176,9 +176,9 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51395), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool hb = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.DraftsUri, subFolderPath, out destinationFolder);
+                                bool hb = this.Client.FolderExists(this.mailboxInfonew.DraftsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.DraftsUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.DraftsUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51410), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51433), StringComparison.OrdinalIgnoreCase) != -1
                                 || sourceFolderPath.IndexOf(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
@@ -189,25 +189,25 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51444), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool ic = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.SentItemsUri, subFolderPath, out destinationFolder);
+                                bool ic = this.Client.FolderExists(this.mailboxInfonew.SentItemsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.SentItemsUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.SentItemsUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51467), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51482), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool iq = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.OutboxUri, subFolderPath, out destinationFolder);
+                                bool iq = this.Client.FolderExists(this.mailboxInfonew.OutboxUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.OutboxUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.OutboxUri, subFolderPath);
                             }
                             else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51497), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51514), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                                bool jf = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.JournalUri, subFolderPath, out destinationFolder);
+                                bool jf = this.Client.FolderExists(this.mailboxInfonew.JournalUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
-                                    destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.JournalUri, subFolderPath);
+                                    destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.JournalUri, subFolderPath);
                             }
                             else
                             {
@@ -216,18 +216,18 @@ namespace QuadeRio
                                 subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
                                 try
                                 {
-                                    bool jl = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, subFolderPath, out destinationFolder);
+                                    bool jl = this.Client.FolderExists(this.mailboxInfonew.RootUri, subFolderPath, out destinationFolder);
                                     if (destinationFolder == null)
-                                        destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, subFolderPath);
+                                        destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.RootUri, subFolderPath);
                                 }
                                 catch (Exception rootex)
                                 {
                                     // If lookup or creation under the root throws, the folder
-                                    // named by ca0293d84d155713af1db7dbd6da15025 under the root is
+                                    // named by customFolderName_tmp under the root is
                                     // used instead.
-                                    bool js = this.Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, ca0293d84d155713af1db7dbd6da15025, out destinationFolder);
+                                    bool js = this.Client.FolderExists(this.mailboxInfonew.RootUri, customFolderName_tmp, out destinationFolder);
                                     if (destinationFolder == null)
-                                        destinationFolder = this.Client.CreateFolder(this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri, ca0293d84d155713af1db7dbd6da15025);
+                                        destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.RootUri, customFolderName_tmp);
                                 }
 
                             }
@@ -246,22 +246,22 @@ namespace QuadeRio
                 else if (isContactMigration)
                 {
                     subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                    folderPath = c0782f45a263fc8157164176cc7ce63d3 + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
+                    folderPath = FolderPath + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
                     // The slash separator is turned off only around this lookup and set back right
                     // after, so later calls see the setting from the top of the method. This
                     // branch only looks up and never creates.
                     this.Client.UseSlashAsFolderSeparator = false;
-                    bool ki = Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.ContactsUri, folderPath, out destinationFolder);
+                    bool ki = Client.FolderExists(this.mailboxInfonew.ContactsUri, folderPath, out destinationFolder);
                     this.Client.UseSlashAsFolderSeparator = true;
                 }
                 else if (isCalendarMigration)
                 {
                     subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                    folderPath = c0782f45a263fc8157164176cc7ce63d3 + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
+                    folderPath = FolderPath + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
                     // Same pattern as the contact branch: lookup only, and destinationFolder ends
                     // up null when the folder is absent.
                     this.Client.UseSlashAsFolderSeparator = false;
-                    bool ks = Client.FolderExists(this.c742e603cbd2d6f0f11805e676f64d5c6.CalendarUri, folderPath, out destinationFolder);
+                    bool ks = Client.FolderExists(this.mailboxInfonew.CalendarUri, folderPath, out destinationFolder);
                     this.Client.UseSlashAsFolderSeparator = true;
                 }
                 else
@@ -269,10 +269,10 @@ namespace QuadeRio
                     string structureFlag = string.Empty;
                     // The root is the parent when the checkbox is hidden or checked. Otherwise a
                     // fixed table entry is the parent.
-                    if (!c40787864c50411ad4e41de91dce18c8d.Visible)
-                        structureFlag = this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri;
-                    else if (c40787864c50411ad4e41de91dce18c8d.Checked)
-                        structureFlag = this.c742e603cbd2d6f0f11805e676f64d5c6.RootUri;
+                    if (!FolderHierarchy.Visible)
+                        structureFlag = this.mailboxInfonew.RootUri;
+                    else if (FolderHierarchy.Checked)
+                        structureFlag = this.mailboxInfonew.RootUri;
                     else
                         structureFlag = StringTable.cb06887924acfd9684115259de197c517(37253);
 
@@ -319,7 +319,7 @@ namespace QuadeRio
                 // to.
                 if (fileInfo > pstLimit)
                 {
-                    c57fbd5f7ab26a13d8d56d0ee978cbf53 = true;
+                    blPstCreated = true;
                     // The counter goes up before the name is built, so each new file and display
                     // name gets a number not used before in this run.
                     c5618ce9775fc1b4d95770fd902ff416e += 1;
@@ -340,16 +340,16 @@ namespace QuadeRio
                     // The old store is released only once the new one exists, so a failed Create
                     // leaves the writes going to the old store instead of a disposed one.
                     PersonalStorage newStorage = PersonalStorage.Create(val, FileFormatVersion.Unicode);
-                    c9ad7f8c6486e079e3b9ad2a9021541ce.Dispose();
-                    c9ad7f8c6486e079e3b9ad2a9021541ce = newStorage;
+                    personalStorage.Dispose();
+                    personalStorage = newStorage;
 
                     // The display name carries the same counter as the file name, so the two stay
                     // matched.
                     string val1 = c62d1d336b0ae5f7dd57067b5afe6cf95 + StringTable.cb06887924acfd9684115259de197c517(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString();
-                    c9ad7f8c6486e079e3b9ad2a9021541ce.Store.ChangeDisplayName(val1);
+                    personalStorage.Store.ChangeDisplayName(val1);
 
 
-                    folderInfo_Write = c9ad7f8c6486e079e3b9ad2a9021541ce.RootFolder;
+                    folderInfo_Write = personalStorage.RootFolder;
                     // Both refs start at the new root. folderInfo_WriteBkp stays there while
                     // folderInfo_Write descends below.
                     folderInfo_WriteBkp = folderInfo_Write;

@@ -12,7 +12,7 @@ namespace QuadeRio
         /// found or added under parentNode, then "Work!12*" is placed under it with depth 1 and
         /// gets folderTag. Any exception leaves the tree as built so far.
         /// </summary>
-        private void AddFolderPath(string path, ref TreeNode parentNode, ref int depth,
+        private void AddFolderPath(string messageBoxTitle, ref TreeNode parentNode, ref int depth,
             string folderTag, string delimiter)
         {
             try
@@ -23,19 +23,19 @@ namespace QuadeRio
                 {
                     int index = -1;
                     // A non-empty delimiter wins; otherwise the separator is '\\' only when
-                    // cadd3c7a3cd457ba1a77b4ff6159ab559 is 40, else '/'.
-                    if (delimiter != null && delimiter.Length > 0) index = path.IndexOf(delimiter, 0);
-                    else if (this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 40) index = path.IndexOf('\\', 0);
-                    else index = path.IndexOf('/', 0);
+                    // iSelectedSource is 40, else '/'.
+                    if (delimiter != null && delimiter.Length > 0) index = messageBoxTitle.IndexOf(delimiter, 0);
+                    else if (this.iSelectedSource == 40) index = messageBoxTitle.IndexOf('\\', 0);
+                    else index = messageBoxTitle.IndexOf('/', 0);
                     if (index != -1)
                     {
                         carryOn = true;
-                        folderOrMailboxName1 = path.Substring(0, index);
+                        folderOrMailboxName1 = messageBoxTitle.Substring(0, index);
                     }
                     else
                     {
                         carryOn = false;
-                        folderOrMailboxName1 = path;
+                        folderOrMailboxName1 = messageBoxTitle;
                     }
                     // A "localhost" segment abandons the whole remaining path, including deeper
                     // segments.
@@ -69,7 +69,7 @@ namespace QuadeRio
                         iconIndex = 18;
 
                     TreeNode newNode = null;
-                    string str = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.c001e2bc342c4569dc2b3383189a0f0f2
+                    string str = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName
                                     + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
 
                     bool sameAsParent = false;
@@ -116,7 +116,7 @@ namespace QuadeRio
                                 {
                                     try
                                     {
-                                        this.ce60b05829b28ddb15324ec8dc74b85b0.Invoke(new RenameTreeNode(RenameTreeNode1), parentNode.Nodes[insertPos], folderOrMailboxName, folderTag);
+                                        this.folderTreeView.Invoke(new RenameTreeNode(RenameTreeNode1), parentNode.Nodes[insertPos], folderOrMailboxName, folderTag);
                                     }
                                     catch (Exception) { }
                                 }
@@ -127,7 +127,7 @@ namespace QuadeRio
 
                         if (!changedColumn)
                         {
-                            object obj = this.ce60b05829b28ddb15324ec8dc74b85b0.Invoke(new Add(Add1), parentNode, folderOrMailboxName, iconIndex, iconIndex);
+                            object obj = this.folderTreeView.Invoke(new Add(Add1), parentNode, folderOrMailboxName, iconIndex, iconIndex);
                             newNode = this.c538a09816f9f79bb5be2f45944844c92;
                             // Only the last segment receives folderTag; nodes created for path
                             // prefixes stay untagged.
@@ -150,7 +150,7 @@ namespace QuadeRio
                         // "INBOX/Work!12*" continues as "Work!12*". After the recursive call the
                         // method returns, so each call places exactly one segment. A path ending
                         // in the delimiter leaves an empty remainder and stops here.
-                        folderOrMailboxName1 = path.Remove(0, index + 1);
+                        folderOrMailboxName1 = messageBoxTitle.Remove(0, index + 1);
                         if (folderOrMailboxName1.Length > 0)
                         {
                             depth = depth + 1;
@@ -173,9 +173,9 @@ namespace QuadeRio
         {
             try
             {
-                if (this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 5 || this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 6
-                    || this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 41 || this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 74 || this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 75
-                    || this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 90 || this.cadd3c7a3cd457ba1a77b4ff6159ab559 == 92)
+                if (this.iSelectedSource == 5 || this.iSelectedSource == 6
+                    || this.iSelectedSource == 41 || this.iSelectedSource == 74 || this.iSelectedSource == 75
+                    || this.iSelectedSource == 90 || this.iSelectedSource == 92)
                 {
                     foreach (Aspose.Email.Clients.Exchange.ExchangeFolderInfo info in exchangeFolders)
                     {
@@ -183,7 +183,7 @@ namespace QuadeRio
                         {
                             // The stop flag is checked before each folder; breaking keeps the
                             // nodes already added.
-                            if (this.cc50321385043ff3ed3e99c3d7585ae86)
+                            if (this.blStopProcess)
                             {
                                 break;
                             }
@@ -214,7 +214,7 @@ namespace QuadeRio
                         try
                         {
                             bool isRoot = (info1.Name == "LOCALHOST");
-                            if (this.cc50321385043ff3ed3e99c3d7585ae86)
+                            if (this.blStopProcess)
                             {
                                 break;
                             }
@@ -260,41 +260,41 @@ namespace QuadeRio
                 {
                     MailBee.Pop3Mail.Pop3 pop3Imap = new MailBee.Pop3Mail.Pop3();
 
-                    if (this.cf9440e1b4cd0986a63126ebf14a09179.Checked)
+                    if (this.useProxyCheckBox.Checked)
                     {
-                        pop3Imap.Proxy.Name = this.c07c51781dd6ad1f3eec33a50caef1f52;
+                        pop3Imap.Proxy.Name = this.proxyHost;
                         // Convert.ToInt32 throws on a non-numeric port; the outer catch then ends
                         // the method with nothing added.
-                        pop3Imap.Proxy.Port = Convert.ToInt32(this.c672ff30d217b7219d6c8e9a7ffbb0393);
+                        pop3Imap.Proxy.Port = Convert.ToInt32(this.proxyPort);
                         pop3Imap.Proxy.Protocol = MailBee.Proxy.ProxyProtocol.HttpConnect;
                     }
 
                     // A failed Connect or Login leaves the tree untouched.
-                    if (pop3Imap.Connect(this.c5ec20d8939d7cfd951627d8513e7ed48, this.c9516c9629ad3316e657e463fd963ce31))
+                    if (pop3Imap.Connect(this.imapHost, this.serverPort))
                     {
-                        if (pop3Imap.Login(this.c8a11ab5934efe2f63a77b039739b2fa9, this.ca5f304d0bb31ae5348a53c046aa4dec4))
+                        if (pop3Imap.Login(this.userName, this.password))
                         {
 
                             try
                             {
                                 TreeNode computerNode = null;
-                                if (!this.ce60b05829b28ddb15324ec8dc74b85b0.Nodes.ContainsKey(System.Environment.MachineName))
+                                if (!this.folderTreeView.Nodes.ContainsKey(System.Environment.MachineName))
                                 {
-                                    object obj = this.ce60b05829b28ddb15324ec8dc74b85b0.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
+                                    object obj = this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
                                     computerNode = this.c538a09816f9f79bb5be2f45944844c92;
                                 }
                                 else
-                                    computerNode = this.ce60b05829b28ddb15324ec8dc74b85b0.Nodes[System.Environment.MachineName];
+                                    computerNode = this.folderTreeView.Nodes[System.Environment.MachineName];
 
                                 // The account node is added on every call, while the computer node
                                 // is reused by its key.
-                                object obj2 = this.ce60b05829b28ddb15324ec8dc74b85b0.Invoke(new Add(Add1), computerNode, this.c001e2bc342c4569dc2b3383189a0f0f2, 0, 0);
+                                object obj2 = this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
                                 computerNode = this.c538a09816f9f79bb5be2f45944844c92;
-                                computerNode.Tag = this.c001e2bc342c4569dc2b3383189a0f0f2;
+                                computerNode.Tag = this.userName;
 
-                                string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.c001e2bc342c4569dc2b3383189a0f0f2 + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
+                                string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
                                 computerNode = this.c538a09816f9f79bb5be2f45944844c92;
-                                computerNode.Tag = this.c001e2bc342c4569dc2b3383189a0f0f2;
+                                computerNode.Tag = this.userName;
 
                                 try
                                 {
@@ -346,36 +346,36 @@ namespace QuadeRio
                 {
                     MailBee.ImapMail.Imap imap4 = new MailBee.ImapMail.Imap();
 
-                    if (this.cf9440e1b4cd0986a63126ebf14a09179.Checked)
+                    if (this.useProxyCheckBox.Checked)
                     {
-                        imap4.Proxy.Name = this.c07c51781dd6ad1f3eec33a50caef1f52;
-                        imap4.Proxy.Port = Convert.ToInt32(this.c672ff30d217b7219d6c8e9a7ffbb0393);
+                        imap4.Proxy.Name = this.proxyHost;
+                        imap4.Proxy.Port = Convert.ToInt32(this.proxyPort);
                         imap4.Proxy.Protocol = MailBee.Proxy.ProxyProtocol.HttpConnect;
                     }
 
-                    if (imap4.Connect(this.c5ec20d8939d7cfd951627d8513e7ed48, this.c9516c9629ad3316e657e463fd963ce31))
+                    if (imap4.Connect(this.imapHost, this.serverPort))
                     {
-                        if (imap4.Login(this.c8a11ab5934efe2f63a77b039739b2fa9, this.ca5f304d0bb31ae5348a53c046aa4dec4))
+                        if (imap4.Login(this.userName, this.password))
                         {
 
                             try
                             {
                                 TreeNode computerNode = null;
-                                if (!this.ce60b05829b28ddb15324ec8dc74b85b0.Nodes.ContainsKey(System.Environment.MachineName))
+                                if (!this.folderTreeView.Nodes.ContainsKey(System.Environment.MachineName))
                                 {
-                                    object obj = this.ce60b05829b28ddb15324ec8dc74b85b0.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
+                                    object obj = this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
                                     computerNode = this.c538a09816f9f79bb5be2f45944844c92;
                                 }
                                 else
-                                    computerNode = this.ce60b05829b28ddb15324ec8dc74b85b0.Nodes[System.Environment.MachineName];
+                                    computerNode = this.folderTreeView.Nodes[System.Environment.MachineName];
 
-                                object obj2 = this.ce60b05829b28ddb15324ec8dc74b85b0.Invoke(new Add(Add1), computerNode, this.c001e2bc342c4569dc2b3383189a0f0f2, 0, 0);
+                                object obj2 = this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
                                 computerNode = this.c538a09816f9f79bb5be2f45944844c92;
-                                computerNode.Tag = this.c001e2bc342c4569dc2b3383189a0f0f2;
+                                computerNode.Tag = this.userName;
 
-                                string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.c001e2bc342c4569dc2b3383189a0f0f2 + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
+                                string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
                                 computerNode = this.c538a09816f9f79bb5be2f45944844c92;
-                                computerNode.Tag = this.c001e2bc342c4569dc2b3383189a0f0f2;
+                                computerNode.Tag = this.userName;
 
                                 // DownloadFolders gives full folder names, each placed from the
                                 // account node. Nesting comes from splitting on folder.Delimiter,
@@ -392,7 +392,7 @@ namespace QuadeRio
                                         bool isRoot = (folder.Name == "INBOX");
                                         // Breaking on the stop flag skips the remaining folders
                                         // but still disconnects below.
-                                        if (this.cc50321385043ff3ed3e99c3d7585ae86)
+                                        if (this.blStopProcess)
                                         {
                                             break;
                                         }

@@ -93,8 +93,8 @@ namespace QuadeRio
         /// </summary>
         private void delete_PST_File(int part)
         {
-            string path = this.PstOutputPath();
-            string name = path.Remove(path.Length - 4) + StringTable.Get(10274);
+            string messageBoxTitle = this.PstOutputPath();
+            string name = messageBoxTitle.Remove(messageBoxTitle.Length - 4) + StringTable.Get(10274);
             for (int number = 1; File.Exists(name + number + ".pst"); number++)
                 File.Delete(name + number + ".pst");
         }
@@ -232,7 +232,7 @@ namespace QuadeRio
             finally
             {
                 if (chilkat)
-                    this.chilkatImap.Disconnect();
+                    this.imapClient.Disconnect();
             }
         }
 
@@ -316,10 +316,10 @@ namespace QuadeRio
             }
             else if (this.blGmailLogin)
             {
-                foreach (string id in this.GmailMessageIds(this.gmailService, tag))
+                foreach (string id in this.GmailMessageIds(this.sourceGmailService, tag))
                 {
                     listed++;
-                    UsersResource.MessagesResource.GetRequest request = this.gmailService.Users.Messages.Get("me", id);
+                    UsersResource.MessagesResource.GetRequest request = this.sourceGmailService.Users.Messages.Get("me", id);
                     request.Format = UsersResource.MessagesResource.GetRequest.FormatEnum.Raw;
                     string raw = request.Execute().Raw.Replace('-', '+').Replace('_', '/');
                     MailMessage message = MailMessage.Load(new MemoryStream(Convert.FromBase64String(raw.PadRight(raw.Length + (4 - raw.Length % 4) % 4, '='))));
@@ -329,12 +329,12 @@ namespace QuadeRio
             }
             else if (this.blImapLogin)
             {
-                if (!this.chilkatImap.SelectMailbox(TreeFolderName(tag)))
+                if (!this.imapClient.SelectMailbox(TreeFolderName(tag)))
                     throw new IOException(TreeFolderName(tag));
-                for (int number = 1, count = this.chilkatImap.NumMessages; number <= count; number++)
+                for (int number = 1, count = this.imapClient.NumMessages; number <= count; number++)
                 {
                     listed++;
-                    Chilkat.Email email = this.chilkatImap.FetchSingle(number, false);
+                    Chilkat.Email email = this.imapClient.FetchSingle(number, false);
                     if (email != null && this.MatchesFilter(email))
                         take(MailMessage.Load(new MemoryStream(email.GetMimeBinary())));
                 }

@@ -102,7 +102,7 @@ namespace QuadeRio
 
         private void ShowDestinationFailure(int textId)
         {
-            this.Invoke(new MethodInvoker(() => MessageBox.Show(this, StringStore.Get(textId), this.path, MessageBoxButtons.OK, MessageBoxIcon.Exclamation)));
+            this.Invoke(new MethodInvoker(() => MessageBox.Show(this, StringStore.Get(textId), this.messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation)));
             this.Init_Threads();
         }
 

@@ -64,7 +64,7 @@ namespace QuadeRio
 
         private bool IsImapInputInvalid()
         {
-            if (this.serverTextBox.Text.Trim().Length > 0 && this.userName.Trim().Length > 0 && this.password.Length > 0)
+            if (this.serverHostTextBox.Text.Trim().Length > 0 && this.userName.Trim().Length > 0 && this.password.Length > 0)
                 return false;
             MessageBox.Show(this, "Please enter the server, the user name and the password.", this.messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return true;
@@ -94,8 +94,8 @@ namespace QuadeRio
 
         private IEWSClient OpenSourceEwsClient()
         {
-            if (this.oauthCredential != null && (this.sourceType == 5 || this.sourceType == 92))
-                return EWSClient.GetEWSClient(this.ewsUrl, this.oauthCredential);
+            if (this.sourceNetworkCredential != null && (this.iSelectedSource == 5 || this.iSelectedSource == 92))
+                return EWSClient.GetEWSClient(this.ewsUrl, this.sourceNetworkCredential);
             return EWSClient.GetEWSClient(this.ewsUrl, this.userName, this.password, this.userDomain);
         }
 
@@ -112,7 +112,7 @@ namespace QuadeRio
         /// A sign-in through the Chilkat session (sources 19 and 90), whose account is read on
         /// chilkatHost.
         /// </summary>
-        private bool blChilkatLogin => this.blImapLogin && (this.sourceType == 19 || this.sourceType == 90);
+        private bool blChilkatLogin => this.blImapLogin && (this.iSelectedSource == 19 || this.iSelectedSource == 90);
 
         /// <summary>
         /// Connects and signs in the Chilkat session as the sign-in did: chilkatHost, serverPort,
@@ -120,9 +120,9 @@ namespace QuadeRio
         /// </summary>
         private bool OpenChilkatSession()
         {
-            this.chilkatImap.Ssl = true;
-            this.chilkatImap.Port = this.serverPort;
-            return this.chilkatImap.Connect(this.chilkatHost) && this.chilkatImap.Login(this.userName, this.password);
+            this.imapClient.Ssl = true;
+            this.imapClient.Port = this.serverPort;
+            return this.imapClient.Connect(this.chilkatHost) && this.imapClient.Login(this.userName, this.password);
         }
 
         /// <summary>
@@ -131,13 +131,13 @@ namespace QuadeRio
         /// </summary>
         private void FillChilkatFolderTree(TreeNode accountNode)
         {
-            Chilkat.Mailboxes mailboxes = this.chilkatImap.ListMailboxes("", "*");
+            Chilkat.Mailboxes mailboxes = this.imapClient.ListMailboxes("", "*");
             for (int i = 0; mailboxes != null && i < mailboxes.Count && !this.blStopProcess; i++)
             {
                 string name = mailboxes.GetName(i);
-                string text = name + "!" + (this.chilkatImap.SelectMailbox(name) ? this.chilkatImap.NumMessages : 0) + "*";
+                string text = name + "!" + (this.imapClient.SelectMailbox(name) ? this.imapClient.NumMessages : 0) + "*";
                 int depth = 0;
-                this.AddFolderPath(text, ref accountNode, ref depth, text, this.chilkatImap.SeparatorChar);
+                this.AddFolderPath(text, ref accountNode, ref depth, text, this.imapClient.SeparatorChar);
             }
         }
 
@@ -147,12 +147,12 @@ namespace QuadeRio
         /// </summary>
         private void FillGmailFolderTree(TreeNode accountNode)
         {
-            foreach (Google.Apis.Gmail.v1.Data.Label label in this.gmailService.Users.Labels.List("me").Execute().Labels)
+            foreach (Google.Apis.Gmail.v1.Data.Label label in this.sourceGmailService.Users.Labels.List("me").Execute().Labels)
             {
                 if (this.blStopProcess)
                     break;
                 int depth = 0;
-                this.AddFolderPath(label.Name + "!" + this.GmailMessageIds(this.gmailService, label.Id).Count + "*", ref accountNode, ref depth, label.Id, "/");
+                this.AddFolderPath(label.Name + "!" + this.GmailMessageIds(this.sourceGmailService, label.Id).Count + "*", ref accountNode, ref depth, label.Id, "/");
             }
         }
 
@@ -179,7 +179,7 @@ namespace QuadeRio
                     {
                         if (this.OpenChilkatSession())
                             this.FillChilkatFolderTree(accountNode);
-                        this.chilkatImap.Disconnect();
+                        this.imapClient.Disconnect();
                     }
                     else if (this.blGmailLogin)
                         this.FillGmailFolderTree(accountNode);

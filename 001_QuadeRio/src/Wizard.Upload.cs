@@ -150,9 +150,9 @@ namespace QuadeRio
 
         private static Action<MailMessage> ExchangeFolder(IEWSClient ews, ExchangeMailboxInfo mailbox, string folderPath)
         {
-            string path = folderPath.Replace('\\', '/');
-            if (!ews.FolderExists(mailbox.RootUri, path, out ExchangeFolderInfo folder))
-                folder = ews.CreateFolder(mailbox.RootUri, path);
+            string messageBoxTitle = folderPath.Replace('\\', '/');
+            if (!ews.FolderExists(mailbox.RootUri, messageBoxTitle, out ExchangeFolderInfo folder))
+                folder = ews.CreateFolder(mailbox.RootUri, messageBoxTitle);
             return message => ews.AppendMessage(folder.Uri, message);
         }
 
