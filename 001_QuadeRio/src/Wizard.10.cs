@@ -4,7 +4,6 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Clients.Exchange.WebService;
-using StringStore = A.c5e019920cc7eddbbf04f695730ee8569;
 
 
 namespace QuadeRio
@@ -33,7 +32,7 @@ namespace QuadeRio
 					this.worker_running = false;
 					this.grpLoader.Visible = false;
 
-                    this.btnWizRun.Text = StringStore.Get(15698);
+                    this.btnWizRun.Text = StringTable.Get(15698);
 					this.btn_init_wiz.Enabled = true;
 
 					this.progressBarInit.Visible = false;
@@ -78,15 +77,15 @@ namespace QuadeRio
                                 this.chbdetectmailbox.Visible = true;
 
 								if(this.RadioBtnMigratorType == 16)
-                                    this.chbdetectmailbox.Text = StringStore.Get(69686);
+                                    this.chbdetectmailbox.Text = StringTable.Get(69686);
                                 else
-                                    this.chbdetectmailbox.Text = StringStore.Get(69729);
+                                    this.chbdetectmailbox.Text = StringTable.Get(69729);
 							}
 						}
 						else
 						{
 							if(this.RadioBtnMigratorType == 24)
-                                this.btnWizRun.Text = StringStore.Get(69772);
+                                this.btnWizRun.Text = StringTable.Get(69772);
 						}
 					}
 					else if(this.RadioBtnMigratorType == 0 ||
@@ -134,7 +133,7 @@ namespace QuadeRio
 
 						this.Client = null;
 
-                        this.homePagesubteeye = StringStore.Get(69785);
+                        this.homePagesubteeye = StringTable.Get(69785);
 
                         this.cbo_mtype.Visible = false;
 						this.lbl_mtype.Visible = false;
@@ -299,7 +298,7 @@ namespace QuadeRio
 					this.thread_async = new Thread(new ThreadStart(Office365_Browser_call_back));
 					if(this.thread_async != null)
 					{
-                        this.btnWizRun.Text = StringStore.Get(11609);
+                        this.btnWizRun.Text = StringTable.Get(11609);
                         this.btnResumeVersionTOW.Enabled = false;
                         this.ExchangeUser.Enabled = false;
 						this.ExchangePassword.Enabled = false;
@@ -331,7 +330,7 @@ namespace QuadeRio
                     this.ExchangePassword.Text.Trim() == string.Empty ||
                     this.txtExchangeServerTOW.Text.Trim() == string.Empty)
                 {
-                    string text = StringStore.Get(69817);
+                    string text = StringTable.Get(69817);
                     System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
                     System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     this.Init_Threads();
@@ -358,12 +357,12 @@ namespace QuadeRio
                     {
                     }
 
-                    string server = StringStore.Get(69955) + this.txtExchangeServerTOW.Text + StringStore.Get(69972);
+                    string server = StringTable.Get(69955) + this.txtExchangeServerTOW.Text + StringTable.Get(69972);
 
                     // Splits the user name at the first separator only. For "A<sep>B", domain is
                     // "A" and user is "B"; this assumes a one-character separator because of test
                     // + 1. Without a separator, domain stays empty.
-                    int test = this.ExchangeUser.Text.IndexOf(StringStore.Get(10209));
+                    int test = this.ExchangeUser.Text.IndexOf(StringTable.Get(10209));
                     string usrname = string.Empty;
                     string domain = string.Empty;
 
@@ -384,7 +383,7 @@ namespace QuadeRio
 
                     if (Client == null)
                     {
-                        string text = StringStore.Get(70009);
+                        string text = StringTable.Get(70009);
                         System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
                         System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         this.Init_Threads();
@@ -420,7 +419,7 @@ namespace QuadeRio
                 {
                     // Reports and resets whether or not a client was created, so a failed
                     // connection never reaches Load_Exchange_Connect.
-                    string text = StringStore.Get(70009);
+                    string text = StringTable.Get(70009);
                     System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
                     System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     this.Init_Threads();
@@ -431,7 +430,7 @@ namespace QuadeRio
             }
             catch (System.Exception)
             {
-                string text = StringStore.Get(69355);
+                string text = StringTable.Get(69355);
                 System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
                 System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 this.Init_Threads();
@@ -450,7 +449,7 @@ namespace QuadeRio
 					this.thread_async = new Thread(new ThreadStart(Exchange_Server_call_back));
 					if(this.thread_async != null)
 					{
-                        this.btnWizRun.Text = StringStore.Get(11609);
+                        this.btnWizRun.Text = StringTable.Get(11609);
                         this.btnResumeVersionTOW.Enabled = false;
                         this.ExchangeUser.Enabled = false;
 						this.ExchangePassword.Enabled = false;
@@ -490,7 +489,7 @@ namespace QuadeRio
 				return;
 
 			ToolStripItem item = (ToolStripItem)sender;
-            if (item.Text == StringStore.Get(69802))
+            if (item.Text == StringTable.Get(69802))
             {
                 // The menu entry matching this string clears the cell. Any other entry writes its
                 // own caption. Tag must hold the int row index before the menu opens, or the cast

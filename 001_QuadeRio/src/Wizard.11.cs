@@ -24,7 +24,7 @@ namespace QuadeRio
                 lblExternalUrl.Visible = false;
                 lblClickLink.Visible = false;
                 lblExplore.Visible = false;
-                lblExplore.Text = Lang.Text.Get(22167);
+                lblExplore.Text = StringTable.Get(22167);
                 wizardTabControl.TabPages.Remove(tabPage_source);
                 wizardTabControl.TabPages.Remove(tabPageTO);
                 wizardTabControl.TabPages.Remove(tabPage_dest);
@@ -35,16 +35,16 @@ namespace QuadeRio
                 // 0 set just above. Any other edition name keeps 0.
                 if (isMigrationType)
                 {
-                    // An edition is recognised only when gAppExe equals the text Lang.Text
+                    // An edition is recognised only when gAppExe equals the text StringTable
                     // returns for the key. A name held in any other form matches none of these
                     // checks.
-                    if (gAppExe == Lang.Text.Get(10574))
+                    if (gAppExe == StringTable.Get(10574))
                         cmbSelectedSourceType.SelectedIndex = 22;
-                    else if (gAppExe == Lang.Text.Get(10609))
+                    else if (gAppExe == StringTable.Get(10609))
                         cmbSelectedSourceType.SelectedIndex = 23;
-                    else if (gAppExe == Lang.Text.Get(10648))
+                    else if (gAppExe == StringTable.Get(10648))
                         cmbSelectedSourceType.SelectedIndex = 24;
-                    else if (gAppExe == Lang.Text.Get(10677))
+                    else if (gAppExe == StringTable.Get(10677))
                         cmbSelectedSourceType.SelectedIndex = 2;
                 }
             }
@@ -94,14 +94,14 @@ namespace QuadeRio
             label32.Visible = false;
             label11.Visible = false;
             sourcePasswordTextBox.Text = "";
-            backCMDICON.Text = Lang.Text.Get(3286);
+            backCMDICON.Text = StringTable.Get(3286);
             serverHostTextBox.Text = string.Empty;
-            nextCMDICON.Text = Lang.Text.Get(3143);
-            labeAppo.Text = Lang.Text.Get(3170);
+            nextCMDICON.Text = StringTable.Get(3143);
+            labeAppo.Text = StringTable.Get(3170);
             labeAppo1.Visible = false;
             // A branch that never assigns sSelectedDownloadFormat leaves it empty.
             sSelectedDownloadFormat = string.Empty;
-            labelDestination.Text = Lang.Text.Get(19251);
+            labelDestination.Text = StringTable.Get(19251);
             labeAppo2.Visible = false;
             labeAppo.Visible = true;
             sourcePasswordTextBox.Visible = true;
@@ -119,7 +119,7 @@ namespace QuadeRio
             // that edition, neither the later edition checks nor the general chain below ever run.
             // A position the edition does not map (for example 3, or -1) returns with only the
             // reset state applied.
-            if (isMigrationType && gAppExe == Lang.Text.Get(10489))
+            if (isMigrationType && gAppExe == StringTable.Get(10489))
             {
                 if (iSelectedSource == 0)
                 {
@@ -128,7 +128,7 @@ namespace QuadeRio
                     // for 76, 79 and 77 set further down. Keep the two in step.
                     iSelectedSource = 76;
                     serverHostTextBox.Text = string.Empty;
-                    sSourceHint = Lang.Text.Get(70144);
+                    sSourceHint = StringTable.Get(70144);
                     sSelectedDownloadFormat = string.Empty;
                     return;
                 }
@@ -136,7 +136,7 @@ namespace QuadeRio
                 {
                     iSelectedSource = 79;
                     serverHostTextBox.Text = string.Empty;
-                    sSourceHint = Lang.Text.Get(70163);
+                    sSourceHint = StringTable.Get(70163);
                     sSelectedDownloadFormat = string.Empty;
                     return;
                 }
@@ -144,21 +144,21 @@ namespace QuadeRio
                 {
                     iSelectedSource = 77;
                     serverHostTextBox.Text = string.Empty;
-                    sSourceHint = Lang.Text.Get(70174);
+                    sSourceHint = StringTable.Get(70174);
                     sSelectedDownloadFormat = string.Empty;
                     return;
                 }
                 return;
             }
 
-            if (isMigrationType && (gAppExe == Lang.Text.Get(10330) || gAppExe == Lang.Text.Get(10363)))
+            if (isMigrationType && (gAppExe == StringTable.Get(10330) || gAppExe == StringTable.Get(10363)))
             {
                 if (iSelectedSource == 0)
                 {
                     // Position 0 of these editions is general source 7 and gets the same hint as
                     // that branch.
                     iSelectedSource = 7;
-                    sSourceHint = Lang.Text.Get(70199);
+                    sSourceHint = StringTable.Get(70199);
                     return;
                 }
                 else if (iSelectedSource == 1)
@@ -174,11 +174,11 @@ namespace QuadeRio
                     {
                         labeAppo.Visible = false;
                         sourcePasswordTextBox.Visible = false;
-                        cbAppo.Text = Lang.Text.Get(19566);
-                        sSourceHint = Lang.Text.Get(50747);
+                        cbAppo.Text = StringTable.Get(19566);
+                        sSourceHint = StringTable.Get(50747);
                         if (bAdvancedMode)
                         {
-                            cbDestination.Text = Lang.Text.Get(19761);
+                            cbDestination.Text = StringTable.Get(19761);
                             cbDestination.Visible = true;
                             if (cbDestination.Checked)
                             {
@@ -192,7 +192,7 @@ namespace QuadeRio
                     else
                     {
                         cbDestination.Visible = false;
-                        sSourceHint = Lang.Text.Get(70214);
+                        sSourceHint = StringTable.Get(70214);
                     }
                     return;
                 }
@@ -205,19 +205,19 @@ namespace QuadeRio
                     picNext.Visible = false;
                     chkBrowse.Visible = false;
                     buttonPrevious.Visible = false;
-                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo.Text = StringTable.Get(70237);
                     cbAppo2.Visible = true;
                     cbAppo2.Text = string.Empty;
                     button2.Visible = false;
                     backCMDICON.Visible = false;
-                    nextCMDICON.Text = Lang.Text.Get(70381);
-                    labeAppo.Text = Lang.Text.Get(3170);
-                    label4.Text = Lang.Text.Get(70418);
-                    sSourceHint = Lang.Text.Get(66480);
+                    nextCMDICON.Text = StringTable.Get(70381);
+                    labeAppo.Text = StringTable.Get(3170);
+                    label4.Text = StringTable.Get(70418);
+                    sSourceHint = StringTable.Get(66480);
 
                     if (bAdvancedMode)
                     {
-                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Text = StringTable.Get(19761);
                         cbDestination.Visible = true;
                         if (cbDestination.Checked)
                         {
@@ -232,16 +232,16 @@ namespace QuadeRio
                 return;
             }
 
-            if (isMigrationType && (gAppExe == Lang.Text.Get(10452) || gAppExe == Lang.Text.Get(10758)))
+            if (isMigrationType && (gAppExe == StringTable.Get(10452) || gAppExe == StringTable.Get(10758)))
             {
                 if (iSelectedSource == 0)
                 {
                     // Position 0 is general source 9, with the same text, hint and format as that
                     // branch.
                     iSelectedSource = 9;
-                    serverHostTextBox.Text = Lang.Text.Get(70443);
-                    sSourceHint = Lang.Text.Get(70484);
-                    sSelectedDownloadFormat = Lang.Text.Get(70503);
+                    serverHostTextBox.Text = StringTable.Get(70443);
+                    sSourceHint = StringTable.Get(70484);
+                    sSelectedDownloadFormat = StringTable.Get(70503);
                     return;
                 }
                 else if (iSelectedSource == 1)
@@ -255,11 +255,11 @@ namespace QuadeRio
                     {
                         labeAppo.Visible = false;
                         sourcePasswordTextBox.Visible = false;
-                        cbAppo.Text = Lang.Text.Get(19566);
-                        sSourceHint = Lang.Text.Get(50747);
+                        cbAppo.Text = StringTable.Get(19566);
+                        sSourceHint = StringTable.Get(50747);
                         if (bAdvancedMode)
                         {
-                            cbDestination.Text = Lang.Text.Get(19761);
+                            cbDestination.Text = StringTable.Get(19761);
                             cbDestination.Visible = true;
                             if (cbDestination.Checked)
                             {
@@ -273,7 +273,7 @@ namespace QuadeRio
                     else
                     {
                         cbDestination.Visible = false;
-                        sSourceHint = Lang.Text.Get(70214);
+                        sSourceHint = StringTable.Get(70214);
                     }
                     return;
                 }
@@ -286,20 +286,20 @@ namespace QuadeRio
                     picNext.Visible = false;
                     chkBrowse.Visible = false;
                     buttonPrevious.Visible = false;
-                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo.Text = StringTable.Get(70237);
                     cbAppo2.Visible = true;
                     cbAppo2.Text = string.Empty;
                     button2.Visible = false;
                     backCMDICON.Visible = false;
-                    nextCMDICON.Text = Lang.Text.Get(70532);
-                    labeAppo.Text = Lang.Text.Get(3170);
-                    label4.Text = Lang.Text.Get(70565);
-                    serverHostTextBox.Text = Lang.Text.Get(70592);
-                    sSourceHint = Lang.Text.Get(66480);
+                    nextCMDICON.Text = StringTable.Get(70532);
+                    labeAppo.Text = StringTable.Get(3170);
+                    label4.Text = StringTable.Get(70565);
+                    serverHostTextBox.Text = StringTable.Get(70592);
+                    sSourceHint = StringTable.Get(66480);
 
                     if (bAdvancedMode)
                     {
-                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Text = StringTable.Get(19761);
                         cbDestination.Visible = true;
                         if (cbDestination.Checked)
                         {
@@ -314,7 +314,7 @@ namespace QuadeRio
                 return;
             }
 
-            if (isMigrationType && gAppExe == Lang.Text.Get(10727))
+            if (isMigrationType && gAppExe == StringTable.Get(10727))
             {
                 if (iSelectedSource == 0)
                 {
@@ -326,19 +326,19 @@ namespace QuadeRio
                     picNext.Visible = false;
                     chkBrowse.Visible = false;
                     buttonPrevious.Visible = false;
-                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo.Text = StringTable.Get(70237);
                     cbAppo2.Visible = true;
                     cbAppo2.Text = string.Empty;
                     button2.Visible = false;
                     backCMDICON.Visible = false;
-                    nextCMDICON.Text = Lang.Text.Get(70532);
-                    labeAppo.Text = Lang.Text.Get(3170);
-                    label4.Text = Lang.Text.Get(70565);
-                    sSourceHint = Lang.Text.Get(66480);
+                    nextCMDICON.Text = StringTable.Get(70532);
+                    labeAppo.Text = StringTable.Get(3170);
+                    label4.Text = StringTable.Get(70565);
+                    sSourceHint = StringTable.Get(66480);
 
                     if (bAdvancedMode)
                     {
-                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Text = StringTable.Get(19761);
                         cbDestination.Visible = true;
                         if (cbDestination.Checked)
                         {
@@ -357,19 +357,19 @@ namespace QuadeRio
                     picNext.Visible = false;
                     chkBrowse.Visible = false;
                     buttonPrevious.Visible = false;
-                    cbAppo.Text = Lang.Text.Get(70237);
+                    cbAppo.Text = StringTable.Get(70237);
                     cbAppo2.Visible = true;
                     cbAppo2.Text = string.Empty;
                     button2.Visible = false;
                     backCMDICON.Visible = false;
-                    nextCMDICON.Text = Lang.Text.Get(3143);
-                    labeAppo.Text = Lang.Text.Get(3170);
-                    label4.Text = Lang.Text.Get(70565);
-                    sSourceHint = Lang.Text.Get(66480);
+                    nextCMDICON.Text = StringTable.Get(3143);
+                    labeAppo.Text = StringTable.Get(3170);
+                    label4.Text = StringTable.Get(70565);
+                    sSourceHint = StringTable.Get(66480);
 
                     if (bAdvancedMode)
                     {
-                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Text = StringTable.Get(19761);
                         cbDestination.Visible = true;
                         if (cbDestination.Checked)
                         {
@@ -388,9 +388,9 @@ namespace QuadeRio
             // 92, falls through with only the defaults applied.
             if (iSelectedSource == 0 || iSelectedSource == 1)
             {
-                serverHostTextBox.Text = Lang.Text.Get(67518);
-                sSourceHint = Lang.Text.Get(47528);
-                sSelectedDownloadFormat = Lang.Text.Get(10431);
+                serverHostTextBox.Text = StringTable.Get(67518);
+                sSourceHint = StringTable.Get(47528);
+                sSelectedDownloadFormat = StringTable.Get(10431);
                 // Sources 0 and 1 start with the download option shown and already checked. The
                 // block below then hides the browse, entry, password and back controls.
                 btnBrowse_downloadIcon.Visible = true;
@@ -410,11 +410,11 @@ namespace QuadeRio
                 }
                 else
                 {
-                    labelDestination.Text = Lang.Text.Get(70631);
+                    labelDestination.Text = StringTable.Get(70631);
                     labeAppo2.Visible = true;
-                    labeAppo2.Text = Lang.Text.Get(70738);
-                    nextCMDICON.Text = Lang.Text.Get(3143);
-                    labeAppo.Text = Lang.Text.Get(70928);
+                    labeAppo2.Text = StringTable.Get(70738);
+                    nextCMDICON.Text = StringTable.Get(3143);
+                    labeAppo.Text = StringTable.Get(70928);
                 }
 
                 // The destination checkbox appears only in advanced mode. Otherwise it stays
@@ -422,7 +422,7 @@ namespace QuadeRio
                 // 41 and 75.
                 if (bAdvancedMode)
                 {
-                    cbDestination.Text = Lang.Text.Get(19761);
+                    cbDestination.Text = StringTable.Get(19761);
                     cbDestination.Visible = true;
                     if (cbDestination.Checked)
                     {
@@ -436,24 +436,24 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 2)
             {
-                serverHostTextBox.Text = Lang.Text.Get(67600);
-                sSourceHint = Lang.Text.Get(70953);
-                sSelectedDownloadFormat = Lang.Text.Get(69449);
+                serverHostTextBox.Text = StringTable.Get(67600);
+                sSourceHint = StringTable.Get(70953);
+                sSelectedDownloadFormat = StringTable.Get(69449);
                 return;
             }
             else if (iSelectedSource == 3 || iSelectedSource == 4)
             {
                 // Sources 3 and 4 relabel the destination and show the second caption (key 70738).
                 // Source 14 does the same with its own destination caption.
-                serverHostTextBox.Text = Lang.Text.Get(67547);
-                sSourceHint = Lang.Text.Get(70974);
-                sSelectedDownloadFormat = Lang.Text.Get(69428);
+                serverHostTextBox.Text = StringTable.Get(67547);
+                sSourceHint = StringTable.Get(70974);
+                sSelectedDownloadFormat = StringTable.Get(69428);
 
-                labelDestination.Text = Lang.Text.Get(70993);
+                labelDestination.Text = StringTable.Get(70993);
                 labeAppo2.Visible = true;
-                labeAppo2.Text = Lang.Text.Get(70738);
-                nextCMDICON.Text = Lang.Text.Get(3143);
-                labeAppo.Text = Lang.Text.Get(70928);
+                labeAppo2.Text = StringTable.Get(70738);
+                nextCMDICON.Text = StringTable.Get(3143);
+                labeAppo.Text = StringTable.Get(70928);
                 return;
             }
             else if (iSelectedSource == 5 || iSelectedSource == 6 || iSelectedSource == 92)
@@ -473,11 +473,11 @@ namespace QuadeRio
                 buttonPrevious.Visible = false;
                 if (iSelectedSource == 5 || iSelectedSource == 92)
                 {
-                    cbAppo.Text = Lang.Text.Get(19566);
-                    sSourceHint = Lang.Text.Get(50747);
+                    cbAppo.Text = StringTable.Get(19566);
+                    sSourceHint = StringTable.Get(50747);
                     if (bAdvancedMode)
                     {
-                        cbDestination.Text = Lang.Text.Get(19761);
+                        cbDestination.Text = StringTable.Get(19761);
                         cbDestination.Visible = true;
                         if (cbDestination.Checked)
                         {
@@ -492,39 +492,39 @@ namespace QuadeRio
                 else
                 {
                     cbDestination.Visible = false;
-                    sSourceHint = Lang.Text.Get(70214);
+                    sSourceHint = StringTable.Get(70214);
                 }
                 return;
             }
             else if (iSelectedSource == 7)
             {
-                sSourceHint = Lang.Text.Get(70199);
+                sSourceHint = StringTable.Get(70199);
                 return;
             }
             else if (iSelectedSource == 8)
             {
-                sSourceHint = Lang.Text.Get(71100);
+                sSourceHint = StringTable.Get(71100);
                 return;
             }
             else if (iSelectedSource == 9)
             {
-                serverHostTextBox.Text = Lang.Text.Get(70443);
-                sSourceHint = Lang.Text.Get(70484);
-                sSelectedDownloadFormat = Lang.Text.Get(70503);
+                serverHostTextBox.Text = StringTable.Get(70443);
+                sSourceHint = StringTable.Get(70484);
+                sSelectedDownloadFormat = StringTable.Get(70503);
                 return;
             }
             else if (iSelectedSource == 10)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71117);
-                sSourceHint = Lang.Text.Get(71142);
-                sSelectedDownloadFormat = Lang.Text.Get(71149);
+                serverHostTextBox.Text = StringTable.Get(71117);
+                sSourceHint = StringTable.Get(71142);
+                sSelectedDownloadFormat = StringTable.Get(71149);
                 return;
             }
             else if (iSelectedSource == 11)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71166);
-                sSourceHint = Lang.Text.Get(71203);
-                sSelectedDownloadFormat = Lang.Text.Get(71222);
+                serverHostTextBox.Text = StringTable.Get(71166);
+                sSourceHint = StringTable.Get(71203);
+                sSelectedDownloadFormat = StringTable.Get(71222);
                 // Source 11 ignores the number typed in txtSkipMesgCount and always uses 143.
                 // Sources 83 and 84 do the same.
                 iMaximumMessages = 143;
@@ -532,30 +532,30 @@ namespace QuadeRio
             }
             else if (iSelectedSource == 12)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71251);
-                sSourceHint = Lang.Text.Get(71284);
-                sSelectedDownloadFormat = Lang.Text.Get(71299);
+                serverHostTextBox.Text = StringTable.Get(71251);
+                sSourceHint = StringTable.Get(71284);
+                sSelectedDownloadFormat = StringTable.Get(71299);
                 return;
             }
 
             else if (iSelectedSource == 13)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71324);
-                sSourceHint = Lang.Text.Get(71363);
-                sSelectedDownloadFormat = Lang.Text.Get(71370);
+                serverHostTextBox.Text = StringTable.Get(71324);
+                sSourceHint = StringTable.Get(71363);
+                sSelectedDownloadFormat = StringTable.Get(71370);
                 return;
             }
 
             else if (iSelectedSource == 14)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71387);
-                sSourceHint = Lang.Text.Get(71418);
-                sSelectedDownloadFormat = Lang.Text.Get(71431);
-                labelDestination.Text = Lang.Text.Get(71454);
+                serverHostTextBox.Text = StringTable.Get(71387);
+                sSourceHint = StringTable.Get(71418);
+                sSelectedDownloadFormat = StringTable.Get(71431);
+                labelDestination.Text = StringTable.Get(71454);
                 labeAppo2.Visible = true;
-                labeAppo2.Text = Lang.Text.Get(70738);
-                nextCMDICON.Text = Lang.Text.Get(3143);
-                labeAppo.Text = Lang.Text.Get(70928);
+                labeAppo2.Text = StringTable.Get(70738);
+                nextCMDICON.Text = StringTable.Get(3143);
+                labeAppo.Text = StringTable.Get(70928);
                 return;
             }
             else if (iSelectedSource == 15)
@@ -567,9 +567,9 @@ namespace QuadeRio
                 cbAppo2.Visible = true;
                 button2.Visible = true;
                 backCMDICON.Visible = true;
-                label4.Text = Lang.Text.Get(3364);
+                label4.Text = StringTable.Get(3364);
                 cbAppo2.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(71563);
+                sSourceHint = StringTable.Get(71563);
                 return;
             }
             else if (iSelectedSource == 16)
@@ -578,16 +578,16 @@ namespace QuadeRio
                 cbAppo2.Visible = true;
                 button2.Visible = true;
                 backCMDICON.Visible = true;
-                label4.Text = Lang.Text.Get(3364);
+                label4.Text = StringTable.Get(3364);
                 cbAppo2.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(18555);
+                sSourceHint = StringTable.Get(18555);
                 // This edition override must come after the defaults above. It replaces both the
                 // label4 text and the hint they set.
                 if (isMigrationType)
-                    if (gAppExe == Lang.Text.Get(30442))
+                    if (gAppExe == StringTable.Get(30442))
                     {
-                        label4.Text = Lang.Text.Get(30494);
-                        sSourceHint = Lang.Text.Get(71578);
+                        label4.Text = StringTable.Get(30494);
+                        sSourceHint = StringTable.Get(71578);
                     }
                 return;
             }
@@ -602,98 +602,98 @@ namespace QuadeRio
             {
                 // Sources 17 and 28 to 32 share the same text and download format and differ only
                 // in their hint.
-                serverHostTextBox.Text = Lang.Text.Get(71607);
+                serverHostTextBox.Text = StringTable.Get(71607);
                 if (iSelectedSource == 17)
-                    sSourceHint = Lang.Text.Get(71634);
+                    sSourceHint = StringTable.Get(71634);
 
                 else if (iSelectedSource == 28)
-                    sSourceHint = Lang.Text.Get(71651);
+                    sSourceHint = StringTable.Get(71651);
 
                 else if (iSelectedSource == 29)
-                    sSourceHint = Lang.Text.Get(71666);
+                    sSourceHint = StringTable.Get(71666);
 
                 else if (iSelectedSource == 30)
-                    sSourceHint = Lang.Text.Get(71683);
+                    sSourceHint = StringTable.Get(71683);
 
                 else if (iSelectedSource == 31)
-                    sSourceHint = Lang.Text.Get(71702);
+                    sSourceHint = StringTable.Get(71702);
 
                 else if (iSelectedSource == 32)
-                    sSourceHint = Lang.Text.Get(71719);
-                sSelectedDownloadFormat = Lang.Text.Get(71740);
+                    sSourceHint = StringTable.Get(71719);
+                sSelectedDownloadFormat = StringTable.Get(71740);
                 return;
             }
 
             else if (iSelectedSource == 18)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71759);
-                sSourceHint = Lang.Text.Get(71784);
-                sSelectedDownloadFormat = Lang.Text.Get(71799);
+                serverHostTextBox.Text = StringTable.Get(71759);
+                sSourceHint = StringTable.Get(71784);
+                sSelectedDownloadFormat = StringTable.Get(71799);
                 return;
             }
 
             else if (iSelectedSource == 19)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71816);
-                sSourceHint = Lang.Text.Get(71849);
-                sSelectedDownloadFormat = Lang.Text.Get(71862);
+                serverHostTextBox.Text = StringTable.Get(71816);
+                sSourceHint = StringTable.Get(71849);
+                sSelectedDownloadFormat = StringTable.Get(71862);
                 cbDestination.Visible = false;
                 return;
             }
             else if (iSelectedSource == 20)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71885);
-                sSourceHint = Lang.Text.Get(71910);
-                sSelectedDownloadFormat = Lang.Text.Get(71919);
+                serverHostTextBox.Text = StringTable.Get(71885);
+                sSourceHint = StringTable.Get(71910);
+                sSelectedDownloadFormat = StringTable.Get(71919);
                 return;
             }
             else if (iSelectedSource == 21)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71936);
-                sSourceHint = Lang.Text.Get(71959);
-                sSelectedDownloadFormat = Lang.Text.Get(71972);
+                serverHostTextBox.Text = StringTable.Get(71936);
+                sSourceHint = StringTable.Get(71959);
+                sSelectedDownloadFormat = StringTable.Get(71972);
                 return;
             }
             else if (iSelectedSource == 22)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71987);
-                sSourceHint = Lang.Text.Get(72018);
-                sSelectedDownloadFormat = Lang.Text.Get(72025);
+                serverHostTextBox.Text = StringTable.Get(71987);
+                sSourceHint = StringTable.Get(72018);
+                sSelectedDownloadFormat = StringTable.Get(72025);
                 return;
             }
             else if (iSelectedSource == 23)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72048);
-                sSourceHint = Lang.Text.Get(72077);
-                sSelectedDownloadFormat = Lang.Text.Get(72088);
+                serverHostTextBox.Text = StringTable.Get(72048);
+                sSourceHint = StringTable.Get(72077);
+                sSelectedDownloadFormat = StringTable.Get(72088);
                 return;
             }
             else if (iSelectedSource == 24)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72109);
-                sSourceHint = Lang.Text.Get(72136);
-                sSelectedDownloadFormat = Lang.Text.Get(72145);
+                serverHostTextBox.Text = StringTable.Get(72109);
+                sSourceHint = StringTable.Get(72136);
+                sSelectedDownloadFormat = StringTable.Get(72145);
                 return;
             }
             else if (iSelectedSource == 25)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72164);
-                sSourceHint = Lang.Text.Get(72203);
-                sSelectedDownloadFormat = Lang.Text.Get(72224);
+                serverHostTextBox.Text = StringTable.Get(72164);
+                sSourceHint = StringTable.Get(72203);
+                sSelectedDownloadFormat = StringTable.Get(72224);
                 return;
             }
             else if (iSelectedSource == 26)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72255);
-                sSourceHint = Lang.Text.Get(72280);
-                sSelectedDownloadFormat = Lang.Text.Get(72287);
+                serverHostTextBox.Text = StringTable.Get(72255);
+                sSourceHint = StringTable.Get(72280);
+                sSelectedDownloadFormat = StringTable.Get(72287);
                 return;
             }
             else if (iSelectedSource == 27)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72304);
-                sSourceHint = Lang.Text.Get(72329);
-                sSelectedDownloadFormat = Lang.Text.Get(72336);
+                serverHostTextBox.Text = StringTable.Get(72304);
+                sSourceHint = StringTable.Get(72329);
+                sSelectedDownloadFormat = StringTable.Get(72336);
                 return;
             }
             else if (iSelectedSource == 33
@@ -706,39 +706,39 @@ namespace QuadeRio
                 // shows cbAppo2.
                 serverHostTextBox.Text = string.Empty;
                 if (iSelectedSource == 33)
-                    sSourceHint = Lang.Text.Get(72353);
+                    sSourceHint = StringTable.Get(72353);
                 else if (iSelectedSource == 34)
                 {
-                    sSourceHint = Lang.Text.Get(72370);
-                    serverHostTextBox.Text = Lang.Text.Get(72389);
+                    sSourceHint = StringTable.Get(72370);
+                    serverHostTextBox.Text = StringTable.Get(72389);
                     cbAppo2.Visible = true;
                 }
                 else if (iSelectedSource == 35)
-                    sSourceHint = Lang.Text.Get(72436);
+                    sSourceHint = StringTable.Get(72436);
                 else if (iSelectedSource == 36)
-                    sSourceHint = Lang.Text.Get(72455);
+                    sSourceHint = StringTable.Get(72455);
                 else if (iSelectedSource == 37)
-                    sSourceHint = Lang.Text.Get(72476);
+                    sSourceHint = StringTable.Get(72476);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 38)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72499);
-                sSourceHint = Lang.Text.Get(72524);
-                sSelectedDownloadFormat = Lang.Text.Get(72533);
+                serverHostTextBox.Text = StringTable.Get(72499);
+                sSourceHint = StringTable.Get(72524);
+                sSelectedDownloadFormat = StringTable.Get(72533);
                 return;
             }
             else if (iSelectedSource == 39)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72546);
-                sSourceHint = Lang.Text.Get(72573);
-                sSelectedDownloadFormat = Lang.Text.Get(72590);
+                serverHostTextBox.Text = StringTable.Get(72546);
+                sSourceHint = StringTable.Get(72573);
+                sSelectedDownloadFormat = StringTable.Get(72590);
                 return;
             }
             else if (iSelectedSource == 40)
             {
-                sSourceHint = Lang.Text.Get(72609);
+                sSourceHint = StringTable.Get(72609);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
@@ -752,19 +752,19 @@ namespace QuadeRio
                 picNext.Visible = false;
                 chkBrowse.Visible = false;
                 buttonPrevious.Visible = false;
-                cbAppo.Text = Lang.Text.Get(70237);
+                cbAppo.Text = StringTable.Get(70237);
                 cbAppo2.Visible = true;
                 cbAppo2.Text = string.Empty;
                 button2.Visible = false;
                 backCMDICON.Visible = false;
-                nextCMDICON.Text = Lang.Text.Get(70532);
-                labeAppo.Text = Lang.Text.Get(3170);
-                label4.Text = Lang.Text.Get(70565);
-                sSourceHint = Lang.Text.Get(66480);
+                nextCMDICON.Text = StringTable.Get(70532);
+                labeAppo.Text = StringTable.Get(3170);
+                label4.Text = StringTable.Get(70565);
+                sSourceHint = StringTable.Get(66480);
 
                 if (bAdvancedMode)
                 {
-                    cbDestination.Text = Lang.Text.Get(19761);
+                    cbDestination.Text = StringTable.Get(19761);
                     cbDestination.Visible = true;
                     if (cbDestination.Checked)
                     {
@@ -782,228 +782,228 @@ namespace QuadeRio
             {
                 // Sources 42, 43 and 45 share download format 72641, and 42 and 43 also share
                 // their hint. They differ in the text placed in serverHostTextBox.
-                serverHostTextBox.Text = Lang.Text.Get(71324);
-                sSourceHint = Lang.Text.Get(72626);
-                sSelectedDownloadFormat = Lang.Text.Get(72641);
+                serverHostTextBox.Text = StringTable.Get(71324);
+                sSourceHint = StringTable.Get(72626);
+                sSelectedDownloadFormat = StringTable.Get(72641);
                 return;
             }
 
             else if (iSelectedSource == 43)
             {
-                serverHostTextBox.Text = Lang.Text.Get(67547);
-                sSourceHint = Lang.Text.Get(72626);
-                sSelectedDownloadFormat = Lang.Text.Get(72641);
+                serverHostTextBox.Text = StringTable.Get(67547);
+                sSourceHint = StringTable.Get(72626);
+                sSelectedDownloadFormat = StringTable.Get(72641);
                 return;
             }
             else if (iSelectedSource == 44)
             {
-                serverHostTextBox.Text = Lang.Text.Get(71324);
-                sSourceHint = Lang.Text.Get(72666);
-                sSelectedDownloadFormat = Lang.Text.Get(72673);
+                serverHostTextBox.Text = StringTable.Get(71324);
+                sSourceHint = StringTable.Get(72666);
+                sSelectedDownloadFormat = StringTable.Get(72673);
                 return;
             }
             else if (iSelectedSource == 45)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72690);
-                sSourceHint = Lang.Text.Get(72725);
-                sSelectedDownloadFormat = Lang.Text.Get(72641);
+                serverHostTextBox.Text = StringTable.Get(72690);
+                sSourceHint = StringTable.Get(72725);
+                sSelectedDownloadFormat = StringTable.Get(72641);
                 return;
             }
             else if (iSelectedSource == 46)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72734);
-                sSourceHint = Lang.Text.Get(72759);
-                sSelectedDownloadFormat = Lang.Text.Get(72768);
+                serverHostTextBox.Text = StringTable.Get(72734);
+                sSourceHint = StringTable.Get(72759);
+                sSelectedDownloadFormat = StringTable.Get(72768);
                 return;
             }
             else if (iSelectedSource == 47)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72785);
-                sSourceHint = Lang.Text.Get(72814);
-                sSelectedDownloadFormat = Lang.Text.Get(72825);
+                serverHostTextBox.Text = StringTable.Get(72785);
+                sSourceHint = StringTable.Get(72814);
+                sSelectedDownloadFormat = StringTable.Get(72825);
                 return;
             }
             else if (iSelectedSource == 48)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72846);
-                sSourceHint = Lang.Text.Get(72871);
-                sSelectedDownloadFormat = Lang.Text.Get(72878);
+                serverHostTextBox.Text = StringTable.Get(72846);
+                sSourceHint = StringTable.Get(72871);
+                sSelectedDownloadFormat = StringTable.Get(72878);
                 return;
             }
             else if (iSelectedSource == 49)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72895);
-                sSourceHint = Lang.Text.Get(72936);
-                sSelectedDownloadFormat = Lang.Text.Get(72959);
+                serverHostTextBox.Text = StringTable.Get(72895);
+                sSourceHint = StringTable.Get(72936);
+                sSelectedDownloadFormat = StringTable.Get(72959);
                 return;
             }
             else if (iSelectedSource == 50)
             {
-                serverHostTextBox.Text = Lang.Text.Get(72992);
-                sSourceHint = Lang.Text.Get(73029);
-                sSelectedDownloadFormat = Lang.Text.Get(73044);
+                serverHostTextBox.Text = StringTable.Get(72992);
+                sSourceHint = StringTable.Get(73029);
+                sSelectedDownloadFormat = StringTable.Get(73044);
                 return;
             }
             else if (iSelectedSource == 51)
             {
-                serverHostTextBox.Text = Lang.Text.Get(67547);
-                sSourceHint = Lang.Text.Get(73069);
-                sSelectedDownloadFormat = Lang.Text.Get(73082);
+                serverHostTextBox.Text = StringTable.Get(67547);
+                sSourceHint = StringTable.Get(73069);
+                sSelectedDownloadFormat = StringTable.Get(73082);
                 return;
             }
             else if (iSelectedSource == 52)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73105);
-                sSourceHint = Lang.Text.Get(73144);
-                sSelectedDownloadFormat = Lang.Text.Get(73165);
+                serverHostTextBox.Text = StringTable.Get(73105);
+                sSourceHint = StringTable.Get(73144);
+                sSelectedDownloadFormat = StringTable.Get(73165);
                 return;
             }
             else if (iSelectedSource == 53)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73196);
-                sSourceHint = Lang.Text.Get(73231);
-                sSelectedDownloadFormat = Lang.Text.Get(73250);
+                serverHostTextBox.Text = StringTable.Get(73196);
+                sSourceHint = StringTable.Get(73231);
+                sSelectedDownloadFormat = StringTable.Get(73250);
                 return;
             }
             else if (iSelectedSource == 54)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73277);
-                sSourceHint = Lang.Text.Get(73306);
-                sSelectedDownloadFormat = Lang.Text.Get(73313);
+                serverHostTextBox.Text = StringTable.Get(73277);
+                sSourceHint = StringTable.Get(73306);
+                sSelectedDownloadFormat = StringTable.Get(73313);
                 return;
             }
             else if (iSelectedSource == 55)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73334);
-                sSourceHint = Lang.Text.Get(73371);
-                sSelectedDownloadFormat = Lang.Text.Get(73386);
+                serverHostTextBox.Text = StringTable.Get(73334);
+                sSourceHint = StringTable.Get(73371);
+                sSelectedDownloadFormat = StringTable.Get(73386);
                 return;
             }
             else if (iSelectedSource == 56)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73415);
-                sSourceHint = Lang.Text.Get(73444);
-                sSelectedDownloadFormat = Lang.Text.Get(73463);
+                serverHostTextBox.Text = StringTable.Get(73415);
+                sSourceHint = StringTable.Get(73444);
+                sSelectedDownloadFormat = StringTable.Get(73463);
                 return;
             }
             else if (iSelectedSource == 57)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73484);
-                sSourceHint = Lang.Text.Get(73515);
-                sSelectedDownloadFormat = Lang.Text.Get(73530);
+                serverHostTextBox.Text = StringTable.Get(73484);
+                sSourceHint = StringTable.Get(73515);
+                sSelectedDownloadFormat = StringTable.Get(73530);
                 return;
             }
             else if (iSelectedSource == 58)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73553);
-                sSourceHint = Lang.Text.Get(73590);
-                sSelectedDownloadFormat = Lang.Text.Get(73611);
+                serverHostTextBox.Text = StringTable.Get(73553);
+                sSourceHint = StringTable.Get(73590);
+                sSelectedDownloadFormat = StringTable.Get(73611);
                 return;
             }
             else if (iSelectedSource == 59)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73632);
-                sSourceHint = Lang.Text.Get(73669);
-                sSelectedDownloadFormat = Lang.Text.Get(73684);
+                serverHostTextBox.Text = StringTable.Get(73632);
+                sSourceHint = StringTable.Get(73669);
+                sSelectedDownloadFormat = StringTable.Get(73684);
                 return;
             }
             else if (iSelectedSource == 60)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73701);
-                sSourceHint = Lang.Text.Get(73734);
-                sSelectedDownloadFormat = Lang.Text.Get(73753);
+                serverHostTextBox.Text = StringTable.Get(73701);
+                sSourceHint = StringTable.Get(73734);
+                sSelectedDownloadFormat = StringTable.Get(73753);
                 return;
             }
             else if (iSelectedSource == 61)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73778);
-                sSourceHint = Lang.Text.Get(73811);
-                sSelectedDownloadFormat = Lang.Text.Get(73842);
+                serverHostTextBox.Text = StringTable.Get(73778);
+                sSourceHint = StringTable.Get(73811);
+                sSelectedDownloadFormat = StringTable.Get(73842);
                 return;
             }
             else if (iSelectedSource == 62)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73865);
-                sSourceHint = Lang.Text.Get(73910);
-                sSelectedDownloadFormat = Lang.Text.Get(73935);
+                serverHostTextBox.Text = StringTable.Get(73865);
+                sSourceHint = StringTable.Get(73910);
+                sSelectedDownloadFormat = StringTable.Get(73935);
                 return;
             }
             else if (iSelectedSource == 63)
             {
-                serverHostTextBox.Text = Lang.Text.Get(73960);
-                sSourceHint = Lang.Text.Get(73991);
-                sSelectedDownloadFormat = Lang.Text.Get(74006);
+                serverHostTextBox.Text = StringTable.Get(73960);
+                sSourceHint = StringTable.Get(73991);
+                sSelectedDownloadFormat = StringTable.Get(74006);
                 return;
             }
             else if (iSelectedSource == 64)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74029);
-                sSourceHint = Lang.Text.Get(74060);
-                sSelectedDownloadFormat = Lang.Text.Get(74075);
+                serverHostTextBox.Text = StringTable.Get(74029);
+                sSourceHint = StringTable.Get(74060);
+                sSelectedDownloadFormat = StringTable.Get(74075);
                 return;
             }
             else if (iSelectedSource == 65)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74098);
-                sSourceHint = Lang.Text.Get(74139);
-                sSelectedDownloadFormat = Lang.Text.Get(74164);
+                serverHostTextBox.Text = StringTable.Get(74098);
+                sSourceHint = StringTable.Get(74139);
+                sSelectedDownloadFormat = StringTable.Get(74164);
                 return;
             }
             else if (iSelectedSource == 66)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74197);
-                sSourceHint = Lang.Text.Get(74228);
-                sSelectedDownloadFormat = Lang.Text.Get(74251);
+                serverHostTextBox.Text = StringTable.Get(74197);
+                sSourceHint = StringTable.Get(74228);
+                sSelectedDownloadFormat = StringTable.Get(74251);
                 return;
             }
             else if (iSelectedSource == 67)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74274);
-                sSourceHint = Lang.Text.Get(74313);
-                sSelectedDownloadFormat = Lang.Text.Get(74326);
+                serverHostTextBox.Text = StringTable.Get(74274);
+                sSourceHint = StringTable.Get(74313);
+                sSelectedDownloadFormat = StringTable.Get(74326);
                 return;
             }
             else if (iSelectedSource == 68)
             {
                 // Sources 67, 68 and 69 share the same serverHostTextBox text (74274) but have their own
                 // hints and formats.
-                serverHostTextBox.Text = Lang.Text.Get(74274);
-                sSourceHint = Lang.Text.Get(74357);
-                sSelectedDownloadFormat = Lang.Text.Get(74378);
+                serverHostTextBox.Text = StringTable.Get(74274);
+                sSourceHint = StringTable.Get(74357);
+                sSelectedDownloadFormat = StringTable.Get(74378);
                 return;
             }
             else if (iSelectedSource == 69)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74274);
-                sSourceHint = Lang.Text.Get(74401);
-                sSelectedDownloadFormat = Lang.Text.Get(74432);
+                serverHostTextBox.Text = StringTable.Get(74274);
+                sSourceHint = StringTable.Get(74401);
+                sSelectedDownloadFormat = StringTable.Get(74432);
                 return;
             }
             else if (iSelectedSource == 70)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74473);
-                sSourceHint = Lang.Text.Get(74508);
-                sSelectedDownloadFormat = Lang.Text.Get(74525);
+                serverHostTextBox.Text = StringTable.Get(74473);
+                sSourceHint = StringTable.Get(74508);
+                sSelectedDownloadFormat = StringTable.Get(74525);
                 return;
             }
             else if (iSelectedSource == 71)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74552);
+                sSourceHint = StringTable.Get(74552);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 72)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74567);
-                sSourceHint = Lang.Text.Get(74590);
-                sSelectedDownloadFormat = Lang.Text.Get(74603);
+                serverHostTextBox.Text = StringTable.Get(74567);
+                sSourceHint = StringTable.Get(74590);
+                sSelectedDownloadFormat = StringTable.Get(74603);
                 return;
             }
             else if (iSelectedSource == 73)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74618);
+                sSourceHint = StringTable.Get(74618);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
@@ -1011,7 +1011,7 @@ namespace QuadeRio
             else if (iSelectedSource == 74)
             {
                 cbDestination.Visible = false;
-                sSourceHint = Lang.Text.Get(66679);
+                sSourceHint = StringTable.Get(66679);
                 return;
             }
 
@@ -1021,19 +1021,19 @@ namespace QuadeRio
                 picNext.Visible = false;
                 chkBrowse.Visible = false;
                 buttonPrevious.Visible = false;
-                cbAppo.Text = Lang.Text.Get(70237);
+                cbAppo.Text = StringTable.Get(70237);
                 cbAppo2.Visible = true;
                 cbAppo2.Text = string.Empty;
                 button2.Visible = false;
                 backCMDICON.Visible = false;
-                nextCMDICON.Text = Lang.Text.Get(3143);
-                labeAppo.Text = Lang.Text.Get(3170);
-                label4.Text = Lang.Text.Get(70565);
-                sSourceHint = Lang.Text.Get(66480);
+                nextCMDICON.Text = StringTable.Get(3143);
+                labeAppo.Text = StringTable.Get(3170);
+                label4.Text = StringTable.Get(70565);
+                sSourceHint = StringTable.Get(66480);
 
                 if (bAdvancedMode)
                 {
-                    cbDestination.Text = Lang.Text.Get(19761);
+                    cbDestination.Text = StringTable.Get(19761);
                     cbDestination.Visible = true;
                     if (cbDestination.Checked)
                     {
@@ -1050,28 +1050,28 @@ namespace QuadeRio
             else if (iSelectedSource == 76)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(70144);
+                sSourceHint = StringTable.Get(70144);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 77)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(70174);
+                sSourceHint = StringTable.Get(70174);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 78)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74631);
-                sSourceHint = Lang.Text.Get(74662);
-                sSelectedDownloadFormat = Lang.Text.Get(74671);
+                serverHostTextBox.Text = StringTable.Get(74631);
+                sSourceHint = StringTable.Get(74662);
+                sSelectedDownloadFormat = StringTable.Get(74671);
                 return;
             }
             else if (iSelectedSource == 79)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(70163);
+                sSourceHint = StringTable.Get(70163);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
@@ -1081,9 +1081,9 @@ namespace QuadeRio
                 cbAppo2.Visible = true;
                 button2.Visible = true;
                 backCMDICON.Visible = true;
-                label4.Text = Lang.Text.Get(3364);
+                label4.Text = StringTable.Get(3364);
                 cbAppo2.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74694);
+                sSourceHint = StringTable.Get(74694);
                 return;
             }
             else if (iSelectedSource == 81)
@@ -1092,9 +1092,9 @@ namespace QuadeRio
                 cbAppo2.Visible = true;
                 button2.Visible = true;
                 backCMDICON.Visible = true;
-                label4.Text = Lang.Text.Get(3364);
+                label4.Text = StringTable.Get(3364);
                 cbAppo2.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74713);
+                sSourceHint = StringTable.Get(74713);
                 return;
             }
             else if (iSelectedSource == 82)
@@ -1105,16 +1105,16 @@ namespace QuadeRio
                 backCMDICON.Visible = true;
                 // Unlike sources 80 and 81, source 82 also changes the next-button caption, and
                 // label4 gets its own key.
-                nextCMDICON.Text = Lang.Text.Get(74724);
-                label4.Text = Lang.Text.Get(74753);
+                nextCMDICON.Text = StringTable.Get(74724);
+                label4.Text = StringTable.Get(74753);
                 cbAppo2.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74778);
+                sSourceHint = StringTable.Get(74778);
                 return;
             }
             else if (iSelectedSource == 83)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74789);
+                sSourceHint = StringTable.Get(74789);
                 sSelectedDownloadFormat = string.Empty;
                 iMaximumMessages = 143;
                 return;
@@ -1122,7 +1122,7 @@ namespace QuadeRio
             else if (iSelectedSource == 84)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(74802);
+                sSourceHint = StringTable.Get(74802);
                 sSelectedDownloadFormat = string.Empty;
                 iMaximumMessages = 143;
                 return;
@@ -1130,37 +1130,37 @@ namespace QuadeRio
 
             else if (iSelectedSource == 85)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74825);
-                sSourceHint = Lang.Text.Get(74858);
-                sSelectedDownloadFormat = Lang.Text.Get(74873);
+                serverHostTextBox.Text = StringTable.Get(74825);
+                sSourceHint = StringTable.Get(74858);
+                sSelectedDownloadFormat = StringTable.Get(74873);
                 return;
             }
 
             else if (iSelectedSource == 86)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74898);
-                sSourceHint = Lang.Text.Get(74935);
-                sSelectedDownloadFormat = Lang.Text.Get(74946);
+                serverHostTextBox.Text = StringTable.Get(74898);
+                sSourceHint = StringTable.Get(74935);
+                sSelectedDownloadFormat = StringTable.Get(74946);
                 return;
             }
             else if (iSelectedSource == 87)
             {
-                serverHostTextBox.Text = Lang.Text.Get(74965);
-                sSourceHint = Lang.Text.Get(74992);
-                sSelectedDownloadFormat = Lang.Text.Get(75003);
+                serverHostTextBox.Text = StringTable.Get(74965);
+                sSourceHint = StringTable.Get(74992);
+                sSelectedDownloadFormat = StringTable.Get(75003);
                 return;
             }
             else if (iSelectedSource == 88)
             {
-                serverHostTextBox.Text = Lang.Text.Get(75022);
-                sSourceHint = Lang.Text.Get(75065);
+                serverHostTextBox.Text = StringTable.Get(75022);
+                sSourceHint = StringTable.Get(75065);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
             else if (iSelectedSource == 89)
             {
                 serverHostTextBox.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(75084);
+                sSourceHint = StringTable.Get(75084);
                 sSelectedDownloadFormat = string.Empty;
                 return;
             }
@@ -1170,15 +1170,15 @@ namespace QuadeRio
                 picNext.Visible = false;
                 chkBrowse.Visible = false;
                 buttonPrevious.Visible = false;
-                cbAppo.Text = Lang.Text.Get(70237);
+                cbAppo.Text = StringTable.Get(70237);
                 cbAppo2.Visible = true;
                 cbAppo2.Text = string.Empty;
                 button2.Visible = false;
                 backCMDICON.Visible = false;
-                nextCMDICON.Text = Lang.Text.Get(70532);
-                labeAppo.Text = Lang.Text.Get(3170);
-                label4.Text = Lang.Text.Get(70565);
-                sSourceHint = Lang.Text.Get(75119);
+                nextCMDICON.Text = StringTable.Get(70532);
+                labeAppo.Text = StringTable.Get(3170);
+                label4.Text = StringTable.Get(70565);
+                sSourceHint = StringTable.Get(75119);
                 // Unlike sources 41 and 75, source 90 always hides cbAppo, labeAppo1 and the
                 // destination checkbox, whatever the advanced mode.
                 cbAppo.Visible = false;
@@ -1191,22 +1191,22 @@ namespace QuadeRio
             {
                 // Source 91 shows the second caption and cbAppo2 together with a download format,
                 // and relabels the back control with its own key.
-                serverHostTextBox.Text = Lang.Text.Get(75156);
-                sSourceHint = Lang.Text.Get(75175);
-                sSelectedDownloadFormat = Lang.Text.Get(75198);
+                serverHostTextBox.Text = StringTable.Get(75156);
+                sSourceHint = StringTable.Get(75175);
+                sSelectedDownloadFormat = StringTable.Get(75198);
                 cbAppo2.Visible = true;
                 button2.Visible = true;
                 backCMDICON.Visible = true;
                 // Source 91 ignores the typed number too, but uses 1143 rather than the 143 of
                 // sources 11, 83 and 84.
                 iMaximumMessages = 1143;
-                backCMDICON.Text = Lang.Text.Get(75229);
-                label4.Text = Lang.Text.Get(3364);
+                backCMDICON.Text = StringTable.Get(75229);
+                label4.Text = StringTable.Get(3364);
                 cbAppo2.Text = string.Empty;
-                sSourceHint = Lang.Text.Get(75238);
-                labelDestination.Text = Lang.Text.Get(75265);
+                sSourceHint = StringTable.Get(75238);
+                labelDestination.Text = StringTable.Get(75265);
                 labeAppo2.Visible = true;
-                labeAppo2.Text = Lang.Text.Get(70738);
+                labeAppo2.Text = StringTable.Get(70738);
             }
         }
     }

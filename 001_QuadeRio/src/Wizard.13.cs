@@ -11,7 +11,6 @@ using Aspose.Email.Clients.Imap;
 using Aspose.Email.Clients.Pop3;
 using Google.Apis.Admin.Directory.directory_v1;
 using Microsoft.Identity.Client;
-using Strings = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {
@@ -53,15 +52,15 @@ namespace QuadeRio
                 try
                 {
                     SetLoginStatus(0);
-                    string client_Url = Strings.Get(69955) +
+                    string client_Url = StringTable.Get(69955) +
                                         serverHostTextBox.Text +
-                                        Strings.Get(69972);
+                                        StringTable.Get(69972);
                     // The account text is split at the first occurrence of the 10209 separator.
                     // Everything before it is the domain and everything after it is the user name.
                     // For "ab", separator, "cd", that gives domain "ab" and user "cd"; any later
                     // separators stay in the user name. Without a separator, the whole text is the
                     // user name and the domain stays empty.
-                    int num = userName.IndexOf(Strings.Get(10209));
+                    int num = userName.IndexOf(StringTable.Get(10209));
                     string username = string.Empty;
                     string domain = string.Empty;
                     if (num != -1)
@@ -110,7 +109,7 @@ namespace QuadeRio
                     MessageBoxButtons button = MessageBoxButtons.OK;
 
                     DialogResult result = System.Windows.Forms.MessageBox.Show(
-                        Strings.Get(87428),
+                        StringTable.Get(87428),
                         messageBoxTitle, button,
                         MessageBoxIcon.Exclamation);
                     RefreshLoginControls();
@@ -125,8 +124,8 @@ namespace QuadeRio
                 try
                 {
                     if (isMigrationType &&
-                        (gAppExe == Strings.Get(10330) ||
-                         gAppExe == Strings.Get(10363)) &&
+                        (gAppExe == StringTable.Get(10330) ||
+                         gAppExe == StringTable.Get(10363)) &&
                         autoDetectAttempt == 1)
                         SetLoginStatus(-2);
                     else
@@ -145,19 +144,19 @@ namespace QuadeRio
                         // The authority is the public Azure cloud with the tenant from 87609. The
                         // final true asks MSAL to validate that authority.
                         var pca = PublicClientApplicationBuilder.Create(azureClientId)
-                            .WithRedirectUri(Strings.Get(87570))
-                            .WithAuthority(AzureCloudInstance.AzurePublic, Strings.Get(87609), true)
+                            .WithRedirectUri(StringTable.Get(87570))
+                            .WithAuthority(AzureCloudInstance.AzurePublic, StringTable.Get(87609), true)
                             .Build();
                         IPublicClientApplication pca2 = pca;
-                        string[] scopes = new string[] { Strings.Get(42465) };
+                        string[] scopes = new string[] { StringTable.Get(42465) };
                         // The auto-detect first attempt and iSelectedSource 92 pass default
                         // SystemWebViewOptions to the interactive sign-in. Every other case uses
                         // MSAL's interactive defaults. Both paths wrap the access token in the
                         // same way. A cancelled or failed sign-in throws into the failure handler
                         // below.
                         if (isMigrationType &&
-                            (gAppExe == Strings.Get(10330) ||
-                             gAppExe == Strings.Get(10363)) &&
+                            (gAppExe == StringTable.Get(10330) ||
+                             gAppExe == StringTable.Get(10363)) &&
                             autoDetectAttempt == 1 ||
                             iSelectedSource == 92)
                         {
@@ -183,12 +182,12 @@ namespace QuadeRio
                     }
 
                     List<string> list = new List<string>();
-                    list.Add(Strings.Get(83089));
-                    list.Add(Strings.Get(83089));
-                    list.Add(Strings.Get(87622));
-                    list.Add(Strings.Get(87709));
-                    list.Add(Strings.Get(87798));
-                    list.Add(Strings.Get(87899));
+                    list.Add(StringTable.Get(83089));
+                    list.Add(StringTable.Get(83089));
+                    list.Add(StringTable.Get(87622));
+                    list.Add(StringTable.Get(87709));
+                    list.Add(StringTable.Get(87798));
+                    list.Add(StringTable.Get(87899));
                     // Candidates are tried in list order. The first one for which GetEWSClient
                     // doesn't throw wins, and its URL is kept in ewsUrl. The first address is
                     // listed twice, so it gets a second try before the others. If every candidate
@@ -242,8 +241,8 @@ namespace QuadeRio
                 catch (Exception)
                 {
                     if (isMigrationType &&
-                        (gAppExe == Strings.Get(10330) ||
-                         gAppExe == Strings.Get(10363)) &&
+                        (gAppExe == StringTable.Get(10330) ||
+                         gAppExe == StringTable.Get(10363)) &&
                         autoDetectAttempt == 1)
                     {
                         // During the first auto-detect attempt for either provider compared
@@ -257,7 +256,7 @@ namespace QuadeRio
                         SetLoginStatus(-1);
                         MessageBoxButtons button = MessageBoxButtons.OK;
                         DialogResult result = System.Windows.Forms.MessageBox.Show(
-                            Strings.Get(87428),
+                            StringTable.Get(87428),
                             messageBoxTitle, button,
                             MessageBoxIcon.Exclamation);
                         RefreshLoginControls();
@@ -281,7 +280,7 @@ namespace QuadeRio
                         domainUserEmails.Clear();
                         domainUserNames.Clear();
                         string[] array = new string[1]
-                            { Strings.Get(87992) };
+                            { StringTable.Get(87992) };
                         sacInitializeParameters = new SACInitializeParameters(serviceAccountTextBox.Text,
                             keyFileTextBox.Text, adminEmailTextBox.Text, array);
                         SetUserCount(0);
@@ -305,7 +304,7 @@ namespace QuadeRio
                                 // Customer and page size are set again on each pass; only
                                 // PageToken changes between requests. At 500 per page, a domain of
                                 // 1,200 users takes three requests: 500, 500 and 200.
-                                listRequest.Customer = Strings.Get(88115);
+                                listRequest.Customer = StringTable.Get(88115);
                                 listRequest.MaxResults = 500;
                                 Google.Apis.Admin.Directory.directory_v1.Data.Users users = listRequest.Execute();
                                 int num2 = 0;
@@ -325,7 +324,7 @@ namespace QuadeRio
                                         num++;
                                         SetUserCount(num);
                                         Console.WriteLine(
-                                            Strings.Get(88138));
+                                            StringTable.Get(88138));
                                         domainUserEmails.Add(user.PrimaryEmail);
                                         domainUserNames.Add(user.Name.FullName);
                                     }
@@ -379,7 +378,7 @@ namespace QuadeRio
                     // 10,000 ms timeout. Three hosts that all time out can take around 30 seconds.
                     // imapHost is set only for the host that succeeded.
                     imapClient = new ImapClient(
-                        Strings.Get(76509),
+                        StringTable.Get(76509),
                         serverPort, userName,
                         password);
                     imapClient.Timeout = 10000;
@@ -395,10 +394,10 @@ namespace QuadeRio
                     // Reading the 39289 folder is the login proof. Any exception from it, whatever
                     // the cause, moves on to the next host.
                     var folderInfo = imapClient.GetFolderInfo(
-                        Strings.Get(39289));
+                        StringTable.Get(39289));
                     imapClient.Dispose();
                     imapHost =
-                        Strings.Get(76509);
+                        StringTable.Get(76509);
                     RefreshLoginControls();
                     blImapLogin = true;
                     SetLoginStatus(1);
@@ -413,7 +412,7 @@ namespace QuadeRio
                         SetLoginStatus(0);
                         imapClient.Dispose();
                         imapClient = new ImapClient(
-                            Strings.Get(76552),
+                            StringTable.Get(76552),
                             serverPort, userName,
                             password);
                         imapClient.Timeout = 10000;
@@ -425,10 +424,10 @@ namespace QuadeRio
                         }
 
                         var folderInfo = imapClient.GetFolderInfo(
-                            Strings.Get(39289));
+                            StringTable.Get(39289));
                         imapClient.Dispose();
                         imapHost =
-                            Strings.Get(76552);
+                            StringTable.Get(76552);
                         RefreshLoginControls();
                         blImapLogin = true;
                         SetLoginStatus(1);
@@ -440,7 +439,7 @@ namespace QuadeRio
                             SetLoginStatus(0);
                             imapClient.Dispose();
                             imapClient = new ImapClient(
-                                Strings.Get(76609),
+                                StringTable.Get(76609),
                                 serverPort, userName,
                                 password);
                             imapClient.Timeout = 10000;
@@ -452,10 +451,10 @@ namespace QuadeRio
                             }
 
                             var folderInfo = imapClient.GetFolderInfo(
-                                Strings.Get(39289));
+                                StringTable.Get(39289));
                             imapClient.Dispose();
                             imapHost =
-                                Strings.Get(76609);
+                                StringTable.Get(76609);
                             RefreshLoginControls();
                             blImapLogin = true;
                             SetLoginStatus(1);
@@ -465,9 +464,9 @@ namespace QuadeRio
                             imapClient?.Dispose();
                             if (isMigrationType)
                                 if (gAppExe ==
-                                    Strings.Get(10330) ||
+                                    StringTable.Get(10330) ||
                                     gAppExe ==
-                                    Strings.Get(10363))
+                                    StringTable.Get(10363))
                                     if (iSelectedSource == 7 &&
                                         autoDetectAttempt == 1)
                                     {
@@ -490,7 +489,7 @@ namespace QuadeRio
                             SetLoginStatus(-1);
                             MessageBoxButtons button4 = MessageBoxButtons.OK;
                             DialogResult result4 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(88243),
+                                StringTable.Get(88243),
                                 messageBoxTitle, button4, MessageBoxIcon.Exclamation);
                             RefreshLoginControls();
                             return;
@@ -519,7 +518,7 @@ namespace QuadeRio
                 {
                     SetLoginStatus(0);
                     imapClient2 = new ImapClient(
-                        Strings.Get(67702),
+                        StringTable.Get(67702),
                         serverPort, userName,
                         password);
                     imapClient2.Timeout = 10000;
@@ -531,10 +530,10 @@ namespace QuadeRio
                     }
 
                     var folderInfo2 = imapClient2.GetFolderInfo(
-                        Strings.Get(39289));
+                        StringTable.Get(39289));
                     imapClient2.Dispose();
                     imapHost =
-                        Strings.Get(67702);
+                        StringTable.Get(67702);
                     RefreshLoginControls();
                     blImapLogin = true;
                     SetLoginStatus(1);
@@ -547,7 +546,7 @@ namespace QuadeRio
                         SetLoginStatus(0);
                         imapClient2.Dispose();
                         imapClient2 = new ImapClient(
-                            Strings.Get(67950),
+                            StringTable.Get(67950),
                             serverPort, userName,
                             password);
                         imapClient2.Timeout = 10000;
@@ -558,10 +557,10 @@ namespace QuadeRio
                             imapClient2.Proxy = proxy2;
                         }
 
-                        imapClient2.GetFolderInfo(Strings.Get(39289));
+                        imapClient2.GetFolderInfo(StringTable.Get(39289));
                         imapClient2.Dispose();
                         imapHost =
-                            Strings.Get(67950);
+                            StringTable.Get(67950);
                         RefreshLoginControls();
                         blImapLogin = true;
                         SetLoginStatus(1);
@@ -573,7 +572,7 @@ namespace QuadeRio
                             SetLoginStatus(0);
                             imapClient2.Dispose();
                             imapClient2 = new ImapClient(
-                                Strings.Get(67887),
+                                StringTable.Get(67887),
                                 serverPort, userName,
                                 password);
                             imapClient2.Timeout = 10000;
@@ -585,10 +584,10 @@ namespace QuadeRio
                             }
 
                             imapClient2.GetFolderInfo(
-                                Strings.Get(39289));
+                                StringTable.Get(39289));
                             imapClient2.Dispose();
                             imapHost =
-                                Strings.Get(67887);
+                                StringTable.Get(67887);
                             RefreshLoginControls();
                             blImapLogin = true;
                             SetLoginStatus(1);
@@ -598,7 +597,7 @@ namespace QuadeRio
                             SetLoginStatus(-1);
                             MessageBoxButtons button9 = MessageBoxButtons.OK;
                             DialogResult result9 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(88243),
+                                StringTable.Get(88243),
                                 messageBoxTitle, button9, MessageBoxIcon.Exclamation);
                             RefreshLoginControls();
                         }
@@ -626,12 +625,12 @@ namespace QuadeRio
                     // A failed unlock shows a message and returns without changing the login
                     // status.
                     bool num11 = imapClient.UnlockComponent(
-                        Strings.Get(34617));
+                        StringTable.Get(34617));
                     if (!num11)
                     {
                         MessageBoxButtons button = MessageBoxButtons.OK;
                         DialogResult result = System.Windows.Forms.MessageBox.Show(
-                            Strings.Get(34674),
+                            StringTable.Get(34674),
                             messageBoxTitle, button,
                             MessageBoxIcon.Hand);
                         return;
@@ -650,7 +649,7 @@ namespace QuadeRio
                                 mailDomain = empty.Substring(num12 + 1);
                             else
                                 mailDomain =
-                                    Strings.Get(88531);
+                                    StringTable.Get(88531);
                             bool num13 = imapClient.Connect(serverHostTextBox.Text);
                             // Starting as true means a failed Connect alone is enough to trigger
                             // the failure message below.
@@ -664,7 +663,7 @@ namespace QuadeRio
                                     // Listing mailboxes confirms the session works; the list
                                     // itself is not used.
                                     Chilkat.Mailboxes mailboxes =
-                                        imapClient.ListMailboxes("", Strings.Get(3528));
+                                        imapClient.ListMailboxes("", StringTable.Get(3528));
                                     bool num15 = imapClient.Disconnect();
                                     userName = empty;
                                     chilkatHost = serverHostTextBox.Text;
@@ -678,7 +677,7 @@ namespace QuadeRio
                             {
                                 MessageBoxButtons button = MessageBoxButtons.OK;
                                 DialogResult result = System.Windows.Forms.MessageBox.Show(
-                                    Strings.Get(88566),
+                                    StringTable.Get(88566),
                                     messageBoxTitle, button,
                                     MessageBoxIcon.Exclamation);
                                 try
@@ -713,9 +712,9 @@ namespace QuadeRio
                                 mailDomain = empty2.Substring(num18 + 1);
                             else
                                 mailDomain =
-                                    Strings.Get(88531);
+                                    StringTable.Get(88531);
                             bool num19 = imapClient.Connect(
-                                Strings.Get(89046));
+                                StringTable.Get(89046));
                             // Starts true for the same reason as in the iSelectedSource 19 path: a
                             // failed Connect alone leads to the fallback hosts.
                             bool num20 = true;
@@ -724,23 +723,23 @@ namespace QuadeRio
                                 // When the name doesn't already contain the 50904 string followed
                                 // by mailDomain, that suffix is appended. It is used both for the
                                 // login and for the name stored on success.
-                                if (userName.ToLower().Trim().Contains(Strings.Get(50904) + mailDomain))
+                                if (userName.ToLower().Trim().Contains(StringTable.Get(50904) + mailDomain))
                                     num20 = imapClient.Login(userName,
                                         password);
                                 else
                                 {
                                     num20 = imapClient.Login(
-                                        empty2 + (Strings.Get(50904) + mailDomain), password);
-                                    empty2 += Strings.Get(50904) + mailDomain;
+                                        empty2 + (StringTable.Get(50904) + mailDomain), password);
+                                    empty2 += StringTable.Get(50904) + mailDomain;
                                 }
 
                                 if (num20)
                                 {
                                     Chilkat.Mailboxes mailboxes =
-                                        imapClient.ListMailboxes("", Strings.Get(3528));
+                                        imapClient.ListMailboxes("", StringTable.Get(3528));
                                     bool num21 = imapClient.Disconnect();
                                     userName = empty2;
-                                    chilkatHost = Strings.Get(89046);
+                                    chilkatHost = StringTable.Get(89046);
                                     RefreshLoginControls();
                                     blImapLogin = true;
                                     SetLoginStatus(1);
@@ -760,30 +759,30 @@ namespace QuadeRio
 
                                 // The fallback hosts are built from mailDomain, and chilkatHost
                                 // records whichever one connected.
-                                num19 = imapClient.Connect(Strings.Get(76719) +
+                                num19 = imapClient.Connect(StringTable.Get(76719) +
                                     mailDomain);
                                 if (num19)
                                     chilkatHost =
-                                        Strings.Get(76719) + mailDomain;
+                                        StringTable.Get(76719) + mailDomain;
                                 else
                                 {
                                     num19 = imapClient.Connect(
-                                        Strings.Get(89101) + mailDomain);
+                                        StringTable.Get(89101) + mailDomain);
                                     if (num19)
                                         chilkatHost =
-                                            Strings.Get(89101) + mailDomain;
+                                            StringTable.Get(89101) + mailDomain;
                                 }
 
                                 if (num19)
                                 {
-                                    if (userName.ToLower().Trim().Contains(Strings.Get(50904) + mailDomain))
+                                    if (userName.ToLower().Trim().Contains(StringTable.Get(50904) + mailDomain))
                                         num20 = imapClient.Login(userName,
                                             password);
                                     else
                                     {
                                         num20 = imapClient.Login(
-                                            empty2 + (Strings.Get(50904) + mailDomain), password);
-                                        empty2 += Strings.Get(50904) + mailDomain;
+                                            empty2 + (StringTable.Get(50904) + mailDomain), password);
+                                        empty2 += StringTable.Get(50904) + mailDomain;
                                     }
 
                                     // A failed login is reported only on the second pass. On the
@@ -794,7 +793,7 @@ namespace QuadeRio
                                         SetLoginStatus(-1);
                                         MessageBoxButtons button = MessageBoxButtons.OK;
                                         DialogResult result = System.Windows.Forms.MessageBox.Show(
-                                            Strings.Get(89112),
+                                            StringTable.Get(89112),
                                             messageBoxTitle, button,
                                             MessageBoxIcon.Exclamation);
                                         RefreshLoginControls();
@@ -815,7 +814,7 @@ namespace QuadeRio
                                     if (att == 1)
                                         serverPort = 143;
                                     Chilkat.Mailboxes mailboxes =
-                                        imapClient.ListMailboxes("", Strings.Get(3528));
+                                        imapClient.ListMailboxes("", StringTable.Get(3528));
                                     // A null list on the second pass ends the loop as a
                                     // failed sign-in.
                                     if (mailboxes == null)
@@ -840,7 +839,7 @@ namespace QuadeRio
                                 {
                                     MessageBoxButtons button = MessageBoxButtons.OK;
                                     System.Windows.Forms.MessageBox.Show(
-                                        Strings.Get(89344),
+                                        StringTable.Get(89344),
                                         messageBoxTitle, button,
                                         MessageBoxIcon.Hand);
                                     try
@@ -864,7 +863,7 @@ namespace QuadeRio
                         // status.
                         MessageBoxButtons button = MessageBoxButtons.OK;
                         DialogResult result = System.Windows.Forms.MessageBox.Show(
-                            Strings.Get(89566),
+                            StringTable.Get(89566),
                             messageBoxTitle, button,
                             MessageBoxIcon.Hand);
                         try
@@ -885,7 +884,7 @@ namespace QuadeRio
                     // message as a failed unlock. The login status is left unchanged.
                     MessageBoxButtons button = MessageBoxButtons.OK;
                     DialogResult result = System.Windows.Forms.MessageBox.Show(
-                        Strings.Get(34674),
+                        StringTable.Get(34674),
                         messageBoxTitle, button,
                         MessageBoxIcon.Hand);
                 }
@@ -921,7 +920,7 @@ namespace QuadeRio
                         text2 = text3;
                     }
 
-                    text3 = Strings.Get(76719) + text3;
+                    text3 = StringTable.Get(76719) + text3;
                     imapClient3 = new ImapClient(text3, serverPort, text4,
                         password);
                     imapClient3.Timeout = 15000;
@@ -933,7 +932,7 @@ namespace QuadeRio
                     }
 
                     var folderInfo3 = imapClient3.GetFolderInfo(
-                        Strings.Get(39289));
+                        StringTable.Get(39289));
                     imapClient3.Dispose();
                     userName = text4;
                     imapHost = text3;
@@ -953,7 +952,7 @@ namespace QuadeRio
                         // value comes from earlier code.
                         mailDomain =
                             mailDomain.Replace(
-                                Strings.Get(76719), "");
+                                StringTable.Get(76719), "");
                         imapClient3 = new ImapClient(mailDomain, serverPort,
                             userName, password);
                         imapClient3.Timeout = 15000;
@@ -965,7 +964,7 @@ namespace QuadeRio
                         }
 
                         var folderInfo3 = imapClient3.GetFolderInfo(
-                            Strings.Get(39289));
+                            StringTable.Get(39289));
                         imapClient3.Dispose();
                         imapHost = mailDomain;
                         RefreshLoginControls();
@@ -993,7 +992,7 @@ namespace QuadeRio
                             }
 
                             var folderInfo3 = imapClient3.GetFolderInfo(
-                                Strings.Get(39289));
+                                StringTable.Get(39289));
                             imapClient3.Dispose();
                             imapHost = mailDomain;
                             RefreshLoginControls();
@@ -1009,25 +1008,25 @@ namespace QuadeRio
                             if (iSelectedSource == 0 || iSelectedSource == 1)
                             {
                                 DialogResult result10 = System.Windows.Forms.MessageBox.Show(
-                                    Strings.Get(68013),
+                                    StringTable.Get(68013),
                                     messageBoxTitle, button10, MessageBoxIcon.Exclamation);
                             }
                             else if (iSelectedSource == 10)
                             {
                                 System.Windows.Forms.MessageBox.Show(
-                                    Strings.Get(89637),
+                                    StringTable.Get(89637),
                                     messageBoxTitle, button10, MessageBoxIcon.Exclamation);
                             }
                             else if (iSelectedSource == 34)
                             {
                                 DialogResult result10 = System.Windows.Forms.MessageBox.Show(
-                                    Strings.Get(90313),
+                                    StringTable.Get(90313),
                                     messageBoxTitle, button10, MessageBoxIcon.Exclamation);
                             }
                             else
                             {
                                 DialogResult result10 = System.Windows.Forms.MessageBox.Show(
-                                    Strings.Get(90835),
+                                    StringTable.Get(90835),
                                     messageBoxTitle, button10, MessageBoxIcon.Exclamation);
                             }
                         }
@@ -1053,7 +1052,7 @@ namespace QuadeRio
                 {
                     SetLoginStatus(0);
                     imapClient4 = new ImapClient(
-                        Strings.Get(67645),
+                        StringTable.Get(67645),
                         serverPort, userName,
                         password);
                     imapClient4.Timeout = 10000;
@@ -1066,10 +1065,10 @@ namespace QuadeRio
                     }
 
                     var folderInfo4 = imapClient4.GetFolderInfo(
-                        Strings.Get(39289));
+                        StringTable.Get(39289));
                     imapClient4.Dispose();
                     imapHost =
-                        Strings.Get(67645);
+                        StringTable.Get(67645);
                     RefreshLoginControls();
                     blImapLogin = true;
                     SetLoginStatus(1);
@@ -1082,7 +1081,7 @@ namespace QuadeRio
                         SetLoginStatus(0);
                         imapClient4.Dispose();
                         imapClient4 = new ImapClient(
-                            Strings.Get(69497),
+                            StringTable.Get(69497),
                             serverPort, userName,
                             password);
                         imapClient4.Timeout = 10000;
@@ -1095,10 +1094,10 @@ namespace QuadeRio
                         }
 
                         var folderInfo4 = imapClient4.GetFolderInfo(
-                            Strings.Get(39289));
+                            StringTable.Get(39289));
                         imapClient4.Dispose();
                         imapHost =
-                            Strings.Get(69497);
+                            StringTable.Get(69497);
                         RefreshLoginControls();
                         blImapLogin = true;
                         SetLoginStatus(1);
@@ -1110,7 +1109,7 @@ namespace QuadeRio
                             SetLoginStatus(0);
                             imapClient4.Dispose();
                             imapClient4 = new ImapClient(
-                                Strings.Get(76662),
+                                StringTable.Get(76662),
                                 serverPort, userName,
                                 password);
                             imapClient4.Timeout = 10000;
@@ -1123,10 +1122,10 @@ namespace QuadeRio
                             }
 
                             var folderInfo4 = imapClient4.GetFolderInfo(
-                                Strings.Get(39289));
+                                StringTable.Get(39289));
                             imapClient4.Dispose();
                             imapHost =
-                                Strings.Get(76662);
+                                StringTable.Get(76662);
                             RefreshLoginControls();
                             blImapLogin = true;
                             SetLoginStatus(1);
@@ -1136,7 +1135,7 @@ namespace QuadeRio
                             SetLoginStatus(-1);
                             MessageBoxButtons button11 = MessageBoxButtons.OK;
                             System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(88243),
+                                StringTable.Get(88243),
                                 messageBoxTitle, button11, MessageBoxIcon.Exclamation);
                             RefreshLoginControls();
                         }
@@ -1149,7 +1148,7 @@ namespace QuadeRio
             // This POP3 check runs for any iSelectedSource not handled above when auto-detect found the
             // 30442 provider. It comes before the Gmail API and generic IMAP checks.
             if (isMigrationType)
-                if (gAppExe == Strings.Get(30442))
+                if (gAppExe == StringTable.Get(30442))
                 {
                     if (IsPopInputInvalid())
                     {
@@ -1223,34 +1222,34 @@ namespace QuadeRio
                             SetLoginStatus(-1);
                             MessageBoxButtons button12 = MessageBoxButtons.OK;
                             DialogResult result12 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(91163), messageBoxTitle, button12,
+                                StringTable.Get(91163), messageBoxTitle, button12,
                                 MessageBoxIcon.Exclamation);
                             // After the message, a help target is opened through the shell, chosen
                             // by iSelectedSource and edition. Other sources open nothing.
                             if (iSelectedSource == 0 || iSelectedSource == 1)
                                 if (isAlternateEdition)
                                 {
-                                    Process process = Process.Start(Strings.Get(91491));
+                                    Process process = Process.Start(StringTable.Get(91491));
                                 }
                                 else
                                 {
-                                    Process process2 = Process.Start(Strings.Get(78911));
+                                    Process process2 = Process.Start(StringTable.Get(78911));
                                 }
                             else if (iSelectedSource == 3)
                                 if (isAlternateEdition)
                                 {
-                                    Process process3 = Process.Start(Strings.Get(78210));
+                                    Process process3 = Process.Start(StringTable.Get(78210));
                                 }
                                 else
                                 {
-                                    Process process4 = Process.Start(Strings.Get(78301));
+                                    Process process4 = Process.Start(StringTable.Get(78301));
                                 }
                             else if (iSelectedSource == 10)
-                                Process.Start(Strings.Get(91582));
+                                Process.Start(StringTable.Get(91582));
                             else if (iSelectedSource == 14)
-                                Process.Start(new ProcessStartInfo(Strings.Get(78549)));
+                                Process.Start(new ProcessStartInfo(StringTable.Get(78549)));
                             else if (iSelectedSource == 91)
-                                Process.Start(new ProcessStartInfo(Strings.Get(78824)));
+                                Process.Start(new ProcessStartInfo(StringTable.Get(78824)));
                         }
                     }
 
@@ -1266,10 +1265,10 @@ namespace QuadeRio
                         // The token folder under appDataPath is created if it is missing, before
                         // its path is passed to the authorizer.
                         if (!Directory.Exists(appDataPath +
-                                              Strings.Get(91669)))
+                                              StringTable.Get(91669)))
                         {
                             DirectoryInfo directoryInfo = Directory.CreateDirectory(appDataPath +
-                                                                                    Strings.Get(
+                                                                                    StringTable.Get(
                                                                                         91669));
                         }
 
@@ -1281,7 +1280,7 @@ namespace QuadeRio
                             adminEmailTextBox.Text, appDataPath, gmailTokenKey,
                             ref mailboxId, ref sourceGmailCredential,
                             appDataPath +
-                            Strings.Get(91669));
+                            StringTable.Get(91669));
                         // An empty mailboxId still counts as success but adds no account. A name
                         // without '@' gets the 10431 suffix appended before it is added to
                         // gmailAccounts.
@@ -1290,7 +1289,7 @@ namespace QuadeRio
                             gmailMailboxId = mailboxId;
                             if (adminEmailTextBox.Text.IndexOf('@') == -1)
                                 gmailAccounts.Add(adminEmailTextBox.Text +
-                                                  Strings.Get(10431));
+                                                  StringTable.Get(10431));
                             else
                                 gmailAccounts.Add(adminEmailTextBox.Text);
                         }
@@ -1306,24 +1305,24 @@ namespace QuadeRio
                         MessageBoxButtons button13 = MessageBoxButtons.OK;
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                             System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(68013), messageBoxTitle, button13,
+                                StringTable.Get(68013), messageBoxTitle, button13,
                                 MessageBoxIcon.Exclamation);
                         else if (iSelectedSource == 10)
                         {
                             DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(89637), messageBoxTitle, button13,
+                                StringTable.Get(89637), messageBoxTitle, button13,
                                 MessageBoxIcon.Exclamation);
                         }
                         else if (isAlternateEdition && iSelectedSource == 3)
                         {
                             System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(91702), messageBoxTitle, button13,
+                                StringTable.Get(91702), messageBoxTitle, button13,
                                 MessageBoxIcon.Exclamation);
                         }
                         else
                         {
                             DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(90835), messageBoxTitle, button13,
+                                StringTable.Get(90835), messageBoxTitle, button13,
                                 MessageBoxIcon.Exclamation);
                         }
 
@@ -1332,38 +1331,38 @@ namespace QuadeRio
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                             if (isAlternateEdition)
                             {
-                                Process process = Process.Start(Strings.Get(91491));
+                                Process process = Process.Start(StringTable.Get(91491));
                             }
                             else
                             {
-                                Process process2 = Process.Start(Strings.Get(78911));
+                                Process process2 = Process.Start(StringTable.Get(78911));
                             }
                         else if (iSelectedSource == 3)
                             if (isAlternateEdition)
                             {
-                                Process process3 = Process.Start(Strings.Get(78210));
+                                Process process3 = Process.Start(StringTable.Get(78210));
                             }
                             else
                             {
-                                Process process4 = Process.Start(Strings.Get(78301));
+                                Process process4 = Process.Start(StringTable.Get(78301));
                             }
                         else if (iSelectedSource == 10)
                         {
-                            Process process6 = Process.Start(Strings.Get(91582));
+                            Process process6 = Process.Start(StringTable.Get(91582));
                         }
                         else if (iSelectedSource == 13)
                         {
-                            Process process7 = Process.Start(Strings.Get(78422));
+                            Process process7 = Process.Start(StringTable.Get(78422));
                         }
                         else if (iSelectedSource == 14)
                         {
                             Process process8 = Process.Start(new ProcessStartInfo(
-                                Strings.Get(78549)));
+                                StringTable.Get(78549)));
                         }
                         else if (iSelectedSource == 91)
                         {
                             Process process5 = Process.Start(new ProcessStartInfo(
-                                Strings.Get(78824)));
+                                StringTable.Get(78824)));
                         }
                     }
 
@@ -1404,7 +1403,7 @@ namespace QuadeRio
                     }
 
                     var folderInfo5 = imapClient5.GetFolderInfo(
-                        Strings.Get(39289));
+                        StringTable.Get(39289));
                     imapClient5.Dispose();
                     userName = text6;
                     imapHost = serverHostTextBox.Text;
@@ -1429,7 +1428,7 @@ namespace QuadeRio
                         }
 
                         imapClient5.GetFolderInfo(
-                            Strings.Get(39289));
+                            StringTable.Get(39289));
                         imapClient5.Dispose();
                         imapHost = serverHostTextBox.Text;
                         RefreshLoginControls();
@@ -1444,58 +1443,58 @@ namespace QuadeRio
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(68013), messageBoxTitle, button14,
+                                StringTable.Get(68013), messageBoxTitle, button14,
                                 MessageBoxIcon.Exclamation);
                         }
                         else if (iSelectedSource == 10)
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(89637), messageBoxTitle, button14,
+                                StringTable.Get(89637), messageBoxTitle, button14,
                                 MessageBoxIcon.Exclamation);
                         }
                         else if (isAlternateEdition && iSelectedSource == 3)
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(91702), messageBoxTitle, button14,
+                                StringTable.Get(91702), messageBoxTitle, button14,
                                 MessageBoxIcon.Exclamation);
                         }
                         else
                         {
                             DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                Strings.Get(90835), messageBoxTitle, button14,
+                                StringTable.Get(90835), messageBoxTitle, button14,
                                 MessageBoxIcon.Exclamation);
                         }
 
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                             if (isAlternateEdition)
-                                Process.Start(Strings.Get(91491));
+                                Process.Start(StringTable.Get(91491));
                             else
                             {
-                                Process process10 = Process.Start(Strings.Get(
+                                Process process10 = Process.Start(StringTable.Get(
                                     78911));
                             }
                         else if (iSelectedSource == 3)
                             if (isAlternateEdition)
                             {
-                                Process process11 = Process.Start(Strings.Get(78210));
+                                Process process11 = Process.Start(StringTable.Get(78210));
                             }
                             else
                             {
-                                Process process12 = Process.Start(Strings.Get(78301));
+                                Process process12 = Process.Start(StringTable.Get(78301));
                             }
                         else if (iSelectedSource == 10)
                         {
-                            Process process13 = Process.Start(Strings.Get(91582));
+                            Process process13 = Process.Start(StringTable.Get(91582));
                         }
                         else if (iSelectedSource == 13)
-                            Process.Start(Strings.Get(78422));
+                            Process.Start(StringTable.Get(78422));
                         else if (iSelectedSource == 14)
                         {
                             Process process14 = Process.Start(new ProcessStartInfo(
-                                Strings.Get(78549)));
+                                StringTable.Get(78549)));
                         }
                         else if (iSelectedSource == 91)
-                            Process.Start(new ProcessStartInfo(Strings.Get(78824)));
+                            Process.Start(new ProcessStartInfo(StringTable.Get(78824)));
                     }
                 }
             }

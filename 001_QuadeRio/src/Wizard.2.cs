@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Aspose.Email.Mapi;
-using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
 using BrightIdeasSoftware;
 
 namespace QuadeRio

@@ -20,7 +20,7 @@ namespace QuadeRio
 			{
 				// If reading the sender throws, it stays empty, and an enabled sender filter then
 				// rejects the message.
-				sender = email.FromName + A.StringResources.Get(30896) + email.FromAddress;
+				sender = email.FromName + StringTable.Get(30896) + email.FromAddress;
 			}
 			catch
 			{
@@ -35,8 +35,8 @@ namespace QuadeRio
 					// Each recipient becomes name, resource 30896, address, followed by resource
 					// 30893. Because all recipients share one string, a search text can match
 					// across two of them.
-					recipients = recipients + toName + A.StringResources.Get(30896) + toAddr;
-					recipients += A.StringResources.Get(30893);
+					recipients = recipients + toName + StringTable.Get(30896) + toAddr;
+					recipients += StringTable.Get(30893);
 				}
 			}
 			catch
@@ -208,7 +208,7 @@ namespace QuadeRio
 			{
 				if (message != null)
 				{
-					sender = message.From.DisplayName + A.StringResources.Get(30896) + message.From.Email;
+					sender = message.From.DisplayName + StringTable.Get(30896) + message.From.Email;
 				}
 				else
 				{
@@ -219,7 +219,7 @@ namespace QuadeRio
 						for (int i = 0; i < messageInfo.From.Count; i++)
 						{
 							sender += messageInfo.From[i].ToString();
-							sender += A.StringResources.Get(30893);
+							sender += StringTable.Get(30893);
 						}
 					}
 					catch
@@ -239,8 +239,8 @@ namespace QuadeRio
 					{
 						string displayName = message.To[j].DisplayName;
 						string email = message.To[j].Email;
-						recipients = recipients + displayName + A.StringResources.Get(30896) + email;
-						recipients += A.StringResources.Get(30893);
+						recipients = recipients + displayName + StringTable.Get(30896) + email;
+						recipients += StringTable.Get(30893);
 					}
 				}
 				catch
@@ -254,7 +254,7 @@ namespace QuadeRio
 					for (int k = 0; k < messageInfo.To.Count; k++)
 					{
 						recipients += messageInfo.To[k].ToString();
-						recipients += A.StringResources.Get(30893);
+						recipients += StringTable.Get(30893);
 					}
 				}
 				catch
@@ -419,7 +419,7 @@ namespace QuadeRio
 					for (int i = 0; i < message.From.Count; i++)
 					{
 						sender += message.From[i].ToString();
-						sender += A.StringResources.Get(30893);
+						sender += StringTable.Get(30893);
 					}
 				}
 				catch
@@ -431,8 +431,8 @@ namespace QuadeRio
 					for (int j = 0; j < message.To.Count; j++)
 					{
 						string address = message.To[j].Address;
-						recipients = recipients + message.To[j].DisplayName + A.StringResources.Get(30896) + address;
-						recipients += A.StringResources.Get(30893);
+						recipients = recipients + message.To[j].DisplayName + StringTable.Get(30896) + address;
+						recipients += StringTable.Get(30893);
 					}
 				}
 				catch
@@ -442,7 +442,7 @@ namespace QuadeRio
 				try
 				{
 					date = message.Date;
-					if (date.ToString().IndexOf(A.StringResources.Get(30901)) != -1)
+					if (date.ToString().IndexOf(StringTable.Get(30901)) != -1)
 					{
 						date = message.Date;
 					}
@@ -607,7 +607,7 @@ namespace QuadeRio
 				{
 					if (message != null)
 					{
-						sender = message.From.DisplayName + A.StringResources.Get(30896) + message.From.Email;
+						sender = message.From.DisplayName + StringTable.Get(30896) + message.From.Email;
 					}
 					else
 					{
@@ -616,7 +616,7 @@ namespace QuadeRio
 							for (int i = 0; i < messageInfo.From.Count; i++)
 							{
 								sender += messageInfo.From[i].ToString();
-								sender += A.StringResources.Get(30893);
+								sender += StringTable.Get(30893);
 							}
 						}
 						catch
@@ -635,8 +635,8 @@ namespace QuadeRio
 						for (int j = 0; j < message.To.Count; j++)
 						{
 							string email = message.To[j].Email;
-							recipients = recipients + message.To[j].DisplayName + A.StringResources.Get(30896) + email;
-							recipients += A.StringResources.Get(30893);
+							recipients = recipients + message.To[j].DisplayName + StringTable.Get(30896) + email;
+							recipients += StringTable.Get(30893);
 						}
 					}
 					catch
@@ -650,7 +650,7 @@ namespace QuadeRio
 						for (int k = 0; k < messageInfo.To.Count; k++)
 						{
 							recipients += messageInfo.To[k].ToString();
-							recipients += A.StringResources.Get(30893);
+							recipients += StringTable.Get(30893);
 						}
 					}
 					catch
@@ -666,7 +666,7 @@ namespace QuadeRio
 						// When the header date's text, formatted with the current culture,
 						// contains resource 30901, the received date is used instead. The result
 						// can therefore change with the machine's culture settings.
-						if (date.ToString().IndexOf(A.StringResources.Get(30901)) != -1)
+						if (date.ToString().IndexOf(StringTable.Get(30901)) != -1)
 						{
 							date = message.DateReceived;
 						}

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ResourceStrings = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {
@@ -42,11 +41,11 @@ namespace QuadeRio
 			// Turn a localized folder name into its standard name.
 			for (int i = 0; i < localizedIds.Length; i++)
 			{
-				if (folderName.EndsWith(ResourceStrings.Get(localizedIds[i])))
+				if (folderName.EndsWith(StringTable.Get(localizedIds[i])))
 				{
 					// folderName is passed by ref, so the caller also gets the standard name. The
 					// first matching column wins.
-					folderName = ResourceStrings.Get(CanonicalFolderIds[i]);
+					folderName = StringTable.Get(CanonicalFolderIds[i]);
 					break;
 				}
 			}
@@ -55,10 +54,10 @@ namespace QuadeRio
 			for (int i = 0; i < CanonicalFolderIds.Length; i++)
 			{
 				// EndsWith matches a suffix, so a full folder path still matches on its last part.
-				if (folderName.ToLower().EndsWith(ResourceStrings.Get(CanonicalFolderIds[i]))
-					|| (i == CanonicalFolderAliasIndex && folderName.ToLower().EndsWith(ResourceStrings.Get(CanonicalFolderAliasId))))
+				if (folderName.ToLower().EndsWith(StringTable.Get(CanonicalFolderIds[i]))
+					|| (i == CanonicalFolderAliasIndex && folderName.ToLower().EndsWith(StringTable.Get(CanonicalFolderAliasId))))
 				{
-					result = ResourceStrings.Get(localizedIds[i]);
+					result = StringTable.Get(localizedIds[i]);
 					break;
 				}
 			}

@@ -43,7 +43,7 @@ namespace QuadeRio
                 }
                 catch { }
 
-                string[] scopes = { A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(42465) };
+                string[] scopes = { StringTable.Get(42465) };
 
                 // .Result blocks the calling thread until the account list comes back.
                 var accounts = destinationPublicClientApp.GetAccountsAsync().Result;
@@ -90,7 +90,7 @@ namespace QuadeRio
                 catch { }
                 //Authenticate with credentials to client
 
-                string[] scopes = { A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(42465) };
+                string[] scopes = { StringTable.Get(42465) };
 
                 var accounts = destinationPublicClientApp.GetAccountsAsync().Result;
 
@@ -115,7 +115,7 @@ namespace QuadeRio
                     {
                         // Here _ExchangeFolder is passed as an SMTP address and as the mailbox to
                         // read, not as a folder path.
-                        if (_ExchangeFolder != A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(11349))
+                        if (_ExchangeFolder != StringTable.Get(11349))
                         {
                             try
                             {
@@ -146,17 +146,17 @@ namespace QuadeRio
                     try
                     {
                         // _SourceType and _FolderName both get the same separator-normalised name.
-                        _SourceType = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209));
+                        _SourceType = _FolderName.Replace(StringTable.Get(31957), StringTable.Get(10209));
                         _FolderName = _SourceType;
 
-                        string notesfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39262);
-                        string mailfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39289);
-                        string taskfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39300);
-                        string draftfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39313);
-                        string sentfolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39326);
+                        string notesfolder = StringTable.Get(39262);
+                        string mailfolder = StringTable.Get(39289);
+                        string taskfolder = StringTable.Get(39300);
+                        string draftfolder = StringTable.Get(39313);
+                        string sentfolder = StringTable.Get(39326);
                         string source_type = _SourceType;
-                        string mailboxName = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(238);
-                        string org_fld_path = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(391);
+                        string mailboxName = StringTable.Get(238);
+                        string org_fld_path = StringTable.Get(391);
                         // This may replace the local folder names. It must run before the matching
                         // below, because the later subfolder tests build their prefixes from these
                         // variables.
@@ -171,30 +171,30 @@ namespace QuadeRio
                             // EndsWith tests use fixed keys, not the possibly remapped variables,
                             // and they lower-case with the invariant culture, while the IndexOf
                             // tests compare ordinal and ignore case.
-                            if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(1106)))
+                            if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(1106)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.NotesUri);//Notes folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(4385)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(4385)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.TasksUri);//Tasks folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39289)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39289)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.InboxUri);//Inbox folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39262)) || targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(60545)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39262)) || targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(60545)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DeletedItemsUri);//Deleted folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39313)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39313)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DraftsUri);//Drafts folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39326)) || targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39375)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39326)) || targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39375)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.SentItemsUri); //Sent Items folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(39300)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39300)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.OutboxUri); //OutBox folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51210)))
+                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(51210)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.JournalUri); // journal folder
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51244), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51244), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // The marker is removed first so the path created under NotesUri
                                 // holds only the part below it.
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51257), "");
+                                _FolderName = _FolderName.Replace(StringTable.Get(51257), "");
                                 // The slash form is needed for the path to be split into nested
                                 // folders.
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 // A missing folder leaves _TargetFolder null, which triggers
                                 // creation. The returned bool is not what decides this.
@@ -202,83 +202,83 @@ namespace QuadeRio
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.NotesUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51270), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51270), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51283), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51283), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 _Client.FolderExists(_mailboxInfonew.TasksUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.TasksUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51296), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(mailfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51296), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(mailfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // The mail folder name and its separator are stripped first so the
                                 // remaining path is relative to the inbox rather than nested under
                                 // a second copy of it.
-                                if (_FolderName.IndexOf(mailfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(mailfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+                                if (_FolderName.IndexOf(mailfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(mailfolder + StringTable.Get(10209), "");
 
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51309), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51309), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 _Client.FolderExists(_mailboxInfonew.InboxUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.InboxUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51322), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(notesfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51322), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(notesfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // Same prefix stripping as the inbox case, here relative to
                                 // DeletedItemsUri.
-                                if (_FolderName.IndexOf(notesfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(notesfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+                                if (_FolderName.IndexOf(notesfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(notesfolder + StringTable.Get(10209), "");
 
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51351), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51351), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 _Client.FolderExists(_mailboxInfonew.DeletedItemsUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.DeletedItemsUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51380), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(draftfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51380), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(draftfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // Same prefix stripping, relative to DraftsUri.
-                                if (_FolderName.IndexOf(draftfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(draftfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+                                if (_FolderName.IndexOf(draftfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(draftfolder + StringTable.Get(10209), "");
 
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51395), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51395), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 bool IsDraftsFolder = _Client.FolderExists(_mailboxInfonew.DraftsUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.DraftsUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51410), StringComparison.OrdinalIgnoreCase) != -1 || (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51433), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(sentfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1))
+                            else if (_FolderName.IndexOf(StringTable.Get(51410), StringComparison.OrdinalIgnoreCase) != -1 || (_FolderName.IndexOf(StringTable.Get(51433), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(sentfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1))
                             {
                                 // Same prefix stripping, relative to SentItemsUri.
-                                if (_FolderName.IndexOf(sentfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(sentfolder + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), "");
+                                if (_FolderName.IndexOf(sentfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(sentfolder + StringTable.Get(10209), "");
 
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51444), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51444), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 bool IsSentFolder = _Client.FolderExists(_mailboxInfonew.SentItemsUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.SentItemsUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51467), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51467), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51482), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51482), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 bool IsOutbox = _Client.FolderExists(_mailboxInfonew.OutboxUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.OutboxUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51497), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51497), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                _FolderName = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(51514), "");
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderName = _FolderName.Replace(StringTable.Get(51514), "");
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 bool IsJournal = _Client.FolderExists(_mailboxInfonew.JournalUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
@@ -288,7 +288,7 @@ namespace QuadeRio
                             {
                                 // Any name that matches no known folder is placed under the
                                 // mailbox root.
-                                _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                                _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 try
                                 {
                                     var _IsFolder = _Client.FolderExists(_mailboxInfonew.RootUri, _FolderPath, out _TargetFolder);
@@ -319,10 +319,10 @@ namespace QuadeRio
                     //Storage Save Location and URI
                     if (_SaveInContact)
                     {
-                        _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
+                        _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
                         // This uses the form field FolderPath, not the _FolderPath parameter, as
                         // the leading part.
-                        _SourceType = FolderPath + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957) + _FolderPath;
+                        _SourceType = FolderPath + StringTable.Get(31957) + _FolderPath;
                         // With slash separation off, the combined name is looked up as a single
                         // folder under ContactsUri. If FolderExists throws, the flag stays false
                         // until the next sign-in sets it back to true.
@@ -334,8 +334,8 @@ namespace QuadeRio
                     }
                     else if (_SaveInCalendar)
                     {
-                        _FolderPath = _FolderName.Replace(A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(10209), A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957));
-                        _SourceType = FolderPath + A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(31957) + _FolderPath;
+                        _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
+                        _SourceType = FolderPath + StringTable.Get(31957) + _FolderPath;
                         // Same single-name lookup as the contact case, under CalendarUri. Nothing
                         // is created here either.
                         _Client.UseSlashAsFolderSeparator = false;
@@ -352,7 +352,7 @@ namespace QuadeRio
                         else if (FolderHierarchy.Checked)
                             _SelectedRootFolder = _mailboxInfonew.RootUri;
                         else
-                            _SelectedRootFolder = A.c5e019920cc7eddbbf04f695730ee8569.cb06887924acfd9684115259de197c517(37253);
+                            _SelectedRootFolder = StringTable.Get(37253);
 
                         // _SourceType is used exactly as the caller passed it. As in the branches
                         // above, nothing is created here.

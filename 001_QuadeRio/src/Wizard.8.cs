@@ -7,7 +7,6 @@ using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Storage.Pst;
 using ExchMailboxInfo = Aspose.Email.Clients.Exchange.ExchangeMailboxInfo;
-using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {
@@ -52,7 +51,7 @@ namespace QuadeRio
                 mailboxInfonew = this.Client.GetMailboxInfo(ExchangeUser.Text);
                 if (IsArchiveMailbox.Checked && IsArchiveMailbox.Visible)
                     if (migrationType == 11 || migrationType == 23)
-                        if (impersonateMailbox != StringTable.cb06887924acfd9684115259de197c517(11349))
+                        if (impersonateMailbox != StringTable.Get(11349))
                         {
                             try
                             {
@@ -88,14 +87,14 @@ namespace QuadeRio
                         // form for the suffix checks.
                         folderPath = sourceFolderPath.Replace("\\", "/");
                         sourceFolderPath = folderPath;
-                        string deletedItemsName = StringTable.cb06887924acfd9684115259de197c517(39262);
-                        string inboxName = StringTable.cb06887924acfd9684115259de197c517(39289);
-                        string outboxName = StringTable.cb06887924acfd9684115259de197c517(39300);
-                        string draftsName = StringTable.cb06887924acfd9684115259de197c517(39313);
-                        string sentItemsName = StringTable.cb06887924acfd9684115259de197c517(39326);
+                        string deletedItemsName = StringTable.Get(39262);
+                        string inboxName = StringTable.Get(39289);
+                        string outboxName = StringTable.Get(39300);
+                        string draftsName = StringTable.Get(39313);
+                        string sentItemsName = StringTable.Get(39326);
                         string targetPath = folderPath;
-                        string extraFolderName1 = StringTable.cb06887924acfd9684115259de197c517(238);
-                        string extraFolderName2 = StringTable.cb06887924acfd9684115259de197c517(391);
+                        string extraFolderName1 = StringTable.Get(238);
+                        string extraFolderName2 = StringTable.Get(391);
                         // Setfoldername may replace the default names. The renamed values are used
                         // only in the subpath checks below. The suffix checks use fixed table
                         // entries.
@@ -106,105 +105,105 @@ namespace QuadeRio
                             // Order matters: a path ending in a well-known folder maps straight to
                             // that folder. Only when none match are the paths containing one of
                             // them tested, in the order written.
-                            if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(1106)))
+                            if (targetPath.ToLower().EndsWith(StringTable.Get(1106)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.NotesUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(4385)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(4385)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.TasksUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39289)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(39289)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.InboxUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39262)) || targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(60545)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(39262)) || targetPath.ToLower().EndsWith(StringTable.Get(60545)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.DeletedItemsUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39313)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(39313)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.DraftsUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39326)) || targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39375)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(39326)) || targetPath.ToLower().EndsWith(StringTable.Get(39375)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.SentItemsUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(39300)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(39300)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.OutboxUri);
-                            else if (targetPath.ToLower().EndsWith(StringTable.cb06887924acfd9684115259de197c517(51210)))
+                            else if (targetPath.ToLower().EndsWith(StringTable.Get(51210)))
                                 destinationFolder = this.Client.GetFolderInfo(this.mailboxInfonew.JournalUri);
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51244), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51244), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // Strips the well-known prefix and swaps separators, then looks up
                                 // the rest under that folder. FolderExists leaves the out value
                                 // null when the folder is absent, and that triggers the create.
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51257), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51257), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
                                 bool thv = this.Client.FolderExists(this.mailboxInfonew.NotesUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.NotesUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51270), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51270), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51283), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51283), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool yfe = this.Client.FolderExists(this.mailboxInfonew.TasksUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.TasksUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51296), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51296), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(inboxName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // The configured inbox name plus separator is stripped first, then
                                 // the fixed entry, so either form leaves only the nested part.
-                                if (sourceFolderPath.IndexOf(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                if (sourceFolderPath.IndexOf(inboxName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                                 {
-                                    sourceFolderPath = sourceFolderPath.Replace(inboxName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                    sourceFolderPath = sourceFolderPath.Replace(inboxName + StringTable.Get(10209), "");
                                 }
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51309), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51309), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool ey = this.Client.FolderExists(this.mailboxInfonew.InboxUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.InboxUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51322), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51322), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(deletedItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                if (sourceFolderPath.IndexOf(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                if (sourceFolderPath.IndexOf(deletedItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                                 {
-                                    sourceFolderPath = sourceFolderPath.Replace(deletedItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                    sourceFolderPath = sourceFolderPath.Replace(deletedItemsName + StringTable.Get(10209), "");
                                 }
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51351), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51351), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool fz = this.Client.FolderExists(this.mailboxInfonew.DeletedItemsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.DeletedItemsUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51380), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51380), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(draftsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                if (sourceFolderPath.IndexOf(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                if (sourceFolderPath.IndexOf(draftsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                                 {
-                                    sourceFolderPath = sourceFolderPath.Replace(draftsName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                    sourceFolderPath = sourceFolderPath.Replace(draftsName + StringTable.Get(10209), "");
                                 }
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51395), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51395), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool hb = this.Client.FolderExists(this.mailboxInfonew.DraftsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.DraftsUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51410), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51433), StringComparison.OrdinalIgnoreCase) != -1
-                                || sourceFolderPath.IndexOf(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51410), StringComparison.OrdinalIgnoreCase) != -1 || sourceFolderPath.IndexOf(StringTable.Get(51433), StringComparison.OrdinalIgnoreCase) != -1
+                                || sourceFolderPath.IndexOf(sentItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                if (sourceFolderPath.IndexOf(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                if (sourceFolderPath.IndexOf(sentItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                                 {
-                                    sourceFolderPath = sourceFolderPath.Replace(sentItemsName + StringTable.cb06887924acfd9684115259de197c517(10209), "");
+                                    sourceFolderPath = sourceFolderPath.Replace(sentItemsName + StringTable.Get(10209), "");
                                 }
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51444), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51444), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool ic = this.Client.FolderExists(this.mailboxInfonew.SentItemsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.SentItemsUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51467), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51467), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51482), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51482), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool iq = this.Client.FolderExists(this.mailboxInfonew.OutboxUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.OutboxUri, subFolderPath);
                             }
-                            else if (sourceFolderPath.IndexOf(StringTable.cb06887924acfd9684115259de197c517(51497), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (sourceFolderPath.IndexOf(StringTable.Get(51497), StringComparison.OrdinalIgnoreCase) != -1)
                             {
-                                sourceFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(51514), "");
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51514), "");
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 bool jf = this.Client.FolderExists(this.mailboxInfonew.JournalUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.JournalUri, subFolderPath);
@@ -213,7 +212,7 @@ namespace QuadeRio
                             {
                                 // Any path not under a well-known folder goes below the mailbox
                                 // root.
-                                subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
+                                subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 try
                                 {
                                     bool jl = this.Client.FolderExists(this.mailboxInfonew.RootUri, subFolderPath, out destinationFolder);
@@ -245,8 +244,8 @@ namespace QuadeRio
 
                 else if (isContactMigration)
                 {
-                    subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                    folderPath = FolderPath + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
+                    subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
+                    folderPath = FolderPath + StringTable.Get(31957) + subFolderPath;
                     // The slash separator is turned off only around this lookup and set back right
                     // after, so later calls see the setting from the top of the method. This
                     // branch only looks up and never creates.
@@ -256,8 +255,8 @@ namespace QuadeRio
                 }
                 else if (isCalendarMigration)
                 {
-                    subFolderPath = sourceFolderPath.Replace(StringTable.cb06887924acfd9684115259de197c517(10209), StringTable.cb06887924acfd9684115259de197c517(31957));
-                    folderPath = FolderPath + StringTable.cb06887924acfd9684115259de197c517(31957) + subFolderPath;
+                    subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
+                    folderPath = FolderPath + StringTable.Get(31957) + subFolderPath;
                     // Same pattern as the contact branch: lookup only, and destinationFolder ends
                     // up null when the folder is absent.
                     this.Client.UseSlashAsFolderSeparator = false;
@@ -274,7 +273,7 @@ namespace QuadeRio
                     else if (FolderHierarchy.Checked)
                         structureFlag = this.mailboxInfonew.RootUri;
                     else
-                        structureFlag = StringTable.cb06887924acfd9684115259de197c517(37253);
+                        structureFlag = StringTable.Get(37253);
 
                     // Lookup only, with no create, so a folder that does not exist leaves
                     // destinationFolder null.
@@ -333,7 +332,7 @@ namespace QuadeRio
                     // StringTable(10274) + "3" + ".pst" when the counter is 3. A name shorter than
                     // four characters throws here.
                     val = val.Remove(val.Length - 4, 4);
-                    val = val + StringTable.cb06887924acfd9684115259de197c517(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString() + ".pst";
+                    val = val + StringTable.Get(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString() + ".pst";
                     // Points the path field at the new file, so the next call measures the new
                     // file's length.
                     c4b9eb7c5f856e36bce8a1718fce6256f = val;
@@ -345,7 +344,7 @@ namespace QuadeRio
 
                     // The display name carries the same counter as the file name, so the two stay
                     // matched.
-                    string val1 = c62d1d336b0ae5f7dd57067b5afe6cf95 + StringTable.cb06887924acfd9684115259de197c517(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString();
+                    string val1 = c62d1d336b0ae5f7dd57067b5afe6cf95 + StringTable.Get(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString();
                     personalStorage.Store.ChangeDisplayName(val1);
 
 
@@ -372,7 +371,7 @@ namespace QuadeRio
                                     // Each segment is cut at its last StringTable(11341)
                                     // occurrence. If there is none, LastIndexOf gives -1,
                                     // Substring throws, and the segment is used whole.
-                                    sSubPath = sSubPath.Substring(0, sSubPath.LastIndexOf(StringTable.cb06887924acfd9684115259de197c517(11341)));
+                                    sSubPath = sSubPath.Substring(0, sSubPath.LastIndexOf(StringTable.Get(11341)));
                                 }
                                 catch { }
                                 FolderInfo subFolderRead = folderInfo_Write.GetSubFolder(sSubPath);
@@ -388,7 +387,7 @@ namespace QuadeRio
                             {
                                 try
                                 {
-                                    sSubPath3 = sSubPath3.Substring(0, sSubPath3.LastIndexOf(StringTable.cb06887924acfd9684115259de197c517(11341)));
+                                    sSubPath3 = sSubPath3.Substring(0, sSubPath3.LastIndexOf(StringTable.Get(11341)));
                                 }
                                 catch { }
                                 FolderInfo subFolderRead = folderInfo_Write.GetSubFolder(sSubPath3);

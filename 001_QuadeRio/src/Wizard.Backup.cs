@@ -13,7 +13,6 @@ using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using Google.Apis.Gmail.v1;
 using Google.Apis.Gmail.v1.Data;
-using StringTable = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {

@@ -10,7 +10,6 @@ using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Microsoft.Identity.Client;
-using StringStore = A.c5e019920cc7eddbbf04f695730ee8569;
 
 namespace QuadeRio
 {
@@ -78,16 +77,16 @@ namespace QuadeRio
             try
             {
                 IPublicClientApplication application = PublicClientApplicationBuilder.Create(this.azureClientId)
-                    .WithRedirectUri(StringStore.Get(87570))
-                    .WithAuthority(AzureCloudInstance.AzurePublic, StringStore.Get(87609), true)
+                    .WithRedirectUri(StringTable.Get(87570))
+                    .WithAuthority(AzureCloudInstance.AzurePublic, StringTable.Get(87609), true)
                     .Build();
-                string[] scopes = { StringStore.Get(42465) };
+                string[] scopes = { StringTable.Get(42465) };
                 AuthenticationResult result;
                 using (CancellationTokenSource signInTime = new CancellationTokenSource(DestinationSignInTime))
                     result = application.AcquireTokenInteractive(scopes).WithLoginHint(this.ExchangeUser.Text).ExecuteAsync(signInTime.Token).Result;
                 this.destinationPublicClientApp = application;
                 this.destinationNetworkCredential = new OAuthNetworkCredential(result.AccessToken);
-                this.Server = StringStore.Get(83089);
+                this.Server = StringTable.Get(83089);
                 this.Client = EWSClient.GetEWSClient(this.Server, this.destinationNetworkCredential);
                 this.Client.UseSlashAsFolderSeparator = true;
                 this.mailboxInfonew = this.Client.GetMailboxInfo(this.ExchangeUser.Text);
@@ -102,7 +101,7 @@ namespace QuadeRio
 
         private void ShowDestinationFailure(int textId)
         {
-            this.Invoke(new MethodInvoker(() => MessageBox.Show(this, StringStore.Get(textId), this.messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation)));
+            this.Invoke(new MethodInvoker(() => MessageBox.Show(this, StringTable.Get(textId), this.messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation)));
             this.Init_Threads();
         }
 
@@ -136,7 +135,7 @@ namespace QuadeRio
         private void Office365_Browser_call_back()
         {
             int outputIndex = this.DestinationRow();
-            string mailbox = this.MappedMailbox(StringStore.Get(11349));
+            string mailbox = this.MappedMailbox(StringTable.Get(11349));
             this.MigratePreparedFolders((folderPath, messages) =>
             {
                 ExchangeFolderInfo folder = null;
@@ -153,7 +152,7 @@ namespace QuadeRio
         {
             this.PrepareSelectedFolders();
             int outputIndex = this.DestinationRow();
-            string mailbox = this.MappedMailbox(StringStore.Get(11349));
+            string mailbox = this.MappedMailbox(StringTable.Get(11349));
             this.MigratePreparedFolders((folderPath, messages) =>
             {
                 ExchangeFolderInfo folder = null;
@@ -174,7 +173,7 @@ namespace QuadeRio
         {
             try
             {
-                string tokenFolder = this.appDataPath + StringStore.Get(91669);
+                string tokenFolder = this.appDataPath + StringTable.Get(91669);
                 Directory.CreateDirectory(tokenFolder);
                 string mailboxId = string.Empty;
                 this.destinationGmailService = GmailApiAuthorizer.Authorize(this.gmailClientId, this.gmailClientSecret, this.gmailScopes, this.gmailApplicationName,
@@ -336,7 +335,7 @@ namespace QuadeRio
             this.mappingContextMenuStrip.Items.Clear();
             foreach (ExchangeMailbox mailbox in this.list_sharedmbox)
                 this.mappingContextMenuStrip.Items.Add(mailbox.EmailAddress, null, this.item_Click);
-            this.mappingContextMenuStrip.Items.Add(StringStore.Get(69802), null, this.item_Click);
+            this.mappingContextMenuStrip.Items.Add(StringTable.Get(69802), null, this.item_Click);
             this.mappingDataGridView.Rows.Clear();
             foreach (string user in this.domainUserEmails.Count > 0 ? this.domainUserEmails : new List<string> { this.userName })
                 this.mappingDataGridView.Rows.Add(user, string.Empty, string.Empty);
