@@ -131,18 +131,18 @@ public class WizardBackupTests : IDisposable
             string full = Path.Combine(output, "full.pst");
             using (FileStream file = File.Create(full))
                 file.SetLength(2147483649);
-            Set(wizard, "c4b9eb7c5f856e36bce8a1718fce6256f", full);
-            Set(wizard, "c966c1104e3210fe38108f4ef64c3ab06", full);
-            Set(wizard, "c62d1d336b0ae5f7dd57067b5afe6cf95", "Full");
+            Set(wizard, "currentPstPath", full);
+            Set(wizard, "pstBasePath", full);
+            Set(wizard, "pstDisplayName", "Full");
             Set(wizard, "personalStorage", PersonalStorage.Create(Path.Combine(output, "open.pst"), FileFormatVersion.Unicode));
             object[] args = { null, "", "Work\\Sub", null };
             Call(wizard, "CheckPstSize", args);
             string part = Path.Combine(output, "full102741.pst");
-            Assert.Equal(part, Get<string>(wizard, "c4b9eb7c5f856e36bce8a1718fce6256f"));
+            Assert.Equal(part, Get<string>(wizard, "currentPstPath"));
             Assert.NotNull(args[0]);
 
             // A next part that cannot be made leaves the writes going to the part before it.
-            Set(wizard, "c4b9eb7c5f856e36bce8a1718fce6256f", full);
+            Set(wizard, "currentPstPath", full);
             Directory.CreateDirectory(Path.Combine(output, "full102742.pst"));
             Call(wizard, "CheckPstSize", args);
             ((FolderInfo)args[0]).AddSubFolder("Later");

@@ -130,7 +130,7 @@ public class WizardSignInTests : IDisposable
             Set(wizard, "gAppExe", "30442");
             Assert.Equal("Signed in", SignIn.As(wizard, 2, "127.0.0.1", TestMail.Pop3Port, Alice, TestMail.Password));
             Assert.True(Get<bool>(wizard, "blPop3Login"));
-            Assert.Equal(1, Get<int>(wizard, "c20047bf3e01351e7fa17ef83322493db"));
+            Assert.Equal(1, Get<int>(wizard, "fillTreeFallback"));
             Assert.Contains(Environment.MachineName + "\\" + Alice + "\\INBOX!2*", TreeTexts(wizard));
         }
     }

@@ -286,7 +286,7 @@ namespace QuadeRio
 
         /// <summary>
         /// Checks the current PST against the size limit picked by
-        /// c29e9f27c0527f89b5bb7dfaa6f48ba48. Once the file is over the limit, this starts a new
+        /// pstSizeLimitIndex. Once the file is over the limit, this starts a new
         /// numbered Unicode PST, rebuilds strCurrentFolder inside it, and returns the new folder
         /// through folderInfo_Write. Any exception is swallowed, so the caller keeps writing
         /// wherever the refs point.
@@ -296,22 +296,22 @@ namespace QuadeRio
             try
             {
                 // A missing file throws here, and the outer catch turns that into "no split".
-                long fileInfo = new System.IO.FileInfo(c4b9eb7c5f856e36bce8a1718fce6256f).Length;
+                long fileInfo = new System.IO.FileInfo(currentPstPath).Length;
                 // Limits are in bytes: 2147483648 = 2 GiB, 5368709120 = 5 GiB, 10737418240 = 10
                 // GiB, 21474836480 = 20 GiB, 26843545600 = 25 GiB, 32212254720 = 30 GiB. Any index
                 // outside 0 to 5 keeps the 2 GiB default.
                 long pstLimit = 2147483648;
-                if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 0)
+                if (pstSizeLimitIndex == 0)
                     pstLimit = 2147483648;
-                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 1)
+                else if (pstSizeLimitIndex == 1)
                     pstLimit = 5368709120;
-                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 2)
+                else if (pstSizeLimitIndex == 2)
                     pstLimit = 10737418240;
-                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 3)
+                else if (pstSizeLimitIndex == 3)
                     pstLimit = 21474836480;
-                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 4)
+                else if (pstSizeLimitIndex == 4)
                     pstLimit = 26843545600;
-                else if (c29e9f27c0527f89b5bb7dfaa6f48ba48 == 5)
+                else if (pstSizeLimitIndex == 5)
                     pstLimit = 32212254720;
 
                 // The test is strictly greater, so a file exactly at the limit is still written
@@ -321,21 +321,21 @@ namespace QuadeRio
                     blPstCreated = true;
                     // The counter goes up before the name is built, so each new file and display
                     // name gets a number not used before in this run.
-                    c5618ce9775fc1b4d95770fd902ff416e += 1;
+                    pstPartNumber += 1;
 
-                    // The name is built from c966c1104e3210fe38108f4ef64c3ab06, which this method
+                    // The name is built from pstBasePath, which this method
                     // never changes. Each split therefore adds one number to the same base instead
                     // of stacking numbers.
-                    string val = c966c1104e3210fe38108f4ef64c3ab06;
+                    string val = pstBasePath;
                     // Drops the last four characters, expecting a four-character extension such as
                     // ".pst". For example, "D:\out\box.pst" becomes "D:\out\box" +
                     // StringTable(10274) + "3" + ".pst" when the counter is 3. A name shorter than
                     // four characters throws here.
                     val = val.Remove(val.Length - 4, 4);
-                    val = val + StringTable.Get(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString() + ".pst";
+                    val = val + StringTable.Get(10274) + pstPartNumber.ToString() + ".pst";
                     // Points the path field at the new file, so the next call measures the new
                     // file's length.
-                    c4b9eb7c5f856e36bce8a1718fce6256f = val;
+                    currentPstPath = val;
                     // The old store is released only once the new one exists, so a failed Create
                     // leaves the writes going to the old store instead of a disposed one.
                     PersonalStorage newStorage = PersonalStorage.Create(val, FileFormatVersion.Unicode);
@@ -344,7 +344,7 @@ namespace QuadeRio
 
                     // The display name carries the same counter as the file name, so the two stay
                     // matched.
-                    string val1 = c62d1d336b0ae5f7dd57067b5afe6cf95 + StringTable.Get(10274) + c5618ce9775fc1b4d95770fd902ff416e.ToString();
+                    string val1 = pstDisplayName + StringTable.Get(10274) + pstPartNumber.ToString();
                     personalStorage.Store.ChangeDisplayName(val1);
 
 

@@ -128,7 +128,7 @@ namespace QuadeRio
                         if (!changedColumn)
                         {
                             object obj = this.folderTreeView.Invoke(new Add(Add1), parentNode, folderOrMailboxName, iconIndex, iconIndex);
-                            newNode = this.c538a09816f9f79bb5be2f45944844c92;
+                            newNode = this.addedNode;
                             // Only the last segment receives folderTag; nodes created for path
                             // prefixes stay untagged.
                             if (!carryOn)
@@ -197,9 +197,9 @@ namespace QuadeRio
 
                             Aspose.Email.Clients.Exchange.ExchangeFolderInfoCollection subFolders = ewsClient.ListSubFolders(info);
                             // Subfolders are placed under whatever
-                            // c538a09816f9f79bb5be2f45944844c92 holds after the AddFolderPath call
+                            // addedNode holds after the AddFolderPath call
                             // above.
-                            this.FillFolderTree(string.Empty, this.c538a09816f9f79bb5be2f45944844c92, imapClient, ewsClient, subFolders);
+                            this.FillFolderTree(string.Empty, this.addedNode, imapClient, ewsClient, subFolders);
                         }
                         catch (Exception) { }
 
@@ -253,8 +253,8 @@ namespace QuadeRio
 
         public void FillTreeUsingOtherMethodsUsingPOP3()
         {
-            // Nothing happens unless c20047bf3e01351e7fa17ef83322493db is 1.
-            if (this.c20047bf3e01351e7fa17ef83322493db == 1)
+            // Nothing happens unless fillTreeFallback is 1.
+            if (this.fillTreeFallback == 1)
             {
                 try
                 {
@@ -281,7 +281,7 @@ namespace QuadeRio
                                 if (!this.folderTreeView.Nodes.ContainsKey(System.Environment.MachineName))
                                 {
                                     object obj = this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
-                                    computerNode = this.c538a09816f9f79bb5be2f45944844c92;
+                                    computerNode = this.addedNode;
                                 }
                                 else
                                     computerNode = this.folderTreeView.Nodes[System.Environment.MachineName];
@@ -289,11 +289,11 @@ namespace QuadeRio
                                 // The account node is added on every call, while the computer node
                                 // is reused by its key.
                                 object obj2 = this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
-                                computerNode = this.c538a09816f9f79bb5be2f45944844c92;
+                                computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
                                 string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
-                                computerNode = this.c538a09816f9f79bb5be2f45944844c92;
+                                computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
                                 try
@@ -324,7 +324,7 @@ namespace QuadeRio
                                 // throw.
                                 bool success = pop3Imap.Disconnect();
 
-                                if (!this.cb8cb6e07f9bddafd24dbafc65a54e653.Checked)
+                                if (!this.skipFolderExpandCheckBox.Checked)
                                     treeView1_NodeDoubleClicked();
                             }
                             catch { }
@@ -339,8 +339,8 @@ namespace QuadeRio
 
         public void FillTreeUsingOtherMethods()
         {
-            // Nothing happens unless c20047bf3e01351e7fa17ef83322493db is 1.
-            if (this.c20047bf3e01351e7fa17ef83322493db == 1)
+            // Nothing happens unless fillTreeFallback is 1.
+            if (this.fillTreeFallback == 1)
             {
                 try
                 {
@@ -364,17 +364,17 @@ namespace QuadeRio
                                 if (!this.folderTreeView.Nodes.ContainsKey(System.Environment.MachineName))
                                 {
                                     object obj = this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
-                                    computerNode = this.c538a09816f9f79bb5be2f45944844c92;
+                                    computerNode = this.addedNode;
                                 }
                                 else
                                     computerNode = this.folderTreeView.Nodes[System.Environment.MachineName];
 
                                 object obj2 = this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
-                                computerNode = this.c538a09816f9f79bb5be2f45944844c92;
+                                computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
                                 string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
-                                computerNode = this.c538a09816f9f79bb5be2f45944844c92;
+                                computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
                                 // DownloadFolders gives full folder names, each placed from the
@@ -427,7 +427,7 @@ namespace QuadeRio
                                 }
                                 catch { }
 
-                                if (!this.cb8cb6e07f9bddafd24dbafc65a54e653.Checked)
+                                if (!this.skipFolderExpandCheckBox.Checked)
                                     treeView1_NodeDoubleClicked();
                             }
                             catch { }

@@ -145,11 +145,11 @@ namespace QuadeRio
                 this.ShowOverallProgress(0);
                 if (this.chkOutputSaveAsTypePST.Checked)
                 {
-                    this.c966c1104e3210fe38108f4ef64c3ab06 = this.c4b9eb7c5f856e36bce8a1718fce6256f = this.PstOutputPath();
-                    this.c62d1d336b0ae5f7dd57067b5afe6cf95 = this.userName;
-                    this.c5618ce9775fc1b4d95770fd902ff416e = 0;
-                    this.personalStorage = PersonalStorage.Create(this.c4b9eb7c5f856e36bce8a1718fce6256f, FileFormatVersion.Unicode);
-                    this.personalStorage.Store.ChangeDisplayName(this.c62d1d336b0ae5f7dd57067b5afe6cf95);
+                    this.pstBasePath = this.currentPstPath = this.PstOutputPath();
+                    this.pstDisplayName = this.userName;
+                    this.pstPartNumber = 0;
+                    this.personalStorage = PersonalStorage.Create(this.currentPstPath, FileFormatVersion.Unicode);
+                    this.personalStorage.Store.ChangeDisplayName(this.pstDisplayName);
                 }
                 this.ReadSourceAccount((ews, imap, pop3) =>
                 {

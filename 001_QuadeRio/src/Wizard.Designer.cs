@@ -48,7 +48,7 @@ namespace QuadeRio
         private TextBox serviceAccountTextBox;
         private TextBox keyFileTextBox;
         private TextBox adminEmailTextBox;
-        private CheckBox cb8cb6e07f9bddafd24dbafc65a54e653;
+        private CheckBox skipFolderExpandCheckBox;
         private Button btnBrowse;
         private Button btnRefreshFolders;
         private Button btnSelectAll;
@@ -225,7 +225,7 @@ namespace QuadeRio
             this.adminEmailTextBox = new TextBox();
             this.sourceLoginButton = new Button();
             this.loginStatusLabel = new Label();
-            this.cb8cb6e07f9bddafd24dbafc65a54e653 = new CheckBox();
+            this.skipFolderExpandCheckBox = new CheckBox();
             this.btnBrowse = new Button();
             this.btnRefreshFolders = new Button();
             this.btnSelectAll = new Button();
@@ -494,7 +494,7 @@ namespace QuadeRio
                 this.adminEmailTextBox,
                 this.sourceLoginButton,
                 this.loginStatusLabel,
-                this.cb8cb6e07f9bddafd24dbafc65a54e653,
+                this.skipFolderExpandCheckBox,
                 this.btnBrowse,
                 this.btnRefreshFolders,
                 this.btnSelectAll,

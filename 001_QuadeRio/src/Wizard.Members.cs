@@ -90,8 +90,8 @@ namespace QuadeRio
         private bool blPop3Login;
 
         // Folder tree.
-        private TreeNode c538a09816f9f79bb5be2f45944844c92;
-        private int c20047bf3e01351e7fa17ef83322493db;
+        private TreeNode addedNode;
+        private int fillTreeFallback;
 
         // Jobs.
         private int RadioBtnMigratorType;
@@ -105,11 +105,11 @@ namespace QuadeRio
         private string strLiveExchangeLogPath = string.Empty;
         private string strExchangeLogPath = string.Empty;
         private string strIceWarpPath = string.Empty;
-        private string c4b9eb7c5f856e36bce8a1718fce6256f = string.Empty;
-        private string c966c1104e3210fe38108f4ef64c3ab06 = string.Empty;
-        private string c62d1d336b0ae5f7dd57067b5afe6cf95 = string.Empty;
-        private int c29e9f27c0527f89b5bb7dfaa6f48ba48;
-        private int c5618ce9775fc1b4d95770fd902ff416e;
+        private string currentPstPath = string.Empty;
+        private string pstBasePath = string.Empty;
+        private string pstDisplayName = string.Empty;
+        private int pstSizeLimitIndex;
+        private int pstPartNumber;
         private int languageIndex;
 
         // Destination and migration.
@@ -129,7 +129,7 @@ namespace QuadeRio
         private void Add1(TreeNode parentNode, string text, int imageIndex, int selectedImageIndex)
         {
             TreeNodeCollection nodes = parentNode == null ? this.folderTreeView.Nodes : parentNode.Nodes;
-            this.c538a09816f9f79bb5be2f45944844c92 = nodes.Add(text, text, imageIndex, selectedImageIndex);
+            this.addedNode = nodes.Add(text, text, imageIndex, selectedImageIndex);
         }
 
         private void RenameTreeNode1(TreeNode node, string text, string tag)

@@ -166,7 +166,7 @@ namespace QuadeRio
             {
                 this.folderTreeView.Invoke(new MethodInvoker(this.ResetFolderTree));
                 this.folderTreeView.Invoke(new Add(this.Add1), this.rootNode, this.userName, 0, 0);
-                TreeNode accountNode = this.c538a09816f9f79bb5be2f45944844c92;
+                TreeNode accountNode = this.addedNode;
                 accountNode.Tag = this.userName;
                 try
                 {
@@ -195,7 +195,7 @@ namespace QuadeRio
                 if (accountNode.Nodes.Count == 0 && (this.blImapLogin || this.blPop3Login))
                 {
                     this.folderTreeView.Invoke(new MethodInvoker(accountNode.Remove));
-                    this.c20047bf3e01351e7fa17ef83322493db = 1;
+                    this.fillTreeFallback = 1;
                     if (this.blPop3Login)
                         this.FillTreeUsingOtherMethodsUsingPOP3();
                     else

@@ -46,8 +46,8 @@ namespace QuadeRio
         {
             this.ResetFolderTree();
             this.Add1(this.rootNode, Path.GetFileName(directory.TrimEnd('\\', '/')), 0, 0);
-            this.c538a09816f9f79bb5be2f45944844c92.Tag = directory;
-            this.AddSourceFolders(this.c538a09816f9f79bb5be2f45944844c92, directory);
+            this.addedNode.Tag = directory;
+            this.AddSourceFolders(this.addedNode, directory);
             this.rootNode.ExpandAll();
         }
 
@@ -56,7 +56,7 @@ namespace QuadeRio
             foreach (string folder in Directory.GetDirectories(directory).OrderBy(name => name, StringComparer.Ordinal))
             {
                 this.Add1(parentNode, Path.GetFileName(folder) + "!" + Directory.GetFiles(folder, "*.msg").Length + "*", 0, 0);
-                TreeNode node = this.c538a09816f9f79bb5be2f45944844c92;
+                TreeNode node = this.addedNode;
                 node.Tag = folder;
                 this.AddSourceFolders(node, folder);
             }
@@ -65,7 +65,7 @@ namespace QuadeRio
                 foreach (string file in Directory.GetFiles(directory, "*.pst").OrderBy(name => name, StringComparer.Ordinal))
                 {
                     this.Add1(parentNode, Path.GetFileName(file), 0, 0);
-                    this.c538a09816f9f79bb5be2f45944844c92.Tag = file;
+                    this.addedNode.Tag = file;
                 }
             }
         }
