@@ -34,10 +34,9 @@ namespace QuadeRio
                     // further progress until the user answers.
                     if (conversionThread != null)
                         conversionThread.Suspend();
-                    String s = "Do you want to stop process?";
-                    MessageBoxButtons devayap = MessageBoxButtons.YesNo;
+                    String message = "Do you want to stop process?";
 
-                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                    DialogResult result = MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question);
 
                     if (result == DialogResult.Yes)
@@ -66,50 +65,45 @@ namespace QuadeRio
                     if (radioDelta.Checked)
                         if (txtEmailAddress.Text.Length == 0)
                         {
-                            String s = "Please enter valid email address for action.";
-                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+                            String message = "Please enter valid email address for action.";
 
-                            MessageBox.Show(s, messageBoxTitle, devayap,
+                            MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
                             return;
                         }
                     if (ChkIncludePassword.Checked)
                         if (txtEmailPassword.Text.Length == 0)
                         {
-                            String s = "Please enter email account password.";
-                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+                            String message = "Please enter email account password.";
 
-                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                            MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
                             return;
                         }
                     if (chkSearchLocation.Checked)
                         if (txtSearchLocation.Text.Length == 0)
                         {
-                            String s = "Please Set NSF files for searching location.";
-                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+                            String message = "Please Set NSF files for searching location.";
 
-                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                            MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
                             return;
                         }
                     if (chkIncludeMailDirPath.Checked)
                         if (txtMailDirPath.Text.Length == 0)
                         {
-                            String s = "Please Set EML selected with path to split for output directory.";
-                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+                            String message = "Please Set EML selected with path to split for output directory.";
 
-                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                            MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
                             return;
                         }
                     if (chkSelectExternalEmlPaths.Checked)
                         if (txtExternalEmlPath.Text.Length == 0)
                         {
-                            String s = "Please Set EML selected with path to import in Live Exchange for Input directory.";
-                            MessageBoxButtons devayap = MessageBoxButtons.OK;
+                            String message = "Please Set EML selected with path to import in Live Exchange for Input directory.";
 
-                            DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                            MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
                             return;
                         }
@@ -118,37 +112,35 @@ namespace QuadeRio
                 if(chkEmailAddressExgToGoogle.Checked)
                     if (txtSourceEmailAddressGW2G.Text.Length == 0)
                     {
-                        String s = "Please enter valid source email address for action.";
-                        MessageBoxButtons devayap = MessageBoxButtons.OK;
+                        String message = "Please enter valid source email address for action.";
 
-                        DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                        MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                         return;
                     }
                 List<string> lstSelectedTags = new List<string>();
                 // GetSelectedNodes returns the selected paths and fills lstSelectedTags through
                 // ref; the two lists are stored together as ListSelectedPath and ListSelectedTags.
-                List<string> lst = GetSelectedNodes(folderTreeView.Nodes, ref lstSelectedTags);
-                if (lst.Count == 0)
+                List<string> selectedPaths = GetSelectedNodes(folderTreeView.Nodes, ref lstSelectedTags);
+                if (selectedPaths.Count == 0)
                 {
-                    String s = "Please Select at least one Folder.";
+                    String message = "Please Select at least one Folder.";
                     // For type 24 the tree lists mailboxes rather than folders, so the prompt
                     // names mailboxes.
                     if (RadioBtnMigratorType == 24)
-                        s = "Please select at least one mailbox.";
-                    MessageBoxButtons devayap = MessageBoxButtons.OK;
+                        message = "Please select at least one mailbox.";
 
-                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                    MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                     return;
                 }
                 // Cleared first so the previous run's selection is not carried into this one.
                 srcMboxFiles.Clear();
                 ListSelectedTags = lstSelectedTags;
-                ListSelectedPath = lst;
-                for (int j = 0; j < lst.Count; j++)
+                ListSelectedPath = selectedPaths;
+                for (int j = 0; j < selectedPaths.Count; j++)
                 {
-                    srcMboxFiles.Add(lst[j].ToString());
+                    srcMboxFiles.Add(selectedPaths[j].ToString());
                 }
                 ReloadFolder = strSourceDirectory;
                 // The folder progress bar counts one step per selected item, for example 5
@@ -158,10 +150,9 @@ namespace QuadeRio
 
                 if (srcMboxFiles.Count == 0)
                 {
-                    String s = "Please Select at least one Folder.";
-                    MessageBoxButtons devayap = MessageBoxButtons.OK;
+                    String message = "Please Select at least one Folder.";
 
-                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                    MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                     return;
                 }
@@ -193,12 +184,12 @@ namespace QuadeRio
                     DateTime datetime = DateTime.Now;
                     // DateTimeString keeps this eight-digit, day-first stamp for the rest of the
                     // run; the type 15 branch below builds its file and folder names from it.
-                    string textt = datetime.ToString("ddMMyyyy");
+                    string runDate = datetime.ToString("ddMMyyyy");
 
-                    DateTimeString = textt;
-                    string txtTime = "Start " + textt;
+                    DateTimeString = runDate;
+                    string startLine = "Start " + runDate;
                     LoadDetailedLog("");
-                    LoadDetailedLog(txtTime);
+                    LoadDetailedLog(startLine);
                     LoadDetailedLog("");
 
                     if (RadioBtnMigratorType == 0)
@@ -627,10 +618,9 @@ namespace QuadeRio
                 }
                 else
                 {
-                    String s = "Please Set default path for backup.";
-                    MessageBoxButtons devayap = MessageBoxButtons.OK;
+                    String message = "Please Set default path for backup.";
 
-                    DialogResult result = MessageBox.Show(s, messageBoxTitle, devayap,
+                    MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                     // Only a warning is shown and the status refreshed; no job starts and the
                     // inputs stay editable.
