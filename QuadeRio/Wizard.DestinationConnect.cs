@@ -125,7 +125,7 @@ namespace QuadeRio
                         try
                         {
                             if (this.Client != null)
-                                (this.Client as IEWSClient).Dispose();
+                                this.Client.Dispose();
                         }
 						catch 
 						{
@@ -254,7 +254,7 @@ namespace QuadeRio
                     // until the reset has finished.
                     InitThreadsDelegate initThreadsDelegate = new InitThreadsDelegate(Init_Threads);
                     object[] objArray = new object[0] { };
-                    object result = this.Invoke(initThreadsDelegate, objArray);
+                    this.Invoke(initThreadsDelegate, objArray);
                 }
             }
 			catch
@@ -277,7 +277,7 @@ namespace QuadeRio
 				{
                     ToggleLoadingAnimationDelegate toggleLoadingAnimationDelegate = new ToggleLoadingAnimationDelegate(Toggle_loadingAnimation);
                     object[] objArray = new object[0] { };
-                    object result = this.Invoke(toggleLoadingAnimationDelegate, objArray);
+                    this.Invoke(toggleLoadingAnimationDelegate, objArray);
                 }
             }
 			catch
@@ -310,7 +310,7 @@ namespace QuadeRio
 				{
 					LoadOffice365ConnectDelegate loadOffice365ConnectDelegate = new LoadOffice365ConnectDelegate(Load_Office365_Connect);
 					object[] objArray = new object[0] { };
-					object result = this.Invoke(loadOffice365ConnectDelegate, objArray);
+					this.Invoke(loadOffice365ConnectDelegate, objArray);
 				}
 			}
 			catch
@@ -331,8 +331,7 @@ namespace QuadeRio
                     this.txtExchangeServerTOW.Text.Trim() == string.Empty)
                 {
                     string text = StringTable.Get(69817);
-                    System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                    System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     this.Init_Threads();
                     return;
                 }
@@ -360,21 +359,21 @@ namespace QuadeRio
                     string server = StringTable.Get(69955) + this.txtExchangeServerTOW.Text + StringTable.Get(69972);
 
                     // Splits the user name at the first separator only. For "A<sep>B", domain is
-                    // "A" and user is "B"; this assumes a one-character separator because of test
-                    // + 1. Without a separator, domain stays empty.
-                    int test = this.ExchangeUser.Text.IndexOf(StringTable.Get(10209));
-                    string usrname = string.Empty;
+                    // "A" and user is "B"; this assumes a one-character separator because of
+                    // separatorIndex + 1. Without a separator, domain stays empty.
+                    int separatorIndex = this.ExchangeUser.Text.IndexOf(StringTable.Get(10209));
+                    string userName = string.Empty;
                     string domain = string.Empty;
 
-                    if (test != -1)
+                    if (separatorIndex != -1)
                     {
-                        domain = this.ExchangeUser.Text.Substring(0, test);
-                        usrname = this.ExchangeUser.Text.Substring(test + 1);
+                        domain = this.ExchangeUser.Text.Substring(0, separatorIndex);
+                        userName = this.ExchangeUser.Text.Substring(separatorIndex + 1);
                     }
                     else
-                        usrname = this.ExchangeUser.Text;
+                        userName = this.ExchangeUser.Text;
 
-                    Client = EWSClient.GetEWSClient(server, usrname, this.ExchangePassword.Text, domain);
+                    Client = EWSClient.GetEWSClient(server, userName, this.ExchangePassword.Text, domain);
                     // Folder paths use "/" between levels.
                     Client.UseSlashAsFolderSeparator = true;
                     // First server round trip. Bad credentials or host surface here as an
@@ -384,8 +383,7 @@ namespace QuadeRio
                     if (Client == null)
                     {
                         string text = StringTable.Get(70009);
-                        System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         this.Init_Threads();
                         return;
                     }
@@ -420,8 +418,7 @@ namespace QuadeRio
                     // Reports and resets whether or not a client was created, so a failed
                     // connection never reaches Load_Exchange_Connect.
                     string text = StringTable.Get(70009);
-                    System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                    System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     this.Init_Threads();
                     return;
                 }
@@ -431,8 +428,7 @@ namespace QuadeRio
             catch (System.Exception)
             {
                 string text = StringTable.Get(69355);
-                System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, messageBoxButtons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                System.Windows.Forms.MessageBox.Show(text, this.messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 this.Init_Threads();
             }
         }
@@ -462,7 +458,7 @@ namespace QuadeRio
 				{
 					LoadExchangeConnectDelegate loadExchangeConnectDelegate = new LoadExchangeConnectDelegate(Load_Exchange_Connect);
 					object[] objArray = new object[0] { };
-					object result = this.Invoke(loadExchangeConnectDelegate, objArray);
+					this.Invoke(loadExchangeConnectDelegate, objArray);
 				}
 			}
 			catch
