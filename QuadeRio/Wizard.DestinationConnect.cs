@@ -362,18 +362,18 @@ namespace QuadeRio
                     // "A" and user is "B"; this assumes a one-character separator because of
                     // separatorIndex + 1. Without a separator, domain stays empty.
                     int separatorIndex = this.ExchangeUser.Text.IndexOf(StringTable.Get(10209));
-                    string userName = string.Empty;
+                    string exchangeUserName = string.Empty;
                     string domain = string.Empty;
 
                     if (separatorIndex != -1)
                     {
                         domain = this.ExchangeUser.Text.Substring(0, separatorIndex);
-                        userName = this.ExchangeUser.Text.Substring(separatorIndex + 1);
+                        exchangeUserName = this.ExchangeUser.Text.Substring(separatorIndex + 1);
                     }
                     else
-                        userName = this.ExchangeUser.Text;
+                        exchangeUserName = this.ExchangeUser.Text;
 
-                    Client = EWSClient.GetEWSClient(server, userName, this.ExchangePassword.Text, domain);
+                    Client = EWSClient.GetEWSClient(server, exchangeUserName, this.ExchangePassword.Text, domain);
                     // Folder paths use "/" between levels.
                     Client.UseSlashAsFolderSeparator = true;
                     // First server round trip. Bad credentials or host surface here as an
