@@ -1,4 +1,4 @@
-// Job 6: back up the checked folders (StartProcess, Local route).
+// Back up the checked folders (StartProcess, Local route).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Job 8 of the wizard: migrate the checked folders to an Exchange server, Office 365 or Gmail.
+// Migrate the checked folders to an Exchange server, Office 365 or Gmail.
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Jobs 4-5: sign in to the source and load its folder tree.
+// Sign in to the source and load its folder tree.
 using System;
 using System.Diagnostics;
 using System.IO;

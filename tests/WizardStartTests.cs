@@ -1,4 +1,4 @@
-// Jobs 1-3 of the wizard: start, launch settings, choose a source.
+// The wizard: start, launch settings, choose a source.
 using System.Collections;
 using System.Resources;
 using System.Text;

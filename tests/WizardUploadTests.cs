@@ -1,4 +1,4 @@
-// Job 7: upload .msg files and a PST to the signed-in account (StartProcess, Cloud route).
+// Upload .msg files and a PST to the signed-in account (StartProcess, Cloud route).
 using System;
 using System.IO;
 using System.Linq;
