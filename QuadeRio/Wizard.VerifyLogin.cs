@@ -52,7 +52,7 @@ namespace QuadeRio
                 try
                 {
                     SetLoginStatus(0);
-                    string client_Url = StringTable.Get(69955) +
+                    string serviceUrl = StringTable.Get(69955) +
                                         serverHostTextBox.Text +
                                         StringTable.Get(69972);
                     // The account text is split at the first occurrence of the 10209 separator.
@@ -60,20 +60,20 @@ namespace QuadeRio
                     // For "ab", separator, "cd", that gives domain "ab" and user "cd"; any later
                     // separators stay in the user name. Without a separator, the whole text is the
                     // user name and the domain stays empty.
-                    int num = userName.IndexOf(StringTable.Get(10209));
+                    int separatorIndex = userName.IndexOf(StringTable.Get(10209));
                     string username = string.Empty;
                     string domain = string.Empty;
-                    if (num != -1)
+                    if (separatorIndex != -1)
                     {
-                        domain = userName.Substring(0, num);
-                        username = userName.Substring(num + 1);
+                        domain = userName.Substring(0, separatorIndex);
+                        username = userName.Substring(separatorIndex + 1);
                     }
                     else
                     {
                         username = userName;
                     }
 
-                    ieWSClient = EWSClient.GetEWSClient(client_Url, username, password, domain);
+                    ieWSClient = EWSClient.GetEWSClient(serviceUrl, username, password, domain);
                     // Listing all mailboxes is best-effort. Any failure is swallowed and
                     // exchangeMailboxes keeps its previous value, so an account without rights to
                     // list them still passes the login check.
@@ -90,14 +90,14 @@ namespace QuadeRio
 
                     // Reading the inbox folder is what proves the login; the result itself is not
                     // used.
-                    var folderInfo = ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
+                    ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
                     ieWSClient.Dispose();
                     // The split parts and the endpoint are stored only after the inbox read
                     // succeeds. A failed attempt leaves userName, userDomain and ewsUrl as
                     // they were. From here on, userName holds only the part after the separator.
                     userName = username;
                     userDomain = domain;
-                    ewsUrl = client_Url;
+                    ewsUrl = serviceUrl;
                     RefreshLoginControls();
                     blExchangeLogin = true;
                     SetLoginStatus(1);
@@ -106,11 +106,10 @@ namespace QuadeRio
                 {
                     ieWSClient?.Dispose();
                     SetLoginStatus(-1);
-                    MessageBoxButtons button = MessageBoxButtons.OK;
 
-                    DialogResult result = System.Windows.Forms.MessageBox.Show(
+                    System.Windows.Forms.MessageBox.Show(
                         StringTable.Get(87428),
-                        messageBoxTitle, button,
+                        messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     RefreshLoginControls();
                 }
@@ -147,7 +146,6 @@ namespace QuadeRio
                             .WithRedirectUri(StringTable.Get(87570))
                             .WithAuthority(AzureCloudInstance.AzurePublic, StringTable.Get(87609), true)
                             .Build();
-                        IPublicClientApplication pca2 = pca;
                         string[] scopes = new string[] { StringTable.Get(42465) };
                         // The auto-detect first attempt and iSelectedSource 92 pass default
                         // SystemWebViewOptions to the interactive sign-in. Every other case uses
@@ -160,7 +158,7 @@ namespace QuadeRio
                             autoDetectAttempt == 1 ||
                             iSelectedSource == 92)
                         {
-                            AuthenticationResult authenticationResult = await pca2
+                            AuthenticationResult authenticationResult = await pca
                                 .AcquireTokenInteractive(scopes)
                                 .WithSystemWebViewOptions(new SystemWebViewOptions())
                                 .ExecuteAsync();
@@ -169,7 +167,7 @@ namespace QuadeRio
                         }
                         else
                         {
-                            AuthenticationResult authenticationResult = await pca2
+                            AuthenticationResult authenticationResult = await pca
                                 .AcquireTokenInteractive(scopes)
                                 .ExecuteAsync();
                             string accessToken = authenticationResult.AccessToken;
@@ -178,38 +176,36 @@ namespace QuadeRio
 
                         // The application instance is kept in sourcePublicClientApp so later code can
                         // reuse it and its in-memory token cache.
-                        sourcePublicClientApp = pca2;
+                        sourcePublicClientApp = pca;
                     }
 
-                    List<string> list = new List<string>();
-                    list.Add(StringTable.Get(83089));
-                    list.Add(StringTable.Get(83089));
-                    list.Add(StringTable.Get(87622));
-                    list.Add(StringTable.Get(87709));
-                    list.Add(StringTable.Get(87798));
-                    list.Add(StringTable.Get(87899));
+                    List<string> candidateUrls = new List<string>();
+                    candidateUrls.Add(StringTable.Get(83089));
+                    candidateUrls.Add(StringTable.Get(83089));
+                    candidateUrls.Add(StringTable.Get(87622));
+                    candidateUrls.Add(StringTable.Get(87709));
+                    candidateUrls.Add(StringTable.Get(87798));
+                    candidateUrls.Add(StringTable.Get(87899));
                     // Candidates are tried in list order. The first one for which GetEWSClient
                     // doesn't throw wins, and its URL is kept in ewsUrl. The first address is
                     // listed twice, so it gets a second try before the others. If every candidate
                     // throws, ieWSClient stays null, and the GetFolderInfo call below throws into
                     // the failure handler.
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = 0; i < candidateUrls.Count; i++)
                     {
                         try
                         {
                             if (iSelectedSource == 5 || iSelectedSource == 92)
                             {
-                                IEWSClient ieWSClient2 = EWSClient.GetEWSClient(list[i], (ICredentials)sourceNetworkCredential);
-                                ieWSClient = ieWSClient2;
+                                ieWSClient = EWSClient.GetEWSClient(candidateUrls[i], (ICredentials)sourceNetworkCredential);
                             }
                             else
                             {
-                                IEWSClient ieWSClient2 = EWSClient.GetEWSClient(list[i], userName,
+                                ieWSClient = EWSClient.GetEWSClient(candidateUrls[i], userName,
                                     password);
-                                ieWSClient = ieWSClient2;
                             }
 
-                            ewsUrl = list[i];
+                            ewsUrl = candidateUrls[i];
                             break;
                         }
                         catch (Exception)
@@ -231,7 +227,7 @@ namespace QuadeRio
                             }
                         }
 
-                    var folderInfo = ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
+                    ieWSClient.GetFolderInfo(ieWSClient.GetMailboxInfo().InboxUri);
                     ieWSClient.Dispose();
                     userName = username;
                     RefreshLoginControls();
@@ -254,10 +250,9 @@ namespace QuadeRio
                     else
                     {
                         SetLoginStatus(-1);
-                        MessageBoxButtons button = MessageBoxButtons.OK;
-                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                        System.Windows.Forms.MessageBox.Show(
                             StringTable.Get(87428),
-                            messageBoxTitle, button,
+                            messageBoxTitle, MessageBoxButtons.OK,
                             MessageBoxIcon.Exclamation);
                         RefreshLoginControls();
                     }
@@ -279,17 +274,17 @@ namespace QuadeRio
                         SetUserCount(-1);
                         domainUserEmails.Clear();
                         domainUserNames.Clear();
-                        string[] array = new string[1]
+                        string[] scopes = new string[1]
                             { StringTable.Get(87992) };
                         sacInitializeParameters = new SACInitializeParameters(serviceAccountTextBox.Text,
-                            keyFileTextBox.Text, adminEmailTextBox.Text, array);
+                            keyFileTextBox.Text, adminEmailTextBox.Text, scopes);
                         SetUserCount(0);
                         DirectoryService directoryService = DirectoryServiceFactory.CreateDirectoryService(sacInitializeParameters);
                         try
                         {
                             UsersResource.ListRequest listRequest = directoryService.Users.List();
-                            string text = string.Empty;
-                            int num = 0;
+                            string pageToken = string.Empty;
+                            int userCount = 0;
                             do
                             {
                                 // The stop flag is checked before each page and before each user.
@@ -307,8 +302,7 @@ namespace QuadeRio
                                 listRequest.Customer = StringTable.Get(88115);
                                 listRequest.MaxResults = 500;
                                 Google.Apis.Admin.Directory.directory_v1.Data.Users users = listRequest.Execute();
-                                int num2 = 0;
-                                text = users.NextPageToken;
+                                pageToken = users.NextPageToken;
                                 foreach (Google.Apis.Admin.Directory.directory_v1.Data.User user in users.UsersValue)
                                 {
                                     // An exception for one user is swallowed, so the rest of the
@@ -320,9 +314,8 @@ namespace QuadeRio
                                             break;
                                         }
 
-                                        num2++;
-                                        num++;
-                                        SetUserCount(num);
+                                        userCount++;
+                                        SetUserCount(userCount);
                                         Console.WriteLine(
                                             StringTable.Get(88138));
                                         domainUserEmails.Add(user.PrimaryEmail);
@@ -334,8 +327,8 @@ namespace QuadeRio
                                 }
 
                                 // Paging ends when a response carries no NextPageToken.
-                                listRequest.PageToken = text;
-                            } while (text != null);
+                                listRequest.PageToken = pageToken;
+                            } while (pageToken != null);
                         }
                         finally
                         {
@@ -343,7 +336,7 @@ namespace QuadeRio
                             // stops or throws. An exception still reaches the catch below, which
                             // shows the exception's own message.
                             if (directoryService != null)
-                                ((IDisposable)directoryService).Dispose();
+                                directoryService.Dispose();
                         }
 
                         RefreshLoginControls();
@@ -353,8 +346,7 @@ namespace QuadeRio
                     catch (Exception ex)
                     {
                         SetLoginStatus(-1);
-                        MessageBoxButtons button = MessageBoxButtons.OK;
-                        MessageBox.Show(ex.Message, messageBoxTitle, button, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(ex.Message, messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         RefreshLoginControls();
                         return;
                     }
@@ -370,32 +362,32 @@ namespace QuadeRio
                 }
 
                 loginCheckState = 0;
-                ImapClient imapClient = null;
+                ImapClient client = null;
                 try
                 {
                     SetLoginStatus(0);
                     // Three fixed hosts (76509, 76552, 76609) are tried in turn, each with a
                     // 10,000 ms timeout. Three hosts that all time out can take around 30 seconds.
                     // imapHost is set only for the host that succeeded.
-                    imapClient = new ImapClient(
+                    client = new ImapClient(
                         StringTable.Get(76509),
                         serverPort, userName,
                         password);
-                    imapClient.Timeout = 10000;
+                    client.Timeout = 10000;
                     // The proxy port is converted on every attempt. A non-numeric value throws and
                     // counts as a failed attempt, so every host fails the same way.
                     if (useProxyCheckBox.Checked)
                     {
                         SocksProxy proxy = new SocksProxy(proxyHost,
                             Convert.ToInt32(proxyPort));
-                        imapClient.Proxy = proxy;
+                        client.Proxy = proxy;
                     }
 
                     // Reading the 39289 folder is the login proof. Any exception from it, whatever
                     // the cause, moves on to the next host.
-                    var folderInfo = imapClient.GetFolderInfo(
+                    client.GetFolderInfo(
                         StringTable.Get(39289));
-                    imapClient.Dispose();
+                    client.Dispose();
                     imapHost =
                         StringTable.Get(76509);
                     RefreshLoginControls();
@@ -410,22 +402,22 @@ namespace QuadeRio
                     try
                     {
                         SetLoginStatus(0);
-                        imapClient.Dispose();
-                        imapClient = new ImapClient(
+                        client.Dispose();
+                        client = new ImapClient(
                             StringTable.Get(76552),
                             serverPort, userName,
                             password);
-                        imapClient.Timeout = 10000;
+                        client.Timeout = 10000;
                         if (useProxyCheckBox.Checked)
                         {
                             SocksProxy proxy = new SocksProxy(proxyHost,
                                 Convert.ToInt32(proxyPort));
-                            imapClient.Proxy = proxy;
+                            client.Proxy = proxy;
                         }
 
-                        var folderInfo = imapClient.GetFolderInfo(
+                        client.GetFolderInfo(
                             StringTable.Get(39289));
-                        imapClient.Dispose();
+                        client.Dispose();
                         imapHost =
                             StringTable.Get(76552);
                         RefreshLoginControls();
@@ -437,22 +429,22 @@ namespace QuadeRio
                         try
                         {
                             SetLoginStatus(0);
-                            imapClient.Dispose();
-                            imapClient = new ImapClient(
+                            client.Dispose();
+                            client = new ImapClient(
                                 StringTable.Get(76609),
                                 serverPort, userName,
                                 password);
-                            imapClient.Timeout = 10000;
+                            client.Timeout = 10000;
                             if (useProxyCheckBox.Checked)
                             {
                                 SocksProxy proxy = new SocksProxy(proxyHost,
                                     Convert.ToInt32(proxyPort));
-                                imapClient.Proxy = proxy;
+                                client.Proxy = proxy;
                             }
 
-                            var folderInfo = imapClient.GetFolderInfo(
+                            client.GetFolderInfo(
                                 StringTable.Get(39289));
-                            imapClient.Dispose();
+                            client.Dispose();
                             imapHost =
                                 StringTable.Get(76609);
                             RefreshLoginControls();
@@ -461,7 +453,7 @@ namespace QuadeRio
                         }
                         catch
                         {
-                            imapClient?.Dispose();
+                            client?.Dispose();
                             if (isMigrationType)
                                 if (gAppExe ==
                                     StringTable.Get(10330) ||
@@ -487,10 +479,9 @@ namespace QuadeRio
                                     }
 
                             SetLoginStatus(-1);
-                            MessageBoxButtons button4 = MessageBoxButtons.OK;
-                            DialogResult result4 = System.Windows.Forms.MessageBox.Show(
+                            System.Windows.Forms.MessageBox.Show(
                                 StringTable.Get(88243),
-                                messageBoxTitle, button4, MessageBoxIcon.Exclamation);
+                                messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             RefreshLoginControls();
                             return;
                         }
@@ -513,25 +504,25 @@ namespace QuadeRio
                 }
 
                 loginCheckState = 0;
-                ImapClient imapClient2 = null;
+                ImapClient client = null;
                 try
                 {
                     SetLoginStatus(0);
-                    imapClient2 = new ImapClient(
+                    client = new ImapClient(
                         StringTable.Get(67702),
                         serverPort, userName,
                         password);
-                    imapClient2.Timeout = 10000;
+                    client.Timeout = 10000;
                     if (useProxyCheckBox.Checked)
                     {
-                        SocksProxy proxy2 = new SocksProxy(proxyHost,
+                        SocksProxy proxy = new SocksProxy(proxyHost,
                             Convert.ToInt32(proxyPort));
-                        imapClient2.Proxy = proxy2;
+                        client.Proxy = proxy;
                     }
 
-                    var folderInfo2 = imapClient2.GetFolderInfo(
+                    client.GetFolderInfo(
                         StringTable.Get(39289));
-                    imapClient2.Dispose();
+                    client.Dispose();
                     imapHost =
                         StringTable.Get(67702);
                     RefreshLoginControls();
@@ -544,21 +535,21 @@ namespace QuadeRio
                     try
                     {
                         SetLoginStatus(0);
-                        imapClient2.Dispose();
-                        imapClient2 = new ImapClient(
+                        client.Dispose();
+                        client = new ImapClient(
                             StringTable.Get(67950),
                             serverPort, userName,
                             password);
-                        imapClient2.Timeout = 10000;
+                        client.Timeout = 10000;
                         if (useProxyCheckBox.Checked)
                         {
-                            SocksProxy proxy2 = new SocksProxy(proxyHost,
+                            SocksProxy proxy = new SocksProxy(proxyHost,
                                 Convert.ToInt32(proxyPort));
-                            imapClient2.Proxy = proxy2;
+                            client.Proxy = proxy;
                         }
 
-                        imapClient2.GetFolderInfo(StringTable.Get(39289));
-                        imapClient2.Dispose();
+                        client.GetFolderInfo(StringTable.Get(39289));
+                        client.Dispose();
                         imapHost =
                             StringTable.Get(67950);
                         RefreshLoginControls();
@@ -570,22 +561,22 @@ namespace QuadeRio
                         try
                         {
                             SetLoginStatus(0);
-                            imapClient2.Dispose();
-                            imapClient2 = new ImapClient(
+                            client.Dispose();
+                            client = new ImapClient(
                                 StringTable.Get(67887),
                                 serverPort, userName,
                                 password);
-                            imapClient2.Timeout = 10000;
+                            client.Timeout = 10000;
                             if (useProxyCheckBox.Checked)
                             {
-                                SocksProxy proxy2 = new SocksProxy(proxyHost,
+                                SocksProxy proxy = new SocksProxy(proxyHost,
                                     Convert.ToInt32(proxyPort));
-                                imapClient2.Proxy = proxy2;
+                                client.Proxy = proxy;
                             }
 
-                            imapClient2.GetFolderInfo(
+                            client.GetFolderInfo(
                                 StringTable.Get(39289));
-                            imapClient2.Dispose();
+                            client.Dispose();
                             imapHost =
                                 StringTable.Get(67887);
                             RefreshLoginControls();
@@ -595,10 +586,9 @@ namespace QuadeRio
                         catch
                         {
                             SetLoginStatus(-1);
-                            MessageBoxButtons button9 = MessageBoxButtons.OK;
-                            DialogResult result9 = System.Windows.Forms.MessageBox.Show(
+                            System.Windows.Forms.MessageBox.Show(
                                 StringTable.Get(88243),
-                                messageBoxTitle, button9, MessageBoxIcon.Exclamation);
+                                messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             RefreshLoginControls();
                         }
                     }
@@ -624,14 +614,13 @@ namespace QuadeRio
                     imapClient = new Chilkat.Imap();
                     // A failed unlock shows a message and returns without changing the login
                     // status.
-                    bool num11 = imapClient.UnlockComponent(
+                    bool unlocked = imapClient.UnlockComponent(
                         StringTable.Get(34617));
-                    if (!num11)
+                    if (!unlocked)
                     {
-                        MessageBoxButtons button = MessageBoxButtons.OK;
-                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                        System.Windows.Forms.MessageBox.Show(
                             StringTable.Get(34674),
-                            messageBoxTitle, button,
+                            messageBoxTitle, MessageBoxButtons.OK,
                             MessageBoxIcon.Hand);
                         return;
                     }
@@ -641,31 +630,30 @@ namespace QuadeRio
                         if (iSelectedSource == 19)
                         {
                             SetLoginStatus(0);
-                            string empty = userName;
+                            string accountName = userName;
                             imapClient.Ssl = true;
                             imapClient.Port = serverPort;
-                            int num12 = empty.IndexOf('@');
-                            if (num12 != -1)
-                                mailDomain = empty.Substring(num12 + 1);
+                            int atIndex = accountName.IndexOf('@');
+                            if (atIndex != -1)
+                                mailDomain = accountName.Substring(atIndex + 1);
                             else
                                 mailDomain =
                                     StringTable.Get(88531);
-                            bool num13 = imapClient.Connect(serverHostTextBox.Text);
+                            bool connected = imapClient.Connect(serverHostTextBox.Text);
                             // Starting as true means a failed Connect alone is enough to trigger
                             // the failure message below.
-                            bool num14 = true;
-                            if (num13)
+                            bool loggedIn = true;
+                            if (connected)
                             {
-                                num14 = imapClient.Login(userName,
+                                loggedIn = imapClient.Login(userName,
                                     password);
-                                if (num14)
+                                if (loggedIn)
                                 {
                                     // Listing mailboxes confirms the session works; the list
                                     // itself is not used.
-                                    Chilkat.Mailboxes mailboxes =
-                                        imapClient.ListMailboxes("", StringTable.Get(3528));
-                                    bool num15 = imapClient.Disconnect();
-                                    userName = empty;
+                                    imapClient.ListMailboxes("", StringTable.Get(3528));
+                                    imapClient.Disconnect();
+                                    userName = accountName;
                                     chilkatHost = serverHostTextBox.Text;
                                     RefreshLoginControls();
                                     blImapLogin = true;
@@ -673,16 +661,15 @@ namespace QuadeRio
                                 }
                             }
 
-                            if (!num13 || !num14)
+                            if (!connected || !loggedIn)
                             {
-                                MessageBoxButtons button = MessageBoxButtons.OK;
-                                DialogResult result = System.Windows.Forms.MessageBox.Show(
+                                System.Windows.Forms.MessageBox.Show(
                                     StringTable.Get(88566),
-                                    messageBoxTitle, button,
+                                    messageBoxTitle, MessageBoxButtons.OK,
                                     MessageBoxIcon.Exclamation);
                                 try
                                 {
-                                    bool num17 = imapClient.Disconnect();
+                                    imapClient.Disconnect();
                                 }
                                 catch
                                 {
@@ -698,47 +685,46 @@ namespace QuadeRio
                         // Two passes are made: the first on serverPort, the second on port 143.
                         // Within a pass, the fixed host 89046 is tried first, then 76719 plus
                         // mailDomain, then 89101 plus mailDomain.
-                        for (int att = 0; att < 2; att++)
+                        for (int pass = 0; pass < 2; pass++)
                         {
                             SetLoginStatus(0);
-                            string empty2 = userName;
+                            string accountName = userName;
                             imapClient.Ssl = true;
-                            if (att == 1)
+                            if (pass == 1)
                                 imapClient.Port = 143;
                             else
                                 imapClient.Port = serverPort;
-                            int num18 = empty2.IndexOf('@');
-                            if (num18 != -1)
-                                mailDomain = empty2.Substring(num18 + 1);
+                            int atIndex = accountName.IndexOf('@');
+                            if (atIndex != -1)
+                                mailDomain = accountName.Substring(atIndex + 1);
                             else
                                 mailDomain =
                                     StringTable.Get(88531);
-                            bool num19 = imapClient.Connect(
+                            bool connected = imapClient.Connect(
                                 StringTable.Get(89046));
                             // Starts true for the same reason as in the iSelectedSource 19 path: a
                             // failed Connect alone leads to the fallback hosts.
-                            bool num20 = true;
-                            if (num19)
+                            bool loggedIn = true;
+                            if (connected)
                             {
                                 // When the name doesn't already contain the 50904 string followed
                                 // by mailDomain, that suffix is appended. It is used both for the
                                 // login and for the name stored on success.
                                 if (userName.ToLower().Trim().Contains(StringTable.Get(50904) + mailDomain))
-                                    num20 = imapClient.Login(userName,
+                                    loggedIn = imapClient.Login(userName,
                                         password);
                                 else
                                 {
-                                    num20 = imapClient.Login(
-                                        empty2 + (StringTable.Get(50904) + mailDomain), password);
-                                    empty2 += StringTable.Get(50904) + mailDomain;
+                                    loggedIn = imapClient.Login(
+                                        accountName + (StringTable.Get(50904) + mailDomain), password);
+                                    accountName += StringTable.Get(50904) + mailDomain;
                                 }
 
-                                if (num20)
+                                if (loggedIn)
                                 {
-                                    Chilkat.Mailboxes mailboxes =
-                                        imapClient.ListMailboxes("", StringTable.Get(3528));
-                                    bool num21 = imapClient.Disconnect();
-                                    userName = empty2;
+                                    imapClient.ListMailboxes("", StringTable.Get(3528));
+                                    imapClient.Disconnect();
+                                    userName = accountName;
                                     chilkatHost = StringTable.Get(89046);
                                     RefreshLoginControls();
                                     blImapLogin = true;
@@ -747,7 +733,7 @@ namespace QuadeRio
                                 }
                             }
 
-                            if (!num19 || !num20)
+                            if (!connected || !loggedIn)
                             {
                                 try
                                 {
@@ -759,47 +745,46 @@ namespace QuadeRio
 
                                 // The fallback hosts are built from mailDomain, and chilkatHost
                                 // records whichever one connected.
-                                num19 = imapClient.Connect(StringTable.Get(76719) +
+                                connected = imapClient.Connect(StringTable.Get(76719) +
                                     mailDomain);
-                                if (num19)
+                                if (connected)
                                     chilkatHost =
                                         StringTable.Get(76719) + mailDomain;
                                 else
                                 {
-                                    num19 = imapClient.Connect(
+                                    connected = imapClient.Connect(
                                         StringTable.Get(89101) + mailDomain);
-                                    if (num19)
+                                    if (connected)
                                         chilkatHost =
                                             StringTable.Get(89101) + mailDomain;
                                 }
 
-                                if (num19)
+                                if (connected)
                                 {
                                     if (userName.ToLower().Trim().Contains(StringTable.Get(50904) + mailDomain))
-                                        num20 = imapClient.Login(userName,
+                                        loggedIn = imapClient.Login(userName,
                                             password);
                                     else
                                     {
-                                        num20 = imapClient.Login(
-                                            empty2 + (StringTable.Get(50904) + mailDomain), password);
-                                        empty2 += StringTable.Get(50904) + mailDomain;
+                                        loggedIn = imapClient.Login(
+                                            accountName + (StringTable.Get(50904) + mailDomain), password);
+                                        accountName += StringTable.Get(50904) + mailDomain;
                                     }
 
                                     // A failed login is reported only on the second pass. On the
                                     // first pass it goes on to ListMailboxes, and a null list
                                     // there moves the loop to the second pass.
-                                    if (!num20 && att == 1)
+                                    if (!loggedIn && pass == 1)
                                     {
                                         SetLoginStatus(-1);
-                                        MessageBoxButtons button = MessageBoxButtons.OK;
-                                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                                        System.Windows.Forms.MessageBox.Show(
                                             StringTable.Get(89112),
-                                            messageBoxTitle, button,
+                                            messageBoxTitle, MessageBoxButtons.OK,
                                             MessageBoxIcon.Exclamation);
                                         RefreshLoginControls();
                                         try
                                         {
-                                            bool num24 = imapClient.Disconnect();
+                                            imapClient.Disconnect();
                                         }
                                         catch
                                         {
@@ -811,7 +796,7 @@ namespace QuadeRio
                                     // serverPort is changed to 143 as soon as the second pass
                                     // reaches this point, before the mailbox list is checked.
                                     // Later connections therefore use 143.
-                                    if (att == 1)
+                                    if (pass == 1)
                                         serverPort = 143;
                                     Chilkat.Mailboxes mailboxes =
                                         imapClient.ListMailboxes("", StringTable.Get(3528));
@@ -819,13 +804,13 @@ namespace QuadeRio
                                     // failed sign-in.
                                     if (mailboxes == null)
                                     {
-                                        if (att == 1)
+                                        if (pass == 1)
                                             SetLoginStatus(-1);
                                         continue;
                                     }
 
-                                    bool num25 = imapClient.Disconnect();
-                                    userName = empty2;
+                                    imapClient.Disconnect();
+                                    userName = accountName;
                                     RefreshLoginControls();
                                     blImapLogin = true;
                                     SetLoginStatus(1);
@@ -835,12 +820,11 @@ namespace QuadeRio
                                 // Reaching here means none of the fallback hosts connected. Only
                                 // the second pass reports this; the first pass moves on to port
                                 // 143.
-                                if (att == 1)
+                                if (pass == 1)
                                 {
-                                    MessageBoxButtons button = MessageBoxButtons.OK;
                                     System.Windows.Forms.MessageBox.Show(
                                         StringTable.Get(89344),
-                                        messageBoxTitle, button,
+                                        messageBoxTitle, MessageBoxButtons.OK,
                                         MessageBoxIcon.Hand);
                                     try
                                     {
@@ -861,14 +845,13 @@ namespace QuadeRio
                     {
                         // Any exception from the Chilkat calls ends with this message and a -1
                         // status.
-                        MessageBoxButtons button = MessageBoxButtons.OK;
-                        DialogResult result = System.Windows.Forms.MessageBox.Show(
+                        System.Windows.Forms.MessageBox.Show(
                             StringTable.Get(89566),
-                            messageBoxTitle, button,
+                            messageBoxTitle, MessageBoxButtons.OK,
                             MessageBoxIcon.Hand);
                         try
                         {
-                            bool num28 = imapClient.Disconnect();
+                            imapClient.Disconnect();
                         }
                         catch
                         {
@@ -882,10 +865,9 @@ namespace QuadeRio
                 {
                     // Exceptions from creating or unlocking the Chilkat object show the same
                     // message as a failed unlock. The login status is left unchanged.
-                    MessageBoxButtons button = MessageBoxButtons.OK;
-                    DialogResult result = System.Windows.Forms.MessageBox.Show(
+                    System.Windows.Forms.MessageBox.Show(
                         StringTable.Get(34674),
-                        messageBoxTitle, button,
+                        messageBoxTitle, MessageBoxButtons.OK,
                         MessageBoxIcon.Hand);
                 }
 
@@ -906,36 +888,36 @@ namespace QuadeRio
                 }
 
                 loginCheckState = 0;
-                ImapClient imapClient3 = null;
-                string text2 = userName;
+                ImapClient client = null;
+                string domainOrName = userName;
                 try
                 {
-                    string text3 = string.Empty;
+                    string host = string.Empty;
                     SetLoginStatus(0);
-                    string text4 = userName;
-                    int num29 = text4.IndexOf('@');
-                    if (num29 != -1)
+                    string accountName = userName;
+                    int atIndex = accountName.IndexOf('@');
+                    if (atIndex != -1)
                     {
-                        text3 = text4.Substring(num29 + 1);
-                        text2 = text3;
+                        host = accountName.Substring(atIndex + 1);
+                        domainOrName = host;
                     }
 
-                    text3 = StringTable.Get(76719) + text3;
-                    imapClient3 = new ImapClient(text3, serverPort, text4,
+                    host = StringTable.Get(76719) + host;
+                    client = new ImapClient(host, serverPort, accountName,
                         password);
-                    imapClient3.Timeout = 15000;
+                    client.Timeout = 15000;
                     if (useProxyCheckBox.Checked)
                     {
-                        SocksProxy proxy3 = new SocksProxy(proxyHost,
+                        SocksProxy proxy = new SocksProxy(proxyHost,
                             Convert.ToInt32(proxyPort));
-                        imapClient3.Proxy = proxy3;
+                        client.Proxy = proxy;
                     }
 
-                    var folderInfo3 = imapClient3.GetFolderInfo(
+                    client.GetFolderInfo(
                         StringTable.Get(39289));
-                    imapClient3.Dispose();
-                    userName = text4;
-                    imapHost = text3;
+                    client.Dispose();
+                    userName = accountName;
+                    imapHost = host;
                     RefreshLoginControls();
                     blImapLogin = true;
                     SetLoginStatus(1);
@@ -946,26 +928,26 @@ namespace QuadeRio
                     try
                     {
                         SetLoginStatus(0);
-                        imapClient3.Dispose();
+                        client.Dispose();
                         // This attempt uses the mailDomain field as it stands, stripped of the
                         // 76719 prefix. This branch hasn't set the field before this point, so its
                         // value comes from earlier code.
                         mailDomain =
                             mailDomain.Replace(
                                 StringTable.Get(76719), "");
-                        imapClient3 = new ImapClient(mailDomain, serverPort,
+                        client = new ImapClient(mailDomain, serverPort,
                             userName, password);
-                        imapClient3.Timeout = 15000;
+                        client.Timeout = 15000;
                         if (useProxyCheckBox.Checked)
                         {
-                            SocksProxy proxy3 = new SocksProxy(proxyHost,
+                            SocksProxy proxy = new SocksProxy(proxyHost,
                                 Convert.ToInt32(proxyPort));
-                            imapClient3.Proxy = proxy3;
+                            client.Proxy = proxy;
                         }
 
-                        var folderInfo3 = imapClient3.GetFolderInfo(
+                        client.GetFolderInfo(
                             StringTable.Get(39289));
-                        imapClient3.Dispose();
+                        client.Dispose();
                         imapHost = mailDomain;
                         RefreshLoginControls();
                         blImapLogin = true;
@@ -977,23 +959,23 @@ namespace QuadeRio
                         try
                         {
                             SetLoginStatus(0);
-                            imapClient3.Dispose();
+                            client.Dispose();
                             // mailDomain is overwritten before this attempt. It keeps the
                             // account's domain part, or the whole name, even if the attempt fails.
-                            mailDomain = text2;
-                            imapClient3 = new ImapClient(mailDomain, serverPort,
+                            mailDomain = domainOrName;
+                            client = new ImapClient(mailDomain, serverPort,
                                 userName, password);
-                            imapClient3.Timeout = 15000;
+                            client.Timeout = 15000;
                             if (useProxyCheckBox.Checked)
                             {
-                                SocksProxy proxy3 = new SocksProxy(proxyHost,
+                                SocksProxy proxy = new SocksProxy(proxyHost,
                                     Convert.ToInt32(proxyPort));
-                                imapClient3.Proxy = proxy3;
+                                client.Proxy = proxy;
                             }
 
-                            var folderInfo3 = imapClient3.GetFolderInfo(
+                            client.GetFolderInfo(
                                 StringTable.Get(39289));
-                            imapClient3.Dispose();
+                            client.Dispose();
                             imapHost = mailDomain;
                             RefreshLoginControls();
                             blImapLogin = true;
@@ -1002,32 +984,32 @@ namespace QuadeRio
                         catch
                         {
                             SetLoginStatus(-1);
-                            MessageBoxButtons button10 = MessageBoxButtons.OK;
+                            MessageBoxButtons button = MessageBoxButtons.OK;
                             // iSelectedSource 34 gets its own failure message; the rest of this group
                             // get the 90835 message.
                             if (iSelectedSource == 0 || iSelectedSource == 1)
                             {
-                                DialogResult result10 = System.Windows.Forms.MessageBox.Show(
+                                System.Windows.Forms.MessageBox.Show(
                                     StringTable.Get(68013),
-                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                                    messageBoxTitle, button, MessageBoxIcon.Exclamation);
                             }
                             else if (iSelectedSource == 10)
                             {
                                 System.Windows.Forms.MessageBox.Show(
                                     StringTable.Get(89637),
-                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                                    messageBoxTitle, button, MessageBoxIcon.Exclamation);
                             }
                             else if (iSelectedSource == 34)
                             {
-                                DialogResult result10 = System.Windows.Forms.MessageBox.Show(
+                                System.Windows.Forms.MessageBox.Show(
                                     StringTable.Get(90313),
-                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                                    messageBoxTitle, button, MessageBoxIcon.Exclamation);
                             }
                             else
                             {
-                                DialogResult result10 = System.Windows.Forms.MessageBox.Show(
+                                System.Windows.Forms.MessageBox.Show(
                                     StringTable.Get(90835),
-                                    messageBoxTitle, button10, MessageBoxIcon.Exclamation);
+                                    messageBoxTitle, button, MessageBoxIcon.Exclamation);
                             }
                         }
                     }
@@ -1047,26 +1029,26 @@ namespace QuadeRio
                 }
 
                 loginCheckState = 0;
-                ImapClient imapClient4 = null;
+                ImapClient client = null;
                 try
                 {
                     SetLoginStatus(0);
-                    imapClient4 = new ImapClient(
+                    client = new ImapClient(
                         StringTable.Get(67645),
                         serverPort, userName,
                         password);
-                    imapClient4.Timeout = 10000;
+                    client.Timeout = 10000;
                     if (useProxyCheckBox.Checked)
                     {
-                        imapClient4.SecurityOptions = SecurityOptions.Auto;
-                        SocksProxy proxy4 = new SocksProxy(proxyHost,
+                        client.SecurityOptions = SecurityOptions.Auto;
+                        SocksProxy proxy = new SocksProxy(proxyHost,
                             Convert.ToInt32(proxyPort));
-                        imapClient4.Proxy = proxy4;
+                        client.Proxy = proxy;
                     }
 
-                    var folderInfo4 = imapClient4.GetFolderInfo(
+                    client.GetFolderInfo(
                         StringTable.Get(39289));
-                    imapClient4.Dispose();
+                    client.Dispose();
                     imapHost =
                         StringTable.Get(67645);
                     RefreshLoginControls();
@@ -1079,23 +1061,23 @@ namespace QuadeRio
                     try
                     {
                         SetLoginStatus(0);
-                        imapClient4.Dispose();
-                        imapClient4 = new ImapClient(
+                        client.Dispose();
+                        client = new ImapClient(
                             StringTable.Get(69497),
                             serverPort, userName,
                             password);
-                        imapClient4.Timeout = 10000;
+                        client.Timeout = 10000;
                         if (useProxyCheckBox.Checked)
                         {
-                            imapClient4.SecurityOptions = SecurityOptions.Auto;
-                            SocksProxy proxy4 = new SocksProxy(proxyHost,
+                            client.SecurityOptions = SecurityOptions.Auto;
+                            SocksProxy proxy = new SocksProxy(proxyHost,
                                 Convert.ToInt32(proxyPort));
-                            imapClient4.Proxy = proxy4;
+                            client.Proxy = proxy;
                         }
 
-                        var folderInfo4 = imapClient4.GetFolderInfo(
+                        client.GetFolderInfo(
                             StringTable.Get(39289));
-                        imapClient4.Dispose();
+                        client.Dispose();
                         imapHost =
                             StringTable.Get(69497);
                         RefreshLoginControls();
@@ -1107,23 +1089,23 @@ namespace QuadeRio
                         try
                         {
                             SetLoginStatus(0);
-                            imapClient4.Dispose();
-                            imapClient4 = new ImapClient(
+                            client.Dispose();
+                            client = new ImapClient(
                                 StringTable.Get(76662),
                                 serverPort, userName,
                                 password);
-                            imapClient4.Timeout = 10000;
+                            client.Timeout = 10000;
                             if (useProxyCheckBox.Checked)
                             {
-                                imapClient4.SecurityOptions = SecurityOptions.Auto;
-                                SocksProxy proxy4 = new SocksProxy(proxyHost,
+                                client.SecurityOptions = SecurityOptions.Auto;
+                                SocksProxy proxy = new SocksProxy(proxyHost,
                                     Convert.ToInt32(proxyPort));
-                                imapClient4.Proxy = proxy4;
+                                client.Proxy = proxy;
                             }
 
-                            var folderInfo4 = imapClient4.GetFolderInfo(
+                            client.GetFolderInfo(
                                 StringTable.Get(39289));
-                            imapClient4.Dispose();
+                            client.Dispose();
                             imapHost =
                                 StringTable.Get(76662);
                             RefreshLoginControls();
@@ -1133,10 +1115,9 @@ namespace QuadeRio
                         catch
                         {
                             SetLoginStatus(-1);
-                            MessageBoxButtons button11 = MessageBoxButtons.OK;
                             System.Windows.Forms.MessageBox.Show(
                                 StringTable.Get(88243),
-                                messageBoxTitle, button11, MessageBoxIcon.Exclamation);
+                                messageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             RefreshLoginControls();
                         }
                     }
@@ -1160,34 +1141,34 @@ namespace QuadeRio
                     try
                     {
                         SetLoginStatus(0);
-                        string text5 = userName;
+                        string accountName = userName;
                         // The first attempt appends emailSuffix when the name lacks it and stores
                         // the extended name on success. The fallback uses userName unchanged. Only
                         // the fallback sets SecurityOptions.Auto, and only when a proxy is used.
                         if (userName.ToLower().Trim().Contains(emailSuffix))
                         {
                             pop3Client = new Pop3Client(serverHostTextBox.Text, serverPort,
-                                text5, password);
+                                accountName, password);
                         }
                         else
                         {
                             pop3Client = new Pop3Client(serverHostTextBox.Text, serverPort,
-                                text5 + emailSuffix, password);
-                            text5 += emailSuffix;
+                                accountName + emailSuffix, password);
+                            accountName += emailSuffix;
                         }
 
                         if (useProxyCheckBox.Checked)
                         {
-                            SocksProxy proxy5 = new SocksProxy(proxyHost,
+                            SocksProxy proxy = new SocksProxy(proxyHost,
                                 Convert.ToInt32(proxyPort));
-                            pop3Client.Proxy = proxy5;
+                            pop3Client.Proxy = proxy;
                         }
 
                         // Fetching mailbox info is the login proof. No timeout is set here, so the
                         // client's default applies.
-                        var mailboxInfonew = pop3Client.GetMailboxInfo();
+                        pop3Client.GetMailboxInfo();
                         pop3Client.Dispose();
-                        userName = text5;
+                        userName = accountName;
                         imapHost = serverHostTextBox.Text;
                         RefreshLoginControls();
                         blPop3Login = true;
@@ -1205,12 +1186,12 @@ namespace QuadeRio
                             if (useProxyCheckBox.Checked)
                             {
                                 pop3Client.SecurityOptions = SecurityOptions.Auto;
-                                SocksProxy proxy5 = new SocksProxy(proxyHost,
+                                SocksProxy proxy = new SocksProxy(proxyHost,
                                     Convert.ToInt32(proxyPort));
-                                pop3Client.Proxy = proxy5;
+                                pop3Client.Proxy = proxy;
                             }
 
-                            var mailboxInfonew = pop3Client.GetMailboxInfo();
+                            pop3Client.GetMailboxInfo();
                             pop3Client.Dispose();
                             imapHost = serverHostTextBox.Text;
                             RefreshLoginControls();
@@ -1220,29 +1201,28 @@ namespace QuadeRio
                         catch (Exception)
                         {
                             SetLoginStatus(-1);
-                            MessageBoxButtons button12 = MessageBoxButtons.OK;
-                            DialogResult result12 = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(91163), messageBoxTitle, button12,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(91163), messageBoxTitle, MessageBoxButtons.OK,
                                 MessageBoxIcon.Exclamation);
                             // After the message, a help target is opened through the shell, chosen
                             // by iSelectedSource and edition. Other sources open nothing.
                             if (iSelectedSource == 0 || iSelectedSource == 1)
                                 if (isAlternateEdition)
                                 {
-                                    Process process = Process.Start(StringTable.Get(91491));
+                                    Process.Start(StringTable.Get(91491));
                                 }
                                 else
                                 {
-                                    Process process2 = Process.Start(StringTable.Get(78911));
+                                    Process.Start(StringTable.Get(78911));
                                 }
                             else if (iSelectedSource == 3)
                                 if (isAlternateEdition)
                                 {
-                                    Process process3 = Process.Start(StringTable.Get(78210));
+                                    Process.Start(StringTable.Get(78210));
                                 }
                                 else
                                 {
-                                    Process process4 = Process.Start(StringTable.Get(78301));
+                                    Process.Start(StringTable.Get(78301));
                                 }
                             else if (iSelectedSource == 10)
                                 Process.Start(StringTable.Get(91582));
@@ -1267,9 +1247,9 @@ namespace QuadeRio
                         if (!Directory.Exists(appDataPath +
                                               StringTable.Get(91669)))
                         {
-                            DirectoryInfo directoryInfo = Directory.CreateDirectory(appDataPath +
-                                                                                    StringTable.Get(
-                                                                                        91669));
+                            Directory.CreateDirectory(appDataPath +
+                                                      StringTable.Get(
+                                                          91669));
                         }
 
                         // Authorize returns the Gmail service and fills mailboxId and
@@ -1302,27 +1282,27 @@ namespace QuadeRio
                     catch
                     {
                         SetLoginStatus(-1);
-                        MessageBoxButtons button13 = MessageBoxButtons.OK;
+                        MessageBoxButtons button = MessageBoxButtons.OK;
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                             System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(68013), messageBoxTitle, button13,
+                                StringTable.Get(68013), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         else if (iSelectedSource == 10)
                         {
-                            DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(89637), messageBoxTitle, button13,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(89637), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
                         else if (isAlternateEdition && iSelectedSource == 3)
                         {
                             System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(91702), messageBoxTitle, button13,
+                                StringTable.Get(91702), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
                         else
                         {
-                            DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(90835), messageBoxTitle, button13,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(90835), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
 
@@ -1331,37 +1311,37 @@ namespace QuadeRio
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                             if (isAlternateEdition)
                             {
-                                Process process = Process.Start(StringTable.Get(91491));
+                                Process.Start(StringTable.Get(91491));
                             }
                             else
                             {
-                                Process process2 = Process.Start(StringTable.Get(78911));
+                                Process.Start(StringTable.Get(78911));
                             }
                         else if (iSelectedSource == 3)
                             if (isAlternateEdition)
                             {
-                                Process process3 = Process.Start(StringTable.Get(78210));
+                                Process.Start(StringTable.Get(78210));
                             }
                             else
                             {
-                                Process process4 = Process.Start(StringTable.Get(78301));
+                                Process.Start(StringTable.Get(78301));
                             }
                         else if (iSelectedSource == 10)
                         {
-                            Process process6 = Process.Start(StringTable.Get(91582));
+                            Process.Start(StringTable.Get(91582));
                         }
                         else if (iSelectedSource == 13)
                         {
-                            Process process7 = Process.Start(StringTable.Get(78422));
+                            Process.Start(StringTable.Get(78422));
                         }
                         else if (iSelectedSource == 14)
                         {
-                            Process process8 = Process.Start(new ProcessStartInfo(
+                            Process.Start(new ProcessStartInfo(
                                 StringTable.Get(78549)));
                         }
                         else if (iSelectedSource == 91)
                         {
-                            Process process5 = Process.Start(new ProcessStartInfo(
+                            Process.Start(new ProcessStartInfo(
                                 StringTable.Get(78824)));
                         }
                     }
@@ -1374,38 +1354,38 @@ namespace QuadeRio
             if (!IsImapInputInvalid())
             {
                 loginCheckState = 0;
-                ImapClient imapClient5 = null;
+                ImapClient client = null;
                 try
                 {
                     SetLoginStatus(0);
-                    string text6 = userName;
+                    string accountName = userName;
                     // As in the POP branch, the first attempt appends emailSuffix when it is
                     // missing; it always uses SecurityOptions.Auto. The fallback uses userName
                     // unchanged and sets Auto only with a proxy. Neither attempt sets a timeout.
                     if (userName.ToLower().Trim().Contains(emailSuffix))
                     {
-                        imapClient5 = new ImapClient(serverHostTextBox.Text, serverPort, text6,
+                        client = new ImapClient(serverHostTextBox.Text, serverPort, accountName,
                             password);
                     }
                     else
                     {
-                        imapClient5 = new ImapClient(serverHostTextBox.Text, serverPort,
-                            text6 + emailSuffix, password);
-                        text6 += emailSuffix;
+                        client = new ImapClient(serverHostTextBox.Text, serverPort,
+                            accountName + emailSuffix, password);
+                        accountName += emailSuffix;
                     }
 
-                    imapClient5.SecurityOptions = SecurityOptions.Auto;
+                    client.SecurityOptions = SecurityOptions.Auto;
                     if (useProxyCheckBox.Checked)
                     {
-                        SocksProxy proxy6 = new SocksProxy(proxyHost,
+                        SocksProxy proxy = new SocksProxy(proxyHost,
                             Convert.ToInt32(proxyPort));
-                        imapClient5.Proxy = proxy6;
+                        client.Proxy = proxy;
                     }
 
-                    var folderInfo5 = imapClient5.GetFolderInfo(
+                    client.GetFolderInfo(
                         StringTable.Get(39289));
-                    imapClient5.Dispose();
-                    userName = text6;
+                    client.Dispose();
+                    userName = accountName;
                     imapHost = serverHostTextBox.Text;
                     RefreshLoginControls();
                     blImapLogin = true;
@@ -1416,20 +1396,20 @@ namespace QuadeRio
                     try
                     {
                         SetLoginStatus(0);
-                        imapClient5.Dispose();
-                        imapClient5 = new ImapClient(serverHostTextBox.Text, serverPort,
+                        client.Dispose();
+                        client = new ImapClient(serverHostTextBox.Text, serverPort,
                             userName, password);
                         if (useProxyCheckBox.Checked)
                         {
-                            imapClient5.SecurityOptions = SecurityOptions.Auto;
-                            SocksProxy proxy6 = new SocksProxy(proxyHost,
+                            client.SecurityOptions = SecurityOptions.Auto;
+                            SocksProxy proxy = new SocksProxy(proxyHost,
                                 Convert.ToInt32(proxyPort));
-                            imapClient5.Proxy = proxy6;
+                            client.Proxy = proxy;
                         }
 
-                        imapClient5.GetFolderInfo(
+                        client.GetFolderInfo(
                             StringTable.Get(39289));
-                        imapClient5.Dispose();
+                        client.Dispose();
                         imapHost = serverHostTextBox.Text;
                         RefreshLoginControls();
                         blImapLogin = true;
@@ -1437,31 +1417,31 @@ namespace QuadeRio
                     }
                     catch (Exception)
                     {
-                        imapClient5?.Dispose();
+                        client?.Dispose();
                         SetLoginStatus(-1);
-                        MessageBoxButtons button14 = MessageBoxButtons.OK;
+                        MessageBoxButtons button = MessageBoxButtons.OK;
                         if (iSelectedSource == 0 || iSelectedSource == 1)
                         {
-                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(68013), messageBoxTitle, button14,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(68013), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
                         else if (iSelectedSource == 10)
                         {
-                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(89637), messageBoxTitle, button14,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(89637), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
                         else if (isAlternateEdition && iSelectedSource == 3)
                         {
-                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(91702), messageBoxTitle, button14,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(91702), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
                         else
                         {
-                            DialogResult result14 = System.Windows.Forms.MessageBox.Show(
-                                StringTable.Get(90835), messageBoxTitle, button14,
+                            System.Windows.Forms.MessageBox.Show(
+                                StringTable.Get(90835), messageBoxTitle, button,
                                 MessageBoxIcon.Exclamation);
                         }
 
@@ -1470,27 +1450,27 @@ namespace QuadeRio
                                 Process.Start(StringTable.Get(91491));
                             else
                             {
-                                Process process10 = Process.Start(StringTable.Get(
+                                Process.Start(StringTable.Get(
                                     78911));
                             }
                         else if (iSelectedSource == 3)
                             if (isAlternateEdition)
                             {
-                                Process process11 = Process.Start(StringTable.Get(78210));
+                                Process.Start(StringTable.Get(78210));
                             }
                             else
                             {
-                                Process process12 = Process.Start(StringTable.Get(78301));
+                                Process.Start(StringTable.Get(78301));
                             }
                         else if (iSelectedSource == 10)
                         {
-                            Process process13 = Process.Start(StringTable.Get(91582));
+                            Process.Start(StringTable.Get(91582));
                         }
                         else if (iSelectedSource == 13)
                             Process.Start(StringTable.Get(78422));
                         else if (iSelectedSource == 14)
                         {
-                            Process process14 = Process.Start(new ProcessStartInfo(
+                            Process.Start(new ProcessStartInfo(
                                 StringTable.Get(78549)));
                         }
                         else if (iSelectedSource == 91)
