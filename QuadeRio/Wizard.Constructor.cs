@@ -114,17 +114,17 @@ namespace QuadeRio
         public Wizard()
         {
             ImageGetterState imageState = new ImageGetterState();
-            string s = string.Empty;
+            string productName = string.Empty;
             if (isMigrationType)
-                s = this.gAppExe;
+                productName = this.gAppExe;
             else
-                s = StringTable.Get(29267);
+                productName = StringTable.Get(29267);
             // The registry subkey name is built from the UTF-8 bytes of the product string passed
             // through GetBytes and decoded back as UTF-8. Bytes that are not valid UTF-8 would
             // decode to replacement characters and the key would not be found.
-            byte[] bytes1 = Encoding.UTF8.GetBytes(s);
-            byte[] serviceDetailsMemory = GetBytes(bytes1, 10);
-            this.appRegistryKey = Encoding.UTF8.GetString(serviceDetailsMemory);
+            byte[] productNameBytes = Encoding.UTF8.GetBytes(productName);
+            byte[] registryKeyBytes = GetBytes(productNameBytes, 10);
+            this.appRegistryKey = Encoding.UTF8.GetString(registryKeyBytes);
             try
             {
                 // Any registry failure is swallowed and MainBaseDirectory stays empty. Image paths
@@ -134,12 +134,12 @@ namespace QuadeRio
                 {
                     try
                     {
-                        object obj = registryKey.GetValue(StringTable.Get(29296));
+                        object baseDirectoryValue = registryKey.GetValue(StringTable.Get(29296));
                         // An empty value is treated like a missing one, so the directory stays
                         // empty rather than being set to "".
-                        if (obj != null)
-                            if (obj.ToString() != "")
-                                this.MainBaseDirectory = obj.ToString();
+                        if (baseDirectoryValue != null)
+                            if (baseDirectoryValue.ToString() != "")
+                                this.MainBaseDirectory = baseDirectoryValue.ToString();
                     }
                     catch
                     {
@@ -396,7 +396,7 @@ namespace QuadeRio
             foreach (FormatItem item in sourceFormats)
                 sourceFormatRows.Add(new FormatItem(item));
             this.sourceFormatListView.View = System.Windows.Forms.View.Details;
-            this.sourceFormatListView.SetObjects((IEnumerable)sourceFormatRows);
+            this.sourceFormatListView.SetObjects(sourceFormatRows);
             foreach (FormatItem item in sourceFormatRows)
                 this.cmbSourceList.Items.Add(item.Name);
             // Only the full list is sorted and grouped. The short product lists keep the order
@@ -466,7 +466,7 @@ namespace QuadeRio
             foreach (FormatItem item in destFormats)
                 destFormatRows.Add(new FormatItem(item));
             this.destFormatListView.View = System.Windows.Forms.View.Details;
-            this.destFormatListView.SetObjects((IEnumerable)destFormatRows);
+            this.destFormatListView.SetObjects(destFormatRows);
 
             this.wizardTabControl.Location = new Point(0, 110);
             this.wizardTabControl.Height = 535;
