@@ -16,17 +16,17 @@ namespace QuadeRio
         private readonly string _targetLabel;
         private readonly SemaphoreSlim _semaphore;
 
-        public GmailImporter(GmailService service, UsersResource.MessagesResource.ListRequest targetGmailLabel, string strIDTarget, int maxParallelRequests = 5)
+        public GmailImporter(GmailService service, UsersResource.MessagesResource.ListRequest messageListRequest, string targetLabelId, int maxParallelRequests = 5)
         {
             _service = service ?? throw new ArgumentNullException(nameof(service));
-            _label = targetGmailLabel;
-            _targetLabel = strIDTarget;
+            _label = messageListRequest;
+            _targetLabel = targetLabelId;
             // A negative limit makes SemaphoreSlim throw; a limit of zero makes every import wait
             // forever.
             _semaphore = new SemaphoreSlim(maxParallelRequests);
         }
 
-        public async Task<(Message message, string emailFileName)> ImportEmailAsync(string emailContent, bool blRmarkAsRead)
+        public async Task<(Message message, string emailFileName)> ImportEmailAsync(string emailContent, bool markAsRead)
         {
             // Each call holds one of maxParallelRequests slots for the whole import, so no more
             // than that many uploads are in flight at once.
@@ -37,17 +37,17 @@ namespace QuadeRio
                 Message message = null;
                 try
                 {
-                    string strLabel = "";
-                    if (blRmarkAsRead == false)
-                        strLabel = "UNREAD";
+                    string unreadLabel = "";
+                    if (markAsRead == false)
+                        unreadLabel = "UNREAD";
 
                     // Unread messages get the UNREAD system label next to the target label; the
                     // other path sets only the target label.
-                    if (blRmarkAsRead == false)
+                    if (markAsRead == false)
                     {
                         Message msg = new Message
                         {
-                            LabelIds = new List<string> { _targetLabel, strLabel },
+                            LabelIds = new List<string> { _targetLabel, unreadLabel },
                             Raw = EncodeBase64Url(emailContent)
                         };
                         message = await _service.Users.Messages.Import(msg, _label.UserId).ExecuteAsync();
@@ -62,7 +62,7 @@ namespace QuadeRio
                         message = await _service.Users.Messages.Import(msg, _label.UserId).ExecuteAsync();
                     }
                 }
-                catch (Exception Ex)
+                catch (Exception)
                 {
                 }
                 // message stays null when the import throws, which is how
@@ -77,16 +77,16 @@ namespace QuadeRio
                 _semaphore.Release();
             }
         }
-        public async Task<List<string>> ImportMultipleEmailsAsync(List<string> emails, List<bool> blRmarkAsRead)
+        public async Task<List<string>> ImportMultipleEmailsAsync(List<string> emails, List<bool> markAsRead)
         {
             List<Task<(Message message, string emailFileName)>> tasks = new();
 
             int i = 0;
             foreach (var email in emails)
             {
-                // Flags are matched to emails by position, so blRmarkAsRead needs at least as many
+                // Flags are matched to emails by position, so markAsRead needs at least as many
                 // entries as emails.
-                tasks.Add(ImportEmailAsync(email, blRmarkAsRead[i]));
+                tasks.Add(ImportEmailAsync(email, markAsRead[i]));
                 i++;
             }
 
