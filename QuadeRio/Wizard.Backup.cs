@@ -92,8 +92,8 @@ namespace QuadeRio
         /// </summary>
         private void delete_PST_File(int part)
         {
-            string messageBoxTitle = this.PstOutputPath();
-            string name = messageBoxTitle.Remove(messageBoxTitle.Length - 4) + StringTable.Get(10274);
+            string outputPath = this.PstOutputPath();
+            string name = outputPath.Remove(outputPath.Length - 4) + StringTable.Get(10274);
             for (int number = 1; File.Exists(name + number + ".pst"); number++)
                 File.Delete(name + number + ".pst");
         }

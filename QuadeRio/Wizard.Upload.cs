@@ -150,9 +150,9 @@ namespace QuadeRio
 
         private static Action<MailMessage> ExchangeFolder(IEWSClient ews, ExchangeMailboxInfo mailbox, string folderPath)
         {
-            string messageBoxTitle = folderPath.Replace('\\', '/');
-            if (!ews.FolderExists(mailbox.RootUri, messageBoxTitle, out ExchangeFolderInfo folder))
-                folder = ews.CreateFolder(mailbox.RootUri, messageBoxTitle);
+            string exchangePath = folderPath.Replace('\\', '/');
+            if (!ews.FolderExists(mailbox.RootUri, exchangePath, out ExchangeFolderInfo folder))
+                folder = ews.CreateFolder(mailbox.RootUri, exchangePath);
             return message => ews.AppendMessage(folder.Uri, message);
         }
 
