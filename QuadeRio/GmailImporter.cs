@@ -12,21 +12,21 @@ namespace QuadeRio
     public class GmailImporter
     {
         private readonly GmailService _service;
-        private readonly UsersResource.MessagesResource.ListRequest _label;
-        private readonly string _targetLabel;
+        private readonly UsersResource.MessagesResource.ListRequest _listRequest;
+        private readonly string _targetLabelId;
         private readonly SemaphoreSlim _semaphore;
 
         public GmailImporter(GmailService service, UsersResource.MessagesResource.ListRequest messageListRequest, string targetLabelId, int maxParallelRequests = 5)
         {
             _service = service ?? throw new ArgumentNullException(nameof(service));
-            _label = messageListRequest;
-            _targetLabel = targetLabelId;
+            _listRequest = messageListRequest;
+            _targetLabelId = targetLabelId;
             // A negative limit makes SemaphoreSlim throw; a limit of zero makes every import wait
             // forever.
             _semaphore = new SemaphoreSlim(maxParallelRequests);
         }
 
-        public async Task<(Message message, string emailFileName)> ImportEmailAsync(string emailContent, bool markAsRead)
+        public async Task<(Message message, string emailContent)> ImportEmailAsync(string emailContent, bool markAsRead)
         {
             // Each call holds one of maxParallelRequests slots for the whole import, so no more
             // than that many uploads are in flight at once.
@@ -47,19 +47,19 @@ namespace QuadeRio
                     {
                         Message msg = new Message
                         {
-                            LabelIds = new List<string> { _targetLabel, unreadLabel },
+                            LabelIds = new List<string> { _targetLabelId, unreadLabel },
                             Raw = EncodeBase64Url(emailContent)
                         };
-                        message = await _service.Users.Messages.Import(msg, _label.UserId).ExecuteAsync();
+                        message = await _service.Users.Messages.Import(msg, _listRequest.UserId).ExecuteAsync();
                     }
                     else
                     {
                         Message msg = new Message
                         {
-                            LabelIds = new List<string> { _targetLabel },
+                            LabelIds = new List<string> { _targetLabelId },
                             Raw = EncodeBase64Url(emailContent)
                         };
-                        message = await _service.Users.Messages.Import(msg, _label.UserId).ExecuteAsync();
+                        message = await _service.Users.Messages.Import(msg, _listRequest.UserId).ExecuteAsync();
                     }
                 }
                 catch (Exception)
@@ -79,7 +79,7 @@ namespace QuadeRio
         }
         public async Task<List<string>> ImportMultipleEmailsAsync(List<string> emails, List<bool> markAsRead)
         {
-            List<Task<(Message message, string emailFileName)>> tasks = new();
+            List<Task<(Message message, string emailContent)>> tasks = new();
 
             int i = 0;
             foreach (var email in emails)
@@ -96,7 +96,7 @@ namespace QuadeRio
             // Filter results to return only failed imports
             return results
                 .Where(result => result.message == null) // Keep only results where message is null
-                .Select(result => result.emailFileName)  // Extract the emails that failed
+                .Select(result => result.emailContent)  // Extract the emails that failed
                 .ToList();
         }
 
