@@ -6,7 +6,6 @@ using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Storage.Pst;
-using ExchMailboxInfo = Aspose.Email.Clients.Exchange.ExchangeMailboxInfo;
 
 namespace QuadeRio
 {
@@ -20,7 +19,7 @@ namespace QuadeRio
         /// for the selected mailbox. Every failure is swallowed. destinationFolder is left as
         /// passed in, or null when a lookup finds nothing, so the caller has to check it.
         /// </summary>
-        private void GetOffice365DestinationFolder(int migrationType, string impersonateMailbox, ref ExchangeFolderInfo destinationFolder, string folderPath, string sourceFolderPath, string subFolderPath, bool isCalendarMigration, bool isContactMigration)
+        private void GetOffice365DestinationFolder(int outputIndex, string impersonateMailbox, ref ExchangeFolderInfo destinationFolder, string folderPath, string sourceFolderPath, string subFolderPath, bool isCalendarMigration, bool isContactMigration)
         {
             try
             {
@@ -47,10 +46,10 @@ namespace QuadeRio
                 // levels.
                 this.Client.UseSlashAsFolderSeparator = true;
                 // Starts from the signed-in mailbox. The block below replaces this only when
-                // impersonation is selected and visible, and only for types 11 and 23.
+                // impersonation is selected and visible, and only for output indexes 11 and 23.
                 mailboxInfonew = this.Client.GetMailboxInfo(ExchangeUser.Text);
                 if (IsArchiveMailbox.Checked && IsArchiveMailbox.Visible)
-                    if (migrationType == 11 || migrationType == 23)
+                    if (outputIndex == 11 || outputIndex == 23)
                         if (impersonateMailbox != StringTable.Get(11349))
                         {
                             try
@@ -69,17 +68,16 @@ namespace QuadeRio
                                 }
 
 
-                                ExchMailboxInfo exchmb = this.Client.GetMailboxInfo(impersonateMailbox);
-                                mailboxInfonew = exchmb;
+                                mailboxInfonew = this.Client.GetMailboxInfo(impersonateMailbox);
                             }
                             catch { }
                         }
 
 
                 #region for Primary mail
-                // Only types 11 and 23 map source paths onto the mailbox's well-known folders.
-                // Other types use the lookups further down.
-                if (this.IsImpersonation.Checked && (migrationType == 11 || migrationType == 23))
+                // Only output indexes 11 and 23 map source paths onto the mailbox's well-known
+                // folders. Other indexes use the lookups further down.
+                if (this.IsImpersonation.Checked && (outputIndex == 11 || outputIndex == 23))
                 {
                     try
                     {
@@ -129,7 +127,7 @@ namespace QuadeRio
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51257), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
-                                bool thv = this.Client.FolderExists(this.mailboxInfonew.NotesUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.NotesUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.NotesUri, subFolderPath);
                             }
@@ -137,7 +135,7 @@ namespace QuadeRio
                             {
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51283), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool yfe = this.Client.FolderExists(this.mailboxInfonew.TasksUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.TasksUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.TasksUri, subFolderPath);
                             }
@@ -151,7 +149,7 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51309), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool ey = this.Client.FolderExists(this.mailboxInfonew.InboxUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.InboxUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.InboxUri, subFolderPath);
                             }
@@ -163,7 +161,7 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51351), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool fz = this.Client.FolderExists(this.mailboxInfonew.DeletedItemsUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.DeletedItemsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.DeletedItemsUri, subFolderPath);
                             }
@@ -175,7 +173,7 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51395), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool hb = this.Client.FolderExists(this.mailboxInfonew.DraftsUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.DraftsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.DraftsUri, subFolderPath);
                             }
@@ -188,7 +186,7 @@ namespace QuadeRio
                                 }
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51444), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool ic = this.Client.FolderExists(this.mailboxInfonew.SentItemsUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.SentItemsUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.SentItemsUri, subFolderPath);
                             }
@@ -196,7 +194,7 @@ namespace QuadeRio
                             {
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51482), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool iq = this.Client.FolderExists(this.mailboxInfonew.OutboxUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.OutboxUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.OutboxUri, subFolderPath);
                             }
@@ -204,7 +202,7 @@ namespace QuadeRio
                             {
                                 sourceFolderPath = sourceFolderPath.Replace(StringTable.Get(51514), "");
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                                bool jf = this.Client.FolderExists(this.mailboxInfonew.JournalUri, subFolderPath, out destinationFolder);
+                                this.Client.FolderExists(this.mailboxInfonew.JournalUri, subFolderPath, out destinationFolder);
                                 if (destinationFolder == null)
                                     destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.JournalUri, subFolderPath);
                             }
@@ -215,7 +213,7 @@ namespace QuadeRio
                                 subFolderPath = sourceFolderPath.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 try
                                 {
-                                    bool jl = this.Client.FolderExists(this.mailboxInfonew.RootUri, subFolderPath, out destinationFolder);
+                                    this.Client.FolderExists(this.mailboxInfonew.RootUri, subFolderPath, out destinationFolder);
                                     if (destinationFolder == null)
                                         destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.RootUri, subFolderPath);
                                 }
@@ -224,7 +222,7 @@ namespace QuadeRio
                                     // If lookup or creation under the root throws, the folder
                                     // named by customFolderName_tmp under the root is
                                     // used instead.
-                                    bool js = this.Client.FolderExists(this.mailboxInfonew.RootUri, customFolderName_tmp, out destinationFolder);
+                                    this.Client.FolderExists(this.mailboxInfonew.RootUri, customFolderName_tmp, out destinationFolder);
                                     if (destinationFolder == null)
                                         destinationFolder = this.Client.CreateFolder(this.mailboxInfonew.RootUri, customFolderName_tmp);
                                 }
@@ -250,7 +248,7 @@ namespace QuadeRio
                     // after, so later calls see the setting from the top of the method. This
                     // branch only looks up and never creates.
                     this.Client.UseSlashAsFolderSeparator = false;
-                    bool ki = Client.FolderExists(this.mailboxInfonew.ContactsUri, folderPath, out destinationFolder);
+                    Client.FolderExists(this.mailboxInfonew.ContactsUri, folderPath, out destinationFolder);
                     this.Client.UseSlashAsFolderSeparator = true;
                 }
                 else if (isCalendarMigration)
@@ -260,24 +258,24 @@ namespace QuadeRio
                     // Same pattern as the contact branch: lookup only, and destinationFolder ends
                     // up null when the folder is absent.
                     this.Client.UseSlashAsFolderSeparator = false;
-                    bool ks = Client.FolderExists(this.mailboxInfonew.CalendarUri, folderPath, out destinationFolder);
+                    Client.FolderExists(this.mailboxInfonew.CalendarUri, folderPath, out destinationFolder);
                     this.Client.UseSlashAsFolderSeparator = true;
                 }
                 else
                 {
-                    string structureFlag = string.Empty;
+                    string parentFolderUri = string.Empty;
                     // The root is the parent when the checkbox is hidden or checked. Otherwise a
                     // fixed table entry is the parent.
                     if (!FolderHierarchy.Visible)
-                        structureFlag = this.mailboxInfonew.RootUri;
+                        parentFolderUri = this.mailboxInfonew.RootUri;
                     else if (FolderHierarchy.Checked)
-                        structureFlag = this.mailboxInfonew.RootUri;
+                        parentFolderUri = this.mailboxInfonew.RootUri;
                     else
-                        structureFlag = StringTable.Get(37253);
+                        parentFolderUri = StringTable.Get(37253);
 
                     // Lookup only, with no create, so a folder that does not exist leaves
                     // destinationFolder null.
-                    bool ky = Client.FolderExists(structureFlag, folderPath, out destinationFolder);
+                    Client.FolderExists(parentFolderUri, folderPath, out destinationFolder);
                 }
             }
             catch (Exception exdel)
@@ -296,7 +294,7 @@ namespace QuadeRio
             try
             {
                 // A missing file throws here, and the outer catch turns that into "no split".
-                long fileInfo = new System.IO.FileInfo(currentPstPath).Length;
+                long pstFileLength = new System.IO.FileInfo(currentPstPath).Length;
                 // Limits are in bytes: 2147483648 = 2 GiB, 5368709120 = 5 GiB, 10737418240 = 10
                 // GiB, 21474836480 = 20 GiB, 26843545600 = 25 GiB, 32212254720 = 30 GiB. Any index
                 // outside 0 to 5 keeps the 2 GiB default.
@@ -316,7 +314,7 @@ namespace QuadeRio
 
                 // The test is strictly greater, so a file exactly at the limit is still written
                 // to.
-                if (fileInfo > pstLimit)
+                if (pstFileLength > pstLimit)
                 {
                     blPstCreated = true;
                     // The counter goes up before the name is built, so each new file and display
@@ -326,26 +324,26 @@ namespace QuadeRio
                     // The name is built from pstBasePath, which this method
                     // never changes. Each split therefore adds one number to the same base instead
                     // of stacking numbers.
-                    string val = pstBasePath;
+                    string newPstPath = pstBasePath;
                     // Drops the last four characters, expecting a four-character extension such as
                     // ".pst". For example, "D:\out\box.pst" becomes "D:\out\box" +
                     // StringTable(10274) + "3" + ".pst" when the counter is 3. A name shorter than
                     // four characters throws here.
-                    val = val.Remove(val.Length - 4, 4);
-                    val = val + StringTable.Get(10274) + pstPartNumber.ToString() + ".pst";
+                    newPstPath = newPstPath.Remove(newPstPath.Length - 4, 4);
+                    newPstPath = newPstPath + StringTable.Get(10274) + pstPartNumber.ToString() + ".pst";
                     // Points the path field at the new file, so the next call measures the new
                     // file's length.
-                    currentPstPath = val;
+                    currentPstPath = newPstPath;
                     // The old store is released only once the new one exists, so a failed Create
                     // leaves the writes going to the old store instead of a disposed one.
-                    PersonalStorage newStorage = PersonalStorage.Create(val, FileFormatVersion.Unicode);
+                    PersonalStorage newStorage = PersonalStorage.Create(newPstPath, FileFormatVersion.Unicode);
                     personalStorage.Dispose();
                     personalStorage = newStorage;
 
                     // The display name carries the same counter as the file name, so the two stay
                     // matched.
-                    string val1 = pstDisplayName + StringTable.Get(10274) + pstPartNumber.ToString();
-                    personalStorage.Store.ChangeDisplayName(val1);
+                    string newDisplayName = pstDisplayName + StringTable.Get(10274) + pstPartNumber.ToString();
+                    personalStorage.Store.ChangeDisplayName(newDisplayName);
 
 
                     folderInfo_Write = personalStorage.RootFolder;
@@ -358,45 +356,44 @@ namespace QuadeRio
                         // Walks strCurrentFolder one backslash-separated segment at a time. Each
                         // segment is found or added under the previous one. For example,
                         // "Inbox\Projects\Alpha" ends with folderInfo_Write on Alpha.
-                        string sSubPath3 = strCurrentFolder.Substring(0, strCurrentFolder.Length);
-                        int iIndex = 1;
-                        while (iIndex != -1)
+                        string remainingPath = strCurrentFolder;
+                        int separatorIndex = 1;
+                        while (separatorIndex != -1)
                         {
-                            iIndex = sSubPath3.IndexOf('\\');
-                            if (iIndex != -1)
+                            separatorIndex = remainingPath.IndexOf('\\');
+                            if (separatorIndex != -1)
                             {
-                                string sSubPath = sSubPath3.Substring(0, iIndex);
+                                string segment = remainingPath.Substring(0, separatorIndex);
                                 try
                                 {
                                     // Each segment is cut at its last StringTable(11341)
                                     // occurrence. If there is none, LastIndexOf gives -1,
                                     // Substring throws, and the segment is used whole.
-                                    sSubPath = sSubPath.Substring(0, sSubPath.LastIndexOf(StringTable.Get(11341)));
+                                    segment = segment.Substring(0, segment.LastIndexOf(StringTable.Get(11341)));
                                 }
                                 catch { }
-                                FolderInfo subFolderRead = folderInfo_Write.GetSubFolder(sSubPath);
-                                if (subFolderRead == null)
-                                { folderInfo_Write = folderInfo_Write.AddSubFolder(sSubPath); }
+                                FolderInfo existingFolder = folderInfo_Write.GetSubFolder(segment);
+                                if (existingFolder == null)
+                                { folderInfo_Write = folderInfo_Write.AddSubFolder(segment); }
                                 else
-                                { folderInfo_Write = subFolderRead; }
+                                { folderInfo_Write = existingFolder; }
                                 // Removes the segment and its backslash, so the next pass sees the
                                 // rest of the path.
-                                sSubPath3 = sSubPath3.Remove(0, iIndex + 1);
+                                remainingPath = remainingPath.Remove(0, separatorIndex + 1);
                             }
                             else
                             {
                                 try
                                 {
-                                    sSubPath3 = sSubPath3.Substring(0, sSubPath3.LastIndexOf(StringTable.Get(11341)));
+                                    remainingPath = remainingPath.Substring(0, remainingPath.LastIndexOf(StringTable.Get(11341)));
                                 }
                                 catch { }
-                                FolderInfo subFolderRead = folderInfo_Write.GetSubFolder(sSubPath3);
-                                if (subFolderRead == null)
+                                FolderInfo existingFolder = folderInfo_Write.GetSubFolder(remainingPath);
+                                if (existingFolder == null)
                                 {
-                                    FolderInfo nd = folderInfo_Write.AddSubFolder(sSubPath3);
-                                    folderInfo_Write = nd;
+                                    folderInfo_Write = folderInfo_Write.AddSubFolder(remainingPath);
                                 }
-                                else { folderInfo_Write = subFolderRead; }
+                                else { folderInfo_Write = existingFolder; }
                                 // The last segment has no trailing backslash, so it ends the walk.
                                 break;
                             }
