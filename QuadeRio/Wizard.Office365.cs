@@ -74,11 +74,11 @@ namespace QuadeRio
         /// <summary>
         /// Repeats the sign-in on the caller's client, then finds or creates the destination folder
         /// and returns it in _TargetFolder. The client, mailbox info and target folder are ref, so
-        /// the caller sees the new objects. _SourceType, _FolderName and _FolderPath are by value,
+        /// the caller sees the new objects. _LookupPath, _FolderName and _FolderPath are by value,
         /// so every rewrite of them stays local. On failure _Client comes back null, and
         /// _TargetFolder null or unchanged.
         /// </summary>
-        private void GetFolderUriInformation(int _OutputIndex, string _ExchangeFolder, ref Aspose.Email.Clients.Exchange.ExchangeFolderInfo _TargetFolder, string _SourceType, string _FolderName, string _FolderPath, bool _SaveInCalendar, bool _SaveInContact, ref Aspose.Email.Clients.Exchange.WebService.IEWSClient _Client, ref Aspose.Email.Clients.Exchange.ExchangeMailboxInfo _mailboxInfonew)
+        private void GetFolderUriInformation(int _OutputIndex, string _ImpersonateMailbox, ref Aspose.Email.Clients.Exchange.ExchangeFolderInfo _TargetFolder, string _LookupPath, string _FolderName, string _FolderPath, bool _SaveInCalendar, bool _SaveInContact, ref Aspose.Email.Clients.Exchange.WebService.IEWSClient _Client, ref Aspose.Email.Clients.Exchange.ExchangeMailboxInfo _mailboxInfonew)
         {
             try
             {
@@ -113,9 +113,9 @@ namespace QuadeRio
                     // handling.
                     if (_OutputIndex == 11 || _OutputIndex == 23)//If Output is EWS or Online Archive Mailbox
                     {
-                        // Here _ExchangeFolder is passed as an SMTP address and as the mailbox to
-                        // read, not as a folder path.
-                        if (_ExchangeFolder != StringTable.Get(11349))
+                        // _ImpersonateMailbox is used both as the SMTP address to impersonate and
+                        // as the mailbox to read.
+                        if (_ImpersonateMailbox != StringTable.Get(11349))
                         {
                             try
                             {
@@ -125,7 +125,7 @@ namespace QuadeRio
                                     // A failed impersonation, or a failed mailbox info lookup
                                     // after it, ends the method as a failure rather than going on
                                     // in the signed-in user's own mailbox.
-                                    _Client.ImpersonateUser(Aspose.Email.Clients.Exchange.WebService.ItemChoice.SmtpAddress, _ExchangeFolder);
+                                    _Client.ImpersonateUser(Aspose.Email.Clients.Exchange.WebService.ItemChoice.SmtpAddress, _ImpersonateMailbox);
                                 }
                                 catch (Exception ex)
                                 {
@@ -133,7 +133,7 @@ namespace QuadeRio
                                 }
                                 // From here on every well-known URI refers to the impersonated
                                 // mailbox.
-                                _mailboxInfonew = _Client.GetMailboxInfo(_ExchangeFolder);
+                                _mailboxInfonew = _Client.GetMailboxInfo(_ImpersonateMailbox);
                             }
                             catch { throw; }
                         }
@@ -145,47 +145,46 @@ namespace QuadeRio
                 {
                     try
                     {
-                        // _SourceType and _FolderName both get the same separator-normalised name.
-                        _SourceType = _FolderName.Replace(StringTable.Get(31957), StringTable.Get(10209));
-                        _FolderName = _SourceType;
+                        // _LookupPath and _FolderName both get the same separator-normalised name.
+                        _LookupPath = _FolderName.Replace(StringTable.Get(31957), StringTable.Get(10209));
+                        _FolderName = _LookupPath;
 
-                        string notesfolder = StringTable.Get(39262);
-                        string mailfolder = StringTable.Get(39289);
-                        string taskfolder = StringTable.Get(39300);
-                        string draftfolder = StringTable.Get(39313);
-                        string sentfolder = StringTable.Get(39326);
-                        string source_type = _SourceType;
-                        string mailboxName = StringTable.Get(238);
-                        string org_fld_path = StringTable.Get(391);
+                        string deletedItemsName = StringTable.Get(39262);
+                        string inboxName = StringTable.Get(39289);
+                        string outboxName = StringTable.Get(39300);
+                        string draftsName = StringTable.Get(39313);
+                        string sentItemsName = StringTable.Get(39326);
+                        string extraFolderName1 = StringTable.Get(238);
+                        string extraFolderName2 = StringTable.Get(391);
                         // This may replace the local folder names. It must run before the matching
                         // below, because the later subfolder tests build their prefixes from these
                         // variables.
                         if (chkAddrBook.Checked)
-                            Setfoldername(ref notesfolder, ref mailfolder, ref taskfolder, ref draftfolder, ref sentfolder, ref mailboxName, ref org_fld_path);
+                            Setfoldername(ref deletedItemsName, ref inboxName, ref outboxName, ref draftsName, ref sentItemsName, ref extraFolderName1, ref extraFolderName2);
                         try
                         {
-                            string targetFolder = source_type;
+                            string targetPath = _LookupPath;
                             // The first match wins. The EndsWith tests come first so that a
                             // default folder maps straight to its existing URI with nothing
                             // created. The IndexOf tests after them handle nested paths. The
                             // EndsWith tests use fixed keys, not the possibly remapped variables,
                             // and they lower-case with the invariant culture, while the IndexOf
                             // tests compare ordinal and ignore case.
-                            if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(1106)))
+                            if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(1106)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.NotesUri);//Notes folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(4385)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(4385)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.TasksUri);//Tasks folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39289)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(39289)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.InboxUri);//Inbox folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39262)) || targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(60545)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(39262)) || targetPath.ToLowerInvariant().EndsWith(StringTable.Get(60545)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DeletedItemsUri);//Deleted folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39313)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(39313)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.DraftsUri);//Drafts folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39326)) || targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39375)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(39326)) || targetPath.ToLowerInvariant().EndsWith(StringTable.Get(39375)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.SentItemsUri); //Sent Items folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(39300)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(39300)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.OutboxUri); //OutBox folder
-                            else if (targetFolder.ToLowerInvariant().EndsWith(StringTable.Get(51210)))
+                            else if (targetPath.ToLowerInvariant().EndsWith(StringTable.Get(51210)))
                                 _TargetFolder = _Client.GetFolderInfo(_mailboxInfonew.JournalUri); // journal folder
                             else if (_FolderName.IndexOf(StringTable.Get(51244), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -198,7 +197,7 @@ namespace QuadeRio
 
                                 // A missing folder leaves _TargetFolder null, which triggers
                                 // creation. The returned bool is not what decides this.
-                                bool IsNotesFolder = _Client.FolderExists(_mailboxInfonew.NotesUri, _FolderPath, out _TargetFolder);
+                                _Client.FolderExists(_mailboxInfonew.NotesUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.NotesUri, _FolderPath);
                             }
@@ -211,13 +210,13 @@ namespace QuadeRio
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.TasksUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(StringTable.Get(51296), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(mailfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51296), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(inboxName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // The mail folder name and its separator are stripped first so the
                                 // remaining path is relative to the inbox rather than nested under
                                 // a second copy of it.
-                                if (_FolderName.IndexOf(mailfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(mailfolder + StringTable.Get(10209), "");
+                                if (_FolderName.IndexOf(inboxName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(inboxName + StringTable.Get(10209), "");
 
                                 _FolderName = _FolderName.Replace(StringTable.Get(51309), "");
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
@@ -226,12 +225,12 @@ namespace QuadeRio
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.InboxUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(StringTable.Get(51322), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(notesfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51322), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(deletedItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // Same prefix stripping as the inbox case, here relative to
                                 // DeletedItemsUri.
-                                if (_FolderName.IndexOf(notesfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(notesfolder + StringTable.Get(10209), "");
+                                if (_FolderName.IndexOf(deletedItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(deletedItemsName + StringTable.Get(10209), "");
 
                                 _FolderName = _FolderName.Replace(StringTable.Get(51351), "");
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
@@ -240,29 +239,29 @@ namespace QuadeRio
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.DeletedItemsUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(StringTable.Get(51380), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(draftfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                            else if (_FolderName.IndexOf(StringTable.Get(51380), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(draftsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 // Same prefix stripping, relative to DraftsUri.
-                                if (_FolderName.IndexOf(draftfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(draftfolder + StringTable.Get(10209), "");
+                                if (_FolderName.IndexOf(draftsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(draftsName + StringTable.Get(10209), "");
 
                                 _FolderName = _FolderName.Replace(StringTable.Get(51395), "");
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
-                                bool IsDraftsFolder = _Client.FolderExists(_mailboxInfonew.DraftsUri, _FolderPath, out _TargetFolder);
+                                _Client.FolderExists(_mailboxInfonew.DraftsUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.DraftsUri, _FolderPath);
                             }
-                            else if (_FolderName.IndexOf(StringTable.Get(51410), StringComparison.OrdinalIgnoreCase) != -1 || (_FolderName.IndexOf(StringTable.Get(51433), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(sentfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1))
+                            else if (_FolderName.IndexOf(StringTable.Get(51410), StringComparison.OrdinalIgnoreCase) != -1 || (_FolderName.IndexOf(StringTable.Get(51433), StringComparison.OrdinalIgnoreCase) != -1 || _FolderName.IndexOf(sentItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1))
                             {
                                 // Same prefix stripping, relative to SentItemsUri.
-                                if (_FolderName.IndexOf(sentfolder + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
-                                    _FolderName = _FolderName.Replace(sentfolder + StringTable.Get(10209), "");
+                                if (_FolderName.IndexOf(sentItemsName + StringTable.Get(10209), StringComparison.OrdinalIgnoreCase) != -1)
+                                    _FolderName = _FolderName.Replace(sentItemsName + StringTable.Get(10209), "");
 
                                 _FolderName = _FolderName.Replace(StringTable.Get(51444), "");
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
-                                bool IsSentFolder = _Client.FolderExists(_mailboxInfonew.SentItemsUri, _FolderPath, out _TargetFolder);
+                                _Client.FolderExists(_mailboxInfonew.SentItemsUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.SentItemsUri, _FolderPath);
                             }
@@ -271,7 +270,7 @@ namespace QuadeRio
                                 _FolderName = _FolderName.Replace(StringTable.Get(51482), "");
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
-                                bool IsOutbox = _Client.FolderExists(_mailboxInfonew.OutboxUri, _FolderPath, out _TargetFolder);
+                                _Client.FolderExists(_mailboxInfonew.OutboxUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.OutboxUri, _FolderPath);
                             }
@@ -280,7 +279,7 @@ namespace QuadeRio
                                 _FolderName = _FolderName.Replace(StringTable.Get(51514), "");
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
 
-                                bool IsJournal = _Client.FolderExists(_mailboxInfonew.JournalUri, _FolderPath, out _TargetFolder);
+                                _Client.FolderExists(_mailboxInfonew.JournalUri, _FolderPath, out _TargetFolder);
                                 if (_TargetFolder == null)
                                     _TargetFolder = _Client.CreateFolder(_mailboxInfonew.JournalUri, _FolderPath);
                             }
@@ -291,7 +290,7 @@ namespace QuadeRio
                                 _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
                                 try
                                 {
-                                    var _IsFolder = _Client.FolderExists(_mailboxInfonew.RootUri, _FolderPath, out _TargetFolder);
+                                    _Client.FolderExists(_mailboxInfonew.RootUri, _FolderPath, out _TargetFolder);
                                     if (_TargetFolder == null)
                                         _TargetFolder = _Client.CreateFolder(_mailboxInfonew.RootUri, _FolderPath);
                                 }
@@ -301,7 +300,7 @@ namespace QuadeRio
                                     // falls back to customFolderName_tmp, which is set outside
                                     // this method. If that throws too, the outer catch drops it
                                     // and _TargetFolder can stay null.
-                                    var _IsFolder = _Client.FolderExists(_mailboxInfonew.RootUri, customFolderName_tmp, out _TargetFolder);
+                                    _Client.FolderExists(_mailboxInfonew.RootUri, customFolderName_tmp, out _TargetFolder);
                                     if (_TargetFolder == null)
                                         _TargetFolder = _Client.CreateFolder(_mailboxInfonew.RootUri, customFolderName_tmp);
                                 }
@@ -322,41 +321,41 @@ namespace QuadeRio
                         _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
                         // This uses the form field FolderPath, not the _FolderPath parameter, as
                         // the leading part.
-                        _SourceType = FolderPath + StringTable.Get(31957) + _FolderPath;
+                        _LookupPath = FolderPath + StringTable.Get(31957) + _FolderPath;
                         // With slash separation off, the combined name is looked up as a single
                         // folder under ContactsUri. If FolderExists throws, the flag stays false
                         // until the next sign-in sets it back to true.
                         _Client.UseSlashAsFolderSeparator = false;
                         // This only looks up the folder and never creates it, so a missing folder
                         // leaves _TargetFolder null.
-                        bool IsContableFolder = _Client.FolderExists(_mailboxInfonew.ContactsUri, _SourceType, out _TargetFolder);
+                        _Client.FolderExists(_mailboxInfonew.ContactsUri, _LookupPath, out _TargetFolder);
                         _Client.UseSlashAsFolderSeparator = true;
                     }
                     else if (_SaveInCalendar)
                     {
                         _FolderPath = _FolderName.Replace(StringTable.Get(10209), StringTable.Get(31957));
-                        _SourceType = FolderPath + StringTable.Get(31957) + _FolderPath;
+                        _LookupPath = FolderPath + StringTable.Get(31957) + _FolderPath;
                         // Same single-name lookup as the contact case, under CalendarUri. Nothing
                         // is created here either.
                         _Client.UseSlashAsFolderSeparator = false;
-                        bool IsContableFolder = _Client.FolderExists(_mailboxInfonew.CalendarUri, _SourceType, out _TargetFolder);
+                        _Client.FolderExists(_mailboxInfonew.CalendarUri, _LookupPath, out _TargetFolder);
                         _Client.UseSlashAsFolderSeparator = true;
                     }
                     else
                     {
-                        string _SelectedRootFolder = string.Empty;
+                        string parentFolderUri = string.Empty;
                         // A hidden or ticked hierarchy box both resolve to the mailbox root. Only
                         // a visible, unticked box selects the fixed value.
                         if (!FolderHierarchy.Visible)
-                            _SelectedRootFolder = _mailboxInfonew.RootUri;
+                            parentFolderUri = _mailboxInfonew.RootUri;
                         else if (FolderHierarchy.Checked)
-                            _SelectedRootFolder = _mailboxInfonew.RootUri;
+                            parentFolderUri = _mailboxInfonew.RootUri;
                         else
-                            _SelectedRootFolder = StringTable.Get(37253);
+                            parentFolderUri = StringTable.Get(37253);
 
-                        // _SourceType is used exactly as the caller passed it. As in the branches
+                        // _LookupPath is used exactly as the caller passed it. As in the branches
                         // above, nothing is created here.
-                        bool IsRootFolder = _Client.FolderExists(_SelectedRootFolder, _SourceType, out _TargetFolder);
+                        _Client.FolderExists(parentFolderUri, _LookupPath, out _TargetFolder);
                     }
 
                 }
