@@ -19,7 +19,7 @@ namespace QuadeRio
             string tablevalues = string.Empty;
             try
             {
-                char qute = '"';
+                char quote = '"';
                 char comma = ',';
 
                 // A null string property concatenates as empty text without throwing, so this
@@ -27,70 +27,70 @@ namespace QuadeRio
                 // then writes one empty quoted column for each field of the group.
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.DisplayNamePrefix?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//1 Title
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.GivenName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//2
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.MiddleName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//3
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Surname?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//4
-                    tablevalues = tablevalues + qute.ToString() + contact.NameInfo.Generation?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//5
+                    tablevalues = tablevalues + quote.ToString() + contact.NameInfo.DisplayNamePrefix?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//1 Title
+                    tablevalues = tablevalues + quote.ToString() + contact.NameInfo.GivenName?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//2
+                    tablevalues = tablevalues + quote.ToString() + contact.NameInfo.MiddleName?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//3
+                    tablevalues = tablevalues + quote.ToString() + contact.NameInfo.Surname?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//4
+                    tablevalues = tablevalues + quote.ToString() + contact.NameInfo.Generation?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//5
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//1
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//2
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//3
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//4
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//5
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//1
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//2
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//3
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//4
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//5
                 }
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.CompanyName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//6
-                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.DepartmentName?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//7
-                    tablevalues = tablevalues + qute.ToString() + contact.ProfessionalInfo.Title?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//8
+                    tablevalues = tablevalues + quote.ToString() + contact.ProfessionalInfo.CompanyName?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//6
+                    tablevalues = tablevalues + quote.ToString() + contact.ProfessionalInfo.DepartmentName?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//7
+                    tablevalues = tablevalues + quote.ToString() + contact.ProfessionalInfo.Title?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//8
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//6
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//7
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//8
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//6
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//7
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//8
                 }
                 // Street fills one column. The two bare commas after it are the second and third
                 // street columns, which are always empty.
-                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Street?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//w1
+                try { tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.WorkAddress.Street?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//w1
                 tablevalues = tablevalues + comma.ToString();//w2
                 tablevalues = tablevalues + comma.ToString();//w3
 
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.City?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w4
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.StateOrProvince?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w5
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.PostalCode?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w6
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.WorkAddress.Country?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//w7
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.WorkAddress.City?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//w4
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.WorkAddress.StateOrProvince?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//w5
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.WorkAddress.PostalCode?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//w6
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.WorkAddress.Country?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//w7
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w4
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w5
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w6
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//w7
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//w4
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//w5
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//w6
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//w7
                 }
                 // Same layout as the work address: one street column, two empty street columns,
                 // then city, state, postal code and country.
-                try { tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Street?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//h1
+                try { tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.HomeAddress.Street?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//h1
                 tablevalues = tablevalues + comma.ToString();//h2
                 tablevalues = tablevalues + comma.ToString();//h3
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.City?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h4
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.StateOrProvince?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h5
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.PostalCode?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h6
-                    tablevalues = tablevalues + qute.ToString() + contact.PhysicalAddresses.HomeAddress.Country?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//h7
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.HomeAddress.City?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//h4
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.HomeAddress.StateOrProvince?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//h5
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.HomeAddress.PostalCode?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//h6
+                    tablevalues = tablevalues + quote.ToString() + contact.PhysicalAddresses.HomeAddress.Country?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//h7
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h4
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h5
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h6
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//h7
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//h4
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//h5
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//h6
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//h7
                 }
 
                 // Eight business phone columns that are never filled. They are kept so the columns
@@ -107,13 +107,13 @@ namespace QuadeRio
                 // number. If either lookup throws, both fall back to empty together.
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.BusinessFax.FaxNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//fax1
-                    tablevalues = tablevalues + qute.ToString() + contact.Telephones.BusinessTelephoneNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//fax2
+                    tablevalues = tablevalues + quote.ToString() + contact.ElectronicAddresses.BusinessFax.FaxNumber?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//fax1
+                    tablevalues = tablevalues + quote.ToString() + contact.Telephones.BusinessTelephoneNumber?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//fax2
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//fax1
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString();//fax2
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//fax1
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString();//fax2
                 }
                 tablevalues = tablevalues + comma.ToString();//fax3
                 tablevalues = tablevalues + comma.ToString();//fax4
@@ -122,10 +122,10 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString();//fax7
                 // Home phone fills only the first of its three columns, and mobile below does the
                 // same.
-                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.HomeTelephoneNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//home phone1
+                try { tablevalues = tablevalues + quote.ToString() + contact.Telephones.HomeTelephoneNumber?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//home phone1
                 tablevalues = tablevalues + comma.ToString();//home phone2
                 tablevalues = tablevalues + comma.ToString();//home phone3
-                try { tablevalues = tablevalues + qute.ToString() + contact.Telephones.MobileTelephoneNumber?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//mobile,pager1
+                try { tablevalues = tablevalues + quote.ToString() + contact.Telephones.MobileTelephoneNumber?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//mobile,pager1
                 tablevalues = tablevalues + comma.ToString();//mobile,pager2
                 tablevalues = tablevalues + comma.ToString();//mobile,pager3
                 tablevalues = tablevalues + comma.ToString();// other phone1
@@ -133,30 +133,30 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString(); //phone
                 tablevalues = tablevalues + comma.ToString(); //phone2
                 tablevalues = tablevalues + comma.ToString(); //phone 3
-                tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //broadcast
+                tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //broadcast
 
-                tablevalues = tablevalues + qute.ToString() + "office_location" + qute.ToString() + comma.ToString();//
+                tablevalues = tablevalues + quote.ToString() + "office_location" + quote.ToString() + comma.ToString();//
                 tablevalues = tablevalues + comma.ToString(); //other adress
                 tablevalues = tablevalues + comma.ToString(); //other adress2
-                tablevalues = tablevalues + qute.ToString() + "office_location" + qute.ToString() + comma.ToString();//
+                tablevalues = tablevalues + quote.ToString() + "office_location" + quote.ToString() + comma.ToString();//
                 tablevalues = tablevalues + comma.ToString(); //secretarynumber
                 tablevalues = tablevalues + comma.ToString(); //secretary name
                 tablevalues = tablevalues + comma.ToString(); //call back number
                 tablevalues = tablevalues + comma.ToString(); //call back number2
                 // Only the first email address is exported. The secondary and third email columns
                 // further on are always empty.
-                try { tablevalues = tablevalues + qute.ToString() + contact.ElectronicAddresses.Email1.EmailAddress?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//email 1
+                try { tablevalues = tablevalues + quote.ToString() + contact.ElectronicAddresses.Email1.EmailAddress?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//email 1
                 // A single space is written here rather than an empty value, for both busy status
                 // and calendar folder path.
-                tablevalues = tablevalues + qute.ToString() + " " + qute.ToString() + comma.ToString();//busy status
-                tablevalues = tablevalues + qute.ToString() + " " + qute.ToString() + comma.ToString();//calendar folder path
+                tablevalues = tablevalues + quote.ToString() + " " + quote.ToString() + comma.ToString();//busy status
+                tablevalues = tablevalues + quote.ToString() + " " + quote.ToString() + comma.ToString();//calendar folder path
                 tablevalues = tablevalues + comma.ToString();//categories
                 tablevalues = tablevalues + comma.ToString(); //cls
                 tablevalues = tablevalues + comma.ToString();// department
                 tablevalues = tablevalues + comma.ToString(); //subordintate
                 tablevalues = tablevalues + comma.ToString();//do not 
                 tablevalues = tablevalues + comma.ToString(); // et sample
-                try { tablevalues = tablevalues + qute.ToString() + contact.PersonalInfo.Gender + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//gender
+                try { tablevalues = tablevalues + quote.ToString() + contact.PersonalInfo.Gender + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//gender
                 tablevalues = tablevalues + comma.ToString();//government id
                 tablevalues = tablevalues + comma.ToString();//hobby
                 tablevalues = tablevalues + comma.ToString();//Initials
@@ -167,7 +167,7 @@ namespace QuadeRio
                 tablevalues = tablevalues + comma.ToString();//secomdery email 1
                 tablevalues = tablevalues + comma.ToString();//second email
                 tablevalues = tablevalues + comma.ToString();// third email 1
-                try { tablevalues = tablevalues + qute.ToString() + contact.PersonalInfo.Notes?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); }//notes
+                try { tablevalues = tablevalues + quote.ToString() + contact.PersonalInfo.Notes?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); } catch { tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); }//notes
             }
 
             catch { }
@@ -179,21 +179,21 @@ namespace QuadeRio
         /// Builds one row of 12 columns for an appointment, in the same quoted, comma-terminated
         /// form as the contact row. A field that throws is written as an empty quoted value.
         /// </summary>
-        private string GetCalendarVcsFormat(MapiCalendar contact)
+        private string GetCalendarVcsFormat(MapiCalendar appointment)
         {
             string tablevalues = string.Empty;
             try
             {
-                char qute = '"';
+                char quote = '"';
                 char comma = ',';
 
                 try
                 {
-                    tablevalues = tablevalues + qute.ToString() + contact.Subject?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();//1 
+                    tablevalues = tablevalues + quote.ToString() + appointment.Subject?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();//1 
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //1
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //1
                 }
 
                 try
@@ -201,103 +201,103 @@ namespace QuadeRio
                     // The date is written with the current culture's default DateTime format. The
                     // same appointment can therefore come out month-first on one machine and
                     // day-first on another.
-                    DateTime dte1 = Convert.ToDateTime(contact.StartDate);
-                    tablevalues = tablevalues + qute.ToString() + dte1.ToString() + qute.ToString() + comma.ToString(); //2
+                    DateTime startDate = Convert.ToDateTime(appointment.StartDate);
+                    tablevalues = tablevalues + quote.ToString() + startDate.ToString() + quote.ToString() + comma.ToString(); //2
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //2
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //2
                 }
 
                 try
                 {
-                    DateTime dte1 = Convert.ToDateTime(contact.EndDate);
-                    tablevalues = tablevalues + qute.ToString() + dte1.ToString() + qute.ToString() + comma.ToString(); //3
+                    DateTime endDate = Convert.ToDateTime(appointment.EndDate);
+                    tablevalues = tablevalues + quote.ToString() + endDate.ToString() + quote.ToString() + comma.ToString(); //3
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //3
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //3
                 }
 
                 try
                 {
-                    bool IsAllDay = contact.IsAllDay;
+                    bool IsAllDay = appointment.IsAllDay;
 
                     // bool.ToString gives "True" or "False", while the reminder flag in the next
                     // column uses "1" and "0".
-                    tablevalues = tablevalues + qute.ToString() + IsAllDay.ToString() + qute.ToString() + comma.ToString(); //4
+                    tablevalues = tablevalues + quote.ToString() + IsAllDay.ToString() + quote.ToString() + comma.ToString(); //4
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //4
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //4
                 }
 
                 try
                 {
                     // Unlike the all-day column, the reminder flag is written as "1" or "0".
-                    if (contact.ReminderSet)
-                        tablevalues = tablevalues + qute.ToString() + "1" + qute.ToString() + comma.ToString();      //Remider flag
+                    if (appointment.ReminderSet)
+                        tablevalues = tablevalues + quote.ToString() + "1" + quote.ToString() + comma.ToString();      //Remider flag
                     else
-                        tablevalues = tablevalues + qute.ToString() + "0" + qute.ToString() + comma.ToString();      //Remider flag
+                        tablevalues = tablevalues + quote.ToString() + "0" + quote.ToString() + comma.ToString();      //Remider flag
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //5
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //5
                 }
 
                 try
                 {
                     // A null string here is written as an empty quoted value without reaching the
                     // catch.
-                    string ReminderFileParameter = contact.ReminderFileParameter;
-                    tablevalues = tablevalues + qute.ToString() + ReminderFileParameter?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString();      //6
+                    string ReminderFileParameter = appointment.ReminderFileParameter;
+                    tablevalues = tablevalues + quote.ToString() + ReminderFileParameter?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString();      //6
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //6
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //6
                 }
                 // Columns 7 and 8 are always empty bare commas.
                 tablevalues = tablevalues + comma.ToString(); //7
                 tablevalues = tablevalues + comma.ToString(); //8
                 try
                 {
-                    string Billing = contact.Billing;
-                    tablevalues = tablevalues + qute.ToString() + Billing?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //9
+                    string Billing = appointment.Billing;
+                    tablevalues = tablevalues + quote.ToString() + Billing?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); //9
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //9
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //9
                 }
 
                 try
                 {
-                    string[] Categories = contact.Categories;
+                    string[] Categories = appointment.Categories;
                     // Only the first category is exported. A null or empty array throws here,
                     // which leaves column 10 as an empty quoted value.
-                    tablevalues = tablevalues + qute.ToString() + Categories[0]?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //10
+                    tablevalues = tablevalues + quote.ToString() + Categories[0]?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); //10
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //10
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //10
                 }
                 try
                 {
-                    string location = contact.Location;
-                    tablevalues = tablevalues + qute.ToString() + location?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //11
+                    string location = appointment.Location;
+                    tablevalues = tablevalues + quote.ToString() + location?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); //11
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //11
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //11
                 }
 
                 try
                 {
-                    string Mileage = contact.Mileage;
-                    tablevalues = tablevalues + qute.ToString() + Mileage?.Replace("\"", "\"\"") + qute.ToString() + comma.ToString(); //12
+                    string Mileage = appointment.Mileage;
+                    tablevalues = tablevalues + quote.ToString() + Mileage?.Replace("\"", "\"\"") + quote.ToString() + comma.ToString(); //12
                 }
                 catch
                 {
-                    tablevalues = tablevalues + qute.ToString() + qute.ToString() + comma.ToString(); //12
+                    tablevalues = tablevalues + quote.ToString() + quote.ToString() + comma.ToString(); //12
                 }
             }
             catch { }
