@@ -419,7 +419,7 @@ namespace QuadeRio
 				else
 				{
 					HideImageDelegate UIDelegate = new HideImageDelegate(HideImage);
-					object oDR = Invoke(UIDelegate);
+					Invoke(UIDelegate);
 				}
 			}
 			catch
@@ -431,7 +431,7 @@ namespace QuadeRio
 		/// Returns true when the item passes every enabled filter. Only the first non-null item
 		/// among the three arguments is checked, and it returns false when all three are null.
 		/// </summary>
-		private bool AddToTaskList(Aspose.Email.Calendar.Task calTask, Aspose.Email.Calendar.Appointment calEvents, ExchangeMessageInfo message)
+		private bool AddToTaskList(Aspose.Email.Calendar.Task calTask, Aspose.Email.Calendar.Appointment calAppointment, ExchangeMessageInfo message)
 		{
 			#region Filters Section
 			// With no filter box checked, every item passes.
@@ -450,14 +450,14 @@ namespace QuadeRio
 				string taskSubject = calTask.Subject;
 				DateTime taskFrom = calTask.StartDate;
 
-				int OptionCount = 0;
-				int OptionMatchCount = 0;
+				int filterCount = 0;
+				int matchCount = 0;
 
 				try
 				{
 					if (subjectFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
+						filterCount = filterCount + 1;
 
 						#region Replace Special Chars from folder name
 						// Characters not allowed in file names become '_' before matching. The
@@ -480,13 +480,13 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = subjectFilterTextBox.Text.ToString();
+                        string searchText = subjectFilterTextBox.Text.ToString();
 						// The match is a case-insensitive substring test. An empty subject or
 						// empty search text counts the filter without matching it, so the item
 						// fails.
-						if (taskSubject.Length > 0 && checkingbox.Length>0)
-							if (taskSubject.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
-								OptionMatchCount = OptionMatchCount + 1;
+						if (taskSubject.Length > 0 && searchText.Length>0)
+							if (taskSubject.ToLower().IndexOf(searchText.ToLower(),0)!=-1)
+								matchCount = matchCount + 1;
 					}
 				}
 				catch
@@ -497,57 +497,57 @@ namespace QuadeRio
 				{
 					if (dateFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
-						DateTime From = startDateTimePicker.Value;
-						DateTime To = endDateTimePicker.Value;
+						filterCount = filterCount + 1;
+						DateTime fromDate = startDateTimePicker.Value;
+						DateTime toDate = endDateTimePicker.Value;
 
-						// The time of day is dropped and the range includes From but excludes To.
-						// With From set to 3 Mar 10:00 and To set to 5 Mar, items on 3 Mar and 4
-						// Mar pass but one on 5 Mar fails.
-						DateTime fromdate = new DateTime(From.Year,From.Month,From.Day);
-						DateTime orgdate  = new DateTime(taskFrom.Year,taskFrom.Month,taskFrom.Day); 
+						// The time of day is dropped and the range includes the from day but excludes
+						// the to day. With fromDate set to 3 Mar 10:00 and toDate set to 5 Mar, items
+						// on 3 Mar and 4 Mar pass but one on 5 Mar fails.
+						DateTime fromDay = new DateTime(fromDate.Year,fromDate.Month,fromDate.Day);
+						DateTime itemDay  = new DateTime(taskFrom.Year,taskFrom.Month,taskFrom.Day); 
                         
-						if (DateTime.Compare(orgdate,fromdate) >= 0)
+						if (DateTime.Compare(itemDay,fromDay) >= 0)
 						{
-							DateTime todate = new DateTime(To.Year, To.Month,To.Day);
+							DateTime toDay = new DateTime(toDate.Year, toDate.Month,toDate.Day);
 
-							if (DateTime.Compare(orgdate,todate) < 0)
-								OptionMatchCount = OptionMatchCount + 1;
+							if (DateTime.Compare(itemDay,toDay) < 0)
+								matchCount = matchCount + 1;
 						}
 					}
 				}
 				catch
 				{
 				}
-				// This is reached only after the check at 394, where at least one of the subject
+				// This is reached only after the check above, where at least one of the subject
 				// or date boxes was checked.
-				if (OptionCount == 0)
+				if (filterCount == 0)
 					return true;
 
                 // All enabled filters must match (AND). If a filter block threw after counting
                 // itself, the counts cannot be equal.
-                if (OptionMatchCount > 0 && OptionCount == OptionMatchCount)
+                if (matchCount > 0 && filterCount == matchCount)
                 {
                     return true;
                 }
 			}
-			else if (calEvents != null)
+			else if (calAppointment != null)
 			{
 				if (!subjectFilterCheckBox.Checked && !dateFilterCheckBox.Checked)
 					return true;
 
 
-				string appointmentSubject = calEvents.Summary;
-				DateTime appointmentFrom = calEvents.StartDate;
+				string appointmentSubject = calAppointment.Summary;
+				DateTime appointmentFrom = calAppointment.StartDate;
 
-				int OptionCount = 0;
-				int OptionMatchCount = 0;
+				int filterCount = 0;
+				int matchCount = 0;
 
 				try
 				{
 					if (subjectFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
+						filterCount = filterCount + 1;
 
 						#region Replace Special Chars from folder name
 						if (appointmentSubject.Length > 0)
@@ -568,10 +568,10 @@ namespace QuadeRio
 						}
 						#endregion
 						
-                        string checkingbox = subjectFilterTextBox.Text.ToString();
-						if (appointmentSubject.Length > 0 && checkingbox.Length>0)
-							if (appointmentSubject.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
-								OptionMatchCount = OptionMatchCount + 1;
+                        string searchText = subjectFilterTextBox.Text.ToString();
+						if (appointmentSubject.Length > 0 && searchText.Length>0)
+							if (appointmentSubject.ToLower().IndexOf(searchText.ToLower(),0)!=-1)
+								matchCount = matchCount + 1;
 					}
 				}
 				catch
@@ -582,19 +582,19 @@ namespace QuadeRio
 				{
 					if (dateFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
-						DateTime From = startDateTimePicker.Value;
-						DateTime To = endDateTimePicker.Value;
+						filterCount = filterCount + 1;
+						DateTime fromDate = startDateTimePicker.Value;
+						DateTime toDate = endDateTimePicker.Value;
 
-						DateTime fromdate = new DateTime(From.Year,From.Month,From.Day);
-						DateTime orgdate  = new DateTime(appointmentFrom.Year,appointmentFrom.Month,appointmentFrom.Day); 
+						DateTime fromDay = new DateTime(fromDate.Year,fromDate.Month,fromDate.Day);
+						DateTime itemDay  = new DateTime(appointmentFrom.Year,appointmentFrom.Month,appointmentFrom.Day); 
                         
-						if (DateTime.Compare(orgdate,fromdate) >= 0)
+						if (DateTime.Compare(itemDay,fromDay) >= 0)
 						{
-							DateTime todate = new DateTime(To.Year, To.Month,To.Day);
+							DateTime toDay = new DateTime(toDate.Year, toDate.Month,toDate.Day);
 
-							if (DateTime.Compare(orgdate,todate) < 0)
-								OptionMatchCount = OptionMatchCount + 1;
+							if (DateTime.Compare(itemDay,toDay) < 0)
+								matchCount = matchCount + 1;
 						}
 					}
 				}
@@ -602,10 +602,10 @@ namespace QuadeRio
 				{
 				}
 
-				if (OptionCount == 0)
+				if (filterCount == 0)
 					return true;
 
-                if (OptionMatchCount > 0 && OptionCount == OptionMatchCount)
+                if (matchCount > 0 && filterCount == matchCount)
                 {
 					return true;
                 }
@@ -613,25 +613,25 @@ namespace QuadeRio
 
 			else if (message != null)
 			{
-				string Subject = ((MessageInfoBase)message).Subject;
-				string From = string.Empty;
+				string subject = message.Subject;
+				string sender = string.Empty;
 
 				try{
 					// The sender entries are joined with a comma after each one, for example
 					// "a@x,b@y,". A substring match on any entry satisfies the filter.
-					for(int i = 0; i < ((MessageInfoBase)message).From.Count; From = From + ",", i++)
-						From = From + ((MessageInfoBase)message).From[i].ToString();
+					for(int i = 0; i < message.From.Count; sender = sender + ",", i++)
+						sender = sender + message.From[i].ToString();
 				}
 				catch
 				{
 				}
 
 
-				string To = string.Empty;
+				string recipients = string.Empty;
 
 				try{
-					for(int i = 0; i < ((MessageInfoBase)message).To.Count; To = To + ",", i++)
-						To = To + ((MessageInfoBase)message).To[i].ToString();
+					for(int i = 0; i < message.To.Count; recipients = recipients + ",", i++)
+						recipients = recipients + message.To[i].ToString();
 				}
 				catch
 				{
@@ -639,40 +639,40 @@ namespace QuadeRio
 
                 // The CC and body boxes let an item get past the first check, but a message is
                 // tested only on subject, sender, recipient and date.
-                DateTime Date = message.InternalDate;
+                DateTime date = message.InternalDate;
 
-				int OptionCount = 0;
-				int OptionMatchCount = 0;
+				int filterCount = 0;
+				int matchCount = 0;
 
 				try
 				{
 					if (subjectFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
+						filterCount = filterCount + 1;
 
 						#region Replace Special Chars from folder name
-						if (Subject.Length > 0)
+						if (subject.Length > 0)
 						{
-							string temp = Subject.Trim();
-							Subject = Subject.Replace(':', '_');
-							Subject = Subject.Replace('*', '_');
-							Subject = Subject.Replace('?', '_');
-							Subject = Subject.Replace('>', '_');
-							Subject = Subject.Replace('<', '_');
-							Subject = Subject.Replace('|', '_');
-							Subject = Subject.Replace('"', '_');
-							Subject = Subject.Replace('\\', '_');
-							Subject = Subject.Replace('/', '_');
-							Subject = Subject.Replace('\t', '_');
-							Subject = Subject.Replace('\n', '_');
-							Subject = Subject.Replace('\r', '_');
+							subject.Trim();
+							subject = subject.Replace(':', '_');
+							subject = subject.Replace('*', '_');
+							subject = subject.Replace('?', '_');
+							subject = subject.Replace('>', '_');
+							subject = subject.Replace('<', '_');
+							subject = subject.Replace('|', '_');
+							subject = subject.Replace('"', '_');
+							subject = subject.Replace('\\', '_');
+							subject = subject.Replace('/', '_');
+							subject = subject.Replace('\t', '_');
+							subject = subject.Replace('\n', '_');
+							subject = subject.Replace('\r', '_');
 						}
 						#endregion
 						
-                        string checkingbox = subjectFilterTextBox.Text.ToString();
-						if (Subject.Length > 0 && checkingbox.Length>0)
-							if (Subject.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
-								OptionMatchCount = OptionMatchCount + 1;
+                        string searchText = subjectFilterTextBox.Text.ToString();
+						if (subject.Length > 0 && searchText.Length>0)
+							if (subject.ToLower().IndexOf(searchText.ToLower(),0)!=-1)
+								matchCount = matchCount + 1;
 					}
 				}
 				catch
@@ -683,30 +683,30 @@ namespace QuadeRio
 				{
 					if (senderFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
+						filterCount = filterCount + 1;
 
 						#region Replace Special Chars from folder name
-						if (From.Length > 0)
+						if (sender.Length > 0)
 						{
-							string temp = From.Trim();
-							From = From.Replace(':', '_');
-							From = From.Replace('*', '_');
-							From = From.Replace('?', '_');
-							From = From.Replace('>', '_');
-							From = From.Replace('<', '_');
-							From = From.Replace('|', '_');
-							From = From.Replace('"', '_');
-							From = From.Replace('\\', '_');
-							From = From.Replace('/', '_');
-							From = From.Replace('\t', '_');
-							From = From.Replace('\n', '_');
+							sender.Trim();
+							sender = sender.Replace(':', '_');
+							sender = sender.Replace('*', '_');
+							sender = sender.Replace('?', '_');
+							sender = sender.Replace('>', '_');
+							sender = sender.Replace('<', '_');
+							sender = sender.Replace('|', '_');
+							sender = sender.Replace('"', '_');
+							sender = sender.Replace('\\', '_');
+							sender = sender.Replace('/', '_');
+							sender = sender.Replace('\t', '_');
+							sender = sender.Replace('\n', '_');
 						}
 						#endregion
 						
-                        string checkingbox = senderFilterTextBox.Text.ToString();
-						if (From.Length > 0 && checkingbox.Length>0)
-							if (From.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
-								OptionMatchCount = OptionMatchCount + 1;
+                        string searchText = senderFilterTextBox.Text.ToString();
+						if (sender.Length > 0 && searchText.Length>0)
+							if (sender.ToLower().IndexOf(searchText.ToLower(),0)!=-1)
+								matchCount = matchCount + 1;
 					}
 				}
 				catch
@@ -717,29 +717,29 @@ namespace QuadeRio
 				{
 					if (recipientFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
+						filterCount = filterCount + 1;
 						#region Replace Special Chars from folder name
-						if (To.Length > 0)
+						if (recipients.Length > 0)
 						{
-							string temp = To.Trim();
-							To = To.Replace(':', '_');
-							To = To.Replace('*', '_');
-							To = To.Replace('?', '_');
-							To = To.Replace('>', '_');
-							To = To.Replace('<', '_');
-							To = To.Replace('|', '_');
-							To = To.Replace('"', '_');
-							To = To.Replace('\\', '_');
-							To = To.Replace('/', '_');
-							To = To.Replace('\t', '_');
-							To = To.Replace('\n', '_');
+							recipients.Trim();
+							recipients = recipients.Replace(':', '_');
+							recipients = recipients.Replace('*', '_');
+							recipients = recipients.Replace('?', '_');
+							recipients = recipients.Replace('>', '_');
+							recipients = recipients.Replace('<', '_');
+							recipients = recipients.Replace('|', '_');
+							recipients = recipients.Replace('"', '_');
+							recipients = recipients.Replace('\\', '_');
+							recipients = recipients.Replace('/', '_');
+							recipients = recipients.Replace('\t', '_');
+							recipients = recipients.Replace('\n', '_');
 						}
 						#endregion
 						
-                        string checkingbox = recipientFilterTextBox.Text.ToString();
-						if (To.Length > 0 && checkingbox.Length>0)
-							if (To.ToLower().IndexOf(checkingbox.ToLower(),0)!=-1)
-								OptionMatchCount = OptionMatchCount + 1;
+                        string searchText = recipientFilterTextBox.Text.ToString();
+						if (recipients.Length > 0 && searchText.Length>0)
+							if (recipients.ToLower().IndexOf(searchText.ToLower(),0)!=-1)
+								matchCount = matchCount + 1;
 					}
 				}
 				catch
@@ -750,19 +750,19 @@ namespace QuadeRio
 				{
 					if (dateFilterCheckBox.Checked)
 					{
-						OptionCount = OptionCount + 1;
-						DateTime dateFrom = startDateTimePicker.Value;
-						DateTime dateTo = endDateTimePicker.Value;
+						filterCount = filterCount + 1;
+						DateTime fromDate = startDateTimePicker.Value;
+						DateTime toDate = endDateTimePicker.Value;
 
-						DateTime fromdate = new DateTime(dateFrom.Year,dateFrom.Month,dateFrom.Day);
-						DateTime orgdate  = new DateTime(Date.Year,Date.Month,Date.Day); 
+						DateTime fromDay = new DateTime(fromDate.Year,fromDate.Month,fromDate.Day);
+						DateTime messageDay  = new DateTime(date.Year,date.Month,date.Day); 
                         
-						if (DateTime.Compare(orgdate,fromdate) >= 0)
+						if (DateTime.Compare(messageDay,fromDay) >= 0)
 						{
-							DateTime todate = new DateTime(dateTo.Year, dateTo.Month,dateTo.Day);
+							DateTime toDay = new DateTime(toDate.Year, toDate.Month,toDate.Day);
 
-							if (DateTime.Compare(orgdate,todate) < 0)
-								OptionMatchCount = OptionMatchCount + 1;
+							if (DateTime.Compare(messageDay,toDay) < 0)
+								matchCount = matchCount + 1;
 						}
 					}
 				}
@@ -771,10 +771,10 @@ namespace QuadeRio
 				}
 
 				// This is reached when only the CC or body box is checked, so the message passes.
-				if (OptionCount == 0)
+				if (filterCount == 0)
 					return true;
 
-                if (OptionMatchCount > 0 && OptionCount == OptionMatchCount)
+                if (matchCount > 0 && filterCount == matchCount)
                 {
     					return true;
                 }
