@@ -12,37 +12,37 @@ namespace QuadeRio
         /// found or added under parentNode, then "Work!12*" is placed under it with depth 1 and
         /// gets folderTag. Any exception leaves the tree as built so far.
         /// </summary>
-        private void AddFolderPath(string messageBoxTitle, ref TreeNode parentNode, ref int depth,
+        private void AddFolderPath(string folderPath, ref TreeNode parentNode, ref int depth,
             string folderTag, string delimiter)
         {
             try
             {
-                string folderOrMailboxName1 = string.Empty;
+                string pathPart = string.Empty;
                 bool carryOn = true;
                 while (carryOn == true)
                 {
                     int index = -1;
                     // A non-empty delimiter wins; otherwise the separator is '\\' only when
                     // iSelectedSource is 40, else '/'.
-                    if (delimiter != null && delimiter.Length > 0) index = messageBoxTitle.IndexOf(delimiter, 0);
-                    else if (this.iSelectedSource == 40) index = messageBoxTitle.IndexOf('\\', 0);
-                    else index = messageBoxTitle.IndexOf('/', 0);
+                    if (delimiter != null && delimiter.Length > 0) index = folderPath.IndexOf(delimiter, 0);
+                    else if (this.iSelectedSource == 40) index = folderPath.IndexOf('\\', 0);
+                    else index = folderPath.IndexOf('/', 0);
                     if (index != -1)
                     {
                         carryOn = true;
-                        folderOrMailboxName1 = messageBoxTitle.Substring(0, index);
+                        pathPart = folderPath.Substring(0, index);
                     }
                     else
                     {
                         carryOn = false;
-                        folderOrMailboxName1 = messageBoxTitle;
+                        pathPart = folderPath;
                     }
                     // A "localhost" segment abandons the whole remaining path, including deeper
                     // segments.
-                    if (folderOrMailboxName1 == "localhost")
+                    if (pathPart == "localhost")
                         return;
 
-                    string folderOrMailboxName = folderOrMailboxName1;
+                    string folderOrMailboxName = pathPart;
                     int iconIndex = 6;
                     // Matching uses the lowercased, trimmed segment including its "!count*"
                     // suffix, and the first branch that matches wins. "törölt" is excluded from
@@ -69,7 +69,7 @@ namespace QuadeRio
                         iconIndex = 18;
 
                     TreeNode newNode = null;
-                    string str = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName
+                    string sameNameMarker = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName
                                     + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
 
                     bool sameAsParent = false;
@@ -77,7 +77,7 @@ namespace QuadeRio
                     {
                         // Only for the top segment: a segment containing this marker is not added
                         // as a child. Its remainder is placed directly under parentNode.
-                        if (folderOrMailboxName.ToLower().Trim().Contains(str.ToLower()))
+                        if (folderOrMailboxName.ToLower().Trim().Contains(sameNameMarker.ToLower()))
                         {
                             newNode = parentNode;
                             sameAsParent = true;
@@ -86,12 +86,12 @@ namespace QuadeRio
 
                     if (!sameAsParent)
                     {
-                        bool changedColumn = false;
+                        bool foundExisting = false;
 
-                        int insertPos = -1;
-                        for (insertPos = 0; insertPos < parentNode.Nodes.Count; insertPos++)
+                        int childIndex = -1;
+                        for (childIndex = 0; childIndex < parentNode.Nodes.Count; childIndex++)
                         {
-                            string nodeText = parentNode.Nodes[insertPos].Text;
+                            string nodeText = parentNode.Nodes[childIndex].Text;
                             try
                             {
                                 // LastIndexOf returns -1 when the text has no "!", so Substring
@@ -101,14 +101,14 @@ namespace QuadeRio
                             }
                             catch { }
 
-                            string nodeText1 = folderOrMailboxName;
+                            string segmentText = folderOrMailboxName;
                             try
                             {
-                                nodeText1 = nodeText1.Substring(0, nodeText1.LastIndexOf("!"));
+                                segmentText = segmentText.Substring(0, segmentText.LastIndexOf("!"));
                             }
                             catch { }
 
-                            if (nodeText.ToLower() == nodeText1.ToLower())
+                            if (nodeText.ToLower() == segmentText.ToLower())
                             {
                                 // The rename goes through Invoke on the tree control; a failed
                                 // rename is ignored and the node is still reused.
@@ -116,18 +116,18 @@ namespace QuadeRio
                                 {
                                     try
                                     {
-                                        this.folderTreeView.Invoke(new RenameTreeNode(RenameTreeNode1), parentNode.Nodes[insertPos], folderOrMailboxName, folderTag);
+                                        this.folderTreeView.Invoke(new RenameTreeNode(RenameTreeNode1), parentNode.Nodes[childIndex], folderOrMailboxName, folderTag);
                                     }
                                     catch (Exception) { }
                                 }
-                                changedColumn = true;
+                                foundExisting = true;
                                 break;
                             }
                         }
 
-                        if (!changedColumn)
+                        if (!foundExisting)
                         {
-                            object obj = this.folderTreeView.Invoke(new Add(Add1), parentNode, folderOrMailboxName, iconIndex, iconIndex);
+                            this.folderTreeView.Invoke(new Add(Add1), parentNode, folderOrMailboxName, iconIndex, iconIndex);
                             newNode = this.addedNode;
                             // Only the last segment receives folderTag; nodes created for path
                             // prefixes stay untagged.
@@ -136,7 +136,7 @@ namespace QuadeRio
                         }
                         else
                         {
-                            newNode = parentNode.Nodes[insertPos];
+                            newNode = parentNode.Nodes[childIndex];
                             // A tag already on a reused node is kept, so the first path that ends
                             // at a node decides its tag.
                             if (newNode.Tag == null && !carryOn)
@@ -150,11 +150,11 @@ namespace QuadeRio
                         // "INBOX/Work!12*" continues as "Work!12*". After the recursive call the
                         // method returns, so each call places exactly one segment. A path ending
                         // in the delimiter leaves an empty remainder and stops here.
-                        folderOrMailboxName1 = messageBoxTitle.Remove(0, index + 1);
-                        if (folderOrMailboxName1.Length > 0)
+                        pathPart = folderPath.Remove(0, index + 1);
+                        if (pathPart.Length > 0)
                         {
                             depth = depth + 1;
-                            this.AddFolderPath(folderOrMailboxName1, ref newNode, ref depth, folderTag, delimiter);
+                            this.AddFolderPath(pathPart, ref newNode, ref depth, folderTag, delimiter);
 
                             return;
                         }
@@ -188,12 +188,12 @@ namespace QuadeRio
                                 break;
                             }
 
-                            int iconIndex = 0;
+                            int depth = 0;
                             string itemText = info.DisplayName + "!" + info.TotalCount + "*";
                             // With an empty delimiter and these mode values AddFolderPath splits
                             // on '/', so a display name containing '/' becomes nested nodes. The
                             // folder Uri becomes the leaf's Tag.
-                            this.AddFolderPath(itemText, ref parentNode, ref iconIndex, info.Uri, "");
+                            this.AddFolderPath(itemText, ref parentNode, ref depth, info.Uri, "");
 
                             Aspose.Email.Clients.Exchange.ExchangeFolderInfoCollection subFolders = ewsClient.ListSubFolders(info);
                             // Subfolders are placed under whatever
@@ -207,41 +207,40 @@ namespace QuadeRio
                 }
                 else
                 {
-                    Aspose.Email.Clients.Imap.ImapFolderInfo fi1 = null;
-                    foreach (Aspose.Email.Clients.Imap.ImapFolderInfo info2 in imapClient.ListFolders(parentFolder, true))
+                    Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = null;
+                    foreach (Aspose.Email.Clients.Imap.ImapFolderInfo listedFolder in imapClient.ListFolders(parentFolder, true))
                     {
-                        Aspose.Email.Clients.Imap.ImapFolderInfo info1 = info2;
                         try
                         {
-                            bool isRoot = (info1.Name == "LOCALHOST");
+                            bool isRoot = (listedFolder.Name == "LOCALHOST");
                             if (this.blStopProcess)
                             {
                                 break;
                             }
 
-                            int iconIndex = 0;
+                            int depth = 0;
                             try
                             {
-                                fi1 = imapClient.GetFolderInfo(info1.Name);
+                                folderInfo = imapClient.GetFolderInfo(listedFolder.Name);
                             }
-                            catch { fi1 = null; }
+                            catch { folderInfo = null; }
                             
-                            string folderInfo = string.Empty;
-                            if (fi1 == null)
-                                folderInfo = info1.Name + "!" + 0 + "*";
+                            string folderText = string.Empty;
+                            if (folderInfo == null)
+                                folderText = listedFolder.Name + "!" + 0 + "*";
                             else
-                                folderInfo = (fi1.Name + "!" + fi1.TotalMessageCount + "*");
+                                folderText = (folderInfo.Name + "!" + folderInfo.TotalMessageCount + "*");
 
                             // The Tag keeps the text before ".EXMPL_SMPL" is removed, while the
                             // node text has it removed.
-                            string delim = folderInfo;
-                            folderInfo = folderInfo.Replace(".EXMPL_SMPL", "");
+                            string folderTag = folderText;
+                            folderText = folderText.Replace(".EXMPL_SMPL", "");
 
-                            this.AddFolderPath(folderInfo, ref parentNode, ref iconIndex, delim, imapClient.Delimiter);
+                            this.AddFolderPath(folderText, ref parentNode, ref depth, folderTag, imapClient.Delimiter);
                             // Recursing keeps the same root node; AddFolderPath rebuilds nesting
                             // from the full folder name, so child folders land under their parents
                             // by name.
-                            FillFolderTree(info1.Name, parentNode, imapClient, ewsClient, null);
+                            FillFolderTree(listedFolder.Name, parentNode, imapClient, ewsClient, null);
                         }
                         catch { }
                     }
@@ -258,21 +257,21 @@ namespace QuadeRio
             {
                 try
                 {
-                    MailBee.Pop3Mail.Pop3 pop3Imap = new MailBee.Pop3Mail.Pop3();
+                    MailBee.Pop3Mail.Pop3 pop3 = new MailBee.Pop3Mail.Pop3();
 
                     if (this.useProxyCheckBox.Checked)
                     {
-                        pop3Imap.Proxy.Name = this.proxyHost;
+                        pop3.Proxy.Name = this.proxyHost;
                         // Convert.ToInt32 throws on a non-numeric port; the outer catch then ends
                         // the method with nothing added.
-                        pop3Imap.Proxy.Port = Convert.ToInt32(this.proxyPort);
-                        pop3Imap.Proxy.Protocol = MailBee.Proxy.ProxyProtocol.HttpConnect;
+                        pop3.Proxy.Port = Convert.ToInt32(this.proxyPort);
+                        pop3.Proxy.Protocol = MailBee.Proxy.ProxyProtocol.HttpConnect;
                     }
 
                     // A failed Connect or Login leaves the tree untouched.
-                    if (pop3Imap.Connect(this.imapHost, this.serverPort))
+                    if (pop3.Connect(this.imapHost, this.serverPort))
                     {
-                        if (pop3Imap.Login(this.userName, this.password))
+                        if (pop3.Login(this.userName, this.password))
                         {
 
                             try
@@ -280,7 +279,7 @@ namespace QuadeRio
                                 TreeNode computerNode = null;
                                 if (!this.folderTreeView.Nodes.ContainsKey(System.Environment.MachineName))
                                 {
-                                    object obj = this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
+                                    this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
                                     computerNode = this.addedNode;
                                 }
                                 else
@@ -288,41 +287,40 @@ namespace QuadeRio
 
                                 // The account node is added on every call, while the computer node
                                 // is reused by its key.
-                                object obj2 = this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
+                                this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
                                 computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
-                                string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
                                 computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
                                 try
                                 {
-                                    int iconIndex = 0;
-                                    int inbox = 0;
+                                    int depth = 0;
+                                    int inboxCount = 0;
                                     try
                                     {
                                         // The count stays 0 if the server query throws.
-                                        inbox = pop3Imap.InboxMessageCount;
+                                        inboxCount = pop3.InboxMessageCount;
                                     }
                                     catch { }
 
                                     // POP3 offers only the inbox, so the account gets one
                                     // "INBOX!n*" node. With no '/' or '\\' in it, AddFolderPath
                                     // adds a single node with icon 3.
-                                    string folder = "INBOX" + "!" + inbox + "*";
+                                    string folder = "INBOX" + "!" + inboxCount + "*";
 
-                                    string delim = folder;
+                                    string folderTag = folder;
                                     folder = folder.Replace(".EXMPL_SMPL", "");
 
-                                    this.AddFolderPath(folder, ref computerNode, ref iconIndex, delim, "");
+                                    this.AddFolderPath(folder, ref computerNode, ref depth, folderTag, "");
                                 }
                                 catch { }
 
 
                                 // Disconnect is reached only when the tree steps above did not
                                 // throw.
-                                bool success = pop3Imap.Disconnect();
+                                pop3.Disconnect();
 
                                 if (!this.skipFolderExpandCheckBox.Checked)
                                     treeView1_NodeDoubleClicked();
@@ -330,7 +328,7 @@ namespace QuadeRio
                             catch { }
                         }
                         else
-                            pop3Imap.Disconnect();
+                            pop3.Disconnect();
                     }
                 }
                 catch { }
@@ -363,17 +361,16 @@ namespace QuadeRio
                                 TreeNode computerNode = null;
                                 if (!this.folderTreeView.Nodes.ContainsKey(System.Environment.MachineName))
                                 {
-                                    object obj = this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
+                                    this.folderTreeView.Invoke(new Add(Add1), null, System.Environment.MachineName, 24, 24);
                                     computerNode = this.addedNode;
                                 }
                                 else
                                     computerNode = this.folderTreeView.Nodes[System.Environment.MachineName];
 
-                                object obj2 = this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
+                                this.folderTreeView.Invoke(new Add(Add1), computerNode, this.userName, 0, 0);
                                 computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
-                                string folderDelimiter1 = "SPECIAL_CASE_FOLDER_ANCESTOR_AND_CHILD_HAVE_SAME_NAME" + this.userName + "SPECIAL_CASE_EXECH_ONLINE_CONN_END_TAG";
                                 computerNode = this.addedNode;
                                 computerNode.Tag = this.userName;
 
@@ -382,11 +379,11 @@ namespace QuadeRio
                                 // not from recursion.
                                 MailBee.ImapMail.FolderCollection folderNames = imap4.DownloadFolders();
                                 int count = folderNames.Count;
-                                int num2 = 0;
-                                IEnumerator enumerator4 = folderNames.GetEnumerator();
-                                while (enumerator4.MoveNext())
+                                int placedCount = 0;
+                                IEnumerator enumerator = folderNames.GetEnumerator();
+                                while (enumerator.MoveNext())
                                 {
-                                    MailBee.ImapMail.Folder folder = (MailBee.ImapMail.Folder)enumerator4.Current;
+                                    MailBee.ImapMail.Folder folder = (MailBee.ImapMail.Folder)enumerator.Current;
                                     try
                                     {
                                         bool isRoot = (folder.Name == "INBOX");
@@ -397,7 +394,7 @@ namespace QuadeRio
                                             break;
                                         }
 
-                                        int iconIndex = 0;
+                                        int depth = 0;
                                         int messageCount = 0;
                                         try
                                         {
@@ -408,13 +405,13 @@ namespace QuadeRio
                                         }
                                         catch (Exception) { }
 
-                                        string folderInfo = folder.Name + "!" + messageCount + "*";
+                                        string folderText = folder.Name + "!" + messageCount + "*";
 
-                                        string delim = folderInfo;
-                                        folderInfo = folderInfo.Replace(".EXMPL_SMPL", "");
+                                        string folderTag = folderText;
+                                        folderText = folderText.Replace(".EXMPL_SMPL", "");
 
-                                        this.AddFolderPath(folderInfo, ref computerNode, ref iconIndex, delim, folder.Delimiter);
-                                        num2++;
+                                        this.AddFolderPath(folderText, ref computerNode, ref depth, folderTag, folder.Delimiter);
+                                        placedCount++;
                                     }
                                     catch { }
                                 }
@@ -422,8 +419,7 @@ namespace QuadeRio
 
                                 try
                                 {
-                                    bool success = false;
-                                    success = imap4.Disconnect();
+                                    imap4.Disconnect();
                                 }
                                 catch { }
 
