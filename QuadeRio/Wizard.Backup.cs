@@ -73,7 +73,7 @@ namespace QuadeRio
         private void LogFolder(string line)
         {
             this.LoadDetailedLog(line);
-            string csv = this.RadioBtnMigratorType == 14 ? this.strLiveExchangeLogPath : this.RadioBtnMigratorType == 16 ? this.strExchangeLogPath : string.Empty;
+            string csv = this.migratorType == 14 ? this.strLiveExchangeLogPath : this.migratorType == 16 ? this.strExchangeLogPath : string.Empty;
             if (csv.Length > 0 && !Directory.Exists(csv))
                 File.AppendAllText(csv, line + Environment.NewLine);
         }
@@ -247,7 +247,7 @@ namespace QuadeRio
             {
                 MapiContact[] contacts = ews.ListContacts(tag);
                 listed = contacts.Length;
-                WriteCsv(output, contacts.Select(this.GetContactVcfFormat));
+                WriteCsv(output, contacts.Select(this.GetContactCsvRow));
                 return contacts.Length;
             }
             if (ews != null && InFolder(tag, mailbox.CalendarUri))
@@ -256,8 +256,8 @@ namespace QuadeRio
                 foreach (Appointment appointment in ews.ListAppointments(tag))
                 {
                     listed++;
-                    if (this.AddToTaskList(null, appointment, null))
-                        rows.Add(this.GetCalendarVcsFormat(new MapiCalendar { Subject = appointment.Summary, StartDate = appointment.StartDate, EndDate = appointment.EndDate, Location = appointment.Location }));
+                    if (this.MatchesExchangeFilter(null, appointment, null))
+                        rows.Add(this.GetCalendarCsvRow(new MapiCalendar { Subject = appointment.Summary, StartDate = appointment.StartDate, EndDate = appointment.EndDate, Location = appointment.Location }));
                 }
                 WriteCsv(output, rows);
                 return rows.Count;
@@ -267,7 +267,7 @@ namespace QuadeRio
                 foreach (Task task in ews.ListTasks(tag))
                 {
                     listed++;
-                    if (this.AddToTaskList(task, null, null))
+                    if (this.MatchesExchangeFilter(task, null, null))
                     {
                         Directory.CreateDirectory(output);
                         task.Save(output + "\\" + ++saved + ".ics");
@@ -290,7 +290,7 @@ namespace QuadeRio
                 foreach (ExchangeMessageInfo info in ews.ListMessages(tag))
                 {
                     listed++;
-                    if (this.AddToTaskList(null, null, info))
+                    if (this.MatchesExchangeFilter(null, null, info))
                         take(ews.FetchMessage(info.UniqueUri));
                 }
             }

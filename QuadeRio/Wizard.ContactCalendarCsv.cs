@@ -12,7 +12,7 @@ namespace QuadeRio
         /// this method never fills are bare commas.
         /// Adding, removing or reordering a line shifts every later column against the header.
         /// </summary>
-        private string GetContactVcfFormat(MapiContact contact)
+        private string GetContactCsvRow(MapiContact contact)
         {
             // Declared outside the outer try so that whatever was built before a failure is still
             // returned.
@@ -179,7 +179,7 @@ namespace QuadeRio
         /// Builds one row of 12 columns for an appointment, in the same quoted, comma-terminated
         /// form as the contact row. A field that throws is written as an empty quoted value.
         /// </summary>
-        private string GetCalendarVcsFormat(MapiCalendar appointment)
+        private string GetCalendarCsvRow(MapiCalendar appointment)
         {
             string tablevalues = string.Empty;
             try

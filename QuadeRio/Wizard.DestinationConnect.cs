@@ -51,16 +51,16 @@ namespace QuadeRio
                     if (this.chbArchiveTypeSeparator.Checked && this.chbArchiveTypeSeparator.Visible) 
                         this.wizardTabControl.TabPages.Remove(this.tabPsettings);
 
-					if(this.RadioBtnMigratorType == 4 || 
-						this.RadioBtnMigratorType == 12 ||
-						this.RadioBtnMigratorType == 14 ||
-						this.RadioBtnMigratorType == 16 ||
-						this.RadioBtnMigratorType == 17 ||
-						this.RadioBtnMigratorType == 22 ||
-						this.RadioBtnMigratorType == 23 ||
-						this.RadioBtnMigratorType == 24 ||
-						this.RadioBtnMigratorType == 25 ||
-						this.RadioBtnMigratorType == 26 )
+					if(this.migratorType == 4 || 
+						this.migratorType == 12 ||
+						this.migratorType == 14 ||
+						this.migratorType == 16 ||
+						this.migratorType == 17 ||
+						this.migratorType == 22 ||
+						this.migratorType == 23 ||
+						this.migratorType == 24 ||
+						this.migratorType == 25 ||
+						this.migratorType == 26 )
 					{
 						this.cbo_mtype.Visible = false;
 						this.lbl_mtype.Visible = false;
@@ -69,14 +69,14 @@ namespace QuadeRio
 
 						// The detect-mailbox checkbox only appears for types 14 and 16 once a
 						// previous connection has set autoDetectExchange.
-						if(this.RadioBtnMigratorType == 14 ||
-							this.RadioBtnMigratorType == 16)
+						if(this.migratorType == 14 ||
+							this.migratorType == 16)
 						{
 							if(this.autoDetectExchange == true)
 							{
                                 this.chbdetectmailbox.Visible = true;
 
-								if(this.RadioBtnMigratorType == 16)
+								if(this.migratorType == 16)
                                     this.chbdetectmailbox.Text = StringTable.Get(69686);
                                 else
                                     this.chbdetectmailbox.Text = StringTable.Get(69729);
@@ -84,12 +84,12 @@ namespace QuadeRio
 						}
 						else
 						{
-							if(this.RadioBtnMigratorType == 24)
+							if(this.migratorType == 24)
                                 this.btnWizRun.Text = StringTable.Get(69772);
 						}
 					}
-					else if(this.RadioBtnMigratorType == 0 ||
-						this.RadioBtnMigratorType == 13)
+					else if(this.migratorType == 0 ||
+						this.migratorType == 13)
 					{
 						this.cbo_mtype.Visible = false;
 						this.lbl_mtype.Visible = false;
@@ -106,19 +106,19 @@ namespace QuadeRio
 
 					this.chkDetectMailboxes.Enabled = true;
 
-					if(this.RadioBtnMigratorType == 18 ||
-						this.RadioBtnMigratorType == 19 ||
-                        this.RadioBtnMigratorType == 20 ||
-						this.RadioBtnMigratorType == 21 ||
-						this.RadioBtnMigratorType == 27 ||
-						this.RadioBtnMigratorType == 28 ||
-						this.RadioBtnMigratorType == 29 ||
-						this.RadioBtnMigratorType == 31 ||
-						this.RadioBtnMigratorType == 32 ||
-						this.RadioBtnMigratorType == 33 ||
-						this.RadioBtnMigratorType == 34 ||
-						this.RadioBtnMigratorType == 30 ||
-						this.RadioBtnMigratorType == 36)
+					if(this.migratorType == 18 ||
+						this.migratorType == 19 ||
+                        this.migratorType == 20 ||
+						this.migratorType == 21 ||
+						this.migratorType == 27 ||
+						this.migratorType == 28 ||
+						this.migratorType == 29 ||
+						this.migratorType == 31 ||
+						this.migratorType == 32 ||
+						this.migratorType == 33 ||
+						this.migratorType == 34 ||
+						this.migratorType == 30 ||
+						this.migratorType == 36)
 					{
                         // Drops any earlier EWS connection so the next run connects afresh. Client
                         // is nulled even if Dispose throws.
@@ -147,7 +147,7 @@ namespace QuadeRio
 
                         // This only shows the password fields; it never hides them. Types 27 and
                         // 36, or the current-user option, leave them as they were.
-                        if (this.RadioBtnMigratorType != 27 && this.RadioBtnMigratorType != 36 && !this.chkCurrentUserTOW.Checked)
+                        if (this.migratorType != 27 && this.migratorType != 36 && !this.chkCurrentUserTOW.Checked)
 						{
 							this.lblPasswordTOW.Visible = true;
 							this.ExchangePassword.Visible = true;
@@ -160,14 +160,14 @@ namespace QuadeRio
 						this.txtDomainTOW.Enabled = true;
 						this.txtCheckpointServerTOW.Enabled = true;
 
-						if(this.RadioBtnMigratorType == 28 || this.RadioBtnMigratorType == 29)
+						if(this.migratorType == 28 || this.migratorType == 29)
 						{
 							this.lblExchangeServerTOW.Visible = true;
 							this.txtExchangeServerTOW.Visible = true;
 							this.lblTenantIdTOW.Visible = false;
 							this.txtTenantIdTOW.Visible = false;
 						}
-						else if(this.RadioBtnMigratorType == 30)
+						else if(this.migratorType == 30)
 						{
 							this.lblExchangeServerTOW.Visible = true;
 							this.lblTenantIdTOW.Visible = true;
@@ -195,7 +195,7 @@ namespace QuadeRio
 						this.lblUsernameTOW.Visible = false;
 						this.lblPasswordTOW.Visible = false;
 
-						if(this.RadioBtnMigratorType == 30)
+						if(this.migratorType == 30)
 						{
 							this.txtExchangeServerTOW.Visible = false;
 							this.txtTenantIdTOW.Visible = false;
@@ -261,7 +261,7 @@ namespace QuadeRio
 			{
 			}
 		}
-		private void Toggle_loadingAnimation()
+		private void Hide_loadingAnimation()
 		{
 			try
 			{
@@ -275,9 +275,9 @@ namespace QuadeRio
 				}
 				else
 				{
-                    ToggleLoadingAnimationDelegate toggleLoadingAnimationDelegate = new ToggleLoadingAnimationDelegate(Toggle_loadingAnimation);
+                    HideLoadingAnimationDelegate hideLoadingAnimationDelegate = new HideLoadingAnimationDelegate(Hide_loadingAnimation);
                     object[] objArray = new object[0] { };
-                    this.Invoke(toggleLoadingAnimationDelegate, objArray);
+                    this.Invoke(hideLoadingAnimationDelegate, objArray);
                 }
             }
 			catch

@@ -323,7 +323,7 @@ namespace QuadeRio
                                 pop3.Disconnect();
 
                                 if (!this.skipFolderExpandCheckBox.Checked)
-                                    treeView1_NodeDoubleClicked();
+                                    ExpandFolderTree();
                             }
                             catch { }
                         }
@@ -424,7 +424,7 @@ namespace QuadeRio
                                 catch { }
 
                                 if (!this.skipFolderExpandCheckBox.Checked)
-                                    treeView1_NodeDoubleClicked();
+                                    ExpandFolderTree();
                             }
                             catch { }
                         }

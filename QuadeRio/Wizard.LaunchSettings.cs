@@ -431,7 +431,7 @@ namespace QuadeRio
 		/// Returns true when the item passes every enabled filter. Only the first non-null item
 		/// among the three arguments is checked, and it returns false when all three are null.
 		/// </summary>
-		private bool AddToTaskList(Aspose.Email.Calendar.Task calTask, Aspose.Email.Calendar.Appointment calAppointment, ExchangeMessageInfo message)
+		private bool MatchesExchangeFilter(Aspose.Email.Calendar.Task calTask, Aspose.Email.Calendar.Appointment calAppointment, ExchangeMessageInfo message)
 		{
 			#region Filters Section
 			// With no filter box checked, every item passes.

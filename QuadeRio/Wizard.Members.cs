@@ -14,7 +14,7 @@ namespace QuadeRio
     public delegate void RenameTreeNode(TreeNode node, string text, string tag);
     public delegate void HideImageDelegate();
     public delegate void InitThreadsDelegate();
-    public delegate void ToggleLoadingAnimationDelegate();
+    public delegate void HideLoadingAnimationDelegate();
     public delegate void LoadOffice365ConnectDelegate();
     public delegate void LoadExchangeConnectDelegate();
 
@@ -94,7 +94,7 @@ namespace QuadeRio
         private int fillTreeFallback;
 
         // Jobs.
-        private int RadioBtnMigratorType;
+        private int migratorType;
         private string CheckMigratorType = string.Empty;
         private int ListSelectedIMAPMigration = -1;
         private string ReloadFolder = string.Empty;
@@ -150,8 +150,8 @@ namespace QuadeRio
 
         private void combboxType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            RadioBtnMigratorType = combboxType.SelectedIndex;
-            CheckMigratorType = RadioBtnMigratorType == 0 || RadioBtnMigratorType == 13 ? "Cloud" : "Local";
+            migratorType = combboxType.SelectedIndex;
+            CheckMigratorType = migratorType == 0 || migratorType == 13 ? "Cloud" : "Local";
             Init_Threads();
         }
 

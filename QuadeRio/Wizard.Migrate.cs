@@ -53,7 +53,7 @@ namespace QuadeRio
         /// </summary>
         private void btnWizRun_Click(object sender, EventArgs e)
         {
-            int type = this.RadioBtnMigratorType;
+            int type = this.migratorType;
             if (type == 28 || type == 29 || type == 30)
                 this.ExchangeServerOption();
             else if (type == 20 || type == 33 || type == 36)

@@ -202,7 +202,7 @@ namespace QuadeRio
                         this.FillTreeUsingOtherMethods();
                 }
                 else
-                    this.treeView1_NodeDoubleClicked();
+                    this.ExpandFolderTree();
             }
             catch
             {
@@ -220,7 +220,7 @@ namespace QuadeRio
             this.folderTreeView.Nodes.Add(this.rootNode);
         }
 
-        private void treeView1_NodeDoubleClicked()
+        private void ExpandFolderTree()
         {
             this.folderTreeView.Invoke(new MethodInvoker(this.rootNode.ExpandAll));
         }

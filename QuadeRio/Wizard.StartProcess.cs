@@ -127,7 +127,7 @@ namespace QuadeRio
                     String message = "Please Select at least one Folder.";
                     // For type 24 the tree lists mailboxes rather than folders, so the prompt
                     // names mailboxes.
-                    if (RadioBtnMigratorType == 24)
+                    if (migratorType == 24)
                         message = "Please select at least one mailbox.";
 
                     MessageBox.Show(message, messageBoxTitle, MessageBoxButtons.OK,
@@ -157,7 +157,7 @@ namespace QuadeRio
                     return;
                 }
 
-                if (RadioBtnMigratorType == 24)
+                if (migratorType == 24)
                 {
 
                     // Answering No leaves the form unchanged with nothing started; only the log
@@ -167,7 +167,7 @@ namespace QuadeRio
                 }
                 // Runs for every type except 36, before the log header is written; type 36 keeps
                 // whatever delete_PST_File would remove.
-                if (RadioBtnMigratorType != 36)
+                if (migratorType != 36)
                     delete_PST_File(-1);
 
                 // Any failure while writing the header is swallowed, so a log problem never
@@ -192,163 +192,163 @@ namespace QuadeRio
                     LoadDetailedLog(startLine);
                     LoadDetailedLog("");
 
-                    if (RadioBtnMigratorType == 0)
+                    if (migratorType == 0)
                     {
                         LoadDetailedLog("Table:        msgStore");
                     }
-                    else if (RadioBtnMigratorType == 1)
+                    else if (migratorType == 1)
                     {
                         LoadDetailedLog("Table:        Zimbra");
                     }
-                    else if (RadioBtnMigratorType == 2)
+                    else if (migratorType == 2)
                     {
                         LoadDetailedLog("Table:        E-MailBackup");
                     }
-                    else if (RadioBtnMigratorType == 3)
+                    else if (migratorType == 3)
                     {
                         LoadDetailedLog("Table:        Office365");
                     }
-                    else if (RadioBtnMigratorType == 4)
+                    else if (migratorType == 4)
                     {
                         LoadDetailedLog("Table:        ICloud");
                     }
-                    else if (RadioBtnMigratorType == 5)
+                    else if (migratorType == 5)
                     {
                         LoadDetailedLog("Table:        Outlook");
                     }
-                    else if (RadioBtnMigratorType == 6)
+                    else if (migratorType == 6)
                     {
                         LoadDetailedLog("Table:        ZohoMail");
                     }
-                    else if (RadioBtnMigratorType == 7)
+                    else if (migratorType == 7)
                     {
                         LoadDetailedLog("Table:        G-Suite");
                     }
-                    else if (RadioBtnMigratorType == 8)
+                    else if (migratorType == 8)
                     {
                         LoadDetailedLog("Table:        Yahoo Mail");
                     }
-                    else if (RadioBtnMigratorType == 9)
+                    else if (migratorType == 9)
                     {
                         LoadDetailedLog("Table:        Amazon WorkMail");
                     }
-                    else if (RadioBtnMigratorType == 10)
+                    else if (migratorType == 10)
                     {
                         LoadDetailedLog("Table:        Rediffmail");
                     }
-                    else if (RadioBtnMigratorType == 11)
+                    else if (migratorType == 11)
                     {
                         LoadDetailedLog("Table:        EML");
                     }
-                    else if (RadioBtnMigratorType == 12)
+                    else if (migratorType == 12)
                     {
                         LoadDetailedLog("Table:        Office365 to Office365 Migrator");
                     }
-                    else if (RadioBtnMigratorType == 13)
+                    else if (migratorType == 13)
                     {
                         LoadDetailedLog("Table:        MSG");
                     }
-                    else if (RadioBtnMigratorType == 14)
+                    else if (migratorType == 14)
                     {
                         LoadDetailedLog("Table:        Local Export Support");
                     }
-                    else if (RadioBtnMigratorType == 15)
+                    else if (migratorType == 15)
                     {
                         LoadDetailedLog("Table:        IceWarp");
                     }
-                    else if (RadioBtnMigratorType == 16)
+                    else if (migratorType == 16)
                     {
                         LoadDetailedLog("Table:        Live Exchange");
                     }
-                    else if (RadioBtnMigratorType == 17)
+                    else if (migratorType == 17)
                     {
                         LoadDetailedLog("Table:        GoDaddy Shared Hosting");
                     }
-                    else if (RadioBtnMigratorType == 18)
+                    else if (migratorType == 18)
                     {
                         LoadDetailedLog("Table:        iMAP Transfer");
                     }
-                    else if (RadioBtnMigratorType == 19)
+                    else if (migratorType == 19)
                     {
                         LoadDetailedLog("Table:        IceWarp to Office365");
                     }
-                    else if (RadioBtnMigratorType == 20)
+                    else if (migratorType == 20)
                     {
                         LoadDetailedLog("Table:        IceWarp to G-Suite");
                     }
-                    else if (RadioBtnMigratorType == 21)
+                    else if (migratorType == 21)
                     {
                         LoadDetailedLog("Table:        Hosted Exchange Server");
                     }
-                    else if (RadioBtnMigratorType == 22)
+                    else if (migratorType == 22)
                     {
                         LoadDetailedLog("Table:        DOMINO (IBM NOTES)");
                     }
-                    else if (RadioBtnMigratorType == 23)
+                    else if (migratorType == 23)
                     {
                         LoadDetailedLog("Table:        GROUP WISE");
 
                     }
-                    else if (RadioBtnMigratorType == 24)
+                    else if (migratorType == 24)
                     {
                         LoadDetailedLog("Table:        Groupwise Server");
 
                     }
-                    else if (RadioBtnMigratorType == 25)
+                    else if (migratorType == 25)
                     {
                         LoadDetailedLog("Table:        LOTUS NOTES");
 
                     }
-                    else if (RadioBtnMigratorType == 26)
+                    else if (migratorType == 26)
                     {
                         LoadDetailedLog("Table:        GOOGLE VAULT");
 
                     }
-                    else if (RadioBtnMigratorType == 27)
+                    else if (migratorType == 27)
                     {
                         LoadDetailedLog("Table:        Lotus Notes EMail Live Mgratr");
 
                     }
-                    else if (RadioBtnMigratorType == 28)
+                    else if (migratorType == 28)
                     {
                         LoadDetailedLog("Table:        DOMINO PROFILE");
 
                     }
-                    else if (RadioBtnMigratorType == 29)
+                    else if (migratorType == 29)
                     {
                         LoadDetailedLog("Table:        DOMINO CONTACTS");
 
                     }
-                    else if (RadioBtnMigratorType == 30)
+                    else if (migratorType == 30)
                     {
                         LoadDetailedLog("Table:        Gmail");
 
                     }
-                    else if (RadioBtnMigratorType == 31)
+                    else if (migratorType == 31)
                     {
                         LoadDetailedLog("Table:        Hosted Exchange Support");
 
                     }
-                    else if (RadioBtnMigratorType == 32)
+                    else if (migratorType == 32)
                     {
                         LoadDetailedLog("Table:        Groupwise Server EMail Live Mgratr");
 
                     }
-                    else if (RadioBtnMigratorType == 33)
+                    else if (migratorType == 33)
                     {
                         LoadDetailedLog("Table:        G-Suite to G-Suite");
 
                     }
-                    else if (RadioBtnMigratorType == 34)
+                    else if (migratorType == 34)
                     {
                         LoadDetailedLog("Table:        G-Suite (CalDav Protocol)");
 
                     }
-                    else if (RadioBtnMigratorType == 35)
+                    else if (migratorType == 35)
                     {
                         LoadDetailedLog("Table:        Lotus Notes Calendar");
                     }
-                    else if (RadioBtnMigratorType == 36)
+                    else if (migratorType == 36)
                     {
                         LoadDetailedLog("Table:        Google Workspace");
                     }
@@ -378,7 +378,7 @@ namespace QuadeRio
 
                 // These types start through the backgroupInsertSQL worker instead of a job thread,
                 // and the text box stops holding a path; it holds the run date instead.
-                if (RadioBtnMigratorType == 18 || RadioBtnMigratorType == 19 || RadioBtnMigratorType == 20 || RadioBtnMigratorType == 21 || RadioBtnMigratorType == 27 || RadioBtnMigratorType == 28 || RadioBtnMigratorType == 29 || RadioBtnMigratorType == 31 || RadioBtnMigratorType == 32 || RadioBtnMigratorType == 33 || RadioBtnMigratorType == 34 || RadioBtnMigratorType == 30 || RadioBtnMigratorType == 36)
+                if (migratorType == 18 || migratorType == 19 || migratorType == 20 || migratorType == 21 || migratorType == 27 || migratorType == 28 || migratorType == 29 || migratorType == 31 || migratorType == 32 || migratorType == 33 || migratorType == 34 || migratorType == 30 || migratorType == 36)
                 {
 
 
@@ -386,7 +386,7 @@ namespace QuadeRio
                     // Type 21 gets a dashed date (for example "dd-MM-yyyy" gives ten characters
                     // such as 01-02-2003); every other type gets the eight-digit "ddMMyyyy" form
                     // with no separators.
-                    if (RadioBtnMigratorType == 21)
+                    if (migratorType == 21)
                     {
 
                         DateTime mydate = DateTime.Now;
@@ -400,7 +400,7 @@ namespace QuadeRio
                     txtApplicationPath.Text = txtDate;
                     // Type 36 keeps its caption, so clicking the button again during that run
                     // starts a new run instead of asking to stop.
-                    if (RadioBtnMigratorType != 36)
+                    if (migratorType != 36)
                     {
                         btnStartSave.Text = "STOP Process";
                         stopToolStripMenuItem.Enabled = false;
@@ -426,7 +426,7 @@ namespace QuadeRio
                     ShowProgressStatus(true, "Preparing the selected folders, please wait...");
                     backgroupInsertSQL.RunWorkerAsync();
                 }
-                else if (!(txtApplicationPath.Text.Trim() == string.Empty) || ((txtApplicationPath.Text.Trim() == string.Empty) && !chkUseDefaultLocation.Checked && (RadioBtnMigratorType == 24)))
+                else if (!(txtApplicationPath.Text.Trim() == string.Empty) || ((txtApplicationPath.Text.Trim() == string.Empty) && !chkUseDefaultLocation.Checked && (migratorType == 24)))
                 {
                     // This branch is reached when a path was entered, or when type 24 has an empty
                     // path with the default location unchecked. In that case the folder creation
@@ -437,10 +437,10 @@ namespace QuadeRio
                         // 15. Split mode (list choice 0 or 1 with split checked) and date sorting
                         // also skip it. Type 24 creates it only when the default location is
                         // checked.
-                        if (!Directory.Exists(txtApplicationPath.Text) && RadioBtnMigratorType != 15)
+                        if (!Directory.Exists(txtApplicationPath.Text) && migratorType != 15)
                             if ((ListSelectedIMAPMigration != 0 && ListSelectedIMAPMigration != 1) || (!chkSplitMailFolder.Checked))
                                 if (!chkSortDate.Checked)
-                                    if (RadioBtnMigratorType == 24)
+                                    if (migratorType == 24)
                                     {
                                         if (chkUseDefaultLocation.Checked)
                                             Directory.CreateDirectory(txtApplicationPath.Text);
@@ -451,27 +451,27 @@ namespace QuadeRio
 
                         // Types 2, 3 and 11 share one job, as do 6 and 7. Any Local type not
                         // listed keeps whatever thread object the field already holds.
-                        if (RadioBtnMigratorType == 2 || RadioBtnMigratorType == 3)// E-MailBackUp Gmail and Office365
+                        if (migratorType == 2 || migratorType == 3)// E-MailBackUp Gmail and Office365
                             conversionThread = new Thread(E_MailBackup_Office365_GmailProcess);
-                        else if (RadioBtnMigratorType == 1)// Zimbra
+                        else if (migratorType == 1)// Zimbra
                             conversionThread = new Thread(ZimbraProcess);
-                        else if (RadioBtnMigratorType == 4)// Icloud
+                        else if (migratorType == 4)// Icloud
                             conversionThread = new Thread(ICloudProcess);
-                        else if (RadioBtnMigratorType == 5)// Outlook
+                        else if (migratorType == 5)// Outlook
                             conversionThread = new Thread(OutlookProcess);
-                        else if (RadioBtnMigratorType == 6 || RadioBtnMigratorType == 7)// Zoho Mail, G-Suite
+                        else if (migratorType == 6 || migratorType == 7)// Zoho Mail, G-Suite
                             conversionThread = new Thread(ZohoMailProcess);
-                        else if (RadioBtnMigratorType == 8)//  Yahoo Mail
+                        else if (migratorType == 8)//  Yahoo Mail
                             conversionThread = new Thread(YahooMailProcess);
-                        else if (RadioBtnMigratorType == 9)// Amazon WorkMail
+                        else if (migratorType == 9)// Amazon WorkMail
                             conversionThread = new Thread(WorkMailProcess);
-                        else if (RadioBtnMigratorType == 10)// Rediff
+                        else if (migratorType == 10)// Rediff
                             conversionThread = new Thread(RediffMailProcess);
-                        else if (RadioBtnMigratorType == 11)
+                        else if (migratorType == 11)
                             conversionThread = new Thread(E_MailBackup_Office365_GmailProcess);
-                        else if (RadioBtnMigratorType == 12)//Office365 to Office365..
+                        else if (migratorType == 12)//Office365 to Office365..
                             conversionThread = new Thread(Office365_To_Office365_Migrator);
-                        else if (RadioBtnMigratorType == 14)
+                        else if (migratorType == 14)
                         {
                             DateTime mydate = DateTime.Now;
                             // Dashes replace the usual time colons because colons are not allowed
@@ -493,7 +493,7 @@ namespace QuadeRio
                             Directory.CreateDirectory(txtApplicationPath.Text);
                             conversionThread = new Thread(Import_LiveExchange_Process);
                         }
-                        else if (RadioBtnMigratorType == 15)
+                        else if (migratorType == 15)
                         {
                             // Browsing and refreshing are locked here, before the thread exists,
                             // because this branch rewrites txtApplicationPath.Text.
@@ -510,7 +510,7 @@ namespace QuadeRio
                             txtApplicationPath.Text = strIceWarpPath;
                             conversionThread = new Thread(IceWarpProcess);
                         }
-                        else if (RadioBtnMigratorType == 16)
+                        else if (migratorType == 16)
                         {
                             DateTime mydate = DateTime.Now;
                             string strTime = mydate.ToString("dd-MM-yyyy HH-mm-ss");
@@ -527,19 +527,19 @@ namespace QuadeRio
                             Directory.CreateDirectory(txtApplicationPath.Text);
                             conversionThread = new Thread(ExchangeProcess);
                         }
-                        else if (RadioBtnMigratorType == 17)
+                        else if (migratorType == 17)
                             conversionThread = new Thread(Godaddy_E_MailBackup_Office365_GmailProcess);
-                        else if (RadioBtnMigratorType == 22)
+                        else if (migratorType == 22)
                             conversionThread = new Thread(DominoProcess);
-                        else if (RadioBtnMigratorType == 23)
+                        else if (migratorType == 23)
                             conversionThread = new Thread(GroupwiseProcess);
-                        else if (RadioBtnMigratorType == 24)
+                        else if (migratorType == 24)
                             conversionThread = new Thread(GroupwiseServerProcess);
-                        else if (RadioBtnMigratorType == 25)
+                        else if (migratorType == 25)
                             conversionThread = new Thread(NotesProcess);
-                        else if (RadioBtnMigratorType == 26)
+                        else if (migratorType == 26)
                             conversionThread = new Thread(GoogleVaultProcess);
-                        else if (RadioBtnMigratorType == 35)
+                        else if (migratorType == 35)
                             conversionThread = new Thread(Notes_Calender_ProcessThread);
 
                         // Inputs are locked only when a job thread exists, so settings cannot
@@ -580,9 +580,9 @@ namespace QuadeRio
                     else if (CheckMigratorType == "Cloud")
                     {
                         // The Cloud route handles only types 0 and 13.
-                        if (RadioBtnMigratorType == 0)
+                        if (migratorType == 0)
                             conversionThread = new Thread(MsgStoreProcess);
-                        else if (RadioBtnMigratorType == 13)//Msg files to any email..
+                        else if (migratorType == 13)//Msg files to any email..
                             conversionThread = new Thread(MSGFilesProxessThread);
                         if (conversionThread != null)
                         {

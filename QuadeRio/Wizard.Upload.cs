@@ -60,7 +60,7 @@ namespace QuadeRio
                 node.Tag = folder;
                 this.AddSourceFolders(node, folder);
             }
-            if (this.RadioBtnMigratorType == 0)
+            if (this.migratorType == 0)
             {
                 foreach (string file in Directory.GetFiles(directory, "*.pst").OrderBy(name => name, StringComparer.Ordinal))
                 {
