@@ -19,7 +19,7 @@ namespace QuadeRio
     public delegate void LoadExchangeConnectDelegate();
 
     /// <summary>
-    /// Members that the fragments of this form use and that no fragment declares.
+    /// Fields and small helpers that the form's partial files share.
     /// </summary>
     public partial class Wizard
     {
